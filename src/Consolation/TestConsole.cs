@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Consolation
+{
+    /// <summary>
+    /// It has no members, so attaching it adds no behaviour.
+    /// </summary>
+    class TestConsole : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Collections.Generic;
+using QUATAFEN;
+using UnityEngine;
+
+using com.yd.framework.api.socialfriend;
+
+public class FriendInviteWindow : Window {
+
+	public ItemPanel Items;
+	
+	public override void open(IDictionary windowParams) {
+		base.open (windowParams);
+	}
+	
+	public override void close(bool playTween) {
+		base.close (playTween);
+	}
+
+	public override void justShow()
+	{
+	}
+
+	public override void justHidden(GameObject WillOpenObj = null)
+	{
+	}
+
+	/// <summary>
+	/// Filled only after the open animation ends, not in open().
+	/// </summary>
+	public override void OpenAnimationFinished() {
+		base.OpenAnimationFinished ();
+		UIRefresh ();
+	}
+
+	public void UIRefresh() {
+		List<YDSocialFriend.SocialFriendUserData> temps = SocialManager.instance.curActive.sfGetFriendInvitableFriends ();
+		// With an empty list the panel is not refreshed and keeps whatever it last showed.
+		if (temps.Count > 0) {
+			Items.itpRefreshItem(temps, "Prefab/UI/Panel/FriendInviteItem", null);
+		}
+	}
+	
+	public void CloseWindow() {
+		HelperUtils.hlpPlyButtonSound();
+		UIManager.UIMCloseWindow(windowName);
+	}
+}

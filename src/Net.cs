@@ -1,0 +1,111 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+using com.yd.server.app.crazytank.protocol;
+
+/// <summary>
+/// Order matters: the members map to 0, 1 and 2, so any numeric status passed across the native
+/// boundary depends on this sequence.
+/// </summary>
+public enum PeerStatus
+{
+    PEER_STATUS_DISCONNECTED,
+    PEER_STATUS_CONNECTING,
+    PEER_STATUS_CONNECTED
+}
+
+/// <summary>
+/// These delegate signatures are marshalled as native function pointers, so parameter types and
+/// order must match what the "client" library calls back with.
+/// </summary>
+public delegate void onNewConnnection(int peerType, long peerNetId);
+public delegate void onConnectionFail(string host, int port);
+public delegate void onMessage(int cmd, int uid, byte[] data, int nBytes, ulong sendTime, ulong receivedTime);
+public delegate void onDisconnect(long peerNetId, string reason);
+public delegate void onAlreadyConnected(long peerNetId);
+public delegate void onPong(int serverTime, int lastPing);
+public delegate void onPunchSuccess(string ip, int port);
+public delegate void onPunchFail(string ip, int port);
+public delegate void onPunchOtherFail(int what);
+public delegate void onNetUpdate();
+public delegate void onStopNet(int stopReason);
+
+/// <summary>
+/// Thin P/Invoke wrapper over the native "client" library; peers are addressed by the long net id
+/// the library hands out on connection.
+/// </summary>
+public class Net
+{
+    /// <summary>
+    /// The callback delegates passed here must be kept alive by the caller for as long as the net
+    /// runs, or the garbage collector can free them while native code still calls them.
+    /// </summary>
+    [DllImport("client")]
+    public static extern long startNet(
+            [MarshalAs(UnmanagedType.FunctionPtr)]onNewConnnection newConnectionCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onConnectionFail connectFailCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onMessage messageCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onDisconnect disconnectCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onAlreadyConnected alreadyConnectedCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onPong pongCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onPunchSuccess punchSuccessCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onPunchFail punchFailCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onPunchOtherFail punchOtherFailCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onNetUpdate netUpdateCallback,
+            [MarshalAs(UnmanagedType.FunctionPtr)]onStopNet stopNetCallback,
+            string clientPublicIP,
+            bool isIPV6,
+            int platform);
+    [DllImport("client")]
+    public static extern void connectTo(string host, int port);
+    [DllImport("client")]
+    public static extern void closeConnection(long peerNetId, bool notify);
+    [DllImport("client")]
+    public static extern void shutdownNet(int stopReason);
+    [DllImport("client")]
+    public static extern void openNat(string targetGuidString, string serverHost, int serverPort);
+    [DllImport("client")]
+    public static extern int getLowestPing(long peerNetId);
+    [DllImport("client")]
+    public static extern int getLastPing(long peerNetId);
+    [DllImport("client")]
+    public static extern int getAveragePing(long peerNetId);
+    /// <summary>
+    /// dataLength is passed separately, so only the first dataLength bytes of byarray are sent and
+    /// the array may be larger than the payload.
+    /// </summary>
+    [DllImport("client")]
+    public static extern void sendMsg(long toPeerNetId, long uid, int cmd, byte[] byarray, int dataLength, bool reliable, bool broadcast, bool useTimestamp);
+    [DllImport("client")]
+    public static extern void ping(string host, int port);
+    [DllImport("client")]
+    public static extern ulong getTime();
+    [DllImport("client")]
+    public static extern void setUpdateTimeout(int updateTimeout);
+    [DllImport("client")]
+    public static extern int getUpdateTimeout();
+
+    /// <summary>
+    /// Renders each byte as two uppercase hex digits, e.g. {0x0A, 0xFF} gives "0AFF"; null or empty
+    /// input gives an empty string.
+    /// </summary>
+    public static string byteToHexStr(byte[] bytes)
+    {
+        string returnStr = string.Empty;
+        if (bytes != null)
+        {
+            for (int i = 0; i < bytes.Length; ++i)
+            {
+                returnStr += bytes[i].ToString("X2");
+            }
+        }
+        return returnStr;
+    }
+}
+
+
+
+public class RequestObj
+{
+    public float startSendTime;
+    public Commands cmd;
+}
