@@ -4,8 +4,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using QEventRecord;
-using Logger;
-using ClientConfig;
 using com.yd.server.app.crazytank.protocol;
 
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using QEventRecord;
-using Logger;
-using ClientConfig;
 using com.yd.server.app.crazytank.protocol;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Logger;
 using QEventRecord;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System;
 using com.yd.server.app.crazytank.protocol;
-using Logger;
 using QEventRecord;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
-using Logger;
 using QEventRecord;
 using UnityEngine;
 using UnityEngine.UI;

@@ -7,9 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using SIGameEvent = GameEvents;
-using SIGameEventID = GameEvents.EVT_GAME_EVENT_ID;
 
-using Messenger = GameEventDispatcher;
 
 
 /// <summary>

@@ -1124,7 +1124,7 @@ public class GameNet : MonoBehaviour
         Debug.Log("net update:" + currentTime);
     }
 
-    [MonoPInvokeCallback(typeof(onNetUpdate))]
+    [MonoPInvokeCallback(typeof(onStopNet))]
     public static void SvcOnStopNet(int stopReason)
     {
         NetEventStopNet netEvent = new NetEventStopNet(stopReason);

@@ -14,7 +14,6 @@ using Com.Yd.Framework;
 using ExpressionEvaluation;
 using com.yd.server.app.crazytank.protocol;
 using com.yd.server.app.crazytank;
-using ActiveCaster;
 using ProcotolBuilder;
 public static class HelperUtils
 {

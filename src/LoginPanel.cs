@@ -323,7 +323,7 @@ public class LoginPanel : Window
 
 				updateDesc.text = "";
 
-				if (loaderState == TankLoader.LoadState.LS_SUCCESS)
+				if (loaderState == TankLoader.LoadState.LS_OK)
 				{
 					cdTimes = DataAccessor.instance.configGetData().dtcGetLoginFailedLimit();
 

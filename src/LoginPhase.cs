@@ -17,5 +17,7 @@ public enum LoginPhase
 	LOGIN_FAILURE,		// 登录失败
 	LOGIN,				// 登录中
 	ENTER_GAME,			// 登录成功进入游戏
-	ENTER_BATTLE		// 立即进入游戏
+	ENTER_BATTLE,		// 立即进入游戏
+	REVERT_BATTLE,
+	CHECK_ROOM
 };

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.yd.server.app.crazytank.protocol.Item;
 using QEventRecord;
 using com.yd.server.app.crazytank.protocol;
 using com.yd.tank.protocol;

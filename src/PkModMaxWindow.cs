@@ -2,7 +2,6 @@ using com.tank.protocol;
 using System;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.protocol.Item;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;

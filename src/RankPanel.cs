@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using DataConfig;
+using static DataConfig;
 
 using com.yd.server.app.crazytank.protocol;
 using System;

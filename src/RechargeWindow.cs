@@ -1,4 +1,4 @@
-using ActiveCaster;
+using static ActiveCaster;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using com.yd.crazytank.proto;
 using com.yd.server.app.crazytank.protocol;
-using ActiveCaster;
+using static ActiveCaster;
 using UnityEngine.UI;
 
 /// <summary>

@@ -321,7 +321,7 @@ public class TeamCaster : ICaster
                         "isHost",
                         this.isLeader()
                     }
-                }, doAfterOpenAction: null, doAfterOpenByTrigger: isCurTut);
+                }, openCallback: null, isTur: isCurTut);
             }
         }
     }

@@ -2,6 +2,7 @@ using com.tencent.pandora;
 using com.yd.server.app.crazytank.protocol;
 using protocol;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

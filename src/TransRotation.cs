@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum RotationXYZ
-{
-    X,
-    Y,
-    Z
-}
-
 public class TransRotation : MonoBehaviour
 {
 

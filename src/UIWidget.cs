@@ -1,10 +1,5 @@
 using UnityEngine;
 
-//通用的widget接口
-public interface IUIWidget
-{
-}
-
 //自动初始化的widget
 public abstract class UIWidget : MonoBehaviour, IUIWidget
 {
