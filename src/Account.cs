@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using YDConst;
-using YDUtils;
 using YDPlatformAccout;
 
 /// <summary>

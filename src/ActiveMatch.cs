@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.yd.framework;
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine.UI;
 using System;

@@ -3,10 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LuaFramework;
-using GAMECHANNEL;
-using DelayActionHandle;
-using Scene.SceneObj;
-using DataSecurity;
 
 /// <summary>
 /// Per-clip playback settings kept for serialization.

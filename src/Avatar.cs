@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using YDGame;
 
 /// <summary>
 /// Base for visible entities. lockPoints holds the lock-on targets, and the first entry counts as

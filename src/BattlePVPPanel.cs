@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
-using GameChannel;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

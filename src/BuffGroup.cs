@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DG.Tweening;
 
 /// <summary>
 /// Shows buff icons for the single tank whose id matches receiveTrankId, keeping one pooled slot

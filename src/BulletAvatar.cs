@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using YDGame;
-using QUATAFEN;
-using QUATAFEN.EffectEditor;
 
 public class BulletAvatar : Entity
 {

@@ -3,29 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using com.game.module.core;
-using com.game.module.test;
-using com.game.utils;
-using com.game.vo;
-using Debug = com.game.Debug;
-using com.game.manager;
-using com.game.sound;
-using com.game.data;
-using com.game.module.map;
-using com.game.module.fight.arpg;
-using com.game;
-using com.game.tutorial;
-using com.game.module.battle;
-using protocol.game;
-using protocol;
-using com.u3d.bases.display;
-using com.game.module.performance;
-using com.u3d.bases.consts;
-using com.u3d.bases.debug;
-using com.u3d.bases.display.controler;
-using com.u3d.bases.loader;
-using com.game.data.@base;
-using com.game.utils.net;
 
 /// <summary>
 /// Lets the player change nickname and country; free during the rename tutorial step or when the

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using LorbeTro;
-using GAMECHANNEL;
 using System.Collections.Generic;
 
 public class ChannelManager

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using com.game.vo;
 /// <summary>
 /// Legion chat row showing sender name, flag and message.
 /// </summary>

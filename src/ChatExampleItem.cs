@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using com.game.vo;
-using com.game.module.core;
 
 /// <summary>
 /// Pairs a chat rule with the callback that receives its id when the rule is picked.

@@ -1,12 +1,5 @@
 using UnityEngine;
-using com.game;
-using com.game.vo;
 using UnityEngine.UI;
-using com.game.module.core;
-using com.game.data;
-using com.game.manager;
-using protocol;
-using protocol.game;
 [RequireComponent(typeof(Button))]
 public class ChatItem : ObjectCache, IPanelItem
 {

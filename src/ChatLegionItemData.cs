@@ -1,16 +1,5 @@
 using UnityEngine;
-using com.game.Public.Confirm;
-using com.game.vo;
-using com.game.module.core;
-using com.game.data;
-using com.game.manager;
 using UnityEngine.UI;
-using com.game;
-using com.game.module.facebook;
-using com.game.utils;
-using protocol;
-using com.game.UI;
-using com.game.module.fight.vo;
 /// <summary>
 /// Data for one legion chat row; militray defaults to -1, meaning no rank.
 /// </summary>

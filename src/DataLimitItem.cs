@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using ClientServiceUtils;
 using ProtoBuf;
 /// <summary>
 /// One limited-shop offer; shoptype may list several shop types separated by commas.

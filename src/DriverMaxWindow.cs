@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using com.yd.server.app.crazytank.protocol;
 using System.Collections.Generic;
-using com.yd.tank.csharp.protocol;
 using System;
 using UnityEngine.UI;
 using LuaFramework;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using com.yd.server.app.crazytank.GameConfigs;
-using CellLib;
 
 /// <summary>
 /// Pooled list entry for one pilot name; selection state lives in the Toggle and isselect, so both

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using com.yd.server.app.crazytank.GameConfigs;
-using CellLib;
 
 /// <summary>
 /// Pooled entry showing one cost line: an icon and a count text.

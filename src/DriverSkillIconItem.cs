@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using com.yd.server.app.crazytank.GameConfigs;
-using CellLib;
 
 /// <summary>
 /// Pooled skill entry; canHit decides whether the toggle can be pressed or a message button is

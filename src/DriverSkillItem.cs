@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.GameConfigs;
-using CellLib;
 
 /// <summary>
 /// Pooled entry showing a skill's name and a description filled with its level-scaled value.

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using com.yd.server.app.crazytank.GameConfigs;
-using CellLib;
 
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.GameConfigs;
 /// <summary>
 /// Pick window for star-up cards; edits ChoosedDatas, which is passed in by the caller under
 /// "OldData".

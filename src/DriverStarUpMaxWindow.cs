@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using CellLib;
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.GameConfigs;
 
 
 /// <summary>

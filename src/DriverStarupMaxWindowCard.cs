@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using com.yd.server.app.crazytank.GameConfigs;
 using com.yd.server.app.crazytank.protocol;
 /// <summary>
 /// Bottom slot on the star-up window showing one chosen pilot and a delete button.

@@ -1,9 +1,7 @@
-using CellLib;
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.GameConfigs;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using com.yd.server.app.crazytank.GameConfigs;
 
 /// <summary>
 /// Pooled row for an equipment bonus: Value[0] is current, Value[1] is next.

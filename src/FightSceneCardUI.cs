@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.UI;
-using Effect;
 using System;
 using com.yd.server.app.crazytank.protocol;
 

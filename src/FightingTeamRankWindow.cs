@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 using com.yd.server.app.crazytank.protocol;
-using com.yd.framework.protocol;
 
 public struct FormTeamData
 {

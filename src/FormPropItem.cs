@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using YD.LCommon.Asset;
 using com.yd.server.app.crazytank.protocol;
 using System;
 

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using com.yd.framework.api.socialfriend;
 
 public class FriendAcceptItem : ObjectCache, IPanelItem {
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using com.yd.framework.api.socialfriend;
-using QUATAFEN;
 
 public class FriendInfoWindow : Window {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using com.yd.framework.api.socialfriend;
 
 public class FriendInviteItem : ObjectCache, IPanelItem {
 

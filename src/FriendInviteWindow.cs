@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using QUATAFEN;
 using UnityEngine;
 
-using com.yd.framework.api.socialfriend;
 
 public class FriendInviteWindow : Window {
 

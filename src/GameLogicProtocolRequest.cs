@@ -1,5 +1,4 @@
 using com.yd.server.app.crazytank.protocol;
-using com.yd.protocol.vo;
 using UnityEngine;
 
 /// <summary>

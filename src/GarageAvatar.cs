@@ -1,8 +1,5 @@
 using UnityEngine;
 using com.yd.server.app.crazytank.protocol;
-using YDGame;
-using YDConst;
-using YDUtils;
 
 /// <summary>
 /// Garage preview tank. The try* fields track previewed but unequipped parts. Part ids: 1 is the

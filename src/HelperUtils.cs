@@ -8,13 +8,10 @@ using System.Linq;
 using SimpleJson;
 using System.IO;
 using System.Text;
-using com.yd.framework.pay;
 using System.Security.Cryptography;
-using Com.Yd.Framework;
 using ExpressionEvaluation;
 using com.yd.server.app.crazytank.protocol;
 using com.yd.server.app.crazytank;
-using ProcotolBuilder;
 public static class HelperUtils
 {
     //  用户得到时间的格式

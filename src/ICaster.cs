@@ -1,4 +1,3 @@
-using Def;
 
 public interface ICaster { 
 	/// <summary>

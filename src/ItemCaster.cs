@@ -1,5 +1,4 @@
 using ProtoBuf;
-using YDFramework;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,7 +7,6 @@ using System.Text;
 using SimpleJson;
 using UnityEngine;
 using LuaFramework;
-using ADTransition;
 using com.yd.server.app.crazytank.protocol;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using com.yd.server.app.crazytank.protocol;
-using Loader;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using com.yd.server.app.crazytank.protocol;
-using Loader;
 using UnityEngine;
 using UnityEngine.UI;
 

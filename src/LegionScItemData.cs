@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using ConfigData;
 
 /// <summary>
 /// Pairs a member with an integer type used by another list.

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using LuaFramework;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.protocol.metadata;
 using System;
 
 /// <summary>

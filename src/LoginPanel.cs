@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using YD_Com.Pattern;
-using YD_Com;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using LorbeTro;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using YD_Com.Pattern;
-using YD_Com;
 using UnityEngine.UI;
 /// <summary>
 /// 提示窗口的元素

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using YD_Com.Pattern;
-using YD_Com;
 
 public class LvHelpWindow : Window
 {

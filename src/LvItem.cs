@@ -1,5 +1,3 @@
-using YD_Com.Pattern;
-using YD_Com;
 using UnityEngine;
 using UnityEngine.UI;
 

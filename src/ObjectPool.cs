@@ -1,4 +1,3 @@
-using Talritec.UI;
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Talritec.UI;
 using UnityEngine.UI;
 
 public class ParticleManager : MonoBehaviour

@@ -1,7 +1,6 @@
 #pragma warning disable
 
 using UnityEngine;
-using InGameAudio;
 
 [System.Serializable]
 public class ParticleTriggerInfo{

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using QEventRecord;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.tank.protocol;
 
 /// <summary>
 /// Pause menu shown during battle with set, equip and invite tabs; it always opens on the set tab,

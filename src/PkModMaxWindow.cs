@@ -1,4 +1,3 @@
-using com.tank.protocol;
 using System;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.CrashLog;
-using DG.Tweening;
 using com.yd.server.app.crazytank.protocol;
 using ProtoBuf;
 using LorbeTro;

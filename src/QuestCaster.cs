@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using GameChannel;
 using ProtoBuf.Meta;
 using SimpleJson;
 using com.yd.server.app.crazytank.protocol;

@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Principal;
-using com.yd.app.battle;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.common.protocol.game.party;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 /// <summary>
 /// Profile card for the user picked from a ranking; it reads the watched user, legion and skin from

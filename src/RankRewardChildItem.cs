@@ -2,8 +2,6 @@ using System;
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
-using DG.Tweening;
 
 /// <summary>
 /// One reward entry inside a tier's reward list: picks icon atlas, icon name and the amount or time

@@ -2,8 +2,6 @@ using System;
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
-using DG.Tweening;
 
 /// <summary>
 /// One row of a ranking reward table: a rank range and one currency or cup.

@@ -2,7 +2,6 @@ using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// One ranking tier with its icon and the combined rewards of all its reward strings.

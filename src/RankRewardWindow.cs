@@ -1,12 +1,8 @@
 using System.Collections;
-using com.yd.app.battle;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.common.protocol.game.party;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using DG.Tweening;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Lists every ranking tier with its rewards; built fresh on each open.

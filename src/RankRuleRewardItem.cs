@@ -1,7 +1,6 @@
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Reward entry for the rules screen, showing a currency icon and raw count.

@@ -11,8 +11,6 @@ using System.Collections.Generic;
 
 #if !UNITY_WEBGL
 using System.Collections;
-using UnityEngine.Profiling;
-using UnityEngine.Networking;
 #endif
 
 //*******************************************************************

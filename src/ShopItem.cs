@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
 using ProtoBuf;
-using DataCenter;
 using System.Collections.Generic;
 using System;
 

@@ -114,7 +114,7 @@ public class ShowADActiveWindow:Window {
                     // Children that already exist are reused by index, and only the missing ones
                     // are created from the prefab. The name suffix is the card's position.
                     if (i > curExistChildCount - 1) {
-                        tempButtonItem = ObjectCachePool.instance.ocpNew(prefabObj.name, prefabObj as GameObject, curcardpanel, Vector3.zero);
+                        tempButtonItem = ObjectCachePool.instance.ocpNew<ObjectCache>(prefabObj.name, prefabObj as GameObject, curcardpanel, Vector3.zero);
                         tempButtonItem.name = string.Format("{0}{1}", "ShowADActiveIconItem", i);
                     } else {
                         tempButtonItem = curcardpanel.GetChild(i).GetComponent<ObjectCache>();

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using contract.system;
 using com.yd.server.app.crazytank.protocol;
-using Common;
 
 /// <summary>
 /// Shows one equip's star-up step: current and next star rows, materials needed, cost, and stat

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using Common;
 using System.Collections;
 using System.Collections.Generic;
-using contract.system;
 
 //用于管理超级武器商店页中单个物品
 public class SuperWeaponItem : ObjectCache,IPanelItem

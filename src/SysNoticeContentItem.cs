@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
 using System.Collections.Generic;
-using Common;
 
 /// <summary>
 /// Pooled notice block: an optional title plus lines of text or reward icons.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using Free;
 using System;
 using System.Text;
 using com.yd.server.app.crazytank.protocol;

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using com.yd.cwcore.protocol;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
-using com.yd.server.app.crazytank.common.protocol;
-using com.yd.cwcore.game.login;
 
 
 

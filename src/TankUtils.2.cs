@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using com.yd.crazytank.proto;
 using com.yd.server.app.crazytank.protocol;
 using static ActiveCaster;
 using UnityEngine.UI;

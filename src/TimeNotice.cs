@@ -1,6 +1,4 @@
-using com.tencent.pandora;
 using com.yd.server.app.crazytank.protocol;
-using protocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;

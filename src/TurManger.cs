@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
 using System.Collections.Generic;
-using ClientProtocol;
 
 /// <summary>
 /// Singleton that drives tutorial progress and the overlay UI. Step 0 means the tutorial is

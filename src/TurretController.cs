@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.yd.crazytank.proto;
 
 /// <summary>
 /// Turns the turret by camera heading or by auto aim, and applies angles synced from elsewhere.

@@ -1,6 +1,4 @@
 using CFSM;
-using SkillSystem;
-using STA.GameActor;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.yd.server.app.crazytank.protocol;
-using GameChannel;
 
 public enum PingState
 {

@@ -1,11 +1,9 @@
-using Protocol;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using LuaFramework;
-using DG.Tweening;
 using UnityEngine.EventSystems;
 
 /// <summary>
@@ -177,7 +175,7 @@ public class UITop : MonoBehaviour
     public void ShowOpenVipMaxWindow()
     {
         HelperUtils.hlpPlyButtonSound();
-        UIManager.UIMShowWindow("OpenVipMaxWindow", null, Window.WindowType.WT_WINDOW, Window.TweenType.ZOOM);
+        UIManager.UIMShowWindow("OpenVipMaxWindow", null, WindowType.WT_WINDOW, TweenType.ZOOM);
     }
 
     /// <summary>
@@ -186,7 +184,7 @@ public class UITop : MonoBehaviour
     public void OpenBuyPowerWindow()
     {
         HelperUtils.hlpPlyButtonSound();
-        UIManager.UIMShowWindow("BuyPowerMaxWindow", null, Window.WindowType.WT_WINDOW, Window.TweenType.ZOOM, false, true, true, 0, null, null, false);
+        UIManager.UIMShowWindow("BuyPowerMaxWindow", null, WindowType.WT_WINDOW, TweenType.ZOOM, false, true, true, 0, null, null, false);
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using LuaFramework;
-using Protocol;
 public class Urquestitem : ObjectCache, IPanelItem
 {
     public TextSP rewardTx;
@@ -79,6 +78,6 @@ public class Urquestitem : ObjectCache, IPanelItem
         get.Add(rewardDatas[0].type, rewardDatas[0].count);
         UIManager.UIMShowWindow("GetItemWindow", new Dictionary<string, object>
             { { "itemDic", get }, { "callback", null }, { "title", Localization.Get("ui_getitem_title") } },
-            Window.WindowType.WT_TIP, Window.TweenType.ZOOM);
+            WindowType.WT_TIP, TweenType.ZOOM);
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using YD.LCommon.Asset;
 
 /// <summary>
 /// Pooled reward slot on the win screen; shows one reward and lights up when it matches the reward

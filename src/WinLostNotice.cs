@@ -1,5 +1,4 @@
 using UnityEngine;
-using YD.Core;
 using System.Collections;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;

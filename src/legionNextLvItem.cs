@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
-using ConfigData;
 
 /// <summary>
 /// Row describing the bonuses and member cap granted at a clan level from LegionInfo config.

@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Def;
 using System.Collections.Generic;
-using GameChannel;
 using System.Diagnostics;
-using ProtocolSerializer;
 
 /// <summary>
 /// Every member except EVT_TUTORIAL_AOTHER_TWO takes its value from its position, starting at 0.
@@ -368,7 +365,7 @@ public delegate void onPunchOtherFail(long fromPeerNetId, int reason, string rea
 public delegate void onPunchSuccess(long otherPeerNetId, bool isSender);
 public delegate void onStopNet(int stopReason);
 
-public delegate void HandleActive(Entity master, ItemSpace.ItemTypes itemObj, Def.Callback<ItemSpace.ItemTypes, int, string, bool> handleFiniCallback);
+public delegate void HandleActive(Entity master, ItemSpace.ItemTypes itemObj, Callback<ItemSpace.ItemTypes, int, string, bool> handleFiniCallback);
 
 /// <summary>
 /// Copying this struct copies only the list references, so both copies share and change the same
@@ -498,7 +495,7 @@ public enum ServerType
 /// </summary>
 public struct activestruct{
 	public string title;
-	public Def.Callback method;
+	public Callback method;
 }
 
 public struct LettersItemInfo {
@@ -552,9 +549,9 @@ public struct LettersItemInfo {
         /// Each callback is null unless assigned, so invoking an unset one throws
         /// NullReferenceException.
         /// </summary>
-        public Def.Callback cb;
-        public Def.Callback<string> cb2;
-        public Def.Callback<bool> cb3;
+        public Callback cb;
+        public Callback<string> cb2;
+        public Callback<bool> cb3;
     }
 
 namespace Analytics
@@ -660,7 +657,7 @@ public interface IGameFrame
 	/// This returns an IEnumerator, so preloading runs step by step when driven as a Unity
 	/// coroutine. loadProcess receives the progress as a float.
 	/// </summary>
-	IEnumerator gfPreload(Def.Callback<float> loadProcess);
+	IEnumerator gfPreload(Callback<float> loadProcess);
 }
 
 public interface IGamePlay

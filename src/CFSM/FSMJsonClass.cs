@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Def;
 using UnityEngine;
 
 namespace CFSM
