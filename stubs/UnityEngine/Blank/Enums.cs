@@ -1,0 +1,161 @@
+// Stand-in for the Unity engine: the enums and constant sets the game names, with Unity's numbers.
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+    }
+
+    public enum SystemLanguage
+    {
+        Arabic = 1,
+        Chinese = 6,
+        Dutch = 9,
+        English = 10,
+        French = 14,
+        German = 15,
+        Greek = 16,
+        Indonesian = 20,
+        Italian = 21,
+        Japanese = 22,
+        Korean = 23,
+        Polish = 27,
+        Portuguese = 28,
+        Russian = 30,
+        Spanish = 34,
+        Swedish = 35,
+        Thai = 36,
+        Turkish = 37,
+        Vietnamese = 39,
+        ChineseSimplified = 40,
+        ChineseTraditional = 41,
+        Unknown = 42,
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2,
+    }
+
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4,
+    }
+
+    public sealed class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public enum KeyCode
+    {
+        Escape = 27,
+        Space = 32,
+        A = 97,
+        D = 100,
+        E = 101,
+        Q = 113,
+        R = 114,
+        S = 115,
+        W = 119,
+    }
+
+    public enum TextAnchor
+    {
+        UpperLeft = 0,
+        MiddleLeft = 3,
+        MiddleCenter = 4,
+        MiddleRight = 5,
+    }
+
+    public enum TextureFormat
+    {
+        RGB24 = 3,
+        RGBA32 = 4,
+    }
+
+    public enum FilterMode
+    {
+        Point = 0,
+        Bilinear = 1,
+    }
+
+    public enum SpriteMeshType
+    {
+        FullRect = 0,
+        Tight = 1,
+    }
+
+    public enum CollisionDetectionMode
+    {
+        Discrete = 0,
+    }
+
+    public enum ObstacleAvoidanceType
+    {
+        NoObstacleAvoidance = 0,
+        HighQualityObstacleAvoidance = 4,
+    }
+
+    // The enums below are named only by the generated Lua wraps.
+    public enum CameraClearFlags
+    {
+        Skybox = 1,
+        SolidColor = 2,
+        Depth = 3,
+        Nothing = 4,
+    }
+
+    public enum LightType
+    {
+        Spot = 0,
+        Directional = 1,
+        Point = 2,
+        Area = 3,
+    }
+
+    public enum PlayMode
+    {
+        StopSameLayer = 0,
+        StopAll = 4,
+    }
+
+    public enum QueueMode
+    {
+        CompleteOthers = 0,
+        PlayNow = 2,
+    }
+
+    public enum WrapMode
+    {
+        Default = 0,
+        Once = 1,
+        Clamp = 1,
+        Loop = 2,
+        PingPong = 4,
+        ClampForever = 8,
+    }
+
+    public enum AnimationBlendMode
+    {
+        Blend = 0,
+        Additive = 1,
+    }
+
+    public enum BlendWeights
+    {
+        OneBone = 1,
+        TwoBones = 2,
+        FourBones = 4,
+    }
+}

@@ -1,0 +1,111 @@
+// Stand-in for the Unity engine: Application (paths and device answers set through EngineHost, levels, quit, log event).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public sealed class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
+        public static event LogCallback logMessageReceived;
+
+        internal static void RaiseLog(string condition, string stackTrace, LogType type)
+        {
+            LogCallback handler = logMessageReceived;
+            if (handler == null)
+                return;
+            try
+            {
+                handler(condition, stackTrace, type);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("logMessageReceived handler failed: " + e);
+            }
+        }
+
+        static string Dir(string path)
+        {
+            Directory.CreateDirectory(path);
+            return path.Replace('\\', '/');
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return EngineHost.StreamingAssetsPath.Replace('\\', '/'); }
+        }
+
+        public static string persistentDataPath
+        {
+            get { return Dir(EngineHost.PersistentDataPath); }
+        }
+
+        public static RuntimePlatform platform
+        {
+            get { return EngineHost.Platform; }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static string productName
+        {
+            get { return EngineHost.ProductName; }
+        }
+
+        public static string bundleIdentifier
+        {
+            get { return EngineHost.BundleIdentifier; }
+        }
+
+        public static SystemLanguage systemLanguage
+        {
+            get { return EngineHost.SystemLanguage; }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get { return EngineHost.InternetReachability; }
+        }
+
+        public static bool runInBackground { get; set; }
+
+        public static string loadedLevelName
+        {
+            get { return PlayerLoop.LoadedLevel; }
+        }
+
+        // The scene switch happens at the end of this frame (there are no scene files: see EngineHost.RegisterLevel).
+        public static void LoadLevel(string name)
+        {
+            PlayerLoop.RequestLevel(name, false);
+        }
+
+        public static AsyncOperation LoadLevelAsync(string levelName)
+        {
+            return PlayerLoop.RequestLevel(levelName, false);
+        }
+
+        public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
+        {
+            return PlayerLoop.RequestLevel(levelName, true);
+        }
+
+        // No browser here: the request is logged.
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL " + url);
+        }
+
+        // Ends the run at the end of this frame (OnApplicationQuit is sent first); see EngineHost.QuitRequested.
+        public static void Quit()
+        {
+            PlayerLoop.RequestQuit();
+        }
+    }
+}

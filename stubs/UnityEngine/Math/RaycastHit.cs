@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine: RaycastHit, what a physics query reports about one hit.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        private Collider m_Collider;
+        private Vector3 m_Point;
+        private float m_Distance;
+
+        public Collider collider { get { return m_Collider; } }
+        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
+        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+    }
+}
