@@ -76,7 +76,7 @@ public class AddressTool
 
         // The parameters in this URL repeat the dictionary above in the same order, so the
         // signature covers exactly what is sent.
-        string strURL = string.Format("http://api.map.baidu.com/location/ip?ak={0}&coor=bd09ll&sn={1}", AK_STRING, sn);
+        string strURL = string.Format("{2}/location/ip?ak={0}&coor=bd09ll&sn={1}", AK_STRING, sn, Environment.GetEnvironmentVariable("TANK_ADDRESS_HOST") ?? "http://api.map.baidu.com");
         bool isSuccess = false;
         using (WWW w = new WWW(strURL))
         {

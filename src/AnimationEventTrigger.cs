@@ -41,9 +41,9 @@ public class AnimationEventTrigger : MonoBehaviour{
             typeof( AnimationEventGem.ANIMATION_EVENT ), splitStr[ 0 ]);
 		switch( aeType )
 		{
-			case AnimationEventGem.ANIMATION_EVENT.AET_SOUND:
-				// For AET_SOUND, the argument is the GUI sound name.
-				AudioManager.instance.admPlayGUISound( splitStr[ 1 ] );
+			case AnimationEventGem.ANIMATION_EVENT.SOUND_PLAY:
+				// For SOUND_PLAY, the argument is the GUI sound name.
+				AudioManager.instance.admPlayGUISound( splitStr[ 1 ], AudioManager.instance.plyGetAudioClip( splitStr[ 1 ] ) );
 				break;
 		}
 	}

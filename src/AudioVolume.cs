@@ -24,7 +24,7 @@ public class AudioVolume : MonoBehaviour
         Messenger.RemoveListener<string, float>(GameEvents.EVT_AUDIO_SETTING_CHANGED.ToString(), msgSettingChanged);
     }
 
-    public void reset(float initVolume, bool isBg)
+    public void reset(float initVolume, bool isBg = false)
     {
         initVolume_ = initVolume;
         isBgAudio = isBg;

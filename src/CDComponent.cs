@@ -37,7 +37,7 @@ public class CDComponent : Image
         }
     }
 
-    public void cdPlay(float totalTime, float passTime, bool reverse, Callback finishCB, int tickCount = 360, bool isFocus = false)
+    public void cdPlay(float totalTime, float passTime, bool reverse = false, Callback finishCB = null, int tickCount = 360, bool isFocus = false)
     {
         // A running cooldown is kept unless isFocus forces a restart.
         if (isRunning && !isFocus)

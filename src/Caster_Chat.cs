@@ -459,7 +459,7 @@ public class ChatCaster : ICaster
 	/// <param name="msg">聊天内容</param>
 	/// <param name="type">频道类型（直接调用ChatType里的对应类型）</param>
     /// <param name="extra">频道所对应的接受者ID，训练村时是被请求军团ID（ChatType.PTP 时必须）</param>
-    public void sevChatChannelRequest(string msg, int type ,string extra)
+    public void sevChatChannelRequest(string msg, int type ,string extra = null)
 	{
 		Logger.Log("<---sevChatChannelRequest");
 		ChatChannelRequest requestBody = new ChatChannelRequest();

@@ -83,7 +83,7 @@ public class ChatRuleWindow : Window {
 	public void CloseWindow()
     {
         // The rules window is closed first so the chat window opens on its own.
-        UIManager.UIMCloseWindow(flag: false, isPlayvoice: false);
+        UIManager.UIMCloseWindow(closeAll: false, playTween: false);
     }
 
     public void AgreeBtn()

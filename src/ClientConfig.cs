@@ -659,6 +659,8 @@ public class ClientConfig
     /// Not inverted: only layers 9, 13, 14 and 15 are included, 512 + 8192 + 16384 + 32768 = 57856.
     /// </summary>
     public const int LAYER_ALLATTACK = 1 << LAYER_PLAYER | 1 << LAYER_AIPLAYER | 1 << LAYER_AVATAR | 1 << LAYER_BUILDING;
+    // Knocked-down props: raycasts (bullets, lock, camera) pass through them
+    public enum GameLayer { layerRuinedBuilding = LAYER_IGNORE_RAYCAST }
     #endregion
 
     #region 脚本里定义的.
@@ -1001,6 +1003,12 @@ public class ClientConfig
     /// Only turret and chassis count as equipment here, not coating.
     /// </summary>
     public static List<string> ITM_TYPE_EQUIPS = new List<string> { ITM_TYPE_PD_TURRET, ITM_TYPE_PD_CHASSIS };
+    // Slots of the array eqcGetCurTankEquips returns
+    public const int IDX_CHASSIS = 0;
+    public const int IDX_TURRET = 1;
+    public const int IDX_PAINT = 2;
+    // RoomTrigger.type (BattlePVPPanel compares the item-list pickups with 1)
+    public enum RoomTriggerType { stHoldItemList = 1 }
     public const string ITM_TYPE_PD_DRIVER = "itm_type_pd_driver";
     public const string ITM_TYPE_PD_ACCESSORY = "itm_type_pd_accessory";
     #endregion

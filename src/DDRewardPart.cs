@@ -106,7 +106,7 @@ public class DDRewardPart : Window
 
             // Every row claims through the active handle, so claims of all tiers go to the same
             // request.
-            conditonRewardList[i].method = Player.instance.activeHandle.actGetTotalCostRewardRequest;
+            conditonRewardList[i].method = (activeId, rewardIdx) => Player.instance.activeHandle.actGetTotalCostRewardRequest(activeId, rewardIdx);
         }
 
         // Scrolling waits for the list to be built, because it reads the anchored position of the

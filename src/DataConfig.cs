@@ -923,7 +923,7 @@ public class DataConfig : JsonDataObjBase
         // parsed again on each call.
         if(aiTargetGiveupPlayerPercentMap.Count==0)
         {
-            JsonArray jarr = HelperUtils.hlpGetArrayFromJson(dataConfig_["ai.target.giveupplayer"].configValue);
+            object[] jarr = HelperUtils.hlpGetArrayFromJson(dataConfig_["ai.target.giveupplayer"].configValue);
             foreach (JsonArray item in jarr)
             {
                 // Each item is [playerLevel, percent]. A repeated level keeps the last percent.

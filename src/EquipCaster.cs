@@ -712,7 +712,7 @@ public class EquipCaster
     /// statistics.
     /// </summary>
     static Dictionary<int, ItemCaster.BuyItemInfo> buyEquipInfo = new Dictionary<int, ItemCaster.BuyItemInfo>();
-    public void eqphBuyEquipRequest(string shopno, int buy_type, int unitPrice, bool isDD)
+    public void eqphBuyEquipRequest(string shopno, int buy_type, int unitPrice, bool isDD = false)
     {
         BuyEquipRequest request = new BuyEquipRequest();
         request.requestBase = new RequestBase();

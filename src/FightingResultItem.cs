@@ -17,7 +17,7 @@ public struct FightingResultItemData
     public bool isMVP;
     public bool isVictory;
 
-    public FightingResultItemData (int idx,RoomUser userInfo,bool isNull,bool isACE = false, bool isMVP = false, bool isVictory = false) {
+    public FightingResultItemData (int idx,RoomUser userInfo,bool isNull = false,bool isACE = false, bool isMVP = false, bool isVictory = false) {
         this.isNull = isNull;
         this.userInfo = userInfo;
         this.rankVal = idx + 1;

@@ -12,7 +12,7 @@ public struct FormTeamData
     public bool isNull;
     public string skinId;
 
-    public FormTeamData(string userType, SocialUserData fbData, QueueUser usData, bool isNull, string skinId)
+    public FormTeamData(string userType, SocialUserData fbData, QueueUser usData, bool isNull, string skinId = null)
     {
         this.usType = userType;
         this.fbData = fbData;

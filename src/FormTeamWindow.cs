@@ -813,6 +813,8 @@ public class FormTeamWindow : Window
         Player.instance.teamHandle.isCurTur = false;
     }
 
+    public void curItemImageRefresh(string fightItemNo, bool isAdd) { curItemImageRefresh(fightItemNo, isAdd, false); }
+
     /// <summary>
     /// Both slot rows are redrawn whatever the item is. When isIgnore is false and the invite panel
     /// is open, closing it redraws the weapon tab instead, and this returns early.

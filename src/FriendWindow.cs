@@ -114,7 +114,7 @@ public class FriendWindow : Window
 
                         fbfrienddata.onLineState = SocialManager.instance.getSocialUser(gameId).onlineState;
 
-                        if (SocialManager.instance.curActive.sfGetFriend(suid, out fbfrienddata.socialUser))
+                        if (SocialManager.instance.curActive.sfGetFriend(suid, ref fbfrienddata.socialUser))
                         {
                             fbinfo.Add(fbfrienddata);
                         }
@@ -310,7 +310,7 @@ public class FriendWindow : Window
 
                 fbfrienddata.onLineState = SocialManager.instance.getSocialUser(gameId).onlineState;
 
-                if (SocialManager.instance.curActive.sfGetFriend(suid, out fbfrienddata.socialUser))
+                if (SocialManager.instance.curActive.sfGetFriend(suid, ref fbfrienddata.socialUser))
                 {
                     fbinfo.Add(fbfrienddata);
                 }
@@ -365,7 +365,7 @@ public class FriendWindow : Window
                     SocialUserData fbfrienddata = new SocialUserData();
                     fbfrienddata.user = userinfo.user;
                     fbfrienddata.onLineState = userinfo.onlineState;
-                    if (SocialManager.instance.curActive.sfGetFriend(suid, out fbfrienddata.socialUser))
+                    if (SocialManager.instance.curActive.sfGetFriend(suid, ref fbfrienddata.socialUser))
                     {
                         fbinfo.Add(fbfrienddata);
                     }

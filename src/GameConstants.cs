@@ -95,13 +95,6 @@ public enum TANK_PAPERDOLL_TYPE
 }
 
 /// <summary>
-/// The argument type of a paperdoll part's finish callback (named by TankAvatar).
-/// </summary>
-public class PaperdollParam
-{
-}
-
-/// <summary>
 /// Turret operate types of TurretController.turretSetOperateType: 1 follows the camera, 2 and 3 aim
 /// by themselves.
 /// </summary>

@@ -87,7 +87,7 @@ public class GameManager : MonoBehaviour
 
     IEnumerator getCountry()
     {
-        var url = "https://freegeoip.net/json/";
+        var url = (Environment.GetEnvironmentVariable("TANK_GEOIP_HOST") ?? "https://freegeoip.net") + "/json/";
         using (WWW www = new WWW(url))
         {
             yield return www;
@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour
 
     IEnumerator getCountry2()
     {
-        var url = "http://ip-api.com/json";
+        var url = (Environment.GetEnvironmentVariable("TANK_IPAPI_HOST") ?? "http://ip-api.com") + "/json";
         using (WWW www = new WWW(url))
         {
             yield return www;
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour
     }
 
     private float lastGC;
-    public void gmmGC(bool unloadUnusedAssets, bool gc)
+    public void gmmGC(bool unloadUnusedAssets, bool gc = true)
     {
         // Throttled: any call within 20 seconds of the last run is ignored, even with different
         // flags.

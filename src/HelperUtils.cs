@@ -2695,7 +2695,7 @@ public static class HelperUtils
 
 
 
-    public static void hlpUILayoutGroupEnable(GameObject go, bool isEnable)
+    public static void hlpUILayoutGroupEnable(GameObject go, bool isEnable = true)
     {
 
         LayoutGroup[] layoutGroups = go.GetComponents<LayoutGroup>();

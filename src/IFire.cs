@@ -7,5 +7,5 @@ public interface IFire
     /// rmBullets is typed object, so implementations cast it, and a wrong type fails only at run
     /// time.
     /// </summary>
-    void iFireTarget(object rmBullets, string spellId, bool isPlayerFire);
+    void iFireTarget(object rmBullets, string spellId, bool isPlayerFire = false);
 }

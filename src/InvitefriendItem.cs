@@ -51,6 +51,8 @@ public class InvitefriendItem : ObjectCache, IPanelItem
         }
     }
 
+    public void playerStateReflesh(long userId, bool userOnline) { playerStateReflesh(userId, userOnline, false); }
+
     public void playerStateReflesh(long userId,bool userOnline=false, bool isbattle=false) {
         if (sudData_.user.id == userId)
         {

@@ -334,7 +334,7 @@ public class ItemCaster : ICaster
     /// <summary>
     /// 设置道具是否携带
     /// </summary>
-    public void itmSetFightItem(string shopno, bool isPush)
+    public void itmSetFightItem(string shopno, bool isPush = true)
     {
         bool changed = false;
         var isSpWeapon = DataAccessor.instance.shopGetData().datIsShopTypes(shopno, "SUPERWEAPON");
@@ -535,7 +535,7 @@ public class ItemCaster : ICaster
     /// <summary>
     /// 购买物品
     /// </summary>
-    public void sevBuyItemRequest(string shopno, int number,int unitPrice,bool isDD)
+    public void sevBuyItemRequest(string shopno, int number,int unitPrice,bool isDD = false)
     {
         Logger.Log("<---sevBuyItemRequest", "white");
         BuyItemRequest serverData = new BuyItemRequest();

@@ -819,7 +819,7 @@ public class LegionCaster {
 	}
 
 	//修改联盟信息
-	public void sevLegionBaseChangeRequest(string name,string photo,string country,int jointype,string sign){
+	public void sevLegionBaseChangeRequest(string name,string photo,string country,int jointype = -1,string sign = null){
 		Logger.Log("--->sevLegionBaseChangeRequest","white");
 		LegionBaseChangeRequest request = new LegionBaseChangeRequest ();
 		request.requestBase = new RequestBase ();

@@ -10,7 +10,7 @@ public struct LockData
     public Vector3 targetPos;
     public bool usePos;
     public string lockPartIdx;
-    public LockData(long eId, Transform trans, string lockPId)
+    public LockData(long eId, Transform trans = null, string lockPId = "")
     {
         // The id joins entity id and part index, so entity 42 with part "1" gives "42_1" and each
         // part of one entity gets its own id.

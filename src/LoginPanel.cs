@@ -855,7 +855,7 @@ public class LoginPanel : Window
 	{
 		SocialManager.instance.curActive.sfLogin((arg1) =>
 			{
-				if(arg1.result == YDSocialFriend.SFResult.SFResultType.Success)
+				if(arg1.result == YDSocialFriend.SFResultType.SFR_SUCCESS)
 				{
 					
                     SDKLoginData sdkLoginData = new SDKLoginData();

@@ -4,5 +4,6 @@ public enum MailState{
 	/// </summary>
 	LocalReadAll,
 	UnReadMail,
-	NewMail
+	NewMail,
+	None
 }

@@ -100,7 +100,7 @@ public class MoveForArt : MonoBehaviour
         //初始化炮台控制器
         turretControl.rotateSpeed = turretRoateSpeed;
         turretControl.turretInit(mTrans.rotation);
-        turretControl.turretSetOperateType((int)TurretController.OPERATETYPE.OPERATE_FOLLOW);
+        turretControl.turretSetOperateType(TurretControl.OperateType.PLAYER);
         turretControl.setValidControl(true);
 
 

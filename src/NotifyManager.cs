@@ -31,7 +31,7 @@ public class NotifyManager : MonoBehaviour
 		Debug.Log("NotifyManager Start");
 	}
 
-	public void resetTag(long userId, bool isClear)
+	public void resetTag(long userId, bool isClear = false)
 	{
 		JPushBinding.setTags(string.Format("{0}_{1}_{2}_{3}_{4}", ChannelHelper.instance.ptName, ChannelHelper.instance.chKey,
 												#if UNITY_IOS && !UNITY_EDITOR

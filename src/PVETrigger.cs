@@ -107,6 +107,8 @@ public class PVETrigger : MonoBehaviour
         _trigger(tank);
     }
 
+    private void _trigger() { _trigger(null); }
+
     private void _trigger(TankAvatar tank = null)
     {
         for (int i = 0; i < triggerInfos.Length; i++)

@@ -73,7 +73,7 @@ public class ParticleManager : MonoBehaviour
 	/// <param name="eulerAngles">Euler angles.</param>
 	/// <param name="delayTime">Delay time.</param>
 	/// <param name="target">Target.</param>
-	public static uint ptmAttach(string particleId, Vector3 spawnPosition, Vector3 eulerAngles, float delayTime, Transform target = null, bool targetExist = false)
+	public static uint ptmAttach(string particleId, Vector3 spawnPosition, Vector3 eulerAngles, float delayTime = 0, Transform target = null, bool targetExist = false)
 	{
 		// The id is returned at once, but it enters patHandle_ only when the load callback
 		// succeeds; until then, or after a failed load, ptmGetParticleObj returns null.
@@ -143,7 +143,7 @@ public class ParticleManager : MonoBehaviour
 		return resultParticleId;
 	}
 
-	public static uint ptmAttachByPrefab(GameObject prefab, Vector3 spawnPosition, Vector3 eulerAngles, float delayTime, Transform target = null)
+	public static uint ptmAttachByPrefab(GameObject prefab, Vector3 spawnPosition, Vector3 eulerAngles, float delayTime = 0, Transform target = null)
 	{
 		// That overload increments indentifyId, so it now holds this particle's id: a counter at 5
 		// becomes 6, and 6 is stored and returned.

@@ -278,7 +278,7 @@ public class PopMenu : ObjectCache
 	public IEnumerator HostPost ()
 	{
 		// The form sends the guid as id, the player's language as to, and the text to translate.
-		string url = "http://translator.example/translator/translator.php";
+		string url = (Environment.GetEnvironmentVariable("TANK_TRANSLATOR_HOST") ?? "http://translator.example") + "/translator/translator.php";
 		//创建表单
 		WWWForm requsetForm = new WWWForm ();
 		requsetForm.AddField ("id", m_MarkId);

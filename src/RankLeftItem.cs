@@ -41,7 +41,7 @@ public class RankLeftItem : ObjectCache,IPanelItem {
     public void OnClickItem() {
         // The toggle also fires when it switches off, so only the on state broadcasts.
         if (itemTog.isOn) {
-            Messenger.Broadcast(GameEvents.EVT_RANK_LEFT.ToString(), rankType, true);
+            Messenger.Broadcast<string, bool>(GameEvents.EVT_RANK_LEFT.ToString(), rankType, true);
         }
     }
 }

@@ -1041,7 +1041,7 @@ public class RoomCaster {
             Avatar curav = (Avatar)EntityManager.instance.getEntity(curBoss.id);
             if (curav != null)
             {
-                curav.direction = new Vector3(0, curBoss.angle, 0);
+                curav.set_direction(new Vector3(0, curBoss.angle, 0));
             }
         }
 
@@ -1082,7 +1082,7 @@ public class RoomCaster {
             Avatar curav = (Avatar)EntityManager.instance.getEntity(curBoss.id);
             if (curav != null)
             {
-                curav.position = new Vector3(rmBoss.x, rmBoss.y, rmBoss.z);
+                curav.set_position(new Vector3(rmBoss.x, rmBoss.y, rmBoss.z));
             }
         }
         // Lua receives the stored building object, not the partial update.
@@ -1599,7 +1599,7 @@ public class RoomCaster {
     /// 计算最后分数
     /// </summary>
     /// <returns> </returns>
-    public List<RoomUser> RumGetPopUser(long team,bool isSort = true)
+    public List<RoomUser> RumGetPopUser(long team = 0,bool isSort = true)
     {
         List<RoomUser> users = new List<RoomUser>();
         List<RoomUser> tmpUsers = new List<RoomUser>();
@@ -2484,7 +2484,7 @@ public class RoomCaster {
     /// <summary>
     /// 某颗子弹被击中；
     /// </summary>
-    public void sevRoomHitRequest(BulletHitRequire bullets, int harmIndex) {
+    public void sevRoomHitRequest(BulletHitRequire bullets, int harmIndex = 0) {
         if (!isValidRoomState())
         {
             return;
@@ -3405,7 +3405,7 @@ public class RoomCaster {
         }
     }
 
-    public void sevNewFinishRequest(float idx,int reward ) {
+    public void sevNewFinishRequest(float idx,int reward = 0) {
         Logger.Log(string.Format("<color=yellow>{0} {1}</color>", "<---sevNewFinishRequest", idx));
         turReward = reward;
         NewFinishRequest request = new NewFinishRequest();

@@ -31,7 +31,7 @@ public class ScrollSelectControlV : MonoBehaviour
     /// <summary>
     /// Resetting _lasthPos to -1 lets the next update register as a real move.
     /// </summary>
-    public void onClean(float anchorY)
+    public void onClean(float anchorY = 1)
     {
         _lasthPos = -1;
         toPos = anchorY;

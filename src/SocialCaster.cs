@@ -124,7 +124,7 @@ public class SocialCaster
 		{
 			SocialManager.SocialAcceptInfo itmInfo;
 			itmInfo.acceptid = keyss[i];
-			itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]], 0);
+			itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]]);
 			acceptIds.Add(itmInfo);
 		}
 		SocialManager.instance.acceptIdsChanged(acceptIds, true);
@@ -1579,7 +1579,7 @@ public class SocialCaster
     #endregion
 
     #region GetUserInfomation
-    public void sevWatchUserRequest(long userid, string username, bool isneedshowwindow = true)
+    public void sevWatchUserRequest(long userid, string username = "", bool isneedshowwindow = true)
     {
         Logger.Log("<---sevWatchUserRequest", "white");
         WatchUserRequest req = new WatchUserRequest();
@@ -2278,7 +2278,7 @@ public class SocialCaster
     {
         // Applications stop once the focus list reaches the "game.friend.limit" config value. If
         // that value cannot be read as an int it becomes 0, and then every application is blocked.
-        if (SocialManager.instance.getFocusFriends().Count >= HelperUtils.hlpObjectToInt(DataAccessor.instance.configGetData().GetConfigInfo("game.friend.limit").configValue, 0))
+        if (SocialManager.instance.getFocusFriends().Count >= HelperUtils.hlpObjectToInt(DataAccessor.instance.configGetData().GetConfigInfo("game.friend.limit").configValue))
         {
             Messenger.Broadcast<String>(GameEvents.EVT_UI_MESSAGE_POP.ToString(), Localization.Get("ui_friend_maxcount"));
             return;
@@ -2329,7 +2329,7 @@ public class SocialCaster
                     {
                         SocialManager.SocialAcceptInfo itmInfo;
                         itmInfo.acceptid = keyss[i];
-                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]], 0);
+                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]]);
                         acceptIds.Add(itmInfo);
                     }
                     SocialManager.instance.acceptIdsChanged(acceptIds, false);
@@ -2374,7 +2374,7 @@ public class SocialCaster
                     {
                         SocialManager.SocialAcceptInfo itmInfo;
                         itmInfo.acceptid = keyss[i];
-                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]], 0);
+                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]]);
                         acceptIds.Add(itmInfo);
                     }
                     SocialManager.instance.acceptIdsChanged(acceptIds, true);
@@ -2413,7 +2413,7 @@ public class SocialCaster
                     {
                         SocialManager.SocialAcceptInfo itmInfo;
                         itmInfo.acceptid = keyss[i];
-                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]], 0);
+                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]]);
                         acceptIds.Add(itmInfo);
                     }
                     SocialManager.instance.acceptIdsChanged(acceptIds, true);
@@ -2483,7 +2483,7 @@ public class SocialCaster
                     {
                         SocialManager.SocialAcceptInfo itmInfo;
                         itmInfo.acceptid = keyss[i];
-                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]], 0);
+                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]]);
                         acceptIds.Add(itmInfo);
                     }
                     SocialManager.instance.acceptIdsChanged(acceptIds, true);
@@ -2533,7 +2533,7 @@ public class SocialCaster
                     {
                         SocialManager.SocialAcceptInfo itmInfo;
                         itmInfo.acceptid = keyss[i];
-                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]], 0);
+                        itmInfo.accepttime = HelperUtils.hlpObjectToInt(apply[keyss[i]]);
                         acceptIds.Add(itmInfo);
                     }
                     SocialManager.instance.acceptIdsChanged(acceptIds, false);

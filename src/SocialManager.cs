@@ -345,7 +345,7 @@ public class SocialManager : MonoBehaviour
         {
             //请求玩家信息
             beAllFocusUserInCache = false;
-            Player.instance.socHandle.sevSomeUserRequest(rls, (int)GameEvents.EVT_RESPONSE_SPEACIIEDUSER_SOCIALFRIEND);
+            Player.instance.socHandle.sevSomeUserRequest(rls, 2);
         }
         else
         {
@@ -380,7 +380,7 @@ public class SocialManager : MonoBehaviour
         {
             //请求玩家信息
             beAllFocusUserInCache = false;
-            Player.instance.socHandle.sevSomeUserRequest(rls, (int)GameEvents.EVT_RESPONSE_SPEACIIEDUSER_SOCIALAPPLYFRIEND);
+            Player.instance.socHandle.sevSomeUserRequest(rls, 3);
         }
         else
         {
@@ -635,7 +635,7 @@ public class SocialManager : MonoBehaviour
         if (isAutoRequestUser && rls.Count > 0)
         {
             beAllFocusUserInCache = false;
-            Player.instance.socHandle.sevSomeUserRequest(rls, (int)GameEvents.EVT_RESPONSE_SOCIALPROUSER);
+            Player.instance.socHandle.sevSomeUserRequest(rls, 1);
         }
         return beAllFocusUserInCache;
     }

@@ -206,7 +206,7 @@ public class TankAvatar : Avatar, IFire
   /// <summary>
   /// Reads the moved flag, optionally clearing it in the same call.
   /// </summary>
-  public bool isMoved(bool setToFalse)
+  public bool isMoved(bool setToFalse = true)
   {
     bool moved = this.moved;
     if (setToFalse)
@@ -412,12 +412,12 @@ public class TankAvatar : Avatar, IFire
           this.reloadPaint_ = false;
           if (!((UnityEngine.Object) this.chassisControl != (UnityEngine.Object) null) || !((UnityEngine.Object) this.turretControl != (UnityEngine.Object) null))
             return;
-          this.chmGetPaperdollHandle().paintTex = (UnityEngine.Object) obj;
-          this.chassisControl.tankRender.setPaint((UnityEngine.Object) obj);
+          this.chmGetPaperdollHandle().paintTex = obj;
+          this.chassisControl.tankRender.setPaint(obj);
         }), false);
     }
     else
-      this.chassisControl.tankRender.setPaint((UnityEngine.Object) this.paintTex_);
+      this.chassisControl.tankRender.setPaint(this.paintTex_);
     model2.SetActive(true);
     // Reborn tanks point their turret along the chassis; otherwise the saved heading is kept.
     if (this.curTankState == TankAvatar.TankState.TS_REBORN)
@@ -910,7 +910,7 @@ public class TankAvatar : Avatar, IFire
     this.tnkBuffClean(false);
     for (int index = 0; index < this.roomTank.buffs.Count; ++index)
     {
-      BuffData buff = new BuffData((long) this.entityId_, this.roomTank.buffs[index].buffid, (long) this.roomTank.buffs[index].endtime, 0L, (BuffObj) null, (BuffObj) null);
+      BuffData buff = new BuffData((long) this.entityId_, this.roomTank.buffs[index].buffid, (long) this.roomTank.buffs[index].endtime, 0L, (string) null, (string) null);
       this.buffMaps[this.roomTank.buffs[index].buffid] = buff;
       Messenger.Broadcast<BuffData, bool>(GameEvents.EVT_ROOM_BUFF_ADD.ToString(), buff, false, false);
     }
@@ -991,7 +991,7 @@ public class TankAvatar : Avatar, IFire
       {
         this.isResetBuff = true;
         PaperdollSpace.PaperdollCaster chassisCaster = this.chmGetPaperdollHandle();
-        flag = chassisCaster.padSetModel(2, dataEquip.eqpGetEquip(chassisEquipno).assets, false, (Callback<PaperdollParam>) null, chassisFocus);
+        flag = chassisCaster.padSetModel(2, dataEquip.eqpGetEquip(chassisEquipno).assets, false, (Callback) null, chassisFocus);
       }
     }
     if (!string.IsNullOrEmpty(turretEquipno))
@@ -999,7 +999,7 @@ public class TankAvatar : Avatar, IFire
       PaperdollSpace.PaperdollCaster turretCaster = this.chmGetPaperdollHandle();
       // The turret result overwrites the chassis result, so a chassis change alone does not reload
       // when a turret number is also given.
-      flag = turretCaster.padSetModel(1, dataEquip.eqpGetEquip(turretEquipno).assets, false, (Callback<PaperdollParam>) null, turretFocus);
+      flag = turretCaster.padSetModel(1, dataEquip.eqpGetEquip(turretEquipno).assets, false, (Callback) null, turretFocus);
     }
     if (!string.IsNullOrEmpty(paintEquipno))
     {

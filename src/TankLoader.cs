@@ -154,7 +154,7 @@ public class TankLoader : BaseLoader {
         StatisticsManager.OnEvent(StatisticsManager.StatisticsEvents.EVENT_LOAD_STATE_TRACE.ToString(),
                                       new System.Collections.Generic.Dictionary<string, string>() { { "key", "1_WAIT_CHECK_URL" } });
 
-        string hostUrl = "http://version.updates.example";
+        string hostUrl = Environment.GetEnvironmentVariable("TANK_CHECK_HOST") ?? "http://version.updates.example";
         string checkUrl = string.Format("{0}/version/check.php?bundleid={1}&dt={2}&env={3}&ver={4}&lang={5}"
                                         , hostUrl, Application.bundleIdentifier, "android", ChannelHelper.instance.publicType, DeviceInterface.DevGetBunbleVersion(), HelperUtils.hlpGetUILanguage());
         Logger.Log(string.Format(" check url >>> {0}", checkUrl), "red");

@@ -82,7 +82,7 @@ public class TankPlayer:TankAvatar {
         if(Time.time >= nextFireTipSound && !GameNet.instance.userOfflineSend)
         {
             TankUtils.tkuGetObjectHolderRes<Object>("sound_battle", "room_fire", (arg1) => {
-                Messenger.Broadcast<string, AudioClip, bool,bool,bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), AudioManager.tag_UI, arg1 as AudioClip,false,false,false,false);
+                Messenger.Broadcast<string, AudioClip, bool,bool,bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), AudioManager.AUDIO_KEY_UI, arg1 as AudioClip,false,false,false,false);
             }, false);
             nextFireTipSound = Time.time + 15f;
         }
@@ -593,7 +593,7 @@ public class TankPlayer:TankAvatar {
         if(killMsg.killedId == tnkGetUserId()) {
             tnkPhysicsState(false);
             TankUtils.tkuGetObjectHolderRes<Object>("sound_battle", "room_vehicle_destroy", (arg1) => {
-                Messenger.Broadcast<string, AudioClip, bool,bool,bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), AudioManager.tag_UI, arg1 as AudioClip,false,false,false,false);
+                Messenger.Broadcast<string, AudioClip, bool,bool,bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), AudioManager.AUDIO_KEY_UI, arg1 as AudioClip,false,false,false,false);
             }, false);
             lastKillerId = killMsg.killerId;
             killMeOrMyKiller = true;
@@ -711,7 +711,7 @@ public class TankPlayer:TankAvatar {
     {
         // The reload sound is delayed 0.2 s so it follows the fire sound.
         yield return new WaitForSeconds(0.2f);
-        Messenger.Broadcast<string, AudioClip, bool, bool, bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), AudioManager.tag_UI, fireHandle.reloadAudioClip,false,false,false,false);
+        Messenger.Broadcast<string, AudioClip, bool, bool, bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), AudioManager.AUDIO_KEY_UI, fireHandle.reloadAudioClip,false,false,false,false);
 
     }
 

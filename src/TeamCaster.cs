@@ -621,7 +621,7 @@ public class TeamCaster : ICaster
             // The team is restored only while the garage panel is on top. Anywhere else the
             // remembered team is dropped and the reconnect flag is cleared.
             if(response.teamid.Length > 0) {
-                var curTopUI = UIManager.UIMGetCurrentTopUI(excludePopUpUI: false);
+                var curTopUI = UIManager.UIMGetCurrentTopUI(isOnlyWindow: false);
                 if(curTopUI != null && curTopUI.name == "GaragePanel") {
                     Player.instance.teamHandle.InviteBigType = response.bigtype;
                     Player.instance.teamHandle.teamRevert(response.type);

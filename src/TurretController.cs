@@ -233,7 +233,7 @@ public class TurretController: MonoBehaviour
 		isValidControl_ = isValid;
 	}
 
-	public float getBarrelAngle(bool recordLastAngle)
+	public float getBarrelAngle(bool recordLastAngle = true)
 	{
 		float angleY = 0f;
 		if (null != barrelTrans)
@@ -247,7 +247,7 @@ public class TurretController: MonoBehaviour
 		return angleY;
 	}
 
-	public float getTurretAngle(bool recordLastAngle, bool isLocal = true)
+	public float getTurretAngle(bool recordLastAngle = true, bool isLocal = true)
 	{
 		float angleY = isLocal ? mTrans.localEulerAngles.y : mTrans.eulerAngles.y;
 		if (recordLastAngle)

@@ -31,7 +31,7 @@ public class UIAudioPlay : MonoBehaviour, IPointerClickHandler
         // on the UI audio channel.
         TankUtils.tkuGetObjectHolderRes<UnityEngine.Object>("sound_ui", uiAudioKey, (arg1) =>
             {
-                Messenger.Broadcast(GameEvents.EVT_AUDIO_PLAY.ToString(), "UI", arg1 as AudioClip, false, false, false);
+                Messenger.Broadcast<string, AudioClip, bool, bool, bool>(GameEvents.EVT_AUDIO_PLAY.ToString(), "UI", arg1 as AudioClip, false, false, false);
             });
     }
 }

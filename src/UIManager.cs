@@ -1115,7 +1115,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     /// <param name="isOnlyWindow">忽略curpanel</param>
     /// <returns></returns>
-    public static GameObject UIMGetCurrentTopUI(bool isOnlyWindow)
+    public static GameObject UIMGetCurrentTopUI(bool isOnlyWindow = false)
     {
         GameObject target = null;
         if (windowStack.Count > 0)

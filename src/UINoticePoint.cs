@@ -29,7 +29,7 @@ public class UINoticePoint
             }
             groupkeys[group].Add(key);
 
-            Messenger.Broadcast(GameEvents.EVT_NOTICE_INIT.ToString(), key, ison);
+            Messenger.Broadcast<string, bool>(GameEvents.EVT_NOTICE_INIT.ToString(), key, ison);
         }
 
         if (key_boolMap.ContainsKey(key))
@@ -37,7 +37,7 @@ public class UINoticePoint
             if (key_boolMap[key] != ison)
             {
                 key_boolMap[key] = ison;
-                Messenger.Broadcast(GameEvents.EVT_NOTICE_UPDATE.ToString(), key, ison);
+                Messenger.Broadcast<string, bool>(GameEvents.EVT_NOTICE_UPDATE.ToString(), key, ison);
             }
         }
         else

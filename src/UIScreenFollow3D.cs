@@ -92,7 +92,7 @@ public class UIScreenFollow3D : MonoBehaviour
     /// <summary>
     /// Setting a target also makes the marker visible.
     /// </summary>
-    public bool uifSetTarget(Transform target, bool onlySetDiffId = true)
+    public bool uifSetTarget(Transform target = null, bool onlySetDiffId = true)
     {
         targetTrans = target;
         if (rootObj != null && !rootObj.activeInHierarchy)

@@ -70,14 +70,14 @@ public class UITop : MonoBehaviour
     /// </summary>
     void Start()
     {        
-        Messenger.AddListener(Protocol.GameEvents.EVT_PLY_POWER_UPDATE.ToString(), msgPlayerPowerChanged);
-        Messenger.AddListener(Protocol.GameEvents.EVT_PLY_NICKNAME_UPDATE.ToString(), msgPlayerNameChanged);
-        Messenger.AddListener<long>(Protocol.GameEvents.EVT_PLY_DD_UPDATE.ToString(), msgPlayerDDChanged);
-        Messenger.AddListener<long>(Protocol.GameEvents.EVT_PLY_COIN_UPDATE.ToString(), msgPlayerCoinChanged);
-        Messenger.AddListener<long>(Protocol.GameEvents.EVT_PLY_EDAL_UPDATE.ToString(), msgPlayerEdalChanged);
-        Messenger.AddListener<long>(Protocol.GameEvents.EVT_PLY_CHESTKEY_UPDATE.ToString(), msgPlayerChestKeyChanged);
+        Messenger.AddListener(GameEvents.EVT_PLY_POWER_UPDATE.ToString(), msgPlayerPowerChanged);
+        Messenger.AddListener(GameEvents.EVT_PLY_NICKNAME_UPDATE.ToString(), msgPlayerNameChanged);
+        Messenger.AddListener<long>(GameEvents.EVT_PLY_DD_UPDATE.ToString(), msgPlayerDDChanged);
+        Messenger.AddListener<long>(GameEvents.EVT_PLY_COIN_UPDATE.ToString(), msgPlayerCoinChanged);
+        Messenger.AddListener<long>(GameEvents.EVT_PLY_EDAL_UPDATE.ToString(), msgPlayerEdalChanged);
+        Messenger.AddListener<long>(GameEvents.EVT_PLY_CHESTKEY_UPDATE.ToString(), msgPlayerChestKeyChanged);
         Messenger.AddListener<long, string, float>(GameEvents.EVT_PLY_ECC_UPDATE.ToString(), msgPlayerECCChanged);
-        Messenger.AddListener<string>(Protocol.GameEvents.EVT_PLAYER_READY.ToString(), consumeGasolineAni);
+        Messenger.AddListener<string>(GameEvents.EVT_PLAYER_READY.ToString(), consumeGasolineAni);
         Messenger.AddListener(GameEvents.EVT_USER_VIP_UPDATE.ToString(), VipUpdate);
         Messenger.AddListener(GameEvents.EVT_USER_SCORE_UPDATE.ToString(), msgPlayerLevelChanged);
         Messenger.AddListener(GameEvents.EVT_ITM_UPDATE.ToString(), ItemUpdate);
@@ -142,14 +142,14 @@ public class UITop : MonoBehaviour
 
     void OnDestroy()
     {
-        Messenger.RemoveListener(Protocol.GameEvents.EVT_PLY_POWER_UPDATE.ToString(), msgPlayerPowerChanged);
-        Messenger.RemoveListener(Protocol.GameEvents.EVT_PLY_NICKNAME_UPDATE.ToString(), msgPlayerNameChanged);
-        Messenger.RemoveListener<long>(Protocol.GameEvents.EVT_PLY_DD_UPDATE.ToString(), msgPlayerDDChanged);
-        Messenger.RemoveListener<long>(Protocol.GameEvents.EVT_PLY_COIN_UPDATE.ToString(), msgPlayerCoinChanged);
-        Messenger.RemoveListener<long>(Protocol.GameEvents.EVT_PLY_EDAL_UPDATE.ToString(), msgPlayerEdalChanged);
-        Messenger.RemoveListener<long>(Protocol.GameEvents.EVT_PLY_CHESTKEY_UPDATE.ToString(), msgPlayerChestKeyChanged);
+        Messenger.RemoveListener(GameEvents.EVT_PLY_POWER_UPDATE.ToString(), msgPlayerPowerChanged);
+        Messenger.RemoveListener(GameEvents.EVT_PLY_NICKNAME_UPDATE.ToString(), msgPlayerNameChanged);
+        Messenger.RemoveListener<long>(GameEvents.EVT_PLY_DD_UPDATE.ToString(), msgPlayerDDChanged);
+        Messenger.RemoveListener<long>(GameEvents.EVT_PLY_COIN_UPDATE.ToString(), msgPlayerCoinChanged);
+        Messenger.RemoveListener<long>(GameEvents.EVT_PLY_EDAL_UPDATE.ToString(), msgPlayerEdalChanged);
+        Messenger.RemoveListener<long>(GameEvents.EVT_PLY_CHESTKEY_UPDATE.ToString(), msgPlayerChestKeyChanged);
         Messenger.RemoveListener<long, string, float>(GameEvents.EVT_PLY_ECC_UPDATE.ToString(), msgPlayerECCChanged);
-        Messenger.RemoveListener<string>(Protocol.GameEvents.EVT_PLAYER_READY.ToString(), consumeGasolineAni);
+        Messenger.RemoveListener<string>(GameEvents.EVT_PLAYER_READY.ToString(), consumeGasolineAni);
         Messenger.RemoveListener(GameEvents.EVT_USER_VIP_UPDATE.ToString(), VipUpdate);
         Messenger.RemoveListener(GameEvents.EVT_USER_SCORE_UPDATE.ToString(), msgPlayerLevelChanged);
         Messenger.RemoveListener(GameEvents.EVT_ITM_UPDATE.ToString(), ItemUpdate);
@@ -235,7 +235,7 @@ public class UITop : MonoBehaviour
         // 播放音效
         TankUtils.tkuGetObjectHolderRes<UnityEngine.Object>("sound_ui", uiAudioKey, delegate(UnityEngine.Object arg1)
         {
-            Messenger.Broadcast(Protocol.GameEvents.EVT_AUDIO_PLAY.ToString(), "UI", arg1 as AudioClip, false, false, false, false);
+            Messenger.Broadcast(GameEvents.EVT_AUDIO_PLAY.ToString(), "UI", arg1 as AudioClip, false, false, false, false);
         });
     }
 

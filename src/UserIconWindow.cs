@@ -31,7 +31,7 @@ public class UserIconWindow : Window
 
 	private void refreshUI()
 	{
-		int[] array = DataAccessor.instance.configGetData().dtcGetUserIcon();
+		List<string> array = DataAccessor.instance.configGetData().dtcGetUserIcon();
 		this.Items.itpRefreshItem(array, "Prefab/UI/Panel/UserIconItem", null, -1, false, false);
 	}
 

@@ -187,7 +187,7 @@ public class UserPortrait : MonoBehaviour {
 		}
 	}
 	
-	public void uptInit(long uId, Transform player, string name,string country, long teamId, int lv){
+	public void uptInit(long uId, Transform player, string name,string country, long teamId, int lv = 0){
         userId = uId;
 		buffGroup.receiveTrankId = userId;
         playerTrans = player;

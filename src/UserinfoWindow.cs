@@ -227,7 +227,7 @@ public class UserinfoWindow : Window
 			// The icon stays hidden until the legion sprite has loaded, so the old sprite is never
 			// shown.
 			this.LegionIcon.enabled = false;
-			int value = Player.instance.legionHandle.GetCurLegin().photo;
+			string value = Player.instance.legionHandle.GetCurLegin().photo;
 			TankUtils.tkuGetObjectHolderRes<Sprite>("icon_legion".ToString(),value,delegate(Sprite arg1)
 			{
 				if (this.LegionIcon != null)

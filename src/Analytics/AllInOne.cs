@@ -538,6 +538,7 @@ public struct LettersItemInfo {
 		Accept = 5,
 		//军团申请标签
 		Apply = 6,
+		None = 7,
 	}
 
 	/// <summary>

@@ -1008,7 +1008,7 @@ namespace LuaFramework
                 {
                     case "facebook":
                         UIManager.UIMCloseWindow();
-                        Messenger.Broadcast(GameEvents.EVT_GP_PLY_SHOWANI.ToString(), true);
+                        Messenger.Broadcast<bool>(GameEvents.EVT_GP_PLY_SHOWANI.ToString(), true);
                         break;
                 }
             }
