@@ -1,0 +1,31 @@
+/// <summary>
+/// LuaUICacheObject.Awake calls "{LuaControllerClass}.New(go, transform, cacheObject)", and its
+/// SetLuaTable override only stores the table: the Lua controller binds itself through
+/// cacheObject:SetLuaTable(self), found here by LuaUICacheObject through its base class.
+/// </summary>
+public class LuaFramework_LuaCommonUIWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginClass(typeof(LuaFramework.LuaCommonUI), typeof(ObjectCache), null);
+		L.RegFunction("SetLuaTable", new LuaInterface.LuaCSFunction(SetLuaTable));
+		L.EndClass();
+	}
+
+	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
+	static int SetLuaTable(System.IntPtr L)
+	{
+		try
+		{
+			LuaInterface.ToLua.CheckArgsCount(L, 2);
+			LuaFramework.LuaCommonUI obj = (LuaFramework.LuaCommonUI)LuaInterface.ToLua.CheckObject(L, 1, typeof(LuaFramework.LuaCommonUI));
+			LuaInterface.LuaTable arg0 = LuaInterface.ToLua.CheckLuaTable(L, 2);
+			obj.SetLuaTable(arg0);
+			return 0;
+		}
+		catch(System.Exception e)
+		{
+			return LuaInterface.LuaDLL.toluaL_exception(L, e);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+public class UINoticeBaseWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginClass(typeof(UINoticeBase), typeof(UnityEngine.MonoBehaviour), null);
+		L.EndClass();
+	}
+}

@@ -1,0 +1,8 @@
+public class UnityEngine_AnimationBlendModeWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginEnum(typeof(UnityEngine.AnimationBlendMode));
+		L.EndEnum();
+	}
+}

@@ -1,0 +1,8 @@
+public class WindowStateWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginEnum(typeof(WindowState));
+		L.EndEnum();
+	}
+}

@@ -1,0 +1,8 @@
+public class WindowTypeWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginEnum(typeof(WindowType));
+		L.EndEnum();
+	}
+}

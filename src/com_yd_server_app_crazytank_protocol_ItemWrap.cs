@@ -1,0 +1,8 @@
+public class com_yd_server_app_crazytank_protocol_ItemWrap
+{
+	public static void Register(LuaInterface.LuaState L)
+	{
+		L.BeginClass(typeof(com.yd.server.app.crazytank.protocol.Item), typeof(System.Object), null);
+		L.EndClass();
+	}
+}
