@@ -3,33 +3,6 @@ using System.Runtime.InteropServices;
 using com.yd.server.app.crazytank.protocol;
 
 /// <summary>
-/// Order matters: the members map to 0, 1 and 2, so any numeric status passed across the native
-/// boundary depends on this sequence.
-/// </summary>
-public enum PeerStatus
-{
-    PEER_STATUS_DISCONNECTED,
-    PEER_STATUS_CONNECTING,
-    PEER_STATUS_CONNECTED
-}
-
-/// <summary>
-/// These delegate signatures are marshalled as native function pointers, so parameter types and
-/// order must match what the "client" library calls back with.
-/// </summary>
-public delegate void onNewConnnection(int peerType, long peerNetId);
-public delegate void onConnectionFail(string host, int port);
-public delegate void onMessage(int cmd, int uid, byte[] data, int nBytes, ulong sendTime, ulong receivedTime);
-public delegate void onDisconnect(long peerNetId, string reason);
-public delegate void onAlreadyConnected(long peerNetId);
-public delegate void onPong(int serverTime, int lastPing);
-public delegate void onPunchSuccess(string ip, int port);
-public delegate void onPunchFail(string ip, int port);
-public delegate void onPunchOtherFail(int what);
-public delegate void onNetUpdate();
-public delegate void onStopNet(int stopReason);
-
-/// <summary>
 /// Thin P/Invoke wrapper over the native "client" library; peers are addressed by the long net id
 /// the library hands out on connection.
 /// </summary>
@@ -39,8 +12,15 @@ public class Net
     /// The callback delegates passed here must be kept alive by the caller for as long as the net
     /// runs, or the garbage collector can free them while native code still calls them.
     /// </summary>
-    [DllImport("client")]
-    public static extern long startNet(
+    public static long startNet(onNewConnnection newConnectionCallback, onConnectionFail connectFailCallback, onMessage messageCallback, onDisconnect disconnectCallback, onAlreadyConnected alreadyConnectedCallback, onPong pongCallback, onPunchSuccess punchSuccessCallback, onPunchFail punchFailCallback, onPunchOtherFail punchOtherFailCallback, onNetUpdate netUpdateCallback, onStopNet stopNetCallback, string clientPublicIP, bool isIPV6, int platform)
+    {
+        // GameNet passes temporary delegates; this static field keeps them alive while the native side calls them.
+        keptCallbacks = new System.Delegate[] { newConnectionCallback, connectFailCallback, messageCallback, disconnectCallback, alreadyConnectedCallback, pongCallback, punchSuccessCallback, punchFailCallback, punchOtherFailCallback, netUpdateCallback, stopNetCallback };
+        return startNetNative(newConnectionCallback, connectFailCallback, messageCallback, disconnectCallback, alreadyConnectedCallback, pongCallback, punchSuccessCallback, punchFailCallback, punchOtherFailCallback, netUpdateCallback, stopNetCallback, clientPublicIP, isIPV6, platform);
+    }
+    static System.Delegate[] keptCallbacks;
+    [DllImport("client", EntryPoint = "startNet")]
+    static extern long startNetNative(
             [MarshalAs(UnmanagedType.FunctionPtr)]onNewConnnection newConnectionCallback,
             [MarshalAs(UnmanagedType.FunctionPtr)]onConnectionFail connectFailCallback,
             [MarshalAs(UnmanagedType.FunctionPtr)]onMessage messageCallback,

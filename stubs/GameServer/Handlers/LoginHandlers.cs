@@ -1,0 +1,191 @@
+// Stand-in for the game server: the login flow. LOGIN on the login server (a guest account is made on the first login,
+// with an empty name, and found again by its name and password), then ENTER_GAME on the logic server with the token
+// the login gave.
+using System;
+using System.Collections.Generic;
+using com.yd.server.app.crazytank.protocol;
+
+namespace GameServer
+{
+    public class LoginHandlers
+    {
+        readonly GameState state;
+        readonly Settings settings;
+
+        public LoginHandlers(GameState state, Settings settings)
+        {
+            this.state = state;
+            this.settings = settings;
+        }
+
+        // LOGIN -> ACS_LOGIN: the token and the logic server's address.
+        public void Login(Session session, byte[] payload)
+        {
+            LoginRequest request = Messages.Read<LoginRequest>(payload);
+            LoginRequest.Params p = request.@params ?? new LoginRequest.Params();
+            Log.Write(session.Server.Name, "#{0} login username='{1}' loginpt='{2}' accountid='{3}' gv={4} ptfrom={5}",
+                      session.Id, p.username, p.loginpt, p.accountid, p.gv, p.ptfrom);
+
+            LoginResponse response = new LoginResponse();
+            int code = state.Change(() =>
+            {
+                Account account;
+                bool created = false;
+                if (string.IsNullOrEmpty(p.username))
+                {
+                    if (string.IsNullOrEmpty(p.passwd))
+                    {
+                        return Messages.FAILED;
+                    }
+                    account = state.CreateGuest(p.passwd, settings);
+                    created = true;
+                }
+                else
+                {
+                    account = state.FindByName(p.username);
+                    if (account == null || account.passwd != p.passwd)
+                    {
+                        return Messages.FAILED;
+                    }
+                }
+                account.country = p.country ?? string.Empty;
+                account.ptfrom = p.ptfrom ?? string.Empty;
+                account.gv = p.gv ?? string.Empty;
+                account.lastlogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+                response.data = new LoginResponse.Data();
+                response.data.token = state.NewToken(account.id);
+                response.data.logicip = Settings.Host;
+                response.data.logicport = settings.LogicPort;
+                response.data.create = created ? 1 : 0;
+                Log.Write(session.Server.Name, "#{0} account {1} '{2}'{3}", session.Id, account.id, account.name, created ? " created" : "");
+                return Messages.OK;
+            });
+            response.responseBase = Messages.Base(request.requestBase, code);
+            session.Send(Commands.ACS_LOGIN, response);
+        }
+
+        // ENTER_GAME -> ACS_ENTER_GAME: the data of the account the token belongs to. Another logic connection of the
+        // same account is closed with "repeat".
+        public void EnterGame(Session session, byte[] payload)
+        {
+            EnterGameRequest request = Messages.Read<EnterGameRequest>(payload);
+            string token = request.@params != null ? request.@params.token : null;
+            EnterGameResponse response = new EnterGameResponse();
+            Account account = state.Read(() =>
+            {
+                Account found = state.FindByToken(token);
+                if (found != null)
+                {
+                    response.data = EnterGameData(found);
+                }
+                return found;
+            });
+            if (account == null)
+            {
+                Log.Write(session.Server.Name, "#{0} enter game with an unknown token", session.Id);
+                response.responseBase = Messages.Base(request.requestBase, Messages.FAILED);
+                session.Send(Commands.ACS_ENTER_GAME, response);
+                return;
+            }
+            foreach (Session other in session.Server.SessionsOf(account.id, session))
+            {
+                Log.Write(session.Server.Name, "#{0} closed: account {1} entered again on #{2}", other.Id, account.id, session.Id);
+                other.Close("repeat");
+            }
+            session.AccountId = account.id;
+            Log.Write(session.Server.Name, "#{0} account {1} '{2}' entered (report {3})", session.Id, account.id, account.name,
+                      request.requestBase != null ? request.requestBase.report : "");
+            response.responseBase = Messages.Base(request.requestBase, Messages.OK);
+            session.Send(Commands.ACS_ENTER_GAME, response);
+        }
+
+        static EnterGameResponse.Data EnterGameData(Account account)
+        {
+            EnterGameResponse.Data data = new EnterGameResponse.Data();
+            data.user = User(account);
+            foreach (OwnedEquip owned in account.equips)
+            {
+                data.equip.Add(Equip(owned));
+            }
+            data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
+            data.relation = new Relation();
+            data.relation.apply = "{}";
+            data.quest = new Quest();
+            data.quest.id = account.id;
+            data.quest.schedule = "{}";
+            data.quest.completed = "[]";
+            data.termend = TermEnd();
+            data.invitecode = InviteCode(account.id);
+            return data;
+        }
+
+        // The user record as the client reads it (Player.plyLogin and the windows): no room, no team.
+        public static User User(Account account)
+        {
+            User user = new User();
+            user.id = account.id;
+            user.name = account.name;
+            user.nickname = account.nickname;
+            user.lv = account.lv;
+            user.exp = account.exp;
+            user.crystal = account.crystal;
+            user.dollar = account.dollar;
+            user.medal = account.medal;
+            user.chestkey = account.chestkey;
+            user.power = account.power;
+            user.powerlimit = account.powerlimit;
+            user.powertime = account.powertime;
+            user.buypower = account.buypower;
+            user.termscore = account.termscore;
+            user.termlv = account.termlv;
+            user.guide = account.guide;
+            user.country = account.country;
+            user.gv = account.gv;
+            user.ptfrom = account.ptfrom;
+            user.roomid = string.Empty;
+            user.team = string.Empty;
+            user.queue = 0;
+            user.join = 0;
+            user.userposition = 0;
+            user.online = 1;
+            return user;
+        }
+
+        public static Equip Equip(OwnedEquip owned)
+        {
+            Equip equip = new Equip();
+            equip.id = owned.id;
+            equip.equipno = owned.equipno;
+            equip.lv = owned.lv;
+            equip.star = owned.star;
+            equip.used = owned.used;
+            equip.lefttime = owned.lefttime;
+            equip.uptime = owned.uptime;
+            return equip;
+        }
+
+        // A term (season) ends at the next Monday 00:00 UTC; in seconds, as the client reads it.
+        static int TermEnd()
+        {
+            DateTime today = DateTime.UtcNow.Date;
+            int days = ((int)DayOfWeek.Monday - (int)today.DayOfWeek + 7) % 7;
+            DateTime end = today.AddDays(days == 0 ? 7 : days);
+            return (int)new DateTimeOffset(end, TimeSpan.Zero).ToUnixTimeSeconds();
+        }
+
+        // The account id in base 36, upper case.
+        static string InviteCode(long id)
+        {
+            const string digits = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+            string code = string.Empty;
+            do
+            {
+                code = digits[(int)(id % 36)] + code;
+                id /= 36;
+            }
+            while (id > 0);
+            return code;
+        }
+    }
+}

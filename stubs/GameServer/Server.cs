@@ -1,0 +1,55 @@
+// Stand-in for the game server: the check endpoint, the login server and the logic server, each login and logic
+// request answered through its server's dispatch table (one handler per request command).
+using System.Collections.Generic;
+using com.yd.server.app.crazytank.protocol;
+
+namespace GameServer
+{
+    public class Server
+    {
+        public readonly Settings Settings;
+        public readonly GameState State;
+        readonly CheckEndpoint http;
+        readonly PeerServer login;
+        readonly PeerServer logic;
+
+        Server(Settings settings)
+        {
+            Settings = settings;
+            State = new GameState(settings.DataFolder);
+            LoginHandlers loginHandlers = new LoginHandlers(State, settings);
+
+            Dictionary<Commands, Handler> loginTable = new Dictionary<Commands, Handler>
+            {
+                { Commands.LOGIN, loginHandlers.Login },
+            };
+            Dictionary<Commands, Handler> logicTable = new Dictionary<Commands, Handler>
+            {
+                { Commands.ENTER_GAME, loginHandlers.EnterGame },
+            };
+
+            http = new CheckEndpoint(settings);
+            login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
+            logic = new PeerServer("logic", PeerServer.PEER_TYPE_LOGIC, settings.LogicPort, logicTable);
+        }
+
+        // Starts every server; returns once they all listen.
+        public static Server Start(Settings settings)
+        {
+            Server server = new Server(settings);
+            server.http.Start();
+            server.login.Start();
+            server.logic.Start();
+            Log.Write("server", "ready");
+            return server;
+        }
+
+        public void Stop()
+        {
+            http.Stop();
+            login.Stop();
+            logic.Stop();
+            Log.Write("server", "stopped");
+        }
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for the game server: its settings, from the command line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace GameServer
+{
+    public class Settings
+    {
+        public const string Host = "127.0.0.1";
+
+        public int HttpPort = 7100;
+        public int LoginPort = 7101;
+        public int LogicPort = 7102;
+        // Folder of the state file; none: the state lives in memory only.
+        public string DataFolder;
+        // The resource version the check endpoint announces; the client downloads when it is above its own.
+        public string ResVersion = "0";
+        public List<string> Langs = new List<string> { "en" };
+        public string ServerId = "1";
+        public string ServerName = "stand-in";
+        // The country the address lookups on the HTTP port answer.
+        public string Country = "US";
+        // What a new account starts with.
+        public long StartCrystal = 100;
+        public long StartDollar = 1000;
+        public long StartMedal = 10;
+        // The equips (equipno) a new account owns and uses: a chassis, a turret, a paint.
+        public List<string> StartEquips = new List<string> { "1001", "2001", "3001" };
+
+        public const string Usage =
+            "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--data FOLDER] [--resversion N] [--langs en,fr,...]\n" +
+            "                  [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
+            "  defaults: --http 7100 --login 7101 --logic 7102, state in memory, --resversion 0, --langs en,\n" +
+            "            --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --equips 1001,2001,3001";
+
+        public static Settings Parse(string[] args)
+        {
+            Settings s = new Settings();
+            for (int i = 0; i < args.Length; i++)
+            {
+                string name = args[i];
+                if (name == "--help" || name == "-h")
+                {
+                    return null;
+                }
+                if (i + 1 >= args.Length)
+                {
+                    throw new ArgumentException("missing value for " + name);
+                }
+                string value = args[++i];
+                switch (name)
+                {
+                    case "--http": s.HttpPort = int.Parse(value); break;
+                    case "--login": s.LoginPort = int.Parse(value); break;
+                    case "--logic": s.LogicPort = int.Parse(value); break;
+                    case "--data": s.DataFolder = Path.GetFullPath(value); break;
+                    case "--resversion": s.ResVersion = long.Parse(value).ToString(); break;
+                    case "--langs": s.Langs = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
+                    case "--country": s.Country = value.ToUpperInvariant(); break;
+                    case "--crystal": s.StartCrystal = long.Parse(value); break;
+                    case "--dollar": s.StartDollar = long.Parse(value); break;
+                    case "--medal": s.StartMedal = long.Parse(value); break;
+                    case "--equips": s.StartEquips = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
+                    default: throw new ArgumentException("unknown option " + name);
+                }
+            }
+            return s;
+        }
+    }
+}
