@@ -1,0 +1,160 @@
+// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in; it pays for nothing.
+using UnityEngine;
+
+namespace Host
+{
+    public static class AndroidSdk
+    {
+        // The app's version name and the SIM's country, as the device would report them.
+        public static void Register(string versionName, string simCountry)
+        {
+            EngineHost.RegisterJavaClass("com.unity3d.player.UnityPlayer", new UnityPlayer { currentActivity = new Activity(simCountry) });
+            EngineHost.RegisterJavaClass("com.yd.client.AppControl", new AppControl { versionName = versionName });
+        }
+
+        class UnityPlayer
+        {
+            public Activity currentActivity;
+        }
+
+        class AppControl
+        {
+            public string versionName;
+
+            public string GetVersionName()
+            {
+                return versionName;
+            }
+        }
+
+        class Telephony
+        {
+            public string simCountry;
+
+            public string getSimCountryIso()
+            {
+                return simCountry;
+            }
+        }
+
+        class Activity
+        {
+            const string Channel = "google";
+
+            readonly Telephony telephony;
+            string target = "YDSDKGameObject";
+            string lang = "en";
+
+            public Activity(string simCountry)
+            {
+                telephony = new Telephony { simCountry = simCountry };
+            }
+
+            void Reply(string method, string message)
+            {
+                EngineHost.UnitySendMessage(target, method, message);
+            }
+
+            static void Log(string what)
+            {
+                Debug.Log("[Android SDK] " + what);
+            }
+
+            public void YDSDKInit(string gameObjectName, string uiLang)
+            {
+                target = gameObjectName;
+                lang = uiLang;
+                Reply("onInitResult", Channel);
+            }
+
+            // The SDK's sign-in: a guest, who has no channel account or token, so the game signs in with its own guest account.
+            public void loginRequest()
+            {
+                Log("sign in as a guest");
+                Reply("onLoginResult", JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+            }
+
+            public void ydSwitchUser()
+            {
+                loginRequest();
+            }
+
+            public void requestExternalStorage()
+            {
+                Reply("ExternalStorageSuccess", "");
+            }
+
+            // The pay window: the player does not pay.
+            public void onShowPayByOrderId(string payJson)
+            {
+                Reply("sdkLog", "payment cancelled, nothing paid: " + payJson);
+            }
+
+            public void sendMsgHandle(string message, string code)
+            {
+                Log("message " + code + ": " + message);
+            }
+
+            public void sdkTest()
+            {
+                Log("test");
+            }
+
+            public void ydServerLoginSuccess(string loginInfoJson)
+            {
+                Log("signed in to the game server: " + loginInfoJson);
+            }
+
+            public void ydTrackEvent(string eventName)
+            {
+                Log("event " + eventName);
+            }
+
+            public void ydSwitchSDKLang(string uiLang)
+            {
+                lang = uiLang;
+                Log("language " + lang);
+            }
+
+            // No Facebook account is signed in here: no friends, nothing shared or sent.
+            public void getFriends()
+            {
+                Reply("ydFBGetFriendRespond", "{\"result\":false}");
+            }
+
+            public void getInvitableFriends(string message)
+            {
+                Reply("sdkInviteRespond", "");
+            }
+
+            public void ydFBShare(string link, string picture, string name, string desc)
+            {
+                Reply("sdkShareRespond", "");
+            }
+
+            public void ydFBLogout()
+            {
+            }
+
+            public bool ydIsLoginFB()
+            {
+                return false;
+            }
+
+            public string ydFBUID()
+            {
+                return "";
+            }
+
+            public object getSystemService(string name)
+            {
+                return name == "phone" ? telephony : null;
+            }
+
+            public void CopyStringToClipboard(string text)
+            {
+                Log("copied to the clipboard: " + text);
+            }
+        }
+    }
+}

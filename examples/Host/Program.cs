@@ -1,0 +1,110 @@
+// The start: runs the stand-in game server in this process, loads the game's first scene on the engine stand-in, runs
+// its player loop in real time, and takes a player's commands on standard input, one a line:
+//   screen                 print the active UI under UIRoot as a tree: texts in quotes, [button], [input "..."],
+//                          [on]/[off] toggles, [value] sliders
+//   click <path>           click the object at <path> (as GameObject.Find takes it, e.g. GaragePanel/BattleBtn)
+//   call <path> <method>   call <method> on the scripts of the object at <path> (what its prefab wires to a button)
+//   type <path> <text>     type <text> into the input field at <path>
+//   wait <seconds>         let the game run that long before reading on
+//   quit                   leave (so does the end of the input)
+// The game's log goes to standard output (warnings and errors to standard error), with the server's.
+// Options: --persistent <folder>  the device's data in <folder>/device, the server's accounts in <folder>/server, kept
+//                                 from run to run (default: Assets/Persistent); delete it to start as a new player
+//          --port <n>             the server's HTTP port, login n+1, logic n+2 (default 7100)
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string assets = GameHost.FindAssets();
+            string persistent = Path.Combine(assets, "Persistent");
+            int port = 7100;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--persistent")
+                    persistent = Path.GetFullPath(args[i + 1]);
+                else if (args[i] == "--port")
+                    port = int.Parse(args[i + 1]);
+            }
+
+            GameHost.StartServer(port, Path.Combine(persistent, "server"));
+            GameHost.SetUp(assets, Path.Combine(persistent, "device"));
+            GameHost.LoadFirstScene();
+
+            BlockingCollection<string> input = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                    input.Add(line);
+                input.Add("quit");
+            }) { IsBackground = true }.Start();
+
+            while (!EngineHost.QuitRequested)
+            {
+                string line;
+                if (!input.TryTake(out line))
+                    EngineHost.RunFor(1f / 30f);
+                else if (!Run(line.Trim()))
+                    break;
+            }
+            return 0;
+        }
+
+        static bool Run(string line)
+        {
+            string[] words = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                return true;
+            string rest = words.Length > 1 ? words[1].Trim() : "";
+            switch (words[0])
+            {
+                case "screen":
+                    Console.Write(GameHost.Screen());
+                    break;
+                case "click":
+                    GameObject target = Find(rest);
+                    if (target != null)
+                        UIInput.Click(target);
+                    break;
+                case "call":
+                    int space = rest.LastIndexOf(' ');
+                    GameObject receiver = space > 0 ? Find(rest.Substring(0, space)) : null;
+                    if (receiver != null)
+                        receiver.SendMessage(rest.Substring(space + 1));
+                    break;
+                case "type":
+                    string[] pathText = rest.Split(' ', 2);
+                    GameObject field = Find(pathText[0]);
+                    if (field != null && !UIInput.Type(field, pathText.Length > 1 ? pathText[1] : ""))
+                        Console.WriteLine("no input field at " + pathText[0]);
+                    break;
+                case "wait":
+                    EngineHost.RunFor(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> | type <path> <text> | wait <seconds> | quit");
+                    break;
+            }
+            return true;
+        }
+
+        static GameObject Find(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go == null)
+                Console.WriteLine("nothing active at " + path);
+            return go;
+        }
+    }
+}
