@@ -10,7 +10,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void GuestSignsInAndReachesTheGarage()
+    public void GuestSignsInReachesTheGarageAndIsFoundAgainAfterARestart()
     {
         int port = FreePorts(3);
         string persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + port);
@@ -21,11 +21,7 @@ public class StartTests
             GameHost.LoadFirstScene();
             EngineHost.RealTime = false;
 
-            bool open = EngineHost.RunUntil(() =>
-            {
-                GameObject panel = GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel");
-                return panel != null && panel.GetComponent<GaragePanel>().state == WindowState.OPEN;
-            }, 120f);
+            bool open = EngineHost.RunUntil(GarageOpen, 120f);
             EngineHost.RunFor(1f);
 
             string screen = GameHost.Screen();
@@ -35,12 +31,25 @@ public class StartTests
             Assert.Contains("UserLvCount \"Lv.1\"", screen);
             Assert.Contains("DDLabel \"321\"", screen);
             Assert.Contains("DollorLabel \"6543\"", screen);
+
+            // A restart (as a change of language makes) signs in with the account the game saved: the same guest.
+            GameManager.gmmRestartGame();
+            Assert.True(EngineHost.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+            Assert.True(EngineHost.RunUntil(GarageOpen, 120f), GameHost.Screen());
+            EngineHost.RunFor(1f);
+            Assert.Contains("UserNameLabel \"guest10001\"", GameHost.Screen());
         }
         finally
         {
             server.Stop();
             Directory.Delete(persistent, true);
         }
+    }
+
+    static bool GarageOpen()
+    {
+        GameObject panel = GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel");
+        return panel != null && panel.GetComponent<GaragePanel>().state == WindowState.OPEN;
     }
 
     // The first of count free ports in a row.

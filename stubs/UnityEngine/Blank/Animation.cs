@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine: Animator (parameters and last state), legacy Animation and clips, as state (nothing is animated).
+// Stand-in for the Unity engine: Animator (parameters, last state, the animation events of its states' clips), legacy Animation and clips, as state (nothing is animated).
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Experimental.Director;
 
 namespace UnityEngine
@@ -11,25 +13,68 @@ namespace UnityEngine
         }
     }
 
+    // A call that a clip makes when its playback passes time (seconds from the clip's start): the method
+    // functionName of the scripts on the Animator's game object, with stringParameter when it takes one.
+    [Serializable]
     public sealed class AnimationEvent
     {
-        public string functionName { get; set; }
-        public string stringParameter { get; set; }
-        public float time { get; set; }
+        [SerializeField]
+        private string m_FunctionName;
+        [SerializeField]
+        private string m_StringParameter;
+        [SerializeField]
+        private float m_Time;
+
+        public string functionName
+        {
+            get { return m_FunctionName; }
+            set { m_FunctionName = value; }
+        }
+
+        public string stringParameter
+        {
+            get { return m_StringParameter; }
+            set { m_StringParameter = value; }
+        }
+
+        public float time
+        {
+            get { return m_Time; }
+            set { m_Time = value; }
+        }
     }
 
+    // A clip is its name, its length and its events; no keys are loaded. A clip the game makes itself
+    // lasts 0 seconds. Declared in a prefab (an Animator's m_Clips) as JSON:
+    //   {"m_Name":"OpenDoor","m_Length":0.5,"m_Events":[{"m_Time":0.5,"m_FunctionName":"cbLoadFinished"}]}
+    // (an event may add "m_StringParameter":"...").
     public sealed class AnimationClip : Object
     {
-        private readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
+        [SerializeField]
+        private string m_Name = "";
+        [SerializeField]
+        private float m_Length;
+        [SerializeField]
+        private List<AnimationEvent> m_Events = new List<AnimationEvent>();
 
         public AnimationClip()
         {
         }
 
-        // No keys are loaded, so a clip lasts 0 seconds.
+        public override string name
+        {
+            get { return m_Name; }
+            set { m_Name = value ?? ""; }
+        }
+
         public float length
         {
-            get { return 0f; }
+            get { return m_Length; }
+        }
+
+        internal List<AnimationEvent> Events
+        {
+            get { return m_Events; }
         }
 
         public void AddEvent(AnimationEvent evt)
@@ -78,8 +123,12 @@ namespace UnityEngine
         public string name { get; set; }
     }
 
-    // Keeps the parameters set on it and the last state asked for; states change at once, and each
-    // state plays a clip of its own name that lasts 0 seconds.
+    // Keeps the parameters set on it and the last state asked for; states change at once. A state plays
+    // the clip of its name from m_Clips (declared with the prefab); with none declared it plays a clip of
+    // its own name that lasts 0 seconds and calls nothing. While a declared clip plays, the player loop
+    // moves its time on by Time.deltaTime * speed each frame (only while the Animator is enabled and its
+    // game object active), and each event is sent with SendMessage to the Animator's game object in the
+    // frame its time is reached (an event past the clip's end, at the end). Clips do not loop.
     public sealed class Animator : DirectorPlayer
     {
         private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
@@ -90,6 +139,14 @@ namespace UnityEngine
         private bool m_ApplyRootMotion;
         [SerializeField]
         private float m_Speed = 1f;
+        [SerializeField]
+        private AnimationClip[] m_Clips;
+        // The declared clip playing now, its time, its events in time order and how many have been sent.
+        private AnimationClip m_Playing;
+        private float m_PlayTime;
+        private AnimationEvent[] m_PlayEvents;
+        private int m_EventsSent;
+        private AnimatorClock m_Clock;
 
         public bool applyRootMotion
         {
@@ -120,6 +177,20 @@ namespace UnityEngine
         {
             m_State = stateName ?? string.Empty;
             m_StateClip = null;
+            m_Playing = FindClip(m_State);
+            if (m_Playing == null)
+            {
+                return;
+            }
+            m_StateClip = m_Playing;
+            m_PlayTime = 0f;
+            m_EventsSent = 0;
+            // In time order; events of the same time in the order they were declared.
+            m_PlayEvents = m_Playing.Events.OrderBy(e => e.time).ToArray();
+            if (m_Clock == null || m_Clock.m_Destroyed)
+            {
+                m_Clock = AnimatorClock.Run(this);
+            }
         }
 
         public void CrossFade(string stateName, float transitionDuration)
@@ -184,8 +255,48 @@ namespace UnityEngine
             return m_Parameters.TryGetValue(name, out value) && value is float ? (float)value : 0f;
         }
 
+        // Moves the playing clip on by deltaTime * speed and sends the events whose time it reaches.
         public void Update(float deltaTime)
         {
+            if (m_Playing == null)
+            {
+                return;
+            }
+            AnimationClip clip = m_Playing;
+            m_PlayTime = Mathf.Min(m_PlayTime + deltaTime * m_Speed, clip.length);
+            while (m_Playing == clip && m_EventsSent < m_PlayEvents.Length
+                && Mathf.Min(m_PlayEvents[m_EventsSent].time, clip.length) <= m_PlayTime)
+            {
+                AnimationEvent e = m_PlayEvents[m_EventsSent++];
+                // The receiver may play another state, disable the Animator or destroy the object.
+                gameObject.SendMessage(e.functionName, e.stringParameter, SendMessageOptions.RequireReceiver);
+                if (this == null)
+                {
+                    return;
+                }
+            }
+        }
+
+        // True while a declared clip still has events to send.
+        internal bool Playing
+        {
+            get { return m_Playing != null && m_EventsSent < m_PlayEvents.Length; }
+        }
+
+        private AnimationClip FindClip(string stateName)
+        {
+            if (m_Clips == null)
+            {
+                return null;
+            }
+            foreach (AnimationClip clip in m_Clips)
+            {
+                if (clip != null && clip.name == stateName)
+                {
+                    return clip;
+                }
+            }
+            return null;
         }
 
         private void Set(string name, object value)
@@ -199,6 +310,38 @@ namespace UnityEngine
                 m_ParameterOrder.Add(name);
             }
             m_Parameters[name] = value;
+        }
+    }
+
+    // The player loop's turn for one Animator while its clip plays: a script of the loop that is not
+    // one of the game object's components, so the game never sees it; it leaves the loop once the clip
+    // has sent its events or the Animator is gone.
+    internal sealed class AnimatorClock : MonoBehaviour
+    {
+        private Animator m_Animator;
+
+        internal static AnimatorClock Run(Animator animator)
+        {
+            AnimatorClock clock = new AnimatorClock();
+            clock.m_Animator = animator;
+            clock.m_GameObject = animator.gameObject;
+            clock.m_Awoken = true;
+            clock.m_Started = true;
+            PlayerLoop.Register(clock);
+            return clock;
+        }
+
+        private void Update()
+        {
+            if (m_Animator == null || !m_Animator.Playing)
+            {
+                m_Destroyed = true;
+                return;
+            }
+            if (m_Animator.enabled && m_GameObject.IsLive)
+            {
+                m_Animator.Update(Time.deltaTime);
+            }
         }
     }
 
