@@ -15,8 +15,9 @@ public class Localization
     }
 
     /// <summary>
-    /// A key without text comes back unchanged. With useLoginTexts, such a key is looked up in the
-    /// login texts (Resources "Lang/lang_login"), which are there before the language tables load.
+    /// A key without text gives an empty text (callers such as hlpResponseError show nothing then).
+    /// With useLoginTexts, such a key is looked up in the login texts (Resources "Lang/lang_login"),
+    /// which are there before the language tables load.
     /// </summary>
     public static string Get(string key, bool useLoginTexts = false)
     {
@@ -29,6 +30,6 @@ public class Localization
         {
             return LoginAsset.GetLoginPhaseText(key);
         }
-        return key;
+        return string.Empty;
     }
 }

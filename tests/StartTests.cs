@@ -10,7 +10,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void GuestSignsInReachesTheGarageAndIsFoundAgainAfterARestart()
+    public void GuestSignsInReachesTheGarageIsFoundAgainAfterARestartAndIsRefusedByAServerThatLostHim()
     {
         int port = FreePorts(3);
         string persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + port);
@@ -38,6 +38,15 @@ public class StartTests
             Assert.True(EngineHost.RunUntil(GarageOpen, 120f), GameHost.Screen());
             EngineHost.RunFor(1f);
             Assert.Contains("UserNameLabel \"guest10001\"", GameHost.Screen());
+
+            // A server that does not know the saved account refuses it: the game stays on the login screen and says so.
+            server.Stop();
+            server = GameHost.StartServer(port, null);
+            GameManager.gmmRestartGame();
+            EngineHost.RunFor(40f);
+            screen = GameHost.Screen();
+            Assert.Contains("InformText \"Login failed.\"", screen);
+            Assert.False(GarageOpen(), screen);
         }
         finally
         {
