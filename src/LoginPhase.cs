@@ -3,7 +3,7 @@ using UnityEngine;
 public enum LoginPhase
 {
 	/// <summary>
-	/// Only DECOMPRESS is set; later phases take 1 to 9 in declaration order, so inserting one
+	/// Only DECOMPRESS is set; later phases take 1 to 11 in declaration order, so inserting one
 	/// renumbers every phase after it.
 	/// </summary>
 	DECOMPRESS = 0,	// 解压资源
