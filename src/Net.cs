@@ -9,8 +9,8 @@ using com.yd.server.app.crazytank.protocol;
 public class Net
 {
     /// <summary>
-    /// The callback delegates passed here must be kept alive by the caller for as long as the net
-    /// runs, or the garbage collector can free them while native code still calls them.
+    /// The callback delegates passed here are kept alive (keptCallbacks) for as long as the net
+    /// runs, so the garbage collector cannot free them while native code still calls them.
     /// </summary>
     public static long startNet(onNewConnnection newConnectionCallback, onConnectionFail connectFailCallback, onMessage messageCallback, onDisconnect disconnectCallback, onAlreadyConnected alreadyConnectedCallback, onPong pongCallback, onPunchSuccess punchSuccessCallback, onPunchFail punchFailCallback, onPunchOtherFail punchOtherFailCallback, onNetUpdate netUpdateCallback, onStopNet stopNetCallback, string clientPublicIP, bool isIPV6, int platform)
     {

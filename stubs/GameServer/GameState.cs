@@ -29,7 +29,6 @@ namespace GameServer
         public string nickname = "";
         // The channel the account is bound to (empty: a guest account).
         public string loginpt = "";
-        public string accountid = "";
         public string country = "";
         public string ptfrom = "";
         public string gv = "";

@@ -7,17 +7,13 @@ namespace GameServer
 {
     public class Server
     {
-        public readonly Settings Settings;
-        public readonly GameState State;
         readonly CheckEndpoint http;
         readonly PeerServer login;
         readonly PeerServer logic;
 
         Server(Settings settings)
         {
-            Settings = settings;
-            State = new GameState(settings.DataFolder);
-            LoginHandlers loginHandlers = new LoginHandlers(State, settings);
+            LoginHandlers loginHandlers = new LoginHandlers(new GameState(settings.DataFolder), settings);
 
             Dictionary<Commands, Handler> loginTable = new Dictionary<Commands, Handler>
             {

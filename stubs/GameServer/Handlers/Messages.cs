@@ -21,14 +21,13 @@ namespace GameServer
         }
 
         // The answer's base: the request's act and seq, the code, and the server's time in ms.
-        public static ResponseBase Base(RequestBase request, int code, params string[] args)
+        public static ResponseBase Base(RequestBase request, int code)
         {
             ResponseBase rb = new ResponseBase();
             rb.act = request != null ? request.act : default(Commands);
             rb.seq = request != null ? request.seq : 0;
             rb.code = code;
             rb.time = Session.Now();
-            rb.@params.AddRange(args);
             return rb;
         }
     }

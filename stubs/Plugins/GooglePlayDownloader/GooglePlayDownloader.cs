@@ -3,23 +3,16 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The expansion-file folder is ExpansionFilePath when the host sets it, otherwise
-/// "obb/&lt;bundle identifier&gt;" under Application.persistentDataPath. The main expansion file is
-/// the file "main.&lt;version code&gt;.&lt;bundle identifier&gt;.obb" in that folder, any version code
-/// (the last by name when there are several).
+/// The expansion-file folder is "obb/&lt;bundle identifier&gt;" under Application.persistentDataPath.
+/// The main expansion file is the file "main.&lt;version code&gt;.&lt;bundle identifier&gt;.obb" in
+/// that folder, any version code (the last by name when there are several).
 /// There is no store to download it from: FetchOBB logs that, and the file counts as fetched once
 /// the host puts it in the folder.
 /// </summary>
 public class GooglePlayDownloader
 {
-    public static string ExpansionFilePath;
-
     public static string GetExpansionFilePath()
     {
-        if (!string.IsNullOrEmpty(ExpansionFilePath))
-        {
-            return ExpansionFilePath;
-        }
         return Path.Combine(Path.Combine(Application.persistentDataPath, "obb"), Application.bundleIdentifier);
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the JPush push plugin: an event delivered to the listeners of JPushEventManager.
+// Stand-in for the JPush push plugin: an event as the plugin delivers it to the listeners of JPushEventManager (with no push service, none comes).
 using System.Collections.Generic;
 
 namespace JPush
@@ -13,16 +13,9 @@ namespace JPush
         public const string EVENT_SET_ALIAS = "setAlias";
         public const string EVENT_ADD_LOCAL_NOTIFICATION = "addLocalNotification";
 
-        public readonly string type;
-
         /// <summary>
         /// The event's named values; whole numbers are kept as int.
         /// </summary>
         public readonly Dictionary<string, object> arguments = new Dictionary<string, object>();
-
-        public CustomEventObj(string type)
-        {
-            this.type = type;
-        }
     }
 }

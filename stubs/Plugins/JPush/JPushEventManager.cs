@@ -1,4 +1,4 @@
-// Stand-in for the JPush push plugin: the event dispatcher that sends each event to the method its listener objects registered.
+// Stand-in for the JPush push plugin: the event dispatcher, with the listener objects and methods the game registers. With no push service no event comes, so none is sent.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,21 +30,6 @@ namespace JPush
         public void removeAllEventListeners(GameObject listener)
         {
             listeners.RemoveAll(l => l.target == listener);
-        }
-
-        /// <summary>
-        /// Sends evt, by SendMessage, to the registered method of every live object listening for
-        /// its type, in the order they registered.
-        /// </summary>
-        public void dispatchEvent(CustomEventObj evt)
-        {
-            foreach (Listener listener in listeners.ToArray())
-            {
-                if (listener.eventType == evt.type && listener.target != null)
-                {
-                    listener.target.SendMessage(listener.methodName, evt, SendMessageOptions.DontRequireReceiver);
-                }
-            }
         }
 
         private sealed class Listener

@@ -97,10 +97,5 @@ public class AppFacade
         public object Body { get; set; }
 
         public string Type { get; set; }
-
-        public override string ToString()
-        {
-            return string.Format("Message {0} ({1}): {2}", name, Type, Body);
-        }
     }
 }

@@ -101,9 +101,6 @@ namespace LuaInterface
         internal static extern IntPtr lua_newuserdatauv(IntPtr L, UIntPtr size, int nuvalue);
 
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)]
-        internal static extern int lua_getmetatable(IntPtr L, int idx);
-
-        [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)]
         internal static extern int lua_setmetatable(IntPtr L, int idx);
 
         [DllImport(LUADLL, CallingConvention = CallingConvention.Cdecl)]
@@ -187,11 +184,6 @@ namespace LuaInterface
         {
             lua_rotate(L, idx, -1);
             lua_pop(L, 1);
-        }
-
-        internal static void lua_insert(IntPtr L, int idx)
-        {
-            lua_rotate(L, idx, 1);
         }
 
         /// <summary>The string at idx (a string or a number), or null. The stack is left as it was.</summary>

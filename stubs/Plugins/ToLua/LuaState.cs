@@ -155,7 +155,6 @@ return {
     getpath = getpath,
     traceback = function(msg) return debug.traceback(tostring(msg), 2) end,
     gettable = function(t, k) return t[k] end,
-    settable = function(t, k, v) t[k] = v end,
     collect = function() collectgarbage('collect') end,
     addsearcher = function(f) table.insert(package.searchers, 2, guard(f)) end,
 }
@@ -238,7 +237,7 @@ return {
         internal IntPtr L;
         internal readonly ObjectTranslator translator = new ObjectTranslator();
         readonly int slot;
-        readonly int uboxRef, rootRef, newclassRef, guardRef, makethisRef, getpathRef, tracebackRef, gettableRef, settableRef, collectRef, globalsRef;
+        readonly int uboxRef, rootRef, newclassRef, guardRef, makethisRef, getpathRef, tracebackRef, gettableRef, collectRef, globalsRef;
         readonly Dictionary<Type, int> classRefs = new Dictionary<Type, int>();
         readonly Dictionary<Type, int> metatableOf = new Dictionary<Type, int>();
         readonly List<int> context = new List<int>();
@@ -284,7 +283,6 @@ return {
             getpathRef = FieldRef("getpath");
             tracebackRef = FieldRef("traceback");
             gettableRef = FieldRef("gettable");
-            settableRef = FieldRef("settable");
             collectRef = FieldRef("collect");
             LuaDLL.lua_pushstring(L, "addsearcher");
             LuaDLL.lua_rawget(L, -2);
@@ -369,7 +367,7 @@ return {
             return EndCall(top, nargs);
         }
 
-        object CallHelper(int helperRef, object a, object b, object c, int nargs)
+        object CallHelper(int helperRef, object a, object b, int nargs)
         {
             int top = BeginCall(nargs);
             LuaDLL.lua_rawgeti(L, LuaDLL.LUA_REGISTRYINDEX, helperRef);
@@ -381,22 +379,13 @@ return {
             {
                 ToLua.Push(L, b);
             }
-            if (nargs > 2)
-            {
-                ToLua.Push(L, c);
-            }
             object[] r = EndCall(top, nargs);
             return r.Length > 0 ? r[0] : null;
         }
 
         internal object GetField(LuaTable table, object key)
         {
-            return CallHelper(gettableRef, table, key, null, 2);
-        }
-
-        internal void SetField(LuaTable table, object key, object value)
-        {
-            CallHelper(settableRef, table, key, value, 3);
+            return CallHelper(gettableRef, table, key, 2);
         }
 
         /// <summary>Handles can outlive their state (LuaManager.Close): using one then is an error, not a crash.</summary>
@@ -474,12 +463,6 @@ return {
             return GetPath(dottedName, LuaTypes.LUA_TFUNCTION) as LuaFunction;
         }
 
-        /// <summary>The table at a dotted path from the globals, or null.</summary>
-        public LuaTable GetTable(string dottedName)
-        {
-            return GetPath(dottedName, LuaTypes.LUA_TTABLE) as LuaTable;
-        }
-
         object GetPath(string dottedName, LuaTypes wanted)
         {
             int top = BeginCall(1);
@@ -499,7 +482,7 @@ return {
         /// <summary>A full garbage collection.</summary>
         public void LuaGC()
         {
-            CallHelper(collectRef, null, null, null, 0);
+            CallHelper(collectRef, null, null, 0);
         }
 
         public void Dispose()

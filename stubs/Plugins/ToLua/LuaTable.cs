@@ -26,11 +26,10 @@ namespace LuaInterface
             LuaDLL.lua_rawgeti(L, LuaDLL.LUA_REGISTRYINDEX, reference);
         }
 
-        /// <summary>t[key] as Lua reads and writes it (metamethods included).</summary>
+        /// <summary>t[key] as Lua reads it (metamethods included).</summary>
         public object this[string key]
         {
             get { return state.GetField(this, key); }
-            set { state.SetField(this, key, value); }
         }
 
         public LuaFunction GetLuaFunction(string name)

@@ -120,25 +120,21 @@ namespace UnityEngine
 
     public sealed class AnimatorControllerParameter
     {
-        public string name { get; set; }
     }
 
     // Keeps the parameters set on it and the last state asked for; states change at once. A state plays
     // the clip of its name from m_Clips (declared with the prefab); with none declared it plays a clip of
     // its own name that lasts 0 seconds and calls nothing. While a declared clip plays, the player loop
-    // moves its time on by Time.deltaTime * speed each frame (only while the Animator is enabled and its
+    // moves its time on by Time.deltaTime each frame (only while the Animator is enabled and its
     // game object active), and each event is sent with SendMessage to the Animator's game object in the
     // frame its time is reached (an event past the clip's end, at the end). Clips do not loop.
     public sealed class Animator : DirectorPlayer
     {
         private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-        private readonly List<string> m_ParameterOrder = new List<string>();
         private string m_State = string.Empty;
         private AnimationClip m_StateClip;
         [SerializeField]
         private bool m_ApplyRootMotion;
-        [SerializeField]
-        private float m_Speed = 1f;
         [SerializeField]
         private AnimationClip[] m_Clips;
         // The declared clip playing now, its time, its events in time order and how many have been sent.
@@ -154,20 +150,14 @@ namespace UnityEngine
             set { m_ApplyRootMotion = value; }
         }
 
-        public float speed
-        {
-            get { return m_Speed; }
-            set { m_Speed = value; }
-        }
-
         public AnimatorControllerParameter[] parameters
         {
             get
             {
-                AnimatorControllerParameter[] result = new AnimatorControllerParameter[m_ParameterOrder.Count];
+                AnimatorControllerParameter[] result = new AnimatorControllerParameter[m_Parameters.Count];
                 for (int i = 0; i < result.Length; i++)
                 {
-                    result[i] = new AnimatorControllerParameter { name = m_ParameterOrder[i] };
+                    result[i] = new AnimatorControllerParameter();
                 }
                 return result;
             }
@@ -220,7 +210,6 @@ namespace UnityEngine
         }
 
         public void SetTrigger(string name) { Set(name, true); }
-        public void ResetTrigger(string name) { Set(name, false); }
         public void SetBool(string name, bool value) { Set(name, value); }
         public void SetInteger(string name, int value) { Set(name, value); }
         public void SetFloat(string name, float value) { Set(name, value); }
@@ -243,19 +232,13 @@ namespace UnityEngine
             return m_Parameters.TryGetValue(name, out value) && value is bool && (bool)value;
         }
 
-        public int GetInteger(string name)
-        {
-            object value;
-            return m_Parameters.TryGetValue(name, out value) && value is int ? (int)value : 0;
-        }
-
         public float GetFloat(string name)
         {
             object value;
             return m_Parameters.TryGetValue(name, out value) && value is float ? (float)value : 0f;
         }
 
-        // Moves the playing clip on by deltaTime * speed and sends the events whose time it reaches.
+        // Moves the playing clip on by deltaTime and sends the events whose time it reaches.
         public void Update(float deltaTime)
         {
             if (m_Playing == null)
@@ -263,7 +246,7 @@ namespace UnityEngine
                 return;
             }
             AnimationClip clip = m_Playing;
-            m_PlayTime = Mathf.Min(m_PlayTime + deltaTime * m_Speed, clip.length);
+            m_PlayTime = Mathf.Min(m_PlayTime + deltaTime, clip.length);
             while (m_Playing == clip && m_EventsSent < m_PlayEvents.Length
                 && Mathf.Min(m_PlayEvents[m_EventsSent].time, clip.length) <= m_PlayTime)
             {
@@ -304,10 +287,6 @@ namespace UnityEngine
             if (name == null)
             {
                 return;
-            }
-            if (!m_Parameters.ContainsKey(name))
-            {
-                m_ParameterOrder.Add(name);
             }
             m_Parameters[name] = value;
         }
@@ -363,7 +342,6 @@ namespace UnityEngine
         public AnimationClip clip
         {
             get { return m_Clip; }
-            set { m_Clip = value; }
         }
 
         public bool Play(string animation)

@@ -22,8 +22,6 @@ namespace UnityEngine
         private float m_OrthographicSize = 5f;
         [SerializeField]
         private int m_CullingMask = -1;
-        private float m_Aspect;
-        private bool m_AspectSet;
         private Matrix4x4 m_Projection;
         private bool m_ProjectionSet;
         [SerializeField]
@@ -60,13 +58,11 @@ namespace UnityEngine
         public float nearClipPlane
         {
             get { return m_NearClipPlane; }
-            set { m_NearClipPlane = value; }
         }
 
         public bool orthographic
         {
             get { return m_Orthographic; }
-            set { m_Orthographic = value; }
         }
 
         public int cullingMask
@@ -81,22 +77,10 @@ namespace UnityEngine
             set { m_TargetTexture = value; }
         }
 
-        // Width over height of the target, unless the code has set it.
+        // Width over height of the target.
         public float aspect
         {
-            get
-            {
-                if (m_AspectSet)
-                {
-                    return m_Aspect;
-                }
-                return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f;
-            }
-            set
-            {
-                m_Aspect = value;
-                m_AspectSet = true;
-            }
+            get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; }
         }
 
         private int pixelWidth

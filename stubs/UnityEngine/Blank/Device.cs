@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Screen, Resolution, SystemInfo, Handheld and Ping, answered from this machine or set by the host.
+// Stand-in for the Unity engine: Screen, Resolution, SystemInfo, Handheld and Ping, answered from this machine (a 1280x720 display).
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -18,17 +18,14 @@ namespace UnityEngine
         private static int s_Width = 1280;
         private static int s_Height = 720;
 
-        // Settable by the host, which stands for the device's display.
         public static int width
         {
             get { return s_Width; }
-            set { s_Width = value; }
         }
 
         public static int height
         {
             get { return s_Height; }
-            set { s_Height = value; }
         }
 
         public static Resolution currentResolution
@@ -43,7 +40,7 @@ namespace UnityEngine
     {
         private static string s_DeviceId;
 
-        // Stable for this machine unless the host sets its own.
+        // Stable for this machine.
         public static string deviceUniqueIdentifier
         {
             get
@@ -55,10 +52,9 @@ namespace UnityEngine
                 }
                 return s_DeviceId;
             }
-            set { s_DeviceId = value; }
         }
 
-        public static string deviceModel { get { return RuntimeInformation.OSArchitecture.ToString(); } }
+        public static string deviceModel { get { return "stand-in"; } }
         public static string deviceName { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
         public static int processorCount { get { return Environment.ProcessorCount; } }

@@ -6,7 +6,6 @@ namespace UnityEngine
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
     }
 
     public enum SystemLanguage
@@ -45,7 +44,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error = 0,
-        Assert = 1,
         Warning = 2,
         Log = 3,
         Exception = 4,
@@ -86,13 +84,11 @@ namespace UnityEngine
 
     public enum FilterMode
     {
-        Point = 0,
         Bilinear = 1,
     }
 
     public enum SpriteMeshType
     {
-        FullRect = 0,
         Tight = 1,
     }
 
@@ -103,59 +99,35 @@ namespace UnityEngine
 
     public enum ObstacleAvoidanceType
     {
-        NoObstacleAvoidance = 0,
         HighQualityObstacleAvoidance = 4,
     }
 
-    // The enums below are named only by the generated Lua wraps.
+    // The enums below are named only by the generated Lua wraps, which bind none of their values.
     public enum CameraClearFlags
     {
-        Skybox = 1,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4,
     }
 
     public enum LightType
     {
-        Spot = 0,
-        Directional = 1,
-        Point = 2,
-        Area = 3,
     }
 
     public enum PlayMode
     {
-        StopSameLayer = 0,
-        StopAll = 4,
     }
 
     public enum QueueMode
     {
-        CompleteOthers = 0,
-        PlayNow = 2,
     }
 
     public enum WrapMode
     {
-        Default = 0,
-        Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8,
     }
 
     public enum AnimationBlendMode
     {
-        Blend = 0,
-        Additive = 1,
     }
 
     public enum BlendWeights
     {
-        OneBone = 1,
-        TwoBones = 2,
-        FourBones = 4,
     }
 }

@@ -80,7 +80,6 @@ namespace UnityEngine
         public Vector3 velocity
         {
             get { return m_Velocity; }
-            set { m_Velocity = value; }
         }
 
         // Full speed toward the destination while it is farther than the stopping distance.

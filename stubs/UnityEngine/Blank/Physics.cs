@@ -17,7 +17,6 @@ namespace UnityEngine
         public bool isTrigger
         {
             get { return m_IsTrigger; }
-            set { m_IsTrigger = value; }
         }
     }
 
@@ -31,13 +30,11 @@ namespace UnityEngine
         public Vector3 center
         {
             get { return m_Center; }
-            set { m_Center = value; }
         }
 
         public Vector3 size
         {
             get { return m_Size; }
-            set { m_Size = value; }
         }
     }
 

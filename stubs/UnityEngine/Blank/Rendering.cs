@@ -55,7 +55,6 @@ namespace UnityEngine
         public Shader shader
         {
             get { return m_Shader; }
-            set { m_Shader = value; }
         }
 
         public Texture mainTexture
@@ -131,11 +130,6 @@ namespace UnityEngine
         public Material[] sharedMaterials
         {
             get { return (Material[])m_Materials.Clone(); }
-            set
-            {
-                m_Materials = value != null ? (Material[])value.Clone() : new Material[0];
-                m_Instanced = false;
-            }
         }
 
         // The first read gives the renderer its own copies of the shared materials, as Unity does.
@@ -146,7 +140,6 @@ namespace UnityEngine
                 Instance();
                 return m_Materials.Length > 0 ? m_Materials[0] : null;
             }
-            set { materials = new Material[] { value }; }
         }
 
         public Material[] materials

@@ -265,13 +265,5 @@ namespace UnityEngine
 
     public sealed class Font : Object
     {
-        public Font()
-        {
-        }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application (paths and device answers set through EngineHost, levels, quit, log event).
+// Stand-in for the Unity engine: Application (paths set through EngineHost; an Android device in English on a local network; levels, quit, log event).
 using System;
 using System.IO;
 
@@ -45,7 +45,7 @@ namespace UnityEngine
 
         public static RuntimePlatform platform
         {
-            get { return EngineHost.Platform; }
+            get { return RuntimePlatform.Android; }
         }
 
         public static bool isPlaying
@@ -55,22 +55,22 @@ namespace UnityEngine
 
         public static string productName
         {
-            get { return EngineHost.ProductName; }
+            get { return "TankClient"; }
         }
 
         public static string bundleIdentifier
         {
-            get { return EngineHost.BundleIdentifier; }
+            get { return "com.example.tankclient"; }
         }
 
         public static SystemLanguage systemLanguage
         {
-            get { return EngineHost.SystemLanguage; }
+            get { return SystemLanguage.English; }
         }
 
         public static NetworkReachability internetReachability
         {
-            get { return EngineHost.InternetReachability; }
+            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
 
         public static bool runInBackground { get; set; }

@@ -307,11 +307,6 @@ namespace UnityEngine
             return m_Zip != null ? m_Zip[rel] : File.ReadAllBytes(Path.Combine(m_Root, rel));
         }
 
-        static bool WantsGameObject(Type type)
-        {
-            return type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
-        }
-
         // What a file holds when the caller does not say: prefabs, media as blank engine objects, the rest text.
         static Type KindOf(string ext)
         {

@@ -81,7 +81,7 @@ namespace UnityEngine
 
         static void Emit(LogType type, string text, string trace)
         {
-            TextWriter w = EngineHost.LogOutput ?? (type == LogType.Log ? Console.Out : Console.Error);
+            TextWriter w = type == LogType.Log ? Console.Out : Console.Error;
             switch (type)
             {
                 case LogType.Log:

@@ -2,21 +2,14 @@
 //
 // Host API (static class UnityEngine.EngineHost):
 //   Paths (set before the game starts; Application.* and Resources read them):
-//     AssetsPath            the project's Assets folder (default: ./Assets).
-//     ResourcesPath         root of Resources.Load (default: AssetsPath/Resources).
-//     StreamingAssetsPath   Application.streamingAssetsPath (default: AssetsPath/StreamingAssets).
+//     AssetsPath            the project's Assets folder (default: ./Assets); Resources.Load reads AssetsPath/Resources,
+//                           Application.streamingAssetsPath is StreamingAssetsPath = AssetsPath/StreamingAssets.
 //     PersistentDataPath    Application.persistentDataPath, home of PlayerPrefs (default: <temp>/unity-standin/persistent).
-//   Device answers (settable): Platform (Android), SystemLanguage (English), InternetReachability
-//     (ReachableViaLocalAreaNetwork), ProductName, BundleIdentifier: what Application.* returns.
-//   Logs: LogOutput (null: Debug.Log to stdout, warnings/errors/exceptions to stderr; a TextWriter: all there),
-//     KeepLogging (true: keep writing after the game turns Debug.logger.logEnabled off).
-//   Running:
-//     Step(float dt)                  one frame of dt seconds (capped at 1/3 s): posted work, Start of new scripts,
-//                                     FixedUpdate steps of Time.fixedDeltaTime (each followed by WaitForFixedUpdate
-//                                     coroutines), Update, NavMeshAgent steering, Invoke timers, coroutines waiting on
-//                                     null/WaitForSeconds/WWW/AsyncOperation/nested coroutines, Start of scripts added
-//                                     meanwhile, LateUpdate, WaitForEndOfFrame coroutines, Destroy, PlayerPrefs saving,
-//                                     a requested level load, a requested quit.
+//   Logs: KeepLogging (true: keep writing after the game turns Debug.logger.logEnabled off).
+//   Running: Step(float dt) runs one frame of dt seconds (capped at 1/3 s): posted work, Start of new scripts, FixedUpdate steps of
+//     Time.fixedDeltaTime (each followed by WaitForFixedUpdate coroutines), Update, NavMeshAgent steering, Invoke timers,
+//     coroutines waiting on null/WaitForSeconds/WWW/AsyncOperation/nested coroutines, Start of scripts added meanwhile,
+//     LateUpdate, WaitForEndOfFrame coroutines, Destroy, PlayerPrefs saving, a requested level load, a requested quit.
 //     RunFor(float seconds, float dt = 1/30)   frames of dt until that much game time has gone (or Quit).
 //     RunUntil(Func<bool> done, float maxSeconds, float dt = 1/30)   frames until done() is true; returns done().
 //     RealTime (default true)         RunFor/RunUntil sleep so game time does not run ahead of the wall clock
@@ -24,7 +17,6 @@
 //     Post(Action action)             queues work for the main loop from any thread (run at the start of the next frame).
 //     QuitRequested                   true after Application.Quit (OnApplicationQuit has then been sent).
 //   Scene:
-//     GetRootObjects()                the root game objects of the running scene, in creation order.
 //     RegisterLevel(string name, Action build)   the builder Application.LoadLevel(name) runs after it has destroyed
 //                                     the roots not marked DontDestroyOnLoad; levels are numbered in registration order.
 //     SetLoadedLevel(string name)     names the level the host built itself at start (Application.loadedLevelName).
@@ -46,7 +38,7 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        static string s_Assets, s_Resources, s_Streaming, s_Persistent;
+        static string s_Assets, s_Persistent;
 
         public static string AssetsPath
         {
@@ -56,14 +48,12 @@ namespace UnityEngine
 
         public static string ResourcesPath
         {
-            get { return s_Resources ?? Path.Combine(AssetsPath, "Resources"); }
-            set { s_Resources = value; }
+            get { return Path.Combine(AssetsPath, "Resources"); }
         }
 
         public static string StreamingAssetsPath
         {
-            get { return s_Streaming ?? Path.Combine(AssetsPath, "StreamingAssets"); }
-            set { s_Streaming = value; }
+            get { return Path.Combine(AssetsPath, "StreamingAssets"); }
         }
 
         public static string PersistentDataPath
@@ -72,17 +62,8 @@ namespace UnityEngine
             set { s_Persistent = value; }
         }
 
-        // Debug output: null writes Debug.Log to stdout and warnings/errors to stderr; a writer takes all of it.
-        public static System.IO.TextWriter LogOutput { get; set; }
-
         // True keeps Debug output on after the game sets Debug.logger.logEnabled = false.
         public static bool KeepLogging { get; set; }
-
-        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
-        public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
-        public static NetworkReachability InternetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string ProductName { get; set; } = "TankClient";
-        public static string BundleIdentifier { get; set; } = "com.example.tankclient";
 
         public static bool QuitRequested
         {
@@ -132,11 +113,6 @@ namespace UnityEngine
         public static void Post(Action action)
         {
             PlayerLoop.Posted.Enqueue(action);
-        }
-
-        public static GameObject[] GetRootObjects()
-        {
-            return SceneRegistry.Roots().ToArray();
         }
 
         public static void RegisterLevel(string name, Action build)

@@ -12,8 +12,8 @@ namespace UnityEngine
         internal static float unscaledTime { get; set; }
         public static float unscaledDeltaTime { get; internal set; }
         internal static float fixedTime { get; set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        internal static float maximumDeltaTime { get; set; } = 1f / 3f;
+        public static float fixedDeltaTime { get; } = 0.02f;
+        internal static float maximumDeltaTime { get; } = 1f / 3f;
         public static int frameCount { get; internal set; }
         // Wall-clock seconds since the engine started, as on a device.
         public static float realtimeSinceStartup

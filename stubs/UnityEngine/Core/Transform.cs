@@ -220,13 +220,11 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * new Vector3(0f, 0f, 1f); }
-            set { rotation = Quaternion.LookRotation(value); }
         }
 
         public Vector3 up
         {
             get { return rotation * new Vector3(0f, 1f, 0f); }
-            set { rotation = Quaternion.FromToRotation(new Vector3(0f, 1f, 0f), value); }
         }
 
         static float Div(float a, float b)

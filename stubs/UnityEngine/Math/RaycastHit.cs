@@ -8,7 +8,7 @@ namespace UnityEngine
         private float m_Distance;
 
         public Collider collider { get { return m_Collider; } }
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+        public Vector3 point { get { return m_Point; } }
+        public float distance { get { return m_Distance; } }
     }
 }

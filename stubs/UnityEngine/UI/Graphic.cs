@@ -39,10 +39,6 @@ namespace UnityEngine.UI
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
         }
-
-        public virtual void SetNativeSize()
-        {
-        }
     }
 
     public abstract class MaskableGraphic : Graphic

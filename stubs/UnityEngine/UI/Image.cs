@@ -11,7 +11,6 @@ namespace UnityEngine.UI
 
         public enum FillMethod
         {
-            Horizontal = 0,
             Radial360 = 4
         }
 
@@ -84,7 +83,7 @@ namespace UnityEngine.UI
         /// size = sprite rect size * 100 / sprite pixelsPerUnit. Anchors collapse to one point,
         /// as a native size has no stretch.
         /// </summary>
-        public override void SetNativeSize()
+        public void SetNativeSize()
         {
             RectTransform rt = rectTransform;
             if (m_Sprite == null || rt == null)

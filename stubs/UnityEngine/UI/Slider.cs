@@ -1,12 +1,12 @@
-// Stand-in for the Unity engine: Slider (value kept within minValue..maxValue, onValueChanged).
+// Stand-in for the Unity engine: Slider (value kept within m_MinValue..maxValue, onValueChanged).
 using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// value is clamped to minValue..maxValue; a change invokes onValueChanged with the new
-    /// value. Moving a bound re-clamps the value.
+    /// value is clamped to m_MinValue (0 unless a prefab sets it)..maxValue; a change invokes
+    /// onValueChanged with the new value. Moving maxValue re-clamps the value.
     /// </summary>
     public class Slider : Selectable
     {
@@ -25,20 +25,6 @@ namespace UnityEngine.UI
         protected float m_Value;
 
         public SliderEvent onValueChanged = new SliderEvent();
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                if (m_MinValue == value)
-                {
-                    return;
-                }
-                m_MinValue = value;
-                Set(m_Value);
-            }
-        }
 
         public float maxValue
         {
