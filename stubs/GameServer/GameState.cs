@@ -21,7 +21,16 @@ namespace GameServer
         public int uptime;
     }
 
-    public class Account
+    // An item an account holds.
+    public class OwnedItem
+    {
+        public string id = "";
+        public string itemno = "";
+        public int total;
+    }
+
+    // The account; each part of the game keeps its own fields in a part of this class beside its handlers.
+    public partial class Account
     {
         public long id;
         public string name = "";
@@ -47,6 +56,7 @@ namespace GameServer
         public int termlv = 1;
         public int guide;
         public List<OwnedEquip> equips = new List<OwnedEquip>();
+        public List<OwnedItem> items = new List<OwnedItem>();
         public long created;
         public long lastlogin;
     }

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the check endpoint, the login server and the logic server, each login and logic
-// request answered through its server's dispatch table (one handler per request command).
+// request answered through its server's dispatch table (one handler per request command; the handlers of each part of
+// the game are in Handlers/ and register their commands here).
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
 
@@ -13,7 +14,8 @@ namespace GameServer
 
         Server(Settings settings)
         {
-            LoginHandlers loginHandlers = new LoginHandlers(new GameState(settings.DataFolder), settings);
+            Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
+            LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
 
             Dictionary<Commands, Handler> loginTable = new Dictionary<Commands, Handler>
             {
@@ -23,10 +25,12 @@ namespace GameServer
             {
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
+            // Each part of the game adds the logic requests it answers.
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
             logic = new PeerServer("logic", PeerServer.PEER_TYPE_LOGIC, settings.LogicPort, logicTable);
+            game.Logic = logic;
         }
 
         // Starts every server; returns once they all listen.

@@ -14,6 +14,8 @@ namespace GameServer
         public int LogicPort = 7102;
         // Folder of the state file; none: the state lives in memory only.
         public string DataFolder;
+        // The data tables (data.json); none: the repository's (Tables.DefaultFile).
+        public string TablesFile;
         // The resource version the check endpoint announces; the client downloads when it is above its own.
         public string ResVersion = "0";
         public List<string> Langs = new List<string> { "en" };
@@ -29,10 +31,10 @@ namespace GameServer
         public List<string> StartEquips = new List<string> { "1001", "2001", "3001" };
 
         public const string Usage =
-            "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--data FOLDER] [--resversion N] [--langs en,fr,...]\n" +
-            "                  [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
+            "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--data FOLDER] [--tables data.json] [--resversion N]\n" +
+            "                  [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
             "  defaults: --http 7100 --login 7101 --logic 7102, state in memory, --resversion 0, --langs en,\n" +
-            "            --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --equips 1001,2001,3001";
+            "            the repository's data.json, --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --equips 1001,2001,3001";
 
         public static Settings Parse(string[] args)
         {
@@ -55,6 +57,7 @@ namespace GameServer
                     case "--login": s.LoginPort = int.Parse(value); break;
                     case "--logic": s.LogicPort = int.Parse(value); break;
                     case "--data": s.DataFolder = Path.GetFullPath(value); break;
+                    case "--tables": s.TablesFile = Path.GetFullPath(value); break;
                     case "--resversion": s.ResVersion = long.Parse(value).ToString(); break;
                     case "--langs": s.Langs = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     case "--country": s.Country = value.ToUpperInvariant(); break;

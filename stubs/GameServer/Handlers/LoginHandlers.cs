@@ -108,6 +108,10 @@ namespace GameServer
             {
                 data.equip.Add(Equip(owned));
             }
+            foreach (OwnedItem owned in account.items)
+            {
+                data.item.Add(Item(owned));
+            }
             data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
             data.relation = new Relation();
             data.relation.apply = "{}";
@@ -163,6 +167,15 @@ namespace GameServer
             equip.lefttime = owned.lefttime;
             equip.uptime = owned.uptime;
             return equip;
+        }
+
+        public static Item Item(OwnedItem owned)
+        {
+            Item item = new Item();
+            item.id = owned.id;
+            item.itemno = owned.itemno;
+            item.total = owned.total;
+            return item;
         }
 
         // A term (season) ends at the next Monday 00:00 UTC; in seconds, as the client reads it.

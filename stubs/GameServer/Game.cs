@@ -1,0 +1,33 @@
+// Stand-in for the game server: what every request handler works with: the state, the settings, the data tables, and
+// the logic server's connections, through which a message is pushed to a signed-in account.
+using com.yd.server.app.crazytank.protocol;
+
+namespace GameServer
+{
+    public class Game
+    {
+        public readonly GameState State;
+        public readonly Settings Settings;
+        public readonly Tables Tables;
+        public PeerServer Logic;
+
+        public Game(GameState state, Settings settings, Tables tables)
+        {
+            State = state;
+            Settings = settings;
+            Tables = tables;
+        }
+
+        // Sends a message to each logic connection of the account; false when it is not signed in.
+        public bool Push(long accountId, Commands cmd, object message)
+        {
+            bool sent = false;
+            foreach (Session session in Logic.SessionsOf(accountId, null))
+            {
+                session.Send(cmd, message);
+                sent = true;
+            }
+            return sent;
+        }
+    }
+}

@@ -1,0 +1,111 @@
+// Stand-in for the game server: granting rewards. A row of the `reward` table names `rewardbase` rows (its
+// "rewardbase" field, a JSON list of ids); each of those is a list of grants {type, count, percent, star, life}, each
+// given with its percent's chance. A type is a currency of the user record (crystal, dollar, medal, chestkey, power,
+// exp, termscore), or an item or equip number of the `item` and `equip` tables.
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using com.yd.server.app.crazytank.protocol;
+
+namespace GameServer
+{
+    public static class Rewards
+    {
+        static readonly Random random = new Random();
+
+        // Grants the reward row rewardId to the account; what changed goes into change. False when there is no such row.
+        public static bool Grant(Game game, Account account, string rewardId, ChangeData change)
+        {
+            JsonElement reward;
+            if (!game.Tables.TryRow("reward", rewardId, out reward))
+            {
+                Log.Write("rewards", "no reward {0}", rewardId);
+                return false;
+            }
+            JsonElement bases = Tables.Json(reward, "rewardbase");
+            if (bases.ValueKind != JsonValueKind.Array)
+            {
+                return true;
+            }
+            foreach (JsonElement baseId in bases.EnumerateArray())
+            {
+                JsonElement grants;
+                if (!game.Tables.TryRow("rewardbase", baseId.GetString(), out grants) || grants.ValueKind != JsonValueKind.Array)
+                {
+                    continue;
+                }
+                foreach (JsonElement grant in grants.EnumerateArray())
+                {
+                    int percent = grant.TryGetProperty("percent", out _) ? Tables.Int(grant, "percent") : 100;
+                    if (random.Next(100) < percent)
+                    {
+                        Give(game, account, Tables.Text(grant, "type"), Tables.Int(grant, "count"), Math.Max(1, Tables.Int(grant, "star")), change);
+                    }
+                }
+            }
+            return true;
+        }
+
+        // Gives count of one type (see above) to the account; what changed goes into change.
+        public static void Give(Game game, Account account, string type, int count, int star, ChangeData change)
+        {
+            switch (type)
+            {
+                case "crystal": account.crystal += count; break;
+                case "dollar": account.dollar += count; break;
+                case "medal": account.medal += count; break;
+                case "chestkey": account.chestkey += count; break;
+                case "power": account.power += count; break;
+                case "exp": account.exp += count; break;
+                case "termscore": account.termscore += count; break;
+                default:
+                    JsonElement row;
+                    if (game.Tables.TryRow("item", type, out row))
+                    {
+                        change.item.Add(LoginHandlers.Item(AddItem(account, type, count)));
+                    }
+                    else if (game.Tables.TryRow("equip", type, out row))
+                    {
+                        change.equip.Add(LoginHandlers.Equip(AddEquip(account, type, star)));
+                    }
+                    else
+                    {
+                        Log.Write("rewards", "account {0}: unknown reward type {1}", account.id, type);
+                    }
+                    return;
+            }
+            change.user = LoginHandlers.User(account);
+        }
+
+        // Adds count (less than 0: takes) of an item; returns the account's item.
+        public static OwnedItem AddItem(Account account, string itemno, int count)
+        {
+            OwnedItem item = account.items.Find(i => i.itemno == itemno);
+            if (item == null)
+            {
+                item = new OwnedItem();
+                item.id = account.id + "_i" + itemno;
+                item.itemno = itemno;
+                account.items.Add(item);
+            }
+            item.total += count;
+            return item;
+        }
+
+        // Adds a new equip, not in use, that never ends.
+        public static OwnedEquip AddEquip(Account account, string equipno, int star)
+        {
+            OwnedEquip equip = new OwnedEquip();
+            int n = account.equips.Count + 1;
+            while (account.equips.Exists(e => e.id == account.id + "_" + n))
+            {
+                n++;
+            }
+            equip.id = account.id + "_" + n;
+            equip.equipno = equipno;
+            equip.star = star;
+            account.equips.Add(equip);
+            return equip;
+        }
+    }
+}

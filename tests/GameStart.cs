@@ -1,0 +1,153 @@
+// The start that each test of a job goes through, as examples/Host makes it: the stand-in game server in this process
+// on free ports, the device, and the game's first scene on the engine stand-in, run until the garage is open. The
+// engine stand-in keeps one scene per process: the first start loads it, each later one restarts the game (as a
+// change of language does) on a new device, so that a new player signs in to the new server.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Host;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public sealed class GameStart : IDisposable
+{
+    static bool sceneLoaded;
+
+    public GameServer.Server Server;
+    public readonly int Port;
+    public readonly string Persistent;
+
+    GameStart(string[] serverArgs)
+    {
+        Port = FreePorts(3);
+        Persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + Port);
+        Server = GameHost.StartServer(Port, null, serverArgs);
+        GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
+        EngineHost.RealTime = false;
+        if (!sceneLoaded)
+        {
+            sceneLoaded = true;
+            GameHost.LoadFirstScene();
+        }
+        else
+        {
+            GameManager.gmmRestartGame();
+        }
+    }
+
+    // A new player on a new server with those settings (its command line), not yet waited for.
+    public static GameStart Begin(params string[] serverArgs)
+    {
+        return new GameStart(serverArgs);
+    }
+
+    // A new player on a new server with those settings, in the garage.
+    public static GameStart ToGarage(params string[] serverArgs)
+    {
+        GameStart game = new GameStart(serverArgs);
+        Assert.True(EngineHost.RunUntil(GarageOpen, 120f), GameHost.Screen());
+        EngineHost.RunFor(1f);
+        return game;
+    }
+
+    public static bool GarageOpen()
+    {
+        GameObject panel = GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel");
+        return panel != null && panel.GetComponent<GaragePanel>().state == WindowState.OPEN;
+    }
+
+    public string Screen()
+    {
+        return GameHost.Screen();
+    }
+
+    // What the host's `call <path> <method>` does: the method a button's prefab wires, on the scripts at path.
+    public void Call(string path, string method, float thenRun = 1f)
+    {
+        GameObject target = GameObject.Find(path);
+        Assert.True(target != null, "nothing active at " + path + "\n" + GameHost.Screen());
+        target.SendMessage(method);
+        EngineHost.RunFor(thenRun);
+    }
+
+    // What the host's `click <path>` does.
+    public void Click(string path, float thenRun = 1f)
+    {
+        GameObject target = GameObject.Find(path);
+        Assert.True(target != null, "nothing active at " + path + "\n" + GameHost.Screen());
+        UIInput.Click(target);
+        EngineHost.RunFor(thenRun);
+    }
+
+    // What the host's `type <path> <text>` does.
+    public void Type(string path, string text)
+    {
+        GameObject target = GameObject.Find(path);
+        Assert.True(target != null && UIInput.Type(target, text), "no input field at " + path + "\n" + GameHost.Screen());
+    }
+
+    public void Run(float seconds)
+    {
+        EngineHost.RunFor(seconds);
+    }
+
+    public bool RunUntil(Func<bool> done, float maxSeconds = 30f)
+    {
+        return EngineHost.RunUntil(done, maxSeconds);
+    }
+
+    // The open window of that name under UIRoot's canvas (a window, panel, tip or loading root), or null.
+    public static GameObject Window(string name)
+    {
+        foreach (string root in new[] { "WT_WINDOW", "WT_PANEL", "WT_TIP", "WT_LOADING" })
+        {
+            GameObject found = GameObject.Find("UIRoot/Canvas/" + root + "/" + name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    public void Dispose()
+    {
+        Server.Stop();
+        if (Directory.Exists(Persistent))
+        {
+            Directory.Delete(Persistent, true);
+        }
+    }
+
+    // The first of count free ports in a row.
+    static int FreePorts(int count)
+    {
+        while (true)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int first = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            bool free = first + count <= IPEndPoint.MaxPort;
+            for (int p = first; free && p < first + count; p++)
+            {
+                try
+                {
+                    TcpListener l = new TcpListener(IPAddress.Loopback, p);
+                    l.Start();
+                    l.Stop();
+                }
+                catch (SocketException)
+                {
+                    free = false;
+                }
+            }
+            if (free)
+            {
+                return first;
+            }
+        }
+    }
+}
