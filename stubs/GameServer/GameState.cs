@@ -114,6 +114,11 @@ namespace GameServer
             return accounts.Find(a => a.name == name);
         }
 
+        public Account FindByNickname(string nickname)
+        {
+            return accounts.Find(a => a.nickname == nickname);
+        }
+
         public Account FindById(long id)
         {
             return accounts.Find(a => a.id == id);

@@ -16,6 +16,8 @@ namespace GameServer
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
             LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
+                                                   .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
 
             Dictionary<Commands, Handler> loginTable = new Dictionary<Commands, Handler>
             {
