@@ -21,7 +21,7 @@ public sealed class GameStart : IDisposable
 
     GameStart(string[] serverArgs)
     {
-        Port = FreePorts(3);
+        Port = FreePorts(4);
         Persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + Port);
         Server = GameHost.StartServer(Port, null, serverArgs);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));

@@ -3,14 +3,16 @@
 //   screen                 print the active UI under UIRoot as a tree: texts in quotes, [button], [input "..."],
 //                          [on]/[off] toggles, [value] sliders
 //   click <path>           click the object at <path> (as GameObject.Find takes it, e.g. GaragePanel/BattleBtn)
-//   call <path> <method>   call <method> on the scripts of the object at <path> (what its prefab wires to a button)
+//   call <path> <method> [<text>]
+//                          call <method> (with <text>) on the scripts of the object at <path> (what its prefab wires to
+//                          a button)
 //   type <path> <text>     type <text> into the input field at <path>
 //   wait <seconds>         let the game run that long before reading on
 //   quit                   leave (so does the end of the input)
 // The game's log goes to standard output (warnings and errors to standard error), with the server's.
 // Options: --persistent <folder>  the device's data in <folder>/device, the server's accounts in <folder>/server, kept
 //                                 from run to run (default: Assets/Persistent); delete it to start as a new player
-//          --port <n>             the server's HTTP port, login n+1, logic n+2 (default 7100)
+//          --port <n>             the server's HTTP port, login n+1, logic n+2, room n+3 (default 7100)
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -76,10 +78,15 @@ namespace Host
                         UIInput.Click(target);
                     break;
                 case "call":
-                    int space = rest.LastIndexOf(' ');
-                    GameObject receiver = space > 0 ? Find(rest.Substring(0, space)) : null;
-                    if (receiver != null)
-                        receiver.SendMessage(rest.Substring(space + 1));
+                    // `call <path> <method> <text>` passes the method a text, as a button's prefab can.
+                    string[] callWords = rest.Split(' ');
+                    int pathWords = callWords.Length > 2 && GameObject.Find(string.Join(" ", callWords, 0, callWords.Length - 1)) == null
+                                    ? callWords.Length - 2 : callWords.Length - 1;
+                    GameObject receiver = pathWords > 0 ? Find(string.Join(" ", callWords, 0, pathWords)) : null;
+                    if (receiver != null && pathWords == callWords.Length - 1)
+                        receiver.SendMessage(callWords[pathWords]);
+                    else if (receiver != null)
+                        receiver.SendMessage(callWords[pathWords], callWords[pathWords + 1]);
                     break;
                 case "type":
                     string[] pathText = rest.Split(' ', 2);
@@ -93,7 +100,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> | type <path> <text> | wait <seconds> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [<text>] | type <path> <text> | wait <seconds> | quit");
                     break;
             }
             return true;

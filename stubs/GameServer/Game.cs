@@ -1,5 +1,7 @@
 // Stand-in for the game server: what every request handler works with: the state, the settings, the data tables, and
-// the logic server's connections, through which a message is pushed to a signed-in account.
+// the logic server's connections, through which a message is pushed to a signed-in account; the room server's
+// connections, the requests it answers and its battle rooms.
+using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
@@ -10,12 +12,16 @@ namespace GameServer
         public readonly Settings Settings;
         public readonly Tables Tables;
         public PeerServer Logic;
+        public PeerServer RoomServer;
+        public readonly Dictionary<Commands, Handler> RoomRequests = new Dictionary<Commands, Handler>();
+        public readonly BattleRooms Rooms;
 
         public Game(GameState state, Settings settings, Tables tables)
         {
             State = state;
             Settings = settings;
             Tables = tables;
+            Rooms = new BattleRooms(this);
         }
 
         // Sends a message to each logic connection of the account; false when it is not signed in.

@@ -1,4 +1,4 @@
-// Stand-in for the game server: one listening server (login, logic) on 127.0.0.1 that announces its peer type to
+// Stand-in for the game server: one listening server (login, logic, room) on 127.0.0.1 that announces its peer type to
 // each client and hands each request to the handler its dispatch table names for the command.
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace GameServer
     {
         // The peer types of the client (PeerType.cs).
         public const int PEER_TYPE_LOGIC = 2;
+        public const int PEER_TYPE_ROOM = 4;
         public const int PEER_TYPE_LOGIN = 512;
 
         public readonly string Name;

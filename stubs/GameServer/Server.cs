@@ -1,4 +1,4 @@
-// Stand-in for the game server: the check endpoint, the login server and the logic server, each login and logic
+// Stand-in for the game server: the check endpoint, the login server, the logic server and the room server, each
 // request answered through its server's dispatch table (one handler per request command; the handlers of each part of
 // the game are in Handlers/ and register their commands here).
 using System.Collections.Generic;
@@ -11,6 +11,7 @@ namespace GameServer
         readonly CheckEndpoint http;
         readonly PeerServer login;
         readonly PeerServer logic;
+        readonly PeerServer room;
 
         Server(Settings settings)
         {
@@ -28,11 +29,15 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new TeamHandlers(game).Register(logicTable);
+            new RoomHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
             logic = new PeerServer("logic", PeerServer.PEER_TYPE_LOGIC, settings.LogicPort, logicTable);
             game.Logic = logic;
+            room = new PeerServer("room", PeerServer.PEER_TYPE_ROOM, settings.RoomPort, game.RoomRequests);
+            game.RoomServer = room;
         }
 
         // Starts every server; returns once they all listen.
@@ -42,6 +47,7 @@ namespace GameServer
             server.http.Start();
             server.login.Start();
             server.logic.Start();
+            server.room.Start();
             Log.Write("server", "ready");
             return server;
         }
@@ -51,6 +57,7 @@ namespace GameServer
             http.Stop();
             login.Stop();
             logic.Stop();
+            room.Stop();
             Log.Write("server", "stopped");
         }
     }

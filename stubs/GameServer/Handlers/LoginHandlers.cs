@@ -124,7 +124,7 @@ namespace GameServer
             return data;
         }
 
-        // The user record as the client reads it (Player.plyLogin and the windows): no room, no team.
+        // The user record as the client reads it (Player.plyLogin and the windows): the room it is in, no team.
         public static User User(Account account)
         {
             User user = new User();
@@ -147,7 +147,7 @@ namespace GameServer
             user.country = account.country;
             user.gv = account.gv;
             user.ptfrom = account.ptfrom;
-            user.roomid = string.Empty;
+            user.roomid = account.roomid;
             user.team = string.Empty;
             user.queue = 0;
             user.join = 0;
