@@ -24,7 +24,8 @@ namespace com.yd.server.app.crazytank.protocol
         [ProtoMember(2)] public string roomserverip = "";
         [ProtoMember(3)] public int roomserverport;
         [ProtoMember(4)] public string scene = "";
-        [ProtoMember(5)] public int server;
+        // Always sent (0: no room); an empty message reaches the handler as null.
+        [ProtoMember(5, IsRequired = true)] public int server;
         [ProtoMember(6)] public string type = "";
         [ProtoMember(7)] public List<QueueUser> user = new List<QueueUser>();
     }

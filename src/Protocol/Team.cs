@@ -29,8 +29,9 @@ namespace com.yd.server.app.crazytank.protocol
     [ProtoContract]
     public class BeKickOutTeamNotice
     {
-        [ProtoMember(1)] public long guid;
-        [ProtoMember(2)] public long target;
+        // Always sent (0 and 0: the team is disbanded); an empty message reaches the handler as null.
+        [ProtoMember(1, IsRequired = true)] public long guid;
+        [ProtoMember(2, IsRequired = true)] public long target;
     }
 
     [ProtoContract]
@@ -149,6 +150,8 @@ namespace com.yd.server.app.crazytank.protocol
     [ProtoContract]
     public class MateTeamBroadcast
     {
+        // The team sent to matching; the broadcast must not be empty, which reaches the handler as null.
+        [ProtoMember(1)] public string teamid = "";
     }
 
     [ProtoContract]
@@ -364,7 +367,8 @@ namespace com.yd.server.app.crazytank.protocol
     public class TeamExistResponse
     {
         [ProtoMember(1)] public string bigtype = "";
-        [ProtoMember(2)] public string teamid = "";
+        // Always sent ("": no team); an empty message reaches the handler as null.
+        [ProtoMember(2, IsRequired = true)] public string teamid = "";
         [ProtoMember(3)] public string type = "";
     }
 }

@@ -380,7 +380,9 @@ namespace GameServer
             if (code == Messages.OK)
             {
                 Log.Write("team", "{0} matching for {1}", team.Id, team.Type);
-                team.Members.ForEach(member => game.Push(member, Commands.SEV_MATE_TEAM_BROADCAST, new MateTeamBroadcast()));
+                MateTeamBroadcast matching = new MateTeamBroadcast();
+                matching.teamid = team.Id;
+                team.Members.ForEach(member => game.Push(member, Commands.SEV_MATE_TEAM_BROADCAST, matching));
                 DealLater(team.Type + "|" + team.BigType);
             }
         }
