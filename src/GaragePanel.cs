@@ -895,7 +895,7 @@ public class GaragePanel : Window
             Player.canShowOnlyOntimeSeason = false;
             // The season-end warning shows only inside the window that ends at termend and begins
             // termend minus the configured lead time. termend is in seconds and server time in ms.
-            if ((Player.instance.termend - DataAccessor.instance.configGetData().dtcGetTeamOverBeforeTime()) * 1000 < Player.instance.plyGetCurSeverTime() && Player.instance.termend * 1000 >= Player.instance.plyGetCurSeverTime())
+            if ((Player.instance.termend - DataAccessor.instance.configGetData().dtcGetTeamOverBeforeTime()) * 1000L < Player.instance.plyGetCurSeverTime() && Player.instance.termend * 1000L >= Player.instance.plyGetCurSeverTime())
             {
                 string scorstr = null;
                 ScoreInfo scoreinfo = DataAccessor.instance.scoGetData().ScoreGet(HelperUtils.scoreIdGet());
@@ -903,7 +903,7 @@ public class GaragePanel : Window
                 {
                     scorstr = Localization.Get(scoreinfo.scoreName);
                 }
-                int endtime = (int)((Player.instance.termend * 1000 - Player.instance.plyGetCurSeverTime()) / 1000);
+                int endtime = (int)((Player.instance.termend * 1000L - Player.instance.plyGetCurSeverTime()) / 1000);
                 UIManager.UIMShowInformWindow(String.Format(Localization.Get("ui_team_over_before_notice_des"), HelperUtils.hlpGetCountDownTimeStringD(endtime, false), scorstr), Localization.Get("ui_makesure"), null, true, false);
                 return;
             }
