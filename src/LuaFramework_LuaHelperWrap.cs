@@ -1,7 +1,7 @@
 /// <summary>
 /// The LuaHelper calls Lua makes: LuaUIManager reaches the PanelManager through GetPanelManager, and the Lua
 /// windows send their requests through the casters (buys, rewards, sign-in, quests, friends, leaving a room).
-/// An argument marked optional in C# may be left out or nil.
+/// Each request takes exactly its C# arguments, but for AttemptCostCoin's callback, which may be left out.
 /// </summary>
 public class LuaFramework_LuaHelperWrap
 {
@@ -40,6 +40,24 @@ public class LuaFramework_LuaHelperWrap
 		return (T)LuaInterface.ToLua.CheckObject(L, idx, typeof(T));
 	}
 
+	// Calls request with argCount arguments on the stack (-1: any count); a wrong argument becomes a Lua error.
+	static int Request(System.IntPtr L, int argCount, System.Action request)
+	{
+		try
+		{
+			if (argCount >= 0)
+			{
+				LuaInterface.ToLua.CheckArgsCount(L, argCount);
+			}
+			request();
+			return 0;
+		}
+		catch(System.Exception e)
+		{
+			return LuaInterface.LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int GetPanelManager(System.IntPtr L)
 	{
@@ -58,344 +76,138 @@ public class LuaFramework_LuaHelperWrap
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int CallActiveGoTo(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			LuaFramework.LuaHelper.CallActiveGoTo(Arg<string>(L, 1), Arg<int>(L, 2));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 2, () => LuaFramework.LuaHelper.CallActiveGoTo(Arg<string>(L, 1), Arg<int>(L, 2)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int GetCardReward(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.GetCardReward(Arg<string>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.GetCardReward(Arg<string>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int BuyIAP(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.BuyIAP(Arg<string>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.BuyIAP(Arg<string>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int AttemptCostDD(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			LuaFramework.LuaHelper.AttemptCostDD(Arg<long>(L, 1), Arg<LuaInterface.LuaFunction>(L, 2));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 2, () => LuaFramework.LuaHelper.AttemptCostDD(Arg<long>(L, 1), Arg<LuaInterface.LuaFunction>(L, 2)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int AttemptCostCoin(System.IntPtr L)
 	{
-		try
-		{
-			LuaFramework.LuaHelper.AttemptCostCoin(Arg<long>(L, 1), Arg<LuaInterface.LuaFunction>(L, 2));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, -1, () => LuaFramework.LuaHelper.AttemptCostCoin(Arg<long>(L, 1), Arg<LuaInterface.LuaFunction>(L, 2)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int RefreshLimitItem(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.RefreshLimitItem();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.RefreshLimitItem());
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int BuyLimitItemRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.BuyLimitItemRequest(Arg<string>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.BuyLimitItemRequest(Arg<string>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int BuyItemRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 4);
-			LuaFramework.LuaHelper.BuyItemRequest(Arg<string>(L, 1), Arg<int>(L, 2), Arg<int>(L, 3), Arg<bool>(L, 4));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 4, () => LuaFramework.LuaHelper.BuyItemRequest(Arg<string>(L, 1), Arg<int>(L, 2), Arg<int>(L, 3), Arg<bool>(L, 4)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int BuyEquipRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 4);
-			LuaFramework.LuaHelper.BuyEquipRequest(Arg<string>(L, 1), Arg<int>(L, 2), Arg<int>(L, 3), Arg<bool>(L, 4));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 4, () => LuaFramework.LuaHelper.BuyEquipRequest(Arg<string>(L, 1), Arg<int>(L, 2), Arg<int>(L, 3), Arg<bool>(L, 4)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int EquipPartLvSpeedRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 4);
-			LuaFramework.LuaHelper.EquipPartLvSpeedRequest(Arg<string>(L, 1), Arg<string>(L, 2), Arg<string>(L, 3), Arg<int>(L, 4));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 4, () => LuaFramework.LuaHelper.EquipPartLvSpeedRequest(Arg<string>(L, 1), Arg<string>(L, 2), Arg<string>(L, 3), Arg<int>(L, 4)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actGetCommonActiveRewardRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			LuaFramework.LuaHelper.actGetCommonActiveRewardRequest(Arg<string>(L, 1), Arg<string>(L, 2));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 2, () => LuaFramework.LuaHelper.actGetCommonActiveRewardRequest(Arg<string>(L, 1), Arg<string>(L, 2)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actGetContinueRewardRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.actGetContinueRewardRequest();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.actGetContinueRewardRequest());
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actActiveCfgListRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.actActiveCfgListRequest();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.actActiveCfgListRequest());
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int qstGetQuestRewardRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.qstGetQuestRewardRequest(Arg<string>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.qstGetQuestRewardRequest(Arg<string>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actSignRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 2);
-			LuaFramework.LuaHelper.actSignRequest(Arg<int>(L, 1), Arg<bool>(L, 2));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 2, () => LuaFramework.LuaHelper.actSignRequest(Arg<int>(L, 1), Arg<bool>(L, 2)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actGetGoldFactoryRewardRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.actGetGoldFactoryRewardRequest();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.actGetGoldFactoryRewardRequest());
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actGetTermRewardRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.actGetTermRewardRequest(Arg<int>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.actGetTermRewardRequest(Arg<int>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int actGetTotalCostRewardRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 4);
-			LuaFramework.LuaHelper.actGetTotalCostRewardRequest(Arg<string>(L, 1), Arg<int>(L, 2), Arg<string>(L, 3), Arg<int>(L, 4));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 4, () => LuaFramework.LuaHelper.actGetTotalCostRewardRequest(Arg<string>(L, 1), Arg<int>(L, 2), Arg<string>(L, 3), Arg<int>(L, 4)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int exitRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.exitRequest();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.exitRequest());
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int sevFriendApplyRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.sevFriendApplyRequest(Arg<long>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.sevFriendApplyRequest(Arg<long>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int GoToQuest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			LuaFramework.LuaHelper.GoToQuest(Arg<string>(L, 1));
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 1, () => LuaFramework.LuaHelper.GoToQuest(Arg<string>(L, 1)));
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int qstGetQuestTimeRequest(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.qstGetQuestTimeRequest();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.qstGetQuestTimeRequest());
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int GetDayOnLineReward(System.IntPtr L)
 	{
-		try
-		{
-			LuaInterface.ToLua.CheckArgsCount(L, 0);
-			LuaFramework.LuaHelper.GetDayOnLineReward();
-			return 0;
-		}
-		catch(System.Exception e)
-		{
-			return LuaInterface.LuaDLL.toluaL_exception(L, e);
-		}
+		return Request(L, 0, () => LuaFramework.LuaHelper.GetDayOnLineReward());
 	}
 }
