@@ -1,0 +1,152 @@
+// Battles, part 1: from the garage's fight button through the mode and team windows, matching and the room server into
+// a battle with the player's tank, the AI tanks that fill the room and the HUD; the battle frame of each battle type;
+// a fight stopped by too little power; a player whose room still runs going back into it at sign-in.
+using com.yd.server.app.crazytank.protocol;
+using UnityEngine;
+using Xunit;
+
+public class BattleEntryTests
+{
+    const string Windows = "UIRoot/Canvas/WT_WINDOW/";
+
+    // What a button whose prefab passes a text does (the host's `call <path> <method> <text>`).
+    static void Call(GameStart game, string path, string method, string text)
+    {
+        GameObject target = GameObject.Find(path);
+        Assert.True(target != null, "nothing active at " + path + "\n" + game.Screen());
+        target.SendMessage(method, text);
+        game.Run(1f);
+    }
+
+    // From the garage to a room's card in a mode (FREE, TEAM with a room's tab, PVE's duels), whose fight is pressed.
+    static void PressFight(GameStart game, string mode, string room = null)
+    {
+        game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
+        Call(game, Windows + "ModMaxWindow", "onClickFilter", mode);
+        if (mode == "TEAM")
+        {
+            Call(game, Windows + "FightModMaxWindow", "TeamTapChangeUpdate", room);
+            game.Call(Windows + "FightModMaxWindow/ShowMapIcon", "Fighting", 3f);
+        }
+        else
+        {
+            game.Call(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab(Clone)", "Fighting", 3f);
+        }
+        if (mode == "PVE")
+        {
+            game.Call(Windows + "PkModMaxWindow/itemPanel/FightSceneCardPrefab(Clone)", "Fighting", 3f);
+        }
+    }
+
+    // The team window's battle button, then the battle: matched, loaded, the player's tank in it and the HUD open.
+    static void ToBattle(GameStart game)
+    {
+        game.Call(Windows + "FormTeamWindow", "battleBtn");
+        Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
+        game.Run(2f);
+    }
+
+    static bool InBattle()
+    {
+        return GameStart.Window("BattlePanel_Free") != null && GameStart.Window("LoadLevelPanel") == null
+               && Player.instance.avatar is TankPlayer && Player.instance.roomHandle.roomEndTime != 0;
+    }
+
+    [Fact]
+    public void AFreeFightFromTheModeWindowReachesTheBattleWithThePlayersTankAndTheHud()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "FREE");
+            Assert.Contains("friendTitle \"Free Battle\"", game.Screen());
+            Assert.Contains("playerName \"guest10001\"", game.Screen());
+            ToBattle(game);
+
+            string screen = game.Screen();
+            Assert.Contains("resultTitleObj \"Free Battle-Crossroads\"", screen);
+            Assert.Contains("nameObj \"AI 3\"", screen);
+            RoomCaster room = Player.instance.roomHandle;
+            Assert.Equal("free_normal", room.roomno);
+            Assert.Equal("gf_battleFree", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            // Four tanks, the scene's head count: the player's at a free spawn point, with its equips' health, and AI
+            // tanks driven by this client.
+            Assert.Equal(4, room.tanks.Count);
+            Assert.True(Vector3.Distance(new Vector3(-20, 0, -20), Player.instance.avatar.transform.position) < 0.01f);
+            Assert.Equal(1000f, room.tanks[Player.instance.user.id].healthpoint);
+            int driven = 0;
+            foreach (RoomUser user in room.users.Values)
+            {
+                driven += user.controlby == Player.instance.user.id ? 1 : 0;
+            }
+            Assert.Equal(3, driven);
+            Assert.NotNull(GameObject.Find("AITankPlayer_1"));
+        }
+    }
+
+    [Fact]
+    public void ATeamIsCreatedReadyAndSentToMatching()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "TEAM", "team_normal");
+            Assert.True(Player.instance.teamHandle.isLeader());
+            Assert.True(Player.instance.teamHandle.isAllPrepare());
+            Assert.Contains("friendTitle \"Team Battle\"", game.Screen());
+            Assert.Contains("battleBtnTx \"Battle\"", game.Screen());
+
+            game.Call(Windows + "FormTeamWindow", "battleBtn");
+            Assert.Contains("InformText \"Looking for a battle...\"", game.Screen());
+            Assert.Equal(RoomCaster.RoomState.WAIT_DISTRIBUTE, Player.instance.roomHandle.roomState);
+            Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
+            // The team went into a team battle on the red side, with the other five tanks AI on both sides.
+            Assert.Equal("gf_battleTeamFree", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            Assert.Equal(1, Player.instance.roomHandle.users[Player.instance.user.id].teamid);
+            Assert.Equal(6, Player.instance.roomHandle.users.Count);
+            Assert.NotNull(Player.instance.roomHandle.roomTeamFreeBattle);
+        }
+    }
+
+    [Theory]
+    [InlineData("TEAM", "team_capture", "gf_battleTeamCapture", "Capture-Outpost")]
+    [InlineData("PVE", "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"")]
+    public void EachBattleTypeLoadsItsFrame(string mode, string room, string frame, string shown)
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, mode, room);
+            ToBattle(game);
+            Assert.Equal(room, Player.instance.roomHandle.roomno);
+            Assert.Equal(frame, GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            Assert.Contains(shown, game.Screen());
+        }
+    }
+
+    [Fact]
+    public void TooLittlePowerStopsTheFightWithThePowerTip()
+    {
+        using (GameStart game = GameStart.ToGarage("--power", "0"))
+        {
+            PressFight(game, "FREE");
+            Assert.NotNull(GameStart.Window("PowerTipWindow"));
+            Assert.Null(GameStart.Window("FormTeamWindow"));
+            Assert.Equal(string.Empty, Player.instance.teamHandle.requireTeamId);
+        }
+    }
+
+    [Fact]
+    public void APlayerWhoseRoomStillRunsGoesBackIntoItAtSignIn()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "FREE");
+            ToBattle(game);
+            string roomId = Player.instance.roomHandle.roomId;
+
+            GameManager.gmmRestartGame();
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+            Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
+            Assert.Equal(roomId, Player.instance.roomHandle.roomId);
+            Assert.False(GameStart.GarageOpen());
+        }
+    }
+}
