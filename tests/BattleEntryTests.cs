@@ -106,6 +106,25 @@ public class BattleEntryTests
         }
     }
 
+    [Fact]
+    public void MatchingCancelledLeavesTheTeamAndMakesNoRoom()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "FREE");
+            game.Call(Windows + "FormTeamWindow", "battleBtn");
+            // The cancel button shows once the queue's time has passed.
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn") != null, 30f));
+            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown", 2f);
+            Assert.Null(GameStart.Window("FormTeamWindow"));
+            Assert.NotNull(GameStart.Window("FightModMaxWindow"));
+            System.Threading.Thread.Sleep(4000);
+            game.Run(5f);
+            Assert.False(Player.instance.roomHandle.hasRoomServer());
+            Assert.Null(GameStart.Window("LoadLevelPanel"));
+        }
+    }
+
     [Theory]
     [InlineData("TEAM", "team_capture", "gf_battleTeamCapture", "Capture-Outpost")]
     [InlineData("PVE", "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"")]
