@@ -31,6 +31,12 @@ public sealed class GameStart : IDisposable
             sceneLoaded = true;
             GameHost.LoadFirstScene();
         }
+        else if (GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey() == "gf_login")
+        {
+            // A restart leaves the login screen as it is: a refused login is tried again, as its message's button does.
+            UIManager.UIMCloseWindow("InformWindow", false);
+            GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel").SendMessage("DelayStart");
+        }
         else
         {
             GameManager.gmmRestartGame();
