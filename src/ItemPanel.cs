@@ -172,6 +172,8 @@ public class ItemPanel : MonoBehaviour
                 }
             }
             item.mTrans.SetAsLastSibling();
+            // Rows are named "<prefab>&<index>": the items read their place in the list from it.
+            item.name = itemPrefab_.name + "&" + idx;
             IPanelItem panelItem = item as IPanelItem;
             if (panelItem != null)
             {

@@ -62,7 +62,9 @@ namespace com.yd.server.app.crazytank.protocol
         public class Params
         {
             [ProtoMember(1)] public string country = "";
-            [ProtoMember(2)] public int jointype;
+            [ProtoMember(2)] public int jointype { get { return _jointype ?? 0; } set { _jointype = value; } }
+            public bool jointypeSpecified { get { return _jointype != null; } set { if (!value) _jointype = null; else if (_jointype == null) _jointype = 0; } }
+            private int? _jointype;
             [ProtoMember(3)] public string name = "";
             [ProtoMember(4)] public string photo = "";
             [ProtoMember(5)] public string sign = "";

@@ -124,6 +124,12 @@ namespace GameServer
             return accounts.Find(a => a.id == id);
         }
 
+        // Every account, in the order they were made.
+        public IReadOnlyList<Account> Accounts
+        {
+            get { return accounts; }
+        }
+
         public Account CreateGuest(string passwd, Settings settings)
         {
             long id = FirstAccountId;

@@ -57,7 +57,7 @@ namespace GameServer
                 case "chestkey": account.chestkey += count; break;
                 case "power": account.power += count; break;
                 case "exp": account.exp += count; break;
-                case "termscore": account.termscore += count; break;
+                case "termscore": account.termscore += count; RankHandlers.TermScoreChanged(game, account); break;
                 default:
                     JsonElement row;
                     if (game.Tables.TryRow("item", type, out row))

@@ -78,6 +78,7 @@ namespace GameServer
                 if (found != null)
                 {
                     response.data = EnterGameData(found);
+                    response.data.ulegion = LegionHandlers.Ulegion(state, found);
                 }
                 return found;
             });
@@ -179,7 +180,7 @@ namespace GameServer
         }
 
         // A term (season) ends at the next Monday 00:00 UTC; in seconds, as the client reads it.
-        static int TermEnd()
+        public static int TermEnd()
         {
             DateTime today = DateTime.UtcNow.Date;
             int days = ((int)DayOfWeek.Monday - (int)today.DayOfWeek + 7) % 7;

@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: UnityEventBase, UnityEvent and UnityEvent<T0>/<T0,T1>, listener lists called in order.
+// Stand-in for the Unity engine: UnityEventBase, UnityEvent and UnityEvent<T0>/<T0,T1>, listener lists called in order,
+// after the persistent calls a prefab sets (a target object and the name of its method).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -12,6 +14,41 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         private readonly List<Delegate> m_Calls = new List<Delegate>();
+
+        // Set in a prefab; Instantiate carries them over to the copy, with their targets in the copy.
+        [SerializeField]
+        private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+        internal void AddPersistentCall(Object target, string methodName)
+        {
+            PersistentCall call = new PersistentCall();
+            call.m_Target = target;
+            call.m_MethodName = methodName;
+            m_PersistentCalls.Add(call);
+        }
+
+        // Calls each persistent call's method on its target: with the event's arguments when it takes them, else
+        // with none.
+        protected void InvokePersistent(params object[] args)
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (call.m_Target == null)
+                {
+                    continue;
+                }
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+                MethodInfo m = call.m_Target.GetType().GetMethod(call.m_MethodName, flags, null, Array.ConvertAll(args, a => a != null ? a.GetType() : typeof(object)), null);
+                if (m != null)
+                {
+                    m.Invoke(call.m_Target, args);
+                }
+                else if ((m = call.m_Target.GetType().GetMethod(call.m_MethodName, flags, null, Type.EmptyTypes, null)) != null)
+                {
+                    m.Invoke(call.m_Target, null);
+                }
+            }
+        }
 
         protected void AddCall(Delegate call)
         {
@@ -52,6 +89,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate call in GetCalls())
             {
                 ((UnityAction)call)();
@@ -74,6 +112,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (Delegate call in GetCalls())
             {
                 ((UnityAction<T0>)call)(arg0);
@@ -96,10 +135,18 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0, T1 arg1)
         {
+            InvokePersistent(arg0, arg1);
             foreach (Delegate call in GetCalls())
             {
                 ((UnityAction<T0, T1>)call)(arg0, arg1);
             }
         }
+    }
+
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object m_Target;
+        public string m_MethodName;
     }
 }
