@@ -583,13 +583,14 @@ namespace GameServer
             return Members(l.id).Count >= Level(l.lv, "maxmember") ? LEGION_FULL : Messages.OK;
         }
 
-        // Takes the account into the legion, with an event of that type; tells the members and the account.
+        // Takes the account into the legion, with an event of that type; tells the members (the account, which is
+        // answered with the whole legion or asks for it, only of its place in it).
         void Admit(Outbox outbox, LegionRecord l, Account a, string etype, params string[] cparam)
         {
             Enter(a, l, MEMBER);
             LegionMemberBroadcast mb = new LegionMemberBroadcast();
             mb.member = Member(a);
-            Tell(outbox, l, Commands.SEV_LEGION_MEMBER_BROADCAST, mb);
+            Tell(outbox, l, Commands.SEV_LEGION_MEMBER_BROADCAST, mb, a);
             Tell(outbox, l, Commands.SEV_LEGION_EVENT_BROADCAST, Event(l, etype, a.id, cparam));
             TellOwn(outbox, a);
         }
@@ -605,10 +606,10 @@ namespace GameServer
             Roll(m);
         }
 
-        // Queues a message to every member of the legion.
-        void Tell(Outbox outbox, LegionRecord l, Commands cmd, object message)
+        // Queues a message to every member of the legion but except.
+        void Tell(Outbox outbox, LegionRecord l, Commands cmd, object message, Account except = null)
         {
-            Members(l.id).ForEach(a => outbox.Add(a.id, cmd, message));
+            Members(l.id).FindAll(a => a != except).ForEach(a => outbox.Add(a.id, cmd, message));
         }
 
         // Queues the account's user data and place in a legion to it.

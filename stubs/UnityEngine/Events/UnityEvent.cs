@@ -19,16 +19,17 @@ namespace UnityEngine.Events
         [SerializeField]
         private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        internal void AddPersistentCall(Object target, string methodName)
+        internal void AddPersistentCall(Object target, string methodName, string argument)
         {
             PersistentCall call = new PersistentCall();
             call.m_Target = target;
             call.m_MethodName = methodName;
+            call.m_Argument = argument;
             m_PersistentCalls.Add(call);
         }
 
-        // Calls each persistent call's method on its target: with the event's arguments when it takes them, else
-        // with none.
+        // Calls each persistent call's method on its target: with its own argument when it has one (a method of one
+        // int, float, bool or string parameter), else with the event's arguments when it takes them, else with none.
         protected void InvokePersistent(params object[] args)
         {
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
@@ -38,8 +39,13 @@ namespace UnityEngine.Events
                     continue;
                 }
                 const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-                MethodInfo m = call.m_Target.GetType().GetMethod(call.m_MethodName, flags, null, Array.ConvertAll(args, a => a != null ? a.GetType() : typeof(object)), null);
-                if (m != null)
+                MethodInfo m;
+                if (call.m_Argument != null)
+                {
+                    m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && x.GetParameters().Length == 1);
+                    m.Invoke(call.m_Target, new object[] { Convert.ChangeType(call.m_Argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
+                }
+                else if ((m = call.m_Target.GetType().GetMethod(call.m_MethodName, flags, null, Array.ConvertAll(args, a => a != null ? a.GetType() : typeof(object)), null)) != null)
                 {
                     m.Invoke(call.m_Target, args);
                 }
@@ -148,5 +154,7 @@ namespace UnityEngine.Events
     {
         public Object m_Target;
         public string m_MethodName;
+        // The call's own argument (null: the event's).
+        public string m_Argument;
     }
 }

@@ -1,0 +1,55 @@
+// Ranks (job 18) through the game's own code: the garage's rank window, its score rank and its legion rank, computed by
+// the stand-in server from the accounts it holds (written to its state file before it starts).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+public class RankTests
+{
+    // A server data folder whose state file holds these accounts (JSON objects); the caller deletes it.
+    public static string Accounts(params string[] accounts)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "tankclient-accounts-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "accounts.json"), "[" + string.Join(",", accounts) + "]");
+        return folder;
+    }
+
+    [Fact]
+    public void TheScoreRankListsTheAccountsByScoreAPageAtATimeAndTheLegionRankByActivity()
+    {
+        List<string> accounts = new List<string>();
+        for (int i = 1; i <= 12; i++)
+        {
+            accounts.Add("{\"id\":" + (20000 + i) + ",\"nickname\":\"p" + i.ToString("00") + "\",\"termscore\":" + (i * 100) + "}");
+        }
+        int week = GameServer.LegionHandlers.Week();
+        accounts[0] = accounts[0].TrimEnd('}') + ",\"ulegion\":{\"legionid\":1001,\"job\":100},\"legion\":{\"id\":1001,\"name\":\"Tigers\"," +
+                      "\"weekactive\":40,\"week\":" + week + "}}";
+        accounts[1] = accounts[1].TrimEnd('}') + ",\"ulegion\":{\"legionid\":1002,\"job\":100},\"legion\":{\"id\":1002,\"name\":\"Lions\"," +
+                      "\"weekactive\":70,\"week\":" + week + "}}";
+        string data = Accounts(accounts.ToArray());
+        using (GameStart game = GameStart.ToGarage("--data", data))
+        {
+            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenRankPanel");
+            string screen = LegionTests.Shows(game, "rankIdTx \"13\"");
+            // A page of "rank.list.pagesize" (10): p12 down to p03; the player, with no score, is 13th.
+            int at = 0;
+            for (int i = 12; i >= 3; i--)
+            {
+                int next = screen.IndexOf("name \"p" + i.ToString("00") + "\"", StringComparison.Ordinal);
+                Assert.True(next > at, screen);
+                at = next;
+            }
+            Assert.DoesNotContain("\"p02\"", screen);
+
+            game.Click("UIRoot/Canvas/WT_WINDOW/RankMaxWindow/rankleftItp/rankIleftItem&1/itemTog");
+            screen = LegionTests.Shows(game, "name \"Tigers\"");
+            int lions = screen.IndexOf("name \"Lions\"", StringComparison.Ordinal);
+            Assert.True(lions > 0 && lions < screen.IndexOf("name \"Tigers\"", StringComparison.Ordinal), screen);
+            Assert.Contains("property1Tx \"70\"", screen);
+        }
+        Directory.Delete(data, true);
+    }
+}
