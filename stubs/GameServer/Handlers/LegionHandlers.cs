@@ -376,17 +376,14 @@ namespace GameServer
             LegionBaseChangeRequest.Params p = request.@params ?? new LegionBaseChangeRequest.Params();
             Answer(session, request.requestBase, Commands.SEV_LEGION_BASE_CHANGE, new LegionSignChangeResponse(), (me, outbox) =>
             {
-                LegionRecord l = Find(game.State, me.ulegion.legionid);
-                Legion part = l != null ? Part(l) : null;
+                LegionRecord l;
+                int refusal = Mine(me, HOST, out l);
                 int cost = Config("legion.name.cost");
-                if (l == null)
+                if (refusal != Messages.OK)
                 {
-                    return NO_LEGION;
+                    return refusal;
                 }
-                if (me.ulegion.job < HOST)
-                {
-                    return NOT_ALLOWED;
-                }
+                Legion part = Part(l);
                 if (p.name.Length > 0 && p.name != l.name)
                 {
                     if (NameTaken(p.name))
@@ -430,14 +427,11 @@ namespace GameServer
             string sign = request.@params != null ? request.@params.sign : string.Empty;
             Answer(session, request.requestBase, Commands.SEV_LEGION_SIGN_CHANGE, new LegionSignChangeResponse(), (me, outbox) =>
             {
-                LegionRecord l = Find(game.State, me.ulegion.legionid);
-                if (l == null)
+                LegionRecord l;
+                int refusal = Mine(me, HOST, out l);
+                if (refusal != Messages.OK)
                 {
-                    return NO_LEGION;
-                }
-                if (me.ulegion.job < HOST)
-                {
-                    return NOT_ALLOWED;
+                    return refusal;
                 }
                 Legion part = Part(l);
                 l.sign = part.sign = sign;
@@ -494,14 +488,15 @@ namespace GameServer
             int donate = request.@params != null ? request.@params.donate : 0;
             Answer(session, request.requestBase, Commands.SEV_LEGION_DONATE, new LegionRankResponse(), (me, outbox) =>
             {
-                LegionRecord l = Find(game.State, me.ulegion.legionid);
+                LegionRecord l;
+                int refusal = Mine(me, MEMBER, out l);
                 int unit = Math.Max(1, Config("legion.active.donate"));
                 int points = donate / unit;
                 int dollars = points * unit;
                 int maxLv = game.Tables.Rows("legion").Max(r => int.Parse(r.Name));
-                if (l == null)
+                if (refusal != Messages.OK)
                 {
-                    return NO_LEGION;
+                    return refusal;
                 }
                 if (points <= 0)
                 {
@@ -563,14 +558,22 @@ namespace GameServer
             string chat = request.@params != null ? request.@params.chat : string.Empty;
             Answer(session, request.requestBase, Commands.SEV_LEGION_CHAT, new LegionChatResponse(), (me, outbox) =>
             {
-                LegionRecord l = Find(game.State, me.ulegion.legionid);
-                if (l == null)
+                LegionRecord l;
+                int refusal = Mine(me, MEMBER, out l);
+                if (refusal != Messages.OK)
                 {
-                    return NO_LEGION;
+                    return refusal;
                 }
                 Tell(outbox, l, Commands.SEV_LEGION_EVENT_BROADCAST, Event(l, "chat", me.id, Nickname(me), me.ulegion.job.ToString(), me.country, chat, "0"));
                 return Messages.OK;
             });
+        }
+
+        // The legion the account is in (l), and OK when its job there is at least minJob; else why not.
+        int Mine(Account me, int minJob, out LegionRecord l)
+        {
+            l = Find(game.State, me.ulegion.legionid);
+            return l == null ? NO_LEGION : me.ulegion.job < minJob ? NOT_ALLOWED : Messages.OK;
         }
 
         // Why the account may not enter the legion, or OK.
