@@ -9,39 +9,31 @@ public class BattleEntryTests
 {
     const string Windows = "UIRoot/Canvas/WT_WINDOW/";
 
-    // What a button whose prefab passes a text does (the host's `call <path> <method> <text>`).
-    static void Call(GameStart game, string path, string method, string text)
-    {
-        GameObject target = GameObject.Find(path);
-        Assert.True(target != null, "nothing active at " + path + "\n" + game.Screen());
-        target.SendMessage(method, text);
-        game.Run(1f);
-    }
-
-    // From the garage to a room's card in a mode (FREE, TEAM with a room's tab, PVE's duels), whose fight is pressed.
-    static void PressFight(GameStart game, string mode, string room = null)
+    // From the garage to a room's card in a mode (FreeBtn, TeamBtn with a room's tab, EventBtn's duels), whose fight is
+    // pressed.
+    static void PressFight(GameStart game, string mode, int tab = 0)
     {
         game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
-        Call(game, Windows + "ModMaxWindow", "onClickFilter", mode);
-        if (mode == "TEAM")
+        game.Click(Windows + "ModMaxWindow/" + mode);
+        if (mode == "TeamBtn")
         {
-            Call(game, Windows + "FightModMaxWindow", "TeamTapChangeUpdate", room);
-            game.Call(Windows + "FightModMaxWindow/ShowMapIcon", "Fighting", 3f);
+            game.Click(Windows + "FightModMaxWindow/TapItems/RankModTapItem&" + tab);
+            game.Click(Windows + "FightModMaxWindow/ShowMapIcon", 3f);
         }
         else
         {
-            game.Call(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab(Clone)", "Fighting", 3f);
+            game.Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
         }
-        if (mode == "PVE")
+        if (mode == "EventBtn")
         {
-            game.Call(Windows + "PkModMaxWindow/itemPanel/FightSceneCardPrefab(Clone)", "Fighting", 3f);
+            game.Click(Windows + "PkModMaxWindow/itemPanel/FightSceneCardPrefab&0", 3f);
         }
     }
 
     // The team window's battle button, then the battle: matched, loaded, the player's tank in it and the HUD open.
     static void ToBattle(GameStart game)
     {
-        game.Call(Windows + "FormTeamWindow", "battleBtn");
+        game.Click(Windows + "FormTeamWindow/battleBtn");
         Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
         game.Run(2f);
     }
@@ -57,7 +49,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "FREE");
+            PressFight(game, "FreeBtn");
             Assert.Contains("friendTitle \"Free Battle\"", game.Screen());
             Assert.Contains("playerName \"guest10001\"", game.Screen());
             ToBattle(game);
@@ -88,13 +80,13 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "TEAM", "team_normal");
+            PressFight(game, "TeamBtn", 1);
             Assert.True(Player.instance.teamHandle.isLeader());
             Assert.True(Player.instance.teamHandle.isAllPrepare());
             Assert.Contains("friendTitle \"Team Battle\"", game.Screen());
             Assert.Contains("battleBtnTx \"Battle\"", game.Screen());
 
-            game.Call(Windows + "FormTeamWindow", "battleBtn");
+            game.Click(Windows + "FormTeamWindow/battleBtn");
             Assert.Contains("InformText \"Looking for a battle...\"", game.Screen());
             Assert.Equal(RoomCaster.RoomState.WAIT_DISTRIBUTE, Player.instance.roomHandle.roomState);
             Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
@@ -111,12 +103,12 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "FREE");
-            game.Call(Windows + "FormTeamWindow", "battleBtn");
+            PressFight(game, "FreeBtn");
+            game.Click(Windows + "FormTeamWindow/battleBtn");
             // The cancel button shows once the queue's time has passed.
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn") != null, 30f));
-            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown", 2f);
-            Assert.Null(GameStart.Window("FormTeamWindow"));
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+            Assert.True(game.RunUntil(() => GameStart.Window("FormTeamWindow") == null), game.Screen());
             Assert.NotNull(GameStart.Window("FightModMaxWindow"));
             System.Threading.Thread.Sleep(4000);
             game.Run(5f);
@@ -126,13 +118,13 @@ public class BattleEntryTests
     }
 
     [Theory]
-    [InlineData("TEAM", "team_capture", "gf_battleTeamCapture", "Capture-Outpost")]
-    [InlineData("PVE", "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"")]
-    public void EachBattleTypeLoadsItsFrame(string mode, string room, string frame, string shown)
+    [InlineData("TeamBtn", 2, "team_capture", "gf_battleTeamCapture", "Capture-Outpost")]
+    [InlineData("EventBtn", 0, "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"")]
+    public void EachBattleTypeLoadsItsFrame(string mode, int tab, string room, string frame, string shown)
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, mode, room);
+            PressFight(game, mode, tab);
             ToBattle(game);
             Assert.Equal(room, Player.instance.roomHandle.roomno);
             Assert.Equal(frame, GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
@@ -145,7 +137,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage("--power", "0"))
         {
-            PressFight(game, "FREE");
+            PressFight(game, "FreeBtn");
             Assert.NotNull(GameStart.Window("PowerTipWindow"));
             Assert.Null(GameStart.Window("FormTeamWindow"));
             Assert.Equal(string.Empty, Player.instance.teamHandle.requireTeamId);
@@ -157,7 +149,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "FREE");
+            PressFight(game, "FreeBtn");
             ToBattle(game);
             string roomId = Player.instance.roomHandle.roomId;
 

@@ -31,12 +31,12 @@ namespace Host
         }
 
         // Starts the stand-in game server in this process (check endpoint on httpPort, login on httpPort + 1, logic on
-        // httpPort + 2, room on httpPort + 3; its accounts in dataFolder, or in memory when null; more settings of its command line after
-        // those) and points the game's fixed hosts at it.
+        // httpPort + 2, room on httpPort + 3; its accounts in dataFolder, or in memory when null; more settings of its
+        // command line after those) and points the game's fixed hosts at it.
         public static GameServer.Server StartServer(int httpPort, string dataFolder, params string[] more)
         {
             string[] args = { "--http", httpPort.ToString(), "--login", (httpPort + 1).ToString(), "--logic", (httpPort + 2).ToString(), "--room", (httpPort + 3).ToString(), "--data", dataFolder };
-            GameServer.Server server = GameServer.Program.Start([.. (dataFolder != null ? args : args[..6]), .. more]);
+            GameServer.Server server = GameServer.Program.Start([.. (dataFolder != null ? args : args[..8]), .. more]);
             foreach (string name in HostSettings)
                 Environment.SetEnvironmentVariable(name, "http://127.0.0.1:" + httpPort);
             return server;

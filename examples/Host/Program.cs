@@ -3,9 +3,7 @@
 //   screen                 print the active UI under UIRoot as a tree: texts in quotes, [button], [input "..."],
 //                          [on]/[off] toggles, [value] sliders
 //   click <path>           click the object at <path> (as GameObject.Find takes it, e.g. GaragePanel/BattleBtn)
-//   call <path> <method> [<text>]
-//                          call <method> (with <text>) on the scripts of the object at <path> (what its prefab wires to
-//                          a button)
+//   call <path> <method>   call <method> on the scripts of the object at <path> (what its prefab wires to a button)
 //   type <path> <text>     type <text> into the input field at <path>
 //   wait <seconds>         let the game run that long before reading on
 //   quit                   leave (so does the end of the input)
@@ -78,15 +76,10 @@ namespace Host
                         UIInput.Click(target);
                     break;
                 case "call":
-                    // `call <path> <method> <text>` passes the method a text, as a button's prefab can.
-                    string[] callWords = rest.Split(' ');
-                    int pathWords = callWords.Length > 2 && GameObject.Find(string.Join(" ", callWords, 0, callWords.Length - 1)) == null
-                                    ? callWords.Length - 2 : callWords.Length - 1;
-                    GameObject receiver = pathWords > 0 ? Find(string.Join(" ", callWords, 0, pathWords)) : null;
-                    if (receiver != null && pathWords == callWords.Length - 1)
-                        receiver.SendMessage(callWords[pathWords]);
-                    else if (receiver != null)
-                        receiver.SendMessage(callWords[pathWords], callWords[pathWords + 1]);
+                    int space = rest.LastIndexOf(' ');
+                    GameObject receiver = space > 0 ? Find(rest.Substring(0, space)) : null;
+                    if (receiver != null)
+                        receiver.SendMessage(rest.Substring(space + 1));
                     break;
                 case "type":
                     string[] pathText = rest.Split(' ', 2);
@@ -100,7 +93,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [<text>] | type <path> <text> | wait <seconds> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> | type <path> <text> | wait <seconds> | quit");
                     break;
             }
             return true;
