@@ -298,11 +298,12 @@ namespace GameServer
             return room;
         }
 
-        // The running room of an account (its room id), or null.
+        // The running room of an account (its room id), or null; a room whose battle time is over runs no more.
         public BattleRoom Of(Account account)
         {
             BattleRoom room;
-            return account != null && !string.IsNullOrEmpty(account.roomid) && rooms.TryGetValue(account.roomid, out room) && !room.Over ? room : null;
+            return account != null && !string.IsNullOrEmpty(account.roomid) && rooms.TryGetValue(account.roomid, out room) && !room.Over
+                   && (room.EndTime == 0 || room.EndTime > Session.Now()) ? room : null;
         }
 
         // The running room a connection's account is in, or null.
@@ -472,17 +473,21 @@ namespace GameServer
         // 1 chassis, 2 turret, 3 paint (HelperUtils.hlpGetItemType's ranges); 0 anything else.
         static int Kind(string equipno)
         {
-            int n;
-            int.TryParse(equipno, out n);
+            int n = Number(equipno);
             return n >= 1000 && n < 4000 ? n / 1000 : 0;
         }
 
         // Equip numbers 2500-2999 are temporary skins, not the tank's own (HelperUtils.hlpIsTempEquip).
         static bool IsTemp(string equipno)
         {
-            int n;
-            int.TryParse(equipno, out n);
+            int n = Number(equipno);
             return n >= 2500 && n < 3000;
+        }
+
+        static int Number(string equipno)
+        {
+            int n;
+            return int.TryParse(equipno, out n) ? n : 0;
         }
     }
 }
