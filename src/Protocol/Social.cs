@@ -529,7 +529,7 @@ namespace com.yd.server.app.crazytank.protocol
         [ProtoMember(5)] public int mtype;
         [ProtoMember(6)] public long senderid;
         [ProtoMember(7)] public string sendername = "";
-        [ProtoMember(8)] public int stime;
+        [ProtoMember(8)] public long stime;
         [ProtoMember(9)] public List<string> title = new List<string>();
     }
 
@@ -563,7 +563,7 @@ namespace com.yd.server.app.crazytank.protocol
     [ProtoContract]
     public class NewMailResponse
     {
-        [ProtoMember(1)] public int mtype;
+        [ProtoMember(1, IsRequired = true)] public int mtype;
     }
 
     [ProtoContract]

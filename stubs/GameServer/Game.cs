@@ -29,5 +29,14 @@ namespace GameServer
             }
             return sent;
         }
+
+        // Sends a message to every logic connection that entered the game.
+        public void PushAll(Commands cmd, object message)
+        {
+            foreach (Session session in Logic.Entered())
+            {
+                session.Send(cmd, message);
+            }
+        }
     }
 }

@@ -96,6 +96,15 @@ namespace GameServer
             return found;
         }
 
+        // The open connections that entered the game (with any account).
+        public List<Session> Entered()
+        {
+            lock (sessions)
+            {
+                return sessions.FindAll(s => s.AccountId != 0);
+            }
+        }
+
         public void Dispatch(Session session, Commands cmd, byte[] payload)
         {
             Handler handler;

@@ -16,34 +16,47 @@ namespace GameServer
         // Grants the reward row rewardId to the account; what changed goes into change. False when there is no such row.
         public static bool Grant(Game game, Account account, string rewardId, ChangeData change)
         {
+            List<JsonElement> grants = Entries(game, rewardId);
+            if (grants == null)
+            {
+                return false;
+            }
+            foreach (JsonElement grant in grants)
+            {
+                int percent = grant.TryGetProperty("percent", out _) ? Tables.Int(grant, "percent") : 100;
+                if (random.Next(100) < percent)
+                {
+                    Give(game, account, Tables.Text(grant, "type"), Tables.Int(grant, "count"), Math.Max(1, Tables.Int(grant, "star")), change);
+                }
+            }
+            return true;
+        }
+
+        // The grants of the reward row rewardId (those of each of its rewardbase rows, in order), or null when there is
+        // no such row.
+        public static List<JsonElement> Entries(Game game, string rewardId)
+        {
             JsonElement reward;
             if (!game.Tables.TryRow("reward", rewardId, out reward))
             {
                 Log.Write("rewards", "no reward {0}", rewardId);
-                return false;
+                return null;
             }
+            List<JsonElement> entries = new List<JsonElement>();
             JsonElement bases = Tables.Json(reward, "rewardbase");
             if (bases.ValueKind != JsonValueKind.Array)
             {
-                return true;
+                return entries;
             }
             foreach (JsonElement baseId in bases.EnumerateArray())
             {
                 JsonElement grants;
-                if (!game.Tables.TryRow("rewardbase", baseId.GetString(), out grants) || grants.ValueKind != JsonValueKind.Array)
+                if (game.Tables.TryRow("rewardbase", baseId.GetString(), out grants) && grants.ValueKind == JsonValueKind.Array)
                 {
-                    continue;
-                }
-                foreach (JsonElement grant in grants.EnumerateArray())
-                {
-                    int percent = grant.TryGetProperty("percent", out _) ? Tables.Int(grant, "percent") : 100;
-                    if (random.Next(100) < percent)
-                    {
-                        Give(game, account, Tables.Text(grant, "type"), Tables.Int(grant, "count"), Math.Max(1, Tables.Int(grant, "star")), change);
-                    }
+                    entries.AddRange(grants.EnumerateArray());
                 }
             }
-            return true;
+            return entries;
         }
 
         // Gives count of one type (see above) to the account; what changed goes into change.

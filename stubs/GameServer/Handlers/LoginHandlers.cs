@@ -112,6 +112,8 @@ namespace GameServer
             {
                 data.item.Add(Item(owned));
             }
+            data.mail.AddRange(MailHandlers.Records(account));
+            data.rewardonce.AddRange(account.rewardonce);
             data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
             data.relation = new Relation();
             data.relation.apply = "{}";
