@@ -102,7 +102,8 @@ namespace UnityEngine
             Debug.Log("Application.OpenURL " + url);
         }
 
-        // Ends the run at the end of this frame (OnApplicationQuit is sent first); see EngineHost.QuitRequested.
+        // Ends the run at the end of this frame (OnApplicationPause(true), then OnApplicationQuit are sent first); see
+        // EngineHost.QuitRequested.
         public static void Quit()
         {
             PlayerLoop.RequestQuit();

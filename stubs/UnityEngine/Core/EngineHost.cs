@@ -15,7 +15,7 @@
 //     RealTime (default true)         RunFor/RunUntil sleep so game time does not run ahead of the wall clock
 //                                     (network replies and WWW arrive in real time); false runs frames flat out.
 //     Post(Action action)             queues work for the main loop from any thread (run at the start of the next frame).
-//     QuitRequested                   true after Application.Quit (OnApplicationQuit has then been sent).
+//     QuitRequested                   true after Application.Quit (OnApplicationPause(true) and OnApplicationQuit have then been sent).
 //   Scene:
 //     RegisterLevel(string name, Action build)   the builder Application.LoadLevel(name) runs after it has destroyed
 //                                     the roots not marked DontDestroyOnLoad; levels are numbered in registration order.
@@ -276,6 +276,8 @@ namespace UnityEngine
             if (s_QuitPending)
             {
                 s_QuitPending = false;
+                // A mobile player is paused as its activity finishes, before it quits.
+                EngineHost.SendToAll("OnApplicationPause", true);
                 EngineHost.SendToAll("OnApplicationQuit");
                 PlayerPrefs.SaveIfChanged();
                 QuitDone = true;
