@@ -104,7 +104,7 @@ namespace com.yd.server.app.crazytank.protocol
         [ProtoMember(7)] public string targetname = "";
         [ProtoMember(8)] public int termlv;
         [ProtoMember(9)] public int time;
-        [ProtoMember(10)] public int type;
+        [ProtoMember(10), System.ComponentModel.DefaultValue(ChatType.WORLD)] public int type = ChatType.WORLD;
         [ProtoMember(11)] public int vip;
     }
 

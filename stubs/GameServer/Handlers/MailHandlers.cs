@@ -65,7 +65,7 @@ namespace GameServer
             if (!string.IsNullOrEmpty(game.Settings.DataFolder))
             {
                 string file = Path.Combine(game.Settings.DataFolder, "operator.txt");
-                operatorInput = new Timer(_ => RunOperatorFile(file), null, 500, 500);
+                operatorInput = new Timer(_ => RunOperatorFile(file), null, 200, Timeout.Infinite);
             }
         }
 
@@ -310,26 +310,30 @@ namespace GameServer
             return JsonSerializer.Serialize(shown);
         }
 
-        // Runs the operator's lines, once each.
+        // Runs the operator's lines, once each; then looks again 200 ms later, while the data folder is there.
         void RunOperatorFile(string file)
         {
+            if (!Directory.Exists(Path.GetDirectoryName(file)))
+            {
+                return;
+            }
             string taken = file + ".run";
             try
             {
                 File.Move(file, taken, true);
-            }
-            catch (Exception ex) when (ex is FileNotFoundException || ex is DirectoryNotFoundException || ex is IOException)
-            {
-                return;
-            }
-            foreach (string line in File.ReadAllLines(taken))
-            {
-                if (line.Trim().Length > 0)
+                foreach (string line in File.ReadAllLines(taken))
                 {
-                    Log.Write("operator", "{0}: {1}", line.Trim(), Operate(line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)));
+                    if (line.Trim().Length > 0)
+                    {
+                        Log.Write("operator", "{0}: {1}", line.Trim(), Operate(line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)));
+                    }
                 }
+                File.Delete(taken);
             }
-            File.Delete(taken);
+            catch (IOException)
+            {
+            }
+            operatorInput.Change(200, Timeout.Infinite);
         }
 
         string Operate(string[] words)

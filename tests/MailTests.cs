@@ -1,0 +1,128 @@
+// Mail and GM notices (jobs 12 and 13) from the start: the welcome mail and notice a new player gets from the server's
+// data, what an operator pushes to a signed-in player (<data folder>/operator.txt), and the local notifications on quit.
+using System.Collections.Generic;
+using System.IO;
+using JPush;
+using UnityEngine;
+using Xunit;
+
+public class MailTests
+{
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+    const string Mails = "UIRoot/Canvas/WT_WINDOW/MailMaxWindow";
+    const string Notice = "UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent";
+
+    static void Seen(GameStart game, string text)
+    {
+        string screen = game.Screen();
+        Assert.True(screen.Contains(text), "not seen: " + text + "\n" + screen);
+    }
+
+    [Fact]
+    public void WelcomeMailIsReadAndItsAttachmentTakenOnce()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "OpenMsgWindow", 2f);
+            Seen(game, "mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
+            Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
+
+            // A double tap: two takes reach the server; the second finds nothing left.
+            GameObject mail = GameObject.Find(Mails + "/mailitemPanel/MailItem(Clone)");
+            mail.SendMessage("OnClickGetReward");
+            mail.SendMessage("OnClickGetReward");
+            game.Run(2f);
+            string screen = game.Screen();
+            Assert.True(screen.Contains("itemNameCount \"x30\""), screen);
+            Assert.True(screen.Contains("DDLabel \"130\""), screen);
+            Assert.True(screen.Contains("DollorLabel \"1500\""), screen);
+            Assert.True(screen.Contains("InformText \"This mail has no attachment to take.\""), screen);
+            Assert.DoesNotContain("Welcome to the front", screen);
+            Assert.False(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
+        }
+    }
+
+    [Fact]
+    public void WelcomeNoticeShowsItsRewardTakenOnce()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "OpenMsgWindow");
+            GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
+            game.Run(2f);
+            Seen(game, "mailTypeLabel \"Welcome, commander!\"");
+            game.Call(Mails + "/noticepanel/SysNoticeItem(Clone)", "OnClickItem");
+            string screen = game.Screen();
+            Assert.True(screen.Contains("title \"Welcome, commander!\""), screen);
+            Assert.True(screen.Contains("Contenttext \"Take the gift below.\""), screen);
+            Assert.True(screen.Contains("value \"x300\""), screen);
+
+            game.Call(Notice, "GetReward");
+            Seen(game, "itemNameCount \"x300\"");
+            Seen(game, "DollorLabel \"1300\"");
+            Assert.NotNull(GameObject.Find(Notice + "/hasgetrewardbtn"));
+            game.Call(Notice, "GetReward");
+            screen = game.Screen();
+            Assert.True(screen.Contains("DollorLabel \"1300\""), screen);
+            Assert.True(screen.Contains("InformText \"This reward is already taken.\""), screen);
+        }
+    }
+
+    // An operator's mail without attachment lights the new-mail dot; it opens to be read, has nothing to take and is
+    // cleared. An operator's notice comes into the notice list; a platform notice is a system line of the world chat.
+    [Fact]
+    public void OperatorPushesAMailWithoutAttachmentANoticeAndAPlatformNotice()
+    {
+        const string Maintenance = "The servers will be down for maintenance tonight.";
+        string data = Path.Combine(Path.GetTempPath(), "i22-operator-" + System.Guid.NewGuid().ToString("N"));
+        try
+        {
+            using (GameStart game = GameStart.ToGarage("--data", data))
+            {
+                // The server takes the operator's lines in its own (real) time.
+                string lines = Path.Combine(data, "operator.txt");
+                File.WriteAllText(lines, "mail guest10001 m_maintenance\nnotice guest10001 2\nplatform mail_maintenance\n");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => !File.Exists(lines) && !File.Exists(lines + ".run"), 5000));
+                game.Run(2f);
+                Assert.Equal(MailState.NewMail, SocialCaster.SocSysMailState);
+                Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
+                Seen(game, "contentTx \"" + Maintenance + "\"");
+
+                game.Call(Garage, "OpenMsgWindow", 2f);
+                MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
+                mail.SendMessage("OnClickItem");
+                game.Run(1f);
+                Seen(game, "MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
+                game.Call("UIRoot/Canvas/WT_WINDOW/MailContentWindow", "CloseWindow");
+                mail.SendMessage("OnClickGetReward");
+                game.Run(1f);
+                Seen(game, "InformText \"This mail has no attachment to take.\"");
+                Seen(game, "DollorLabel \"1000\"");
+                game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
+                game.Call(Mails, "TidyMails");
+                Seen(game, "sysmailcanLeaveCount \"Mails 1/50\"");
+                Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
+
+                GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
+                game.Run(2f);
+                Seen(game, "mailTypeLabel \"Weekend battles\"");
+            }
+        }
+        finally
+        {
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
+    public void QuitSetsTheLocalNotifications()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            // What the engine sends as the player leaves the game (GameManager.RequestQuit, then Application.Quit).
+            EngineHost.SendToAll("OnApplicationPause", true);
+            Assert.NotEmpty(JPushBinding.localNotifications);
+            Assert.Contains(JPushBinding.localNotifications.Values, n => n.content == "Evening battles are on. Join your team!");
+        }
+    }
+}
