@@ -12,10 +12,10 @@ public class MailTests
     const string Mails = "UIRoot/Canvas/WT_WINDOW/MailMaxWindow";
     const string Notice = "UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent";
 
+    // The screen once it shows text (the server answers in its own time), or the failure.
     static void Seen(GameStart game, string text)
     {
-        string screen = game.Screen();
-        Assert.True(screen.Contains(text), "not seen: " + text + "\n" + screen);
+        Assert.True(game.RunUntil(() => game.Screen().Contains(text)), "not seen: " + text + "\n" + game.Screen());
     }
 
     [Fact]
@@ -23,7 +23,7 @@ public class MailTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            game.Call(Garage, "OpenMsgWindow", 2f);
+            game.Call(Garage, "OpenMsgWindow");
             Seen(game, "mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
 
@@ -31,13 +31,11 @@ public class MailTests
             GameObject mail = GameObject.Find(Mails + "/mailitemPanel/MailItem(Clone)");
             mail.SendMessage("OnClickGetReward");
             mail.SendMessage("OnClickGetReward");
-            game.Run(2f);
-            string screen = game.Screen();
-            Assert.True(screen.Contains("itemNameCount \"x30\""), screen);
-            Assert.True(screen.Contains("DDLabel \"130\""), screen);
-            Assert.True(screen.Contains("DollorLabel \"1500\""), screen);
-            Assert.True(screen.Contains("InformText \"This mail has no attachment to take.\""), screen);
-            Assert.DoesNotContain("Welcome to the front", screen);
+            Seen(game, "InformText \"This mail has no attachment to take.\"");
+            Seen(game, "itemNameCount \"x30\"");
+            Seen(game, "DDLabel \"130\"");
+            Seen(game, "DollorLabel \"1500\"");
+            Assert.DoesNotContain("Welcome to the front", game.Screen());
             Assert.False(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
         }
     }
@@ -49,22 +47,19 @@ public class MailTests
         {
             game.Call(Garage, "OpenMsgWindow");
             GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
-            game.Run(2f);
             Seen(game, "mailTypeLabel \"Welcome, commander!\"");
             game.Call(Mails + "/noticepanel/SysNoticeItem(Clone)", "OnClickItem");
-            string screen = game.Screen();
-            Assert.True(screen.Contains("title \"Welcome, commander!\""), screen);
-            Assert.True(screen.Contains("Contenttext \"Take the gift below.\""), screen);
-            Assert.True(screen.Contains("value \"x300\""), screen);
+            Seen(game, "title \"Welcome, commander!\"");
+            Seen(game, "Contenttext \"Take the gift below.\"");
+            Seen(game, "value \"x300\"");
 
             game.Call(Notice, "GetReward");
             Seen(game, "itemNameCount \"x300\"");
             Seen(game, "DollorLabel \"1300\"");
             Assert.NotNull(GameObject.Find(Notice + "/hasgetrewardbtn"));
             game.Call(Notice, "GetReward");
-            screen = game.Screen();
-            Assert.True(screen.Contains("DollorLabel \"1300\""), screen);
-            Assert.True(screen.Contains("InformText \"This reward is already taken.\""), screen);
+            Seen(game, "InformText \"This reward is already taken.\"");
+            Seen(game, "DollorLabel \"1300\"");
         }
     }
 
@@ -88,14 +83,13 @@ public class MailTests
                 Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
                 Seen(game, "contentTx \"" + Maintenance + "\"");
 
-                game.Call(Garage, "OpenMsgWindow", 2f);
+                game.Call(Garage, "OpenMsgWindow");
+                Seen(game, "mailTypeLabel \"" + Maintenance + "\"");
                 MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
                 mail.SendMessage("OnClickItem");
-                game.Run(1f);
                 Seen(game, "MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
                 game.Call("UIRoot/Canvas/WT_WINDOW/MailContentWindow", "CloseWindow");
                 mail.SendMessage("OnClickGetReward");
-                game.Run(1f);
                 Seen(game, "InformText \"This mail has no attachment to take.\"");
                 Seen(game, "DollorLabel \"1000\"");
                 game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
@@ -104,7 +98,6 @@ public class MailTests
                 Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
 
                 GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
-                game.Run(2f);
                 Seen(game, "mailTypeLabel \"Weekend battles\"");
             }
         }
