@@ -106,7 +106,11 @@ public class MailItem : ObjectCache, IPanelItem
                 Rewards.itpRefreshItem<KeyValuePair<string, HelperUtils.AsMailExtrRewardCountInfo>>(tmprewardlist,"Prefab/UI/Panel/MailRewardItem");
             }
         }
-        
+        else
+        {
+            // A pooled row may still show the rewards of the mail it showed before.
+            Rewards.itmClean();
+        }
         
     }
 

@@ -21,7 +21,6 @@ namespace GameServer
     public class HeldMail
     {
         public string id = "";
-        public string row = "";
         public List<string> title = new List<string>();
         // The reward row of the attachment ("": none), and the attachment as the client shows it.
         public string reward = "";
@@ -47,13 +46,11 @@ namespace GameServer
         public List<string> rewardonce = new List<string>();
         public bool welcomed;
         public int mailcount;
-        // The language the account last asked its notices in.
-        public string noticelang = "";
     }
 
     public class MailHandlers
     {
-        // Codes of the client's error texts (function_<command>_<code>): nothing to take; no such reward.
+        // The code of the client's error texts (function_<command>_2): nothing to take, or a reward already taken.
         public const int NOTHING = 2;
 
         readonly Game game;
@@ -168,12 +165,11 @@ namespace GameServer
             response.data = new GetGmNoticeListResponse.Data();
             game.State.Change(() =>
             {
-                Account account = Welcomed(session);
-                account.noticelang = request.@params != null ? request.@params.language : string.Empty;
-                foreach (HeldNotice held in account.notices)
+                string language = request.@params != null ? request.@params.language : string.Empty;
+                foreach (HeldNotice held in Welcomed(session).notices)
                 {
                     JsonElement row;
-                    if (game.Tables.TryRow("notice", held.id.ToString(), out row) && Tables.Text(row, "lang") == account.noticelang)
+                    if (game.Tables.TryRow("notice", held.id.ToString(), out row) && Tables.Text(row, "lang") == language)
                     {
                         response.data.notice.Add(Notice(row, held));
                     }
@@ -224,7 +220,7 @@ namespace GameServer
                 {
                     if (Tables.Int(row.Value, "welcome") == 1)
                     {
-                        GiveMail(account, row.Name, row.Value);
+                        GiveMail(account, row.Value);
                     }
                 }
                 foreach (JsonProperty row in game.Tables.Rows("notice"))
@@ -239,11 +235,10 @@ namespace GameServer
         }
 
         // Adds a mail of that row to the account and tells it, when it is signed in.
-        void GiveMail(Account account, string rowId, JsonElement row)
+        void GiveMail(Account account, JsonElement row)
         {
             HeldMail held = new HeldMail();
             held.id = account.id + "_m" + (++account.mailcount);
-            held.row = rowId;
             JsonElement title = Tables.Json(row, "title");
             if (title.ValueKind == JsonValueKind.Array)
             {
@@ -360,7 +355,7 @@ namespace GameServer
                 }
                 if (words[0] == "mail")
                 {
-                    GiveMail(account, words[2], row);
+                    GiveMail(account, row);
                 }
                 else
                 {
