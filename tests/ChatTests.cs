@@ -8,13 +8,22 @@ public class ChatTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
     const string Chat = "UIRoot/Canvas/WT_WINDOW/ChatWindow";
-    const string Line = Chat + "/list/itemPanelIP/ChatItem2(Clone)";
+    const string Line = Chat + "/list/itemPanelIP/ChatItem2&0";
 
     static void Say(GameStart game, string text)
     {
         game.Call(Garage, "openChatWindow");
         game.Type(Chat + "/ipf", text);
         game.Call(Chat, "SendWorldMessage");
+    }
+
+    // A new player in the garage, with the message an entry popup may have left closed (the error paths show theirs).
+    static GameStart Start(params string[] serverArgs)
+    {
+        GameStart game = GameStart.ToGarage(serverArgs);
+        UIManager.UIMCloseWindow("InformWindow");
+        game.Run(1f);
+        return game;
     }
 
     // The screen once it shows text (the server answers in its own time), or the failure.
@@ -32,10 +41,10 @@ public class ChatTests
     [Fact]
     public void WorldMessageComesBackWithTheSendersName()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             Say(game, "Hello tankers");
-            string screen = Seen(game, "ChatItem2(Clone) [button]\n              nameTx \"guest10001:\"\n              contentTx \"Hello tankers\"");
+            string screen = Seen(game, "ChatItem2&0 [button]\n              nameTx \"guest10001:\"\n              contentTx \"Hello tankers\"");
             Assert.True(screen.Contains("showChat2Tx [button]\n          nameTx \"guest10001:\"\n          contentTx \"Hello tankers\""), screen);
             Assert.True(screen.Contains("sendBtn [button, disabled]"), screen);
         }
@@ -45,7 +54,7 @@ public class ChatTests
     [Fact]
     public void EmptyMessageIsNotSent()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             int lines = Lines();
             Say(game, "");
@@ -63,13 +72,13 @@ public class ChatTests
         string data = Path.Combine(Path.GetTempPath(), "i22-chat-" + System.Guid.NewGuid().ToString("N"));
         try
         {
-            using (GameStart game = GameStart.ToGarage("--data", data))
+            using (GameStart game = Start("--data", data))
             {
                 Say(game, "Buy gold here");
                 Seen(game, "contentTx \"Buy gold here\"");
                 game.Call(Line, "TriggerTranslate");
                 game.Call(Line + "/translateRoot/translateBarObj(Clone)", "ReportContent", 2f);
-                game.Call("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow/itp/chatExampleItem(Clone)", "SelectItem", 0f);
+                game.Call("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow/itp/chatExampleItem&0", "SelectItem", 0f);
                 game.Call("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow", "reportBtn");
                 Assert.Contains("InformText \"Thank you, your report was sent.\"", game.Screen());
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => File.ReadAllText(Path.Combine(data, "accounts.json")).Contains("Buy gold here"), 5000));

@@ -46,6 +46,7 @@ public class GarageHubTests
         using (GameStart game = GameStart.ToGarage())
         {
             UIManager.UIMCloseWindow("InformWindow");
+            UIManager.UIMCloseWindow("ShowSysNoticeContent");
             foreach (string[] button in Buttons)
             {
                 game.Call(Garage + button[0], button[1], 2f);

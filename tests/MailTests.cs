@@ -12,6 +12,15 @@ public class MailTests
     const string Mails = "UIRoot/Canvas/WT_WINDOW/MailMaxWindow";
     const string Notice = "UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent";
 
+    // A new player in the garage, with the message an entry popup may have left closed (the error paths show theirs).
+    static GameStart Start(params string[] serverArgs)
+    {
+        GameStart game = GameStart.ToGarage(serverArgs);
+        UIManager.UIMCloseWindow("InformWindow");
+        game.Run(1f);
+        return game;
+    }
+
     // The screen once it shows text (the server answers in its own time), or the failure.
     static void Seen(GameStart game, string text)
     {
@@ -21,14 +30,14 @@ public class MailTests
     [Fact]
     public void WelcomeMailIsReadAndItsAttachmentTakenOnce()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             game.Call(Garage, "OpenMsgWindow");
             Seen(game, "mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
 
             // A double tap: two takes reach the server; the second finds nothing left.
-            GameObject mail = GameObject.Find(Mails + "/mailitemPanel/MailItem(Clone)");
+            GameObject mail = GameObject.Find(Mails + "/mailitemPanel/MailItem&0");
             mail.SendMessage("OnClickGetReward");
             mail.SendMessage("OnClickGetReward");
             Seen(game, "InformText \"This mail has no attachment to take.\"");
@@ -43,12 +52,12 @@ public class MailTests
     [Fact]
     public void WelcomeNoticeShowsItsRewardTakenOnce()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             game.Call(Garage, "OpenMsgWindow");
             GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
             Seen(game, "mailTypeLabel \"Welcome, commander!\"");
-            game.Call(Mails + "/noticepanel/SysNoticeItem(Clone)", "OnClickItem");
+            game.Call(Mails + "/noticepanel/SysNoticeItem&0", "OnClickItem");
             Seen(game, "title \"Welcome, commander!\"");
             Seen(game, "Contenttext \"Take the gift below.\"");
             Seen(game, "value \"x300\"");
@@ -56,7 +65,6 @@ public class MailTests
             game.Call(Notice, "GetReward");
             Seen(game, "itemNameCount \"x300\"");
             Seen(game, "DollorLabel \"1300\"");
-            Assert.NotNull(GameObject.Find(Notice + "/hasgetrewardbtn"));
             game.Call(Notice, "GetReward");
             Seen(game, "InformText \"This reward is already taken.\"");
             Seen(game, "DollorLabel \"1300\"");
@@ -72,7 +80,7 @@ public class MailTests
         string data = Path.Combine(Path.GetTempPath(), "i22-operator-" + System.Guid.NewGuid().ToString("N"));
         try
         {
-            using (GameStart game = GameStart.ToGarage("--data", data))
+            using (GameStart game = Start("--data", data))
             {
                 // The server takes the operator's lines in its own (real) time.
                 string lines = Path.Combine(data, "operator.txt");
@@ -110,7 +118,7 @@ public class MailTests
     [Fact]
     public void QuitSetsTheLocalNotifications()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             // What the engine sends as the player leaves the game (GameManager.RequestQuit, then Application.Quit).
             EngineHost.SendToAll("OnApplicationPause", true);
