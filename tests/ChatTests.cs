@@ -17,20 +17,14 @@ public class ChatTests
         game.Call(Chat, "SendWorldMessage");
     }
 
-    // A new player in the garage, with the message an entry popup may have left closed (the error paths show theirs).
     static GameStart Start(params string[] serverArgs)
     {
-        GameStart game = GameStart.ToGarage(serverArgs);
-        UIManager.UIMCloseWindow("InformWindow");
-        game.Run(1f);
-        return game;
+        return MailTests.Start(serverArgs);
     }
 
-    // The screen once it shows text (the server answers in its own time), or the failure.
     static string Seen(GameStart game, string text)
     {
-        Assert.True(game.RunUntil(() => game.Screen().Contains(text)), "not seen: " + text + "\n" + game.Screen());
-        return game.Screen();
+        return MailTests.Seen(game, text);
     }
 
     static int Lines()

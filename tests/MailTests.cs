@@ -13,7 +13,7 @@ public class MailTests
     const string Notice = "UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent";
 
     // A new player in the garage, with the message an entry popup may have left closed (the error paths show theirs).
-    static GameStart Start(params string[] serverArgs)
+    internal static GameStart Start(params string[] serverArgs)
     {
         GameStart game = GameStart.ToGarage(serverArgs);
         UIManager.UIMCloseWindow("InformWindow");
@@ -22,9 +22,10 @@ public class MailTests
     }
 
     // The screen once it shows text (the server answers in its own time), or the failure.
-    static void Seen(GameStart game, string text)
+    internal static string Seen(GameStart game, string text)
     {
         Assert.True(game.RunUntil(() => game.Screen().Contains(text)), "not seen: " + text + "\n" + game.Screen());
+        return game.Screen();
     }
 
     [Fact]
