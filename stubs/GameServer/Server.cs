@@ -31,6 +31,7 @@ namespace GameServer
             // Each part of the game adds the logic requests it answers.
             new TeamHandlers(game).Register(logicTable);
             new RoomHandlers(game).Register(logicTable);
+            new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
