@@ -25,7 +25,7 @@ public sealed class GameStart : IDisposable
         Persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + Port);
         Server = GameHost.StartServer(Port, null, serverArgs);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
-        EngineHost.RealTime = false;
+        EngineHost.Speed = 10f;
         if (!sceneLoaded)
         {
             sceneLoaded = true;

@@ -78,6 +78,10 @@ namespace UnityEngine
         // RunFor/RunUntil keep game time from running ahead of the wall clock unless this is false.
         public static bool RealTime { get; set; } = true;
 
+        // With RealTime, how many game seconds may pass in a second of the wall clock (a test runs the game faster, but
+        // not so fast that the game's own timeouts run out before a server in the same process can answer).
+        public static float Speed { get; set; } = 1f;
+
         public static void RunFor(float seconds, float dt = 1f / 30f)
         {
             Stopwatch clock = Stopwatch.StartNew();
@@ -105,7 +109,7 @@ namespace UnityEngine
         {
             if (!RealTime)
                 return;
-            double ahead = gameSeconds - clock.Elapsed.TotalSeconds;
+            double ahead = gameSeconds / Speed - clock.Elapsed.TotalSeconds;
             if (ahead > 0)
                 Thread.Sleep(TimeSpan.FromSeconds(ahead));
         }
