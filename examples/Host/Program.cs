@@ -3,14 +3,19 @@
 //   screen                 print the active UI under UIRoot as a tree: texts in quotes, [button], [input "..."],
 //                          [on]/[off] toggles, [value] sliders
 //   click <path>           click the object at <path> (as GameObject.Find takes it, e.g. GaragePanel/BattleBtn)
-//   call <path> <method>   call <method> on the scripts of the object at <path> (what its prefab wires to a button)
+//   call <path> <method> [argument]
+//                          call <method> on the scripts of the object at <path> (what its prefab wires to a button),
+//                          with the button's argument if it has one (a whole number, true/false, or text)
 //   type <path> <text>     type <text> into the input field at <path>
 //   wait <seconds>         let the game run that long before reading on
+//   server <line>          a line of the server's operator console: "<nickname> <verb> [argument]" makes another
+//                          player act (e.g. "ann accept guest10001"); it prints what happened
 //   quit                   leave (so does the end of the input)
 // The game's log goes to standard output (warnings and errors to standard error), with the server's.
 // Options: --persistent <folder>  the device's data in <folder>/device, the server's accounts in <folder>/server, kept
 //                                 from run to run (default: Assets/Persistent); delete it to start as a new player
 //          --port <n>             the server's HTTP port, login n+1, logic n+2 (default 7100)
+//          --others <names>       other players the server holds (its own option, see GameServer.Settings)
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -22,20 +27,25 @@ namespace Host
 {
     public static class Program
     {
+        static GameServer.Server server;
+
         public static int Main(string[] args)
         {
             string assets = GameHost.FindAssets();
             string persistent = Path.Combine(assets, "Persistent");
             int port = 7100;
+            string[] others = { };
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--persistent")
                     persistent = Path.GetFullPath(args[i + 1]);
                 else if (args[i] == "--port")
                     port = int.Parse(args[i + 1]);
+                else if (args[i] == "--others")
+                    others = new[] { args[i], args[i + 1] };
             }
 
-            GameHost.StartServer(port, Path.Combine(persistent, "server"));
+            server = GameHost.StartServer(port, Path.Combine(persistent, "server"), others);
             GameHost.SetUp(assets, Path.Combine(persistent, "device"));
             GameHost.LoadFirstScene();
 
@@ -76,10 +86,12 @@ namespace Host
                         UIInput.Click(target);
                     break;
                 case "call":
-                    int space = rest.LastIndexOf(' ');
-                    GameObject receiver = space > 0 ? Find(rest.Substring(0, space)) : null;
-                    if (receiver != null)
-                        receiver.SendMessage(rest.Substring(space + 1));
+                    string[] call = rest.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                    GameObject receiver = call.Length > 1 ? Find(call[0]) : null;
+                    if (receiver != null && call.Length > 2)
+                        receiver.SendMessage(call[1], Argument(call[2]));
+                    else if (receiver != null)
+                        receiver.SendMessage(call[1]);
                     break;
                 case "type":
                     string[] pathText = rest.Split(' ', 2);
@@ -90,13 +102,28 @@ namespace Host
                 case "wait":
                     EngineHost.RunFor(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
                     break;
+                case "server":
+                    Console.WriteLine(server.Operator.Run(rest));
+                    break;
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> | type <path> <text> | wait <seconds> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | wait <seconds> | server <line> | quit");
                     break;
             }
             return true;
+        }
+
+        // A button's argument as its prefab would give it: a whole number, true or false, or else the text.
+        static object Argument(string text)
+        {
+            int number;
+            bool flag;
+            if (int.TryParse(text, out number))
+                return number;
+            if (bool.TryParse(text, out flag))
+                return flag;
+            return text;
         }
 
         static GameObject Find(string path)

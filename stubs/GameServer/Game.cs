@@ -9,6 +9,7 @@ namespace GameServer
         public readonly GameState State;
         public readonly Settings Settings;
         public readonly Tables Tables;
+        public readonly Operator Operator;
         public PeerServer Logic;
 
         public Game(GameState state, Settings settings, Tables tables)
@@ -16,6 +17,7 @@ namespace GameServer
             State = state;
             Settings = settings;
             Tables = tables;
+            Operator = new Operator(state);
         }
 
         // Sends a message to each logic connection of the account; false when it is not signed in.

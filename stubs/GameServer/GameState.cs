@@ -124,6 +124,11 @@ namespace GameServer
             return accounts.Find(a => a.id == id);
         }
 
+        public List<Account> Accounts()
+        {
+            return accounts;
+        }
+
         public Account CreateGuest(string passwd, Settings settings)
         {
             long id = FirstAccountId;

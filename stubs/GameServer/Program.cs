@@ -1,5 +1,6 @@
 // Stand-in for the game server: the command line. Start (also for a host that runs the server in its own process)
-// returns once the servers listen; Main starts them and serves until Ctrl-C or the end of the process.
+// returns once the servers listen; Main starts them and serves until Ctrl-C or the end of the process, each line of
+// its standard input a line of the operator's console (see Operator).
 using System;
 using System.Threading;
 
@@ -52,6 +53,15 @@ namespace GameServer
             }
             ManualResetEventSlim stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
+            // Each line of the standard input goes to the operator's console.
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    Console.WriteLine(server.Operator.Run(line));
+                }
+            }) { IsBackground = true }.Start();
             stop.Wait();
             server.Stop();
             return 0;

@@ -11,11 +11,14 @@ namespace GameServer
         readonly CheckEndpoint http;
         readonly PeerServer login;
         readonly PeerServer logic;
+        // The operator's console (see Operator), through which the other players act.
+        public readonly Operator Operator;
 
         Server(Settings settings)
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
             LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
 
@@ -28,6 +31,8 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new SocialHandlers(game).Register(logicTable);
+            new ProfileHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);

@@ -66,6 +66,13 @@ namespace GameServer
             return TryRow("config", key, out row) && row.TryGetProperty("value", out value) ? value.GetString() : null;
         }
 
+        // The value of a config row as an int; 0 when missing.
+        public int ConfigInt(string key)
+        {
+            int n;
+            return int.TryParse(Config(key), out n) ? n : 0;
+        }
+
         // A field of a row as an int: a number or the text of one; 0 when missing.
         public static int Int(JsonElement row, string field)
         {

@@ -113,8 +113,7 @@ namespace GameServer
                 data.item.Add(Item(owned));
             }
             data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
-            data.relation = new Relation();
-            data.relation.apply = "{}";
+            data.relation = SocialHandlers.Relation(account);
             data.quest = new Quest();
             data.quest.id = account.id;
             data.quest.schedule = "{}";
@@ -131,6 +130,9 @@ namespace GameServer
             user.id = account.id;
             user.name = account.name;
             user.nickname = account.nickname;
+            user.photo = account.photo;
+            user.phototime = account.phototime;
+            user.sign = account.sign;
             user.lv = account.lv;
             user.exp = account.exp;
             user.crystal = account.crystal;

@@ -6,8 +6,9 @@ namespace UnityEngine.UI
 {
     /// <summary>
     /// Setting text invokes onValueChanged when it changes. Typing (the host's, through
-    /// UIInput.Type) adds one character at a time: onValidateInput may change the character or
-    /// drop it ('\0'); each added character changes the text; the edit then ends with onEndEdit.
+    /// UIInput.Type) replaces the text (focusing selects all of it; typing nothing deletes it) one character at a time:
+    /// onValidateInput may change the character or drop it ('\0'); each added character changes
+    /// the text; the edit then ends with onEndEdit.
     /// </summary>
     public class InputField : Selectable
     {
@@ -55,18 +56,26 @@ namespace UnityEngine.UI
 
         internal void TypeFromHost(string typed)
         {
+            // Focusing the field selects all its text, so the first character typed replaces it (nothing typed: it is
+            // deleted).
+            string kept = "";
+            if (typed.Length == 0)
+            {
+                text = kept;
+            }
             foreach (char c in typed)
             {
                 char added = c;
                 if (m_OnValidateInput != null)
                 {
-                    added = m_OnValidateInput(m_Text, m_Text.Length, added);
+                    added = m_OnValidateInput(kept, kept.Length, added);
                 }
                 if (added == '\0')
                 {
                     continue;
                 }
-                text = m_Text + added;
+                text = kept + added;
+                kept = m_Text;
             }
             onEndEdit.Invoke(m_Text);
         }
