@@ -1,5 +1,6 @@
 // Stand-in for the game server: its operator's console, through which another player the server holds acts as its
-// client would. A line is "<nickname> <verb> [argument]"; each part of the game adds the verbs it answers.
+// client would, or which the operator looks into. A line is "<nickname or name> <verb> [argument]"; each part of the game
+// adds the verbs it answers.
 using System;
 using System.Collections.Generic;
 
@@ -31,7 +32,7 @@ namespace GameServer
             {
                 return "usage: <nickname> " + string.Join("|", verbs.Keys) + " [argument]";
             }
-            Account actor = state.Read(() => state.FindByNickname(words[0]));
+            Account actor = state.Read(() => state.FindByNickname(words[0]) ?? state.FindByName(words[0]));
             if (actor == null)
             {
                 return "no player " + words[0];

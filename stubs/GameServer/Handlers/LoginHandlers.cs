@@ -48,7 +48,11 @@ namespace GameServer
                         return Messages.FAILED;
                     }
                 }
-                account.country = p.country ?? string.Empty;
+                // The device's country until the player chooses one (changeName).
+                if (account.country.Length == 0)
+                {
+                    account.country = p.country ?? string.Empty;
+                }
                 account.ptfrom = p.ptfrom ?? string.Empty;
                 account.gv = p.gv ?? string.Empty;
                 account.lastlogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();

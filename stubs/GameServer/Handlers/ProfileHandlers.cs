@@ -1,5 +1,5 @@
 // Stand-in for the game server: the player's profile (nickname and country, photo, signature), the link of the account
-// to a platform account, and the bug reports players send, which the server keeps.
+// to a platform account, and the bug reports players send, which the server keeps for the operator (verb "bugs").
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,8 @@ namespace GameServer
         public ProfileHandlers(Game game)
         {
             this.game = game;
+            game.Operator.Add("bugs", (actor, argument) => game.State.Read(() =>
+                string.Join("\n", game.State.FindById(actor).bugs.Select(b => DateTimeOffset.FromUnixTimeSeconds(b.time).ToString("u") + " " + b.content))));
         }
 
         public void Register(Dictionary<Commands, Handler> logic)

@@ -363,7 +363,7 @@ namespace GameServer
         {
             Relation relation = new Relation();
             relation.friend = account.friends.ConvertAll(id => id.ToString());
-            relation.apply = JsonSerializer.Serialize(account.applies);
+            relation.apply = "{" + string.Join(",", account.applies.Select(a => "\"" + a.Key + "\":" + a.Value)) + "}";
             if (account.giftday == Today())
             {
                 relation.hassend = account.gifted.ConvertAll(id => id.ToString());

@@ -1,0 +1,96 @@
+// Friends (job 15), from the garage: the other players are those the server holds from its start (--others), acting
+// through the server's operator console. The new player is the third account (guest10003) after ann and bob.
+using UnityEngine;
+using Xunit;
+
+public class FriendTests
+{
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+    const string Friends = "UIRoot/Canvas/WT_WINDOW/FriendWindow";
+
+    static void Tab(GameStart game, int tab)
+    {
+        GameObject.Find(Friends).SendMessage("ChangTip", tab);
+        game.Run(2f);
+    }
+
+    // Runs the game until the screen shows the text (the server answers in real time).
+    public static void Sees(GameStart game, string text)
+    {
+        Assert.True(game.RunUntil(() => game.Screen().Contains(text), 60f), game.Screen());
+    }
+
+    [Fact]
+    public void AnApplicationToAnotherPlayerIsAcceptedByHimAndHeBecomesAFriend()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        {
+            game.Call(Garage, "OpenFriendWindow", 2f);
+            Tab(game, 3);
+            Sees(game, "name \"ann\"");
+            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem(Clone)", "EcommendMethod");
+            Sees(game, "hassendapplybtn \"Request sent\"");
+
+            Assert.Equal("done", game.Server.Operator.Run("ann accept guest10002"));
+            game.Run(1f);
+            Tab(game, 2);
+            Sees(game, "FriendNewItem(Clone)");
+            Sees(game, "name \"ann\"");
+            Sees(game, "FriendLimitCountDes \"Friends: 1/50\"");
+        }
+    }
+
+    [Fact]
+    public void APlayerAcceptsOneApplicationRefusesAnotherSendsOneGiftADayAndMayApplyAgainWhenRefused()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann,bob"))
+        {
+            game.Call(Garage, "OpenFriendWindow", 2f);
+            Tab(game, 3);
+            // An application made while the player is signed in reaches him at once.
+            Assert.Equal("done", game.Server.Operator.Run("ann apply guest10003"));
+            Sees(game, "FriendAcceptItem(Clone)");
+            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem(Clone)").SendMessage("AcceptMethod", true);
+            Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
+            Assert.Equal("done", game.Server.Operator.Run("bob apply guest10003"));
+            Sees(game, "FriendAcceptItem(Clone)");
+            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem(Clone)").SendMessage("AcceptMethod", false);
+            Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
+
+            Tab(game, 2);
+            Sees(game, "FriendLimitCountDes \"Friends: 1/50\"");
+            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem(Clone)", "SendRewardMethod");
+            Sees(game, "HasSendReward \"Gift sent.\"");
+            Sees(game, "FriendSendRewardLimitCountDes \"Gifts sent today: 1/10\"");
+            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem(Clone)", "SendRewardMethod");
+            Sees(game, "InformText \"Every friend named already has a gift from you today.\"");
+            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
+
+            // The player applies to bob, who refuses: he may apply again.
+            Tab(game, 3);
+            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem(Clone)", "EcommendMethod");
+            Sees(game, "hassendapplybtn \"Request sent\"");
+            Assert.Equal("done", game.Server.Operator.Run("bob refuse guest10003"));
+            Sees(game, "sendapplybtn \"Add friend\" [button]");
+        }
+    }
+
+    [Fact]
+    public void APlayerFoundByIdIsVisitedAndAnUnknownIdIsRefused()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        {
+            game.Call(Garage, "OpenFriendWindow", 2f);
+            game.Type(Friends + "/SerchFriendInput", "10001");
+            game.Call(Friends, "SerchUser", 2f);
+            Sees(game, "VisitMaxWindow");
+            Sees(game, "name \"ann\"");
+            Sees(game, "focusText \"Add friend\"");
+            game.Call("UIRoot/Canvas/WT_WINDOW/VisitMaxWindow", "CloseBtn", 2f);
+
+            game.Type(Friends + "/SerchFriendInput", "99999");
+            game.Call(Friends, "SerchUser", 2f);
+            Sees(game, "InformText \"There is no player with that ID.\"");
+        }
+    }
+}

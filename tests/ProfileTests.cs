@@ -1,0 +1,110 @@
+// The profile (job 16), the account link (job 28) and the bug report (job 29), from the garage.
+using UnityEngine;
+using Xunit;
+
+public class ProfileTests
+{
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+    const string Profile = "UIRoot/Canvas/WT_WINDOW/UserInfoMaxWindow";
+    const string Inform = "UIRoot/Canvas/WT_TIP/InformWindow";
+
+    static void Rename(GameStart game, string name)
+    {
+        const string window = "UIRoot/Canvas/WT_WINDOW/ChangNameWindow";
+        game.Type(window + "/mainPanelObj/InputObj", name);
+        game.Call(window, "MakeSure");
+    }
+
+    [Fact]
+    public void ANameIsChangedFreeThenForCrystalAndATakenOrEmptyNameIsRefused()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        {
+            game.Call(Garage, "OpenUserInforWindow");
+            game.Call(Profile, "OpenChangeName");
+            Rename(game, "ANN");
+            FriendTests.Sees(game, "InformText \"That name is taken.\"");
+            game.Call(Inform, "InformBtnDown");
+            Rename(game, "");
+            game.Run(2f);
+            Assert.DoesNotContain("InformWindow", game.Screen());
+
+            Rename(game, "Tanker");
+            FriendTests.Sees(game, "userNameLabel \"Tanker\"");
+            Assert.Contains("UserNameLabel \"Tanker\"", game.Screen());
+            Assert.Contains("DDLabel \"100\"", game.Screen());
+            Assert.DoesNotContain("ChangNameWindow", game.Screen());
+
+            game.Call(Profile, "OpenChangeName");
+            Assert.Contains("CostText \"50\"", game.Screen());
+            Rename(game, "Tanker Two");
+            FriendTests.Sees(game, "userNameLabel \"Tanker Two\"");
+            Assert.Contains("DDLabel \"50\"", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ASignatureAPhotoAndACountryChangedAreKeptForTheNextSignIn()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "OpenUserInforWindow");
+            game.Type(Profile + "/SignTxt", "Hello there");
+            GameObject.Find(Profile).SendMessage("ChangeSignIng", "Hello there");
+            game.Call(Profile, "OpenUserIconWindow");
+            game.Click("UIRoot/Canvas/WT_WINDOW/UserIconWindow/Items/UserIconItem(Clone)/ItemToggle");
+            game.Call("UIRoot/Canvas/WT_WINDOW/UserIconWindow", "MakeSureChose");
+            game.Call(Profile, "OpenChangeCountryIcon");
+            const string country = "UIRoot/Canvas/WT_WINDOW/ChangeCountryWindow";
+            game.Call(country, "SelectBtn");
+            game.Call(country + "/selectCountryObj/itemPanel/selectCountryItem(Clone)", "Select");
+            FriendTests.Sees(game, "contentTx \"United Kingdom\"");
+            game.Call(country + "/selectCountryObj/itemPanel/SelectCountryItem(Clone)", "Select");
+            game.Call(country, "MakeSure");
+            Assert.True(game.RunUntil(() => GameObject.Find(country) == null, 60f), game.Screen());
+
+            GameManager.gmmRestartGame();
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            game.Call(Garage, "OpenUserInforWindow");
+            Assert.Contains("SignTxt [input \"Hello there\"]", game.Screen());
+            Assert.Equal("head_1", Player.instance.user.photo);
+            Assert.Equal("gb", Player.instance.user.country);
+        }
+    }
+
+    [Fact]
+    public void TheLinkToFacebookIsRefusedOnTheStandInWhichHasNoAccount()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "LinkFB");
+            Assert.Contains("InformText \"Link your Facebook account to keep your progress and play with your friends?\"", game.Screen());
+            game.Call(Inform, "InformBtnDown", 2f);
+            Assert.False(SocialManager.instance.isLogin());
+            Assert.Contains("LInkRewardCount \"+50\"", game.Screen());
+
+            // The server refuses a link without a platform account, which is all the SDK stand-in has.
+            Player.instance.socHandle.socBindFaceBookRequest(SocialManager.instance.curActive.user.guid ?? "", "", "facebook", "", "");
+            FriendTests.Sees(game, "InformText \"No Facebook account is signed in on this device.\"");
+        }
+    }
+
+    [Fact]
+    public void ABugReportIsSentAndKeptAndAnEmptyOneIsNotSent()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            const string bug = "UIRoot/Canvas/WT_WINDOW/SendBugWindow";
+            game.Call(Garage, "OpenSendBug");
+            Assert.Contains("window2RewardText \"30\"", game.Screen());
+            game.Call(bug, "MakeSureBtn", 2f);
+            Assert.NotNull(GameObject.Find(bug));
+
+            game.Type(bug + "/window2InputText", "The tank falls through the floor");
+            game.Call(bug, "MakeSureBtn");
+            Assert.True(game.RunUntil(() => GameObject.Find(bug) == null, 60f), game.Screen());
+            Assert.EndsWith(" The tank falls through the floor", game.Server.Operator.Run("guest10001 bugs"));
+        }
+    }
+}
