@@ -28,13 +28,13 @@ public class FriendTests
             game.Call(Garage, "OpenFriendWindow", 2f);
             Tab(game, 3);
             Sees(game, "name \"ann\"");
-            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem(Clone)", "EcommendMethod");
+            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0", "EcommendMethod");
             Sees(game, "hassendapplybtn \"Request sent\"");
 
             Assert.Equal("done", game.Server.Operator.Run("ann accept guest10002"));
             game.Run(1f);
             Tab(game, 2);
-            Sees(game, "FriendNewItem(Clone)");
+            Sees(game, "FriendNewItem&0");
             Sees(game, "name \"ann\"");
             Sees(game, "FriendLimitCountDes \"Friends: 1/50\"");
         }
@@ -49,26 +49,26 @@ public class FriendTests
             Tab(game, 3);
             // An application made while the player is signed in reaches him at once.
             Assert.Equal("done", game.Server.Operator.Run("ann apply guest10003"));
-            Sees(game, "FriendAcceptItem(Clone)");
-            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem(Clone)").SendMessage("AcceptMethod", true);
+            Sees(game, "FriendAcceptItem&0");
+            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0").SendMessage("AcceptMethod", true);
             Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
             Assert.Equal("done", game.Server.Operator.Run("bob apply guest10003"));
-            Sees(game, "FriendAcceptItem(Clone)");
-            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem(Clone)").SendMessage("AcceptMethod", false);
+            Sees(game, "FriendAcceptItem&0");
+            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0").SendMessage("AcceptMethod", false);
             Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
 
             Tab(game, 2);
             Sees(game, "FriendLimitCountDes \"Friends: 1/50\"");
-            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem(Clone)", "SendRewardMethod");
+            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem&0", "SendRewardMethod");
             Sees(game, "HasSendReward \"Gift sent.\"");
             Sees(game, "FriendSendRewardLimitCountDes \"Gifts sent today: 1/10\"");
-            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem(Clone)", "SendRewardMethod");
+            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem&0", "SendRewardMethod");
             Sees(game, "InformText \"Every friend named already has a gift from you today.\"");
             game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
 
             // The player applies to bob, who refuses: he may apply again.
             Tab(game, 3);
-            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem(Clone)", "EcommendMethod");
+            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0", "EcommendMethod");
             Sees(game, "hassendapplybtn \"Request sent\"");
             Assert.Equal("done", game.Server.Operator.Run("bob refuse guest10003"));
             Sees(game, "sendapplybtn \"Add friend\" [button]");

@@ -52,14 +52,14 @@ public class ProfileTests
             game.Type(Profile + "/SignTxt", "Hello there");
             GameObject.Find(Profile).SendMessage("ChangeSignIng", "Hello there");
             game.Call(Profile, "OpenUserIconWindow");
-            game.Click("UIRoot/Canvas/WT_WINDOW/UserIconWindow/Items/UserIconItem(Clone)/ItemToggle");
+            game.Click("UIRoot/Canvas/WT_WINDOW/UserIconWindow/Items/UserIconItem&0/ItemToggle");
             game.Call("UIRoot/Canvas/WT_WINDOW/UserIconWindow", "MakeSureChose");
             game.Call(Profile, "OpenChangeCountryIcon");
             const string country = "UIRoot/Canvas/WT_WINDOW/ChangeCountryWindow";
             game.Call(country, "SelectBtn");
-            game.Call(country + "/selectCountryObj/itemPanel/selectCountryItem(Clone)", "Select");
+            game.Call(country + "/selectCountryObj/itemPanel/selectCountryItem&1", "Select");
             FriendTests.Sees(game, "contentTx \"United Kingdom\"");
-            game.Call(country + "/selectCountryObj/itemPanel/SelectCountryItem(Clone)", "Select");
+            game.Call(country + "/selectCountryObj/itemPanel/SelectCountryItem&2", "Select");
             game.Call(country, "MakeSure");
             Assert.True(game.RunUntil(() => GameObject.Find(country) == null, 60f), game.Screen());
 

@@ -124,9 +124,10 @@ namespace GameServer
             return accounts.Find(a => a.id == id);
         }
 
-        public List<Account> Accounts()
+        // Every account, in the order they were made.
+        public IReadOnlyList<Account> Accounts
         {
-            return accounts;
+            get { return accounts; }
         }
 
         public Account CreateGuest(string passwd, Settings settings)

@@ -71,7 +71,7 @@ namespace GameServer
                 {
                     return TOO_LONG;
                 }
-                if (game.State.Accounts().Exists(a => a != me && string.Equals(a.nickname, name, StringComparison.OrdinalIgnoreCase)))
+                if (game.State.Accounts.Any(a => a != me && string.Equals(a.nickname, name, StringComparison.OrdinalIgnoreCase)))
                 {
                     return TAKEN;
                 }
@@ -217,7 +217,7 @@ namespace GameServer
         // The account linked to that platform account, or null (callers hold the state's lock).
         Account LinkedTo(string platform, string accountid)
         {
-            return string.IsNullOrEmpty(accountid) ? null : game.State.Accounts().Find(a => a.loginpt == platform && a.ptaccount == accountid);
+            return string.IsNullOrEmpty(accountid) ? null : game.State.Accounts.FirstOrDefault(a => a.loginpt == platform && a.ptaccount == accountid);
         }
 
         // The length of a text as the client counts it: two for a character of three bytes in UTF-8, one for the others.

@@ -139,7 +139,7 @@ namespace GameServer
             game.State.Read(() =>
             {
                 Account me = game.State.FindById(session.AccountId);
-                response.data.users.AddRange(game.State.Accounts().Where(a => a != me && (me == null || !me.friends.Contains(a.id)))
+                response.data.users.AddRange(game.State.Accounts.Where(a => a != me && (me == null || !me.friends.Contains(a.id)))
                                                  .OrderBy(a => Online(a.id) ? 0 : 1).ThenByDescending(a => a.lastlogin).ThenBy(a => a.id).Take(Suggestions).Select(Other));
                 return 0;
             });
