@@ -1,5 +1,5 @@
 // Friends (job 15), from the garage: the other players are those the server holds from its start (--others), acting
-// through the server's operator console. The new player is the third account (guest10003) after ann and bob.
+// through the server's operator console, which names the player by his account name.
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +14,18 @@ public class FriendTests
         game.Run(2f);
     }
 
+    // A new player in the garage, past its entry popups (a message such as the season's end is closed).
+    public static GameStart ToGarage(params string[] serverArgs)
+    {
+        GameStart game = GameStart.ToGarage(serverArgs);
+        game.Run(2f);
+        while (GameObject.Find("UIRoot/Canvas/WT_TIP/InformWindow") != null)
+        {
+            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
+        }
+        return game;
+    }
+
     // Runs the game until the screen shows the text (the server answers in real time).
     public static void Sees(GameStart game, string text)
     {
@@ -23,15 +35,15 @@ public class FriendTests
     [Fact]
     public void AnApplicationToAnotherPlayerIsAcceptedByHimAndHeBecomesAFriend()
     {
-        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        using (GameStart game = ToGarage("--others", "ann"))
         {
             game.Call(Garage, "OpenFriendWindow", 2f);
             Tab(game, 3);
-            Sees(game, "name \"ann\"");
+            Sees(game, "FriendApplyItem&0");
             game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0", "EcommendMethod");
             Sees(game, "hassendapplybtn \"Request sent\"");
 
-            Assert.Equal("done", game.Server.Operator.Run("ann accept guest10002"));
+            Assert.Equal("done", game.Server.Operator.Run("ann accept " + Player.instance.user.name));
             game.Run(1f);
             Tab(game, 2);
             Sees(game, "FriendNewItem&0");
@@ -43,16 +55,16 @@ public class FriendTests
     [Fact]
     public void APlayerAcceptsOneApplicationRefusesAnotherSendsOneGiftADayAndMayApplyAgainWhenRefused()
     {
-        using (GameStart game = GameStart.ToGarage("--others", "ann,bob"))
+        using (GameStart game = ToGarage("--others", "ann,bob"))
         {
             game.Call(Garage, "OpenFriendWindow", 2f);
             Tab(game, 3);
             // An application made while the player is signed in reaches him at once.
-            Assert.Equal("done", game.Server.Operator.Run("ann apply guest10003"));
+            Assert.Equal("done", game.Server.Operator.Run("ann apply " + Player.instance.user.name));
             Sees(game, "FriendAcceptItem&0");
             GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0").SendMessage("AcceptMethod", true);
             Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
-            Assert.Equal("done", game.Server.Operator.Run("bob apply guest10003"));
+            Assert.Equal("done", game.Server.Operator.Run("bob apply " + Player.instance.user.name));
             Sees(game, "FriendAcceptItem&0");
             GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0").SendMessage("AcceptMethod", false);
             Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
@@ -68,9 +80,10 @@ public class FriendTests
 
             // The player applies to bob, who refuses: he may apply again.
             Tab(game, 3);
+            Sees(game, "FriendApplyItem&0");
             game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0", "EcommendMethod");
             Sees(game, "hassendapplybtn \"Request sent\"");
-            Assert.Equal("done", game.Server.Operator.Run("bob refuse guest10003"));
+            Assert.Equal("done", game.Server.Operator.Run("bob refuse " + Player.instance.user.name));
             Sees(game, "sendapplybtn \"Add friend\" [button]");
         }
     }
@@ -78,7 +91,7 @@ public class FriendTests
     [Fact]
     public void APlayerFoundByIdIsVisitedAndAnUnknownIdIsRefused()
     {
-        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        using (GameStart game = ToGarage("--others", "ann"))
         {
             game.Call(Garage, "OpenFriendWindow", 2f);
             game.Type(Friends + "/SerchFriendInput", "10001");

@@ -18,7 +18,7 @@ public class ProfileTests
     [Fact]
     public void ANameIsChangedFreeThenForCrystalAndATakenOrEmptyNameIsRefused()
     {
-        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        using (GameStart game = FriendTests.ToGarage("--others", "ann"))
         {
             game.Call(Garage, "OpenUserInforWindow");
             game.Call(Profile, "OpenChangeName");
@@ -31,22 +31,22 @@ public class ProfileTests
 
             Rename(game, "Tanker");
             FriendTests.Sees(game, "userNameLabel \"Tanker\"");
-            Assert.Contains("UserNameLabel \"Tanker\"", game.Screen());
+            FriendTests.Sees(game, "UserNameLabel \"Tanker\"");
             Assert.Contains("DDLabel \"100\"", game.Screen());
-            Assert.DoesNotContain("ChangNameWindow", game.Screen());
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_WINDOW/ChangNameWindow") == null, 60f), game.Screen());
 
             game.Call(Profile, "OpenChangeName");
             Assert.Contains("CostText \"50\"", game.Screen());
             Rename(game, "Tanker Two");
             FriendTests.Sees(game, "userNameLabel \"Tanker Two\"");
-            Assert.Contains("DDLabel \"50\"", game.Screen());
+            FriendTests.Sees(game, "DDLabel \"50\"");
         }
     }
 
     [Fact]
     public void ASignatureAPhotoAndACountryChangedAreKeptForTheNextSignIn()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = FriendTests.ToGarage())
         {
             game.Call(Garage, "OpenUserInforWindow");
             game.Type(Profile + "/SignTxt", "Hello there");
@@ -76,7 +76,7 @@ public class ProfileTests
     [Fact]
     public void TheLinkToFacebookIsRefusedOnTheStandInWhichHasNoAccount()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = FriendTests.ToGarage())
         {
             game.Call(Garage, "LinkFB");
             Assert.Contains("InformText \"Link your Facebook account to keep your progress and play with your friends?\"", game.Screen());
@@ -93,7 +93,7 @@ public class ProfileTests
     [Fact]
     public void ABugReportIsSentAndKeptAndAnEmptyOneIsNotSent()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = FriendTests.ToGarage())
         {
             const string bug = "UIRoot/Canvas/WT_WINDOW/SendBugWindow";
             game.Call(Garage, "OpenSendBug");
@@ -104,7 +104,7 @@ public class ProfileTests
             game.Type(bug + "/window2InputText", "The tank falls through the floor");
             game.Call(bug, "MakeSureBtn");
             Assert.True(game.RunUntil(() => GameObject.Find(bug) == null, 60f), game.Screen());
-            Assert.EndsWith(" The tank falls through the floor", game.Server.Operator.Run("guest10001 bugs"));
+            Assert.EndsWith(" The tank falls through the floor", game.Server.Operator.Run(Player.instance.user.name + " bugs"));
         }
     }
 }
