@@ -10,8 +10,7 @@ public class FriendTests
 
     static void Tab(GameStart game, int tab)
     {
-        GameObject.Find(Friends).SendMessage("ChangTip", tab);
-        game.Run(2f);
+        game.Click(Friends + "/Tip" + tab, 2f);
     }
 
     // A new player in the garage, past its entry popups (a message such as the season's end is closed).
@@ -40,7 +39,7 @@ public class FriendTests
             game.Call(Garage, "OpenFriendWindow", 2f);
             Tab(game, 3);
             Sees(game, "FriendApplyItem&0");
-            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0", "EcommendMethod");
+            game.Click(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0/sendapplybtn");
             Sees(game, "hassendapplybtn \"Request sent\"");
 
             Assert.Equal("done", game.Server.Operator.Run("ann accept " + Player.instance.user.name));
@@ -62,26 +61,25 @@ public class FriendTests
             // An application made while the player is signed in reaches him at once.
             Assert.Equal("done", game.Server.Operator.Run("ann apply " + Player.instance.user.name));
             Sees(game, "FriendAcceptItem&0");
-            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0").SendMessage("AcceptMethod", true);
+            game.Click(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0/AcceptBtn");
             Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
             Assert.Equal("done", game.Server.Operator.Run("bob apply " + Player.instance.user.name));
             Sees(game, "FriendAcceptItem&0");
-            GameObject.Find(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0").SendMessage("AcceptMethod", false);
+            game.Click(Friends + "/Panel3Obj/AddItems/FriendAcceptItem&0/RefuseBtn");
             Sees(game, "FriendacceptCountDes \"Friend requests: 0/20\"");
 
             Tab(game, 2);
             Sees(game, "FriendLimitCountDes \"Friends: 1/50\"");
-            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem&0", "SendRewardMethod");
+            game.Click(Friends + "/Panel2Obj/FriendItems/FriendNewItem&0/SendRewardPart/SendReward");
             Sees(game, "HasSendReward \"Gift sent.\"");
             Sees(game, "FriendSendRewardLimitCountDes \"Gifts sent today: 1/10\"");
-            game.Call(Friends + "/Panel2Obj/FriendItems/FriendNewItem&0", "SendRewardMethod");
-            Sees(game, "InformText \"Every friend named already has a gift from you today.\"");
-            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
+            game.Click(Friends + "/Panel2Obj/SendRewardAllBtn");
+            Sees(game, "msgLabel \"Every friend already has a gift from you today.\"");
 
             // The player applies to bob, who refuses: he may apply again.
             Tab(game, 3);
             Sees(game, "FriendApplyItem&0");
-            game.Call(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0", "EcommendMethod");
+            game.Click(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0/sendapplybtn");
             Sees(game, "hassendapplybtn \"Request sent\"");
             Assert.Equal("done", game.Server.Operator.Run("bob refuse " + Player.instance.user.name));
             Sees(game, "sendapplybtn \"Add friend\" [button]");
@@ -95,14 +93,14 @@ public class FriendTests
         {
             game.Call(Garage, "OpenFriendWindow", 2f);
             game.Type(Friends + "/SerchFriendInput", "10001");
-            game.Call(Friends, "SerchUser", 2f);
+            game.Click(Friends + "/SerchBtn", 2f);
             Sees(game, "VisitMaxWindow");
             Sees(game, "name \"ann\"");
             Sees(game, "focusText \"Add friend\"");
-            game.Call("UIRoot/Canvas/WT_WINDOW/VisitMaxWindow", "CloseBtn", 2f);
+            game.Click("UIRoot/Canvas/WT_WINDOW/VisitMaxWindow/CloseBtn", 2f);
 
             game.Type(Friends + "/SerchFriendInput", "99999");
-            game.Call(Friends, "SerchUser", 2f);
+            game.Click(Friends + "/SerchBtn", 2f);
             Sees(game, "InformText \"There is no player with that ID.\"");
         }
     }

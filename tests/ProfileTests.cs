@@ -12,7 +12,8 @@ public class ProfileTests
     {
         const string window = "UIRoot/Canvas/WT_WINDOW/ChangNameWindow";
         game.Type(window + "/mainPanelObj/InputObj", name);
-        game.Call(window, "MakeSure");
+        game.Run(0.1f);
+        game.Click(window + "/mainPanelObj/confirmBtnObj");
     }
 
     [Fact]
@@ -21,10 +22,10 @@ public class ProfileTests
         using (GameStart game = FriendTests.ToGarage("--others", "ann"))
         {
             game.Call(Garage, "OpenUserInforWindow");
-            game.Call(Profile, "OpenChangeName");
+            game.Click(Profile + "/ChangeNameBtn");
             Rename(game, "ANN");
             FriendTests.Sees(game, "InformText \"That name is taken.\"");
-            game.Call(Inform, "InformBtnDown");
+            game.Click(Inform + "/defaultBtn");
             Rename(game, "");
             game.Run(2f);
             Assert.DoesNotContain("InformWindow", game.Screen());
@@ -35,7 +36,7 @@ public class ProfileTests
             Assert.Contains("DDLabel \"100\"", game.Screen());
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_WINDOW/ChangNameWindow") == null, 60f), game.Screen());
 
-            game.Call(Profile, "OpenChangeName");
+            game.Click(Profile + "/ChangeNameBtn");
             Assert.Contains("CostText \"50\"", game.Screen());
             Rename(game, "Tanker Two");
             FriendTests.Sees(game, "userNameLabel \"Tanker Two\"");
@@ -50,17 +51,16 @@ public class ProfileTests
         {
             game.Call(Garage, "OpenUserInforWindow");
             game.Type(Profile + "/SignTxt", "Hello there");
-            GameObject.Find(Profile).SendMessage("ChangeSignIng", "Hello there");
-            game.Call(Profile, "OpenUserIconWindow");
+            game.Click(Profile + "/ChangePhotoBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/UserIconWindow/Items/UserIconItem&0/ItemToggle");
             game.Call("UIRoot/Canvas/WT_WINDOW/UserIconWindow", "MakeSureChose");
-            game.Call(Profile, "OpenChangeCountryIcon");
+            game.Click(Profile + "/ChangeCountryBtn");
             const string country = "UIRoot/Canvas/WT_WINDOW/ChangeCountryWindow";
-            game.Call(country, "SelectBtn");
+            game.Click(country + "/mainPanelObj/selectBtn");
             game.Call(country + "/selectCountryObj/itemPanel/selectCountryItem&1", "Select");
             FriendTests.Sees(game, "contentTx \"United Kingdom\"");
             game.Call(country + "/selectCountryObj/itemPanel/SelectCountryItem&2", "Select");
-            game.Call(country, "MakeSure");
+            game.Click(country + "/mainPanelObj/confirmBtnObj");
             Assert.True(game.RunUntil(() => GameObject.Find(country) == null, 60f), game.Screen());
 
             GameManager.gmmRestartGame();
@@ -80,7 +80,7 @@ public class ProfileTests
         {
             game.Call(Garage, "LinkFB");
             Assert.Contains("InformText \"Link your Facebook account to keep your progress and play with your friends?\"", game.Screen());
-            game.Call(Inform, "InformBtnDown", 2f);
+            game.Click(Inform + "/defaultBtn", 2f);
             Assert.False(SocialManager.instance.isLogin());
             Assert.Contains("LInkRewardCount \"+50\"", game.Screen());
 
@@ -98,11 +98,11 @@ public class ProfileTests
             const string bug = "UIRoot/Canvas/WT_WINDOW/SendBugWindow";
             game.Call(Garage, "OpenSendBug");
             Assert.Contains("window2RewardText \"30\"", game.Screen());
-            game.Call(bug, "MakeSureBtn", 2f);
+            game.Click(bug + "/SendBtn", 2f);
             Assert.NotNull(GameObject.Find(bug));
 
             game.Type(bug + "/window2InputText", "The tank falls through the floor");
-            game.Call(bug, "MakeSureBtn");
+            game.Click(bug + "/SendBtn");
             Assert.True(game.RunUntil(() => GameObject.Find(bug) == null, 60f), game.Screen());
             Assert.EndsWith(" The tank falls through the floor", game.Server.Operator.Run(Player.instance.user.name + " bugs"));
         }
