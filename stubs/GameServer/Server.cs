@@ -33,6 +33,7 @@ namespace GameServer
             // Each part of the game adds the logic requests it answers.
             new SocialHandlers(game).Register(logicTable);
             new ProfileHandlers(game).Register(logicTable);
+            new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);

@@ -15,7 +15,7 @@
 //     RealTime (default true)         RunFor/RunUntil sleep so game time does not run ahead of the wall clock
 //                                     (network replies and WWW arrive in real time); false runs frames flat out.
 //     Post(Action action)             queues work for the main loop from any thread (run at the start of the next frame).
-//     QuitRequested                   true after Application.Quit (OnApplicationQuit has then been sent).
+//     QuitRequested                   true after Application.Quit (OnApplicationPause(true) and OnApplicationQuit have then been sent).
 //   Scene:
 //     RegisterLevel(string name, Action build)   the builder Application.LoadLevel(name) runs after it has destroyed
 //                                     the roots not marked DontDestroyOnLoad; levels are numbered in registration order.
@@ -78,6 +78,10 @@ namespace UnityEngine
         // RunFor/RunUntil keep game time from running ahead of the wall clock unless this is false.
         public static bool RealTime { get; set; } = true;
 
+        // With RealTime, how many game seconds may pass in a second of the wall clock (a test runs the game faster, but
+        // not so fast that the game's own timeouts run out before a server in the same process can answer).
+        public static float Speed { get; set; } = 1f;
+
         public static void RunFor(float seconds, float dt = 1f / 30f)
         {
             Stopwatch clock = Stopwatch.StartNew();
@@ -105,7 +109,7 @@ namespace UnityEngine
         {
             if (!RealTime)
                 return;
-            double ahead = gameSeconds - clock.Elapsed.TotalSeconds;
+            double ahead = gameSeconds / Speed - clock.Elapsed.TotalSeconds;
             if (ahead > 0)
                 Thread.Sleep(TimeSpan.FromSeconds(ahead));
         }
@@ -276,6 +280,8 @@ namespace UnityEngine
             if (s_QuitPending)
             {
                 s_QuitPending = false;
+                // A mobile player is paused as its activity finishes, before it quits.
+                EngineHost.SendToAll("OnApplicationPause", true);
                 EngineHost.SendToAll("OnApplicationQuit");
                 PlayerPrefs.SaveIfChanged();
                 QuitDone = true;
