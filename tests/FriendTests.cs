@@ -13,15 +13,14 @@ public class FriendTests
         game.Click(Friends + "/Tip" + tab, 2f);
     }
 
-    // A new player in the garage, past its entry popups (a message such as the season's end is closed).
+    // A new player in the garage, past its entry popups (a message such as the season's end, the welcome notice).
     public static GameStart ToGarage(params string[] serverArgs)
     {
         GameStart game = GameStart.ToGarage(serverArgs);
         game.Run(2f);
-        while (GameObject.Find("UIRoot/Canvas/WT_TIP/InformWindow") != null)
-        {
-            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
-        }
+        UIManager.UIMCloseWindow("InformWindow");
+        UIManager.UIMCloseWindow("ShowSysNoticeContent");
+        game.Run(1f);
         return game;
     }
 
