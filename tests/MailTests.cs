@@ -1,7 +1,6 @@
 // Mail and GM notices (jobs 12 and 13) from the start: the welcome mail and notice a new player gets from the server's
-// data, what an operator pushes to a signed-in player (<data folder>/operator.txt), and the local notifications on quit.
+// data, what an operator pushes to a signed-in player (the server's operator console), and the local notifications on quit.
 using System.Collections.Generic;
-using System.IO;
 using JPush;
 using UnityEngine;
 using Xunit;
@@ -78,41 +77,32 @@ public class MailTests
     public void OperatorPushesAMailWithoutAttachmentANoticeAndAPlatformNotice()
     {
         const string Maintenance = "The servers will be down for maintenance tonight.";
-        string data = Path.Combine(Path.GetTempPath(), "i22-operator-" + System.Guid.NewGuid().ToString("N"));
-        try
+        using (GameStart game = Start())
         {
-            using (GameStart game = Start("--data", data))
-            {
-                // The server takes the operator's lines in its own (real) time.
-                string lines = Path.Combine(data, "operator.txt");
-                File.WriteAllText(lines, "mail guest10001 m_maintenance\nnotice guest10001 2\nplatform mail_maintenance\n");
-                Assert.True(System.Threading.SpinWait.SpinUntil(() => !File.Exists(lines) && !File.Exists(lines + ".run"), 5000));
-                game.Run(2f);
-                Assert.Equal(MailState.NewMail, SocialCaster.SocSysMailState);
-                Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
-                Seen(game, "contentTx \"" + Maintenance + "\"");
+            game.Server.Operator.Run("guest10001 mail m_maintenance");
+            game.Server.Operator.Run("guest10001 notice 2");
+            game.Server.Operator.Run("guest10001 platform mail_maintenance");
+            game.Run(2f);
+            Assert.Equal(MailState.NewMail, SocialCaster.SocSysMailState);
+            Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
+            Seen(game, "contentTx \"" + Maintenance + "\"");
 
-                game.Call(Garage, "OpenMsgWindow");
-                Seen(game, "mailTypeLabel \"" + Maintenance + "\"");
-                MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
-                mail.SendMessage("OnClickItem");
-                Seen(game, "MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
-                game.Call("UIRoot/Canvas/WT_WINDOW/MailContentWindow", "CloseWindow");
-                mail.SendMessage("OnClickGetReward");
-                Seen(game, "InformText \"This mail has no attachment to take.\"");
-                Seen(game, "DollorLabel \"1000\"");
-                game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
-                game.Call(Mails, "TidyMails");
-                Seen(game, "sysmailcanLeaveCount \"Mails 1/50\"");
-                Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
+            game.Call(Garage, "OpenMsgWindow");
+            Seen(game, "mailTypeLabel \"" + Maintenance + "\"");
+            MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
+            mail.SendMessage("OnClickItem");
+            Seen(game, "MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
+            game.Call("UIRoot/Canvas/WT_WINDOW/MailContentWindow", "CloseWindow");
+            mail.SendMessage("OnClickGetReward");
+            Seen(game, "InformText \"This mail has no attachment to take.\"");
+            Seen(game, "DollorLabel \"1000\"");
+            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
+            game.Call(Mails, "TidyMails");
+            Seen(game, "sysmailcanLeaveCount \"Mails 1/50\"");
+            Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
 
-                GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
-                Seen(game, "mailTypeLabel \"Weekend battles\"");
-            }
-        }
-        finally
-        {
-            Directory.Delete(data, true);
+            GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
+            Seen(game, "mailTypeLabel \"Weekend battles\"");
         }
     }
 

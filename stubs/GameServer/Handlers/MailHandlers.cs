@@ -2,17 +2,13 @@
 // title (a language key and its arguments) and a reward row (its attachment, or none); a `notice` row has an int id, a
 // language, a title, a content (rows of a section title and its lines), a reward row (or none) and `important`. Rows
 // marked `welcome` are given to each new account on its first request of this part (the notice list it asks for at
-// sign-in) and announced with SEV_NEW_MAIL. An operator pushes more by writing lines into <data folder>/operator.txt
-// (each line is run once, then the file is gone):
-//   mail <player> <mail row>       adds the mail to the account and tells it (SEV_NEW_MAIL) when it is signed in
-//   notice <player> <notice row>   adds the notice to the account and tells it (SEV_GM_NEW_NOTICE) when it is signed in
-//   platform <language key>        a system line in the world chat of every signed-in player (SEV_PLATFORM_NOTICE)
-// A player is named by account id, name or nickname.
+// sign-in) and announced with SEV_NEW_MAIL. The operator's console (Operator) pushes more:
+//   <player> mail <mail row>       adds the mail to the account and tells it (SEV_NEW_MAIL) when it is signed in
+//   <player> notice <notice row>   adds the notice to the account and tells it (SEV_GM_NEW_NOTICE) when it is signed in
+//   <player> platform <language key>  a system line in the world chat of every signed-in player (SEV_PLATFORM_NOTICE)
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.Json;
-using System.Threading;
 using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
@@ -54,16 +50,13 @@ namespace GameServer
         public const int NOTHING = 2;
 
         readonly Game game;
-        readonly Timer operatorInput;
 
         public MailHandlers(Game game)
         {
             this.game = game;
-            if (!string.IsNullOrEmpty(game.Settings.DataFolder))
-            {
-                string file = Path.Combine(game.Settings.DataFolder, "operator.txt");
-                operatorInput = new Timer(_ => RunOperatorFile(file), null, 200, Timeout.Infinite);
-            }
+            game.Operator.Add("mail", (id, row) => Operate("mail", id, row));
+            game.Operator.Add("notice", (id, row) => Operate("notice", id, row));
+            game.Operator.Add("platform", (id, key) => Operate("platform", id, key));
         }
 
         public void Register(Dictionary<Commands, Handler> logic)
@@ -305,55 +298,24 @@ namespace GameServer
             return JsonSerializer.Serialize(shown);
         }
 
-        // Runs the operator's lines, once each; then looks again 200 ms later, while the data folder is there.
-        void RunOperatorFile(string file)
+        string Operate(string verb, long accountId, string argument)
         {
-            if (!Directory.Exists(Path.GetDirectoryName(file)))
-            {
-                return;
-            }
-            string taken = file + ".run";
-            try
-            {
-                File.Move(file, taken, true);
-                foreach (string line in File.ReadAllLines(taken))
-                {
-                    if (line.Trim().Length > 0)
-                    {
-                        Log.Write("operator", "{0}: {1}", line.Trim(), Operate(line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)));
-                    }
-                }
-                File.Delete(taken);
-            }
-            catch (IOException)
-            {
-            }
-            operatorInput.Change(200, Timeout.Infinite);
-        }
-
-        string Operate(string[] words)
-        {
-            if (words.Length == 2 && words[0] == "platform")
+            if (verb == "platform")
             {
                 PlatformNoticeBroadcast push = new PlatformNoticeBroadcast();
-                push.notice = words[1];
+                push.notice = argument;
                 game.PushAll(Commands.SEV_PLATFORM_NOTICE, push);
                 return "sent";
             }
-            if (words.Length != 3 || (words[0] != "mail" && words[0] != "notice"))
-            {
-                return "not understood (mail <player> <mail row> | notice <player> <notice row> | platform <language key>)";
-            }
             return game.State.Change(() =>
             {
-                long id;
-                Account account = long.TryParse(words[1], out id) ? game.State.FindById(id) : game.State.FindByName(words[1]) ?? game.State.FindByNickname(words[1]);
+                Account account = game.State.FindById(accountId);
                 JsonElement row;
-                if (account == null || !game.Tables.TryRow(words[0], words[2], out row))
+                if (!game.Tables.TryRow(verb, argument, out row))
                 {
-                    return "no such player or row";
+                    return "no " + verb + " row " + argument;
                 }
-                if (words[0] == "mail")
+                if (verb == "mail")
                 {
                     GiveMail(account, row);
                 }
