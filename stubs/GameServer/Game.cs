@@ -11,6 +11,7 @@ namespace GameServer
         public readonly GameState State;
         public readonly Settings Settings;
         public readonly Tables Tables;
+        public readonly Operator Operator;
         public PeerServer Logic;
         public PeerServer RoomServer;
         public readonly Dictionary<Commands, Handler> RoomRequests = new Dictionary<Commands, Handler>();
@@ -22,6 +23,7 @@ namespace GameServer
             Settings = settings;
             Tables = tables;
             Rooms = new BattleRooms(this);
+            Operator = new Operator(state);
         }
 
         // Sends a message to each logic connection of the account; false when it is not signed in.

@@ -12,11 +12,14 @@ namespace GameServer
         readonly PeerServer login;
         readonly PeerServer logic;
         readonly PeerServer room;
+        // The operator's console (see Operator), through which the other players act.
+        public readonly Operator Operator;
 
         Server(Settings settings)
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
             LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
 
@@ -31,6 +34,8 @@ namespace GameServer
             // Each part of the game adds the logic requests it answers.
             new TeamHandlers(game).Register(logicTable);
             new RoomHandlers(game).Register(logicTable);
+            new SocialHandlers(game).Register(logicTable);
+            new ProfileHandlers(game).Register(logicTable);
             new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
 
