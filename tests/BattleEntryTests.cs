@@ -38,6 +38,18 @@ public class BattleEntryTests
         game.Run(2f);
     }
 
+    // The team window's leader invites "ann" (a player the server holds) from the players' list, and she joins.
+    static void InviteAnn(GameStart game)
+    {
+        game.Click(Windows + "FormTeamWindow/GotoInviteWindow");
+        game.Click(Windows + "FormTeamWindow/inviteWindow/tabPlayer");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("playerName \"ann\"")), game.Screen());
+        game.Click(Windows + "FormTeamWindow/playerListPanel/PlayerItem&0/inviteBtnObj");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("ButtonText \"Invited\"")), game.Screen());
+        Assert.Equal("joined team1", game.Server.Operator.Run("ann join " + Player.instance.user.name));
+        Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 2), game.Screen());
+    }
+
     static bool InBattle()
     {
         return GameStart.Window("BattlePanel_Free") != null && GameStart.Window("LoadLevelPanel") == null
@@ -76,25 +88,46 @@ public class BattleEntryTests
     }
 
     [Fact]
-    public void ATeamIsCreatedReadyAndSentToMatching()
+    public void ATeamIsCreatedJoinedReadyAndSentToMatching()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
         {
             PressFight(game, "TeamBtn", 1);
             Assert.True(Player.instance.teamHandle.isLeader());
-            Assert.True(Player.instance.teamHandle.isAllPrepare());
             Assert.Contains("friendTitle \"Team Battle\"", game.Screen());
-            Assert.Contains("battleBtnTx \"Battle\"", game.Screen());
+            // The leader invites a player from the list; the player (held by the server) joins and gets ready.
+            InviteAnn(game);
+            Assert.False(Player.instance.teamHandle.isAllPrepare());
+            game.Server.Operator.Run("ann ready");
+            Assert.True(game.RunUntil(() => Player.instance.teamHandle.isAllPrepare()), game.Screen());
+            Assert.Contains("readyTx \"Ready\"", game.Screen());
 
             game.Click(Windows + "FormTeamWindow/battleBtn");
             Assert.Contains("InformText \"Looking for a battle...\"", game.Screen());
             Assert.Equal(RoomCaster.RoomState.WAIT_DISTRIBUTE, Player.instance.roomHandle.roomState);
             Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
-            // The team went into a team battle on the red side, with the other five tanks AI on both sides.
+            // The team went into a team battle on the red side, the player held by the server as a tank this client
+            // drives, the other four tanks AI on both sides.
             Assert.Equal("gf_battleTeamFree", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
-            Assert.Equal(1, Player.instance.roomHandle.users[Player.instance.user.id].teamid);
-            Assert.Equal(6, Player.instance.roomHandle.users.Count);
-            Assert.NotNull(Player.instance.roomHandle.roomTeamFreeBattle);
+            RoomCaster room = Player.instance.roomHandle;
+            Assert.Equal(6, room.users.Count);
+            Assert.Equal(1, room.users[Player.instance.user.id].teamid);
+            RoomUser ann = new System.Collections.Generic.List<RoomUser>(room.users.Values).Find(u => u.name == "ann");
+            Assert.Equal(1, ann.teamid);
+            Assert.Equal(Player.instance.user.id, ann.controlby);
+        }
+    }
+
+    [Fact]
+    public void AMemberKickedOutOfTheTeamIsGoneFromIt()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        {
+            PressFight(game, "TeamBtn", 1);
+            InviteAnn(game);
+            game.Click(Windows + "FormTeamWindow/formpanel/FormTeamItem1&1/mainPanelObj/leaveBtnObj");
+            Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 1), game.Screen());
+            Assert.Equal("in no team", game.Server.Operator.Run("ann ready"));
         }
     }
 

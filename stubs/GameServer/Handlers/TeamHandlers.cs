@@ -1,8 +1,9 @@
 // Stand-in for the game server: teams and matching. A fight is asked for by a team (a player alone is a team of one):
 // CREATE_TEAM_REQUEST makes one for a room ("roomId.sceneId", or "random.bigrandom" for any room of a mode), others
-// join it (ADD_TEAM, an invite, INVITE_TEAM, reaches a signed-in account; a player the server holds from its start
-// accepts at once and is ready), members get ready (PREPARE; the leader always is), leave or are kicked, and the leader
-// sends it to matching (MATE_TEAM). The teams that asked for the same room within the queue's wait (config
+// join it (ADD_TEAM; an invite, INVITE_TEAM, reaches a signed-in account, or a player the server holds from its
+// start, who acts through the operator's console: "<nickname> join <leader>", "<nickname> ready [0]",
+// "<nickname> leave"), members get ready (PREPARE; the leader always is), leave or are kicked, and the leader sends it
+// to matching (MATE_TEAM). The teams that asked for the same room within the queue's wait (config
 // "queue.deal.space", ms) go into one battle room, filled with AI tanks up to its scene's head count; each member is
 // told where it is (SEV_CREATE_ROOM) and pays the room's cost.
 using System;
@@ -37,6 +38,8 @@ namespace GameServer
 
         readonly Game game;
         readonly Dictionary<string, Team> teams = new Dictionary<string, Team>();
+        // The team each player the server holds was last invited to.
+        readonly Dictionary<long, string> invites = new Dictionary<long, string>();
         readonly Random random = new Random();
         long next;
 
@@ -57,6 +60,49 @@ namespace GameServer
             logic[Commands.MATE_TEAM_COMMAND] = Mate;
             logic[Commands.TEAM_EXIST_CHECK_COMMAND] = TeamExist;
             logic[Commands.DISTRIBUTE_INFO_COMMAND] = DistributeInfo;
+            game.Operator.Add("join", (actor, leader) => Act(() => JoinInvited(actor, leader)));
+            game.Operator.Add("ready", (actor, ready) => Act(() => Ready(actor, ready != "0")));
+            game.Operator.Add("leave", (actor, none) => Act(() => { Leave(actor); return "left"; }));
+        }
+
+        string Act(Func<string> act)
+        {
+            lock (game.Rooms)
+            {
+                return act();
+            }
+        }
+
+        // A player the server holds accepts the invite of the team the named player leads.
+        string JoinInvited(long actor, string leaderName)
+        {
+            Account leader = game.State.Read(() => game.State.FindByNickname(leaderName) ?? game.State.FindByName(leaderName));
+            Team team = leader != null ? TeamOf(leader.id) : null;
+            string invited;
+            if (team == null || team.Leader != leader.id || !invites.TryGetValue(actor, out invited) || invited != team.Id)
+            {
+                return "no invite from " + leaderName;
+            }
+            invites.Remove(actor);
+            int code = Join(actor, team.Id);
+            return code == Messages.OK ? "joined " + team.Id : "refused, code " + code;
+        }
+
+        // A player the server holds is ready, or not, in its team; the team gets the ready list.
+        string Ready(long actor, bool ready)
+        {
+            Team team = TeamOf(actor);
+            if (team == null || team.Matching)
+            {
+                return "in no team";
+            }
+            team.Prepared.Remove(actor);
+            if (ready)
+            {
+                team.Prepared.Add(actor);
+            }
+            SendPrepared(team);
+            return ready ? "ready" : "not ready";
         }
 
         Account AccountOf(Session session)
@@ -291,8 +337,8 @@ namespace GameServer
             team.Members.ForEach(member => game.Push(member, Commands.SEV_TEAM_PREPARE_BROADCAST, prepared));
         }
 
-        // INVITE_TEAM_COMMAND -> SEV_INVITE_TEAM: a signed-in player gets the invite (SEV_INVITE_TEAM_NOTICES); a
-        // player the server holds joins at once, ready; anyone else is offline.
+        // INVITE_TEAM_COMMAND -> SEV_INVITE_TEAM: a signed-in player gets the invite (SEV_INVITE_TEAM_NOTICES), a player
+        // the server holds has it (to join through the console); anyone else is offline.
         void Invite(Session session, byte[] payload)
         {
             InviteTeamRequest request = Messages.Read<InviteTeamRequest>(payload);
@@ -319,12 +365,8 @@ namespace GameServer
                 }
                 else if (game.Settings.Others.Contains(invited.nickname))
                 {
-                    code = Join(p.guid, team.Id);
-                    if (code == Messages.OK)
-                    {
-                        team.Prepared.Add(p.guid);
-                        SendPrepared(team);
-                    }
+                    invites[p.guid] = team.Id;
+                    code = Messages.OK;
                 }
                 else
                 {
