@@ -1,6 +1,7 @@
 // Battles, part 1: from the garage's fight button through the mode and team windows, matching and the room server into
-// a battle with the player's tank, the AI tanks that fill the room and the HUD; the battle frame of each battle type;
-// a fight stopped by too little power; a player whose room still runs going back into it at sign-in.
+// a battle with the player's tank, the AI tanks that fill the room and the HUD; a team with an invited member, ready,
+// and a member kicked out; matching cancelled; the battle frame of each battle type; a fight stopped by too little
+// power; a player whose room still runs going back into it at sign-in.
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using Xunit;
