@@ -6,6 +6,7 @@
 //   call <path> <method>   call <method> on the scripts of the object at <path> (what its prefab wires to a button)
 //   type <path> <text>     type <text> into the input field at <path>
 //   wait <seconds>         let the game run that long before reading on
+//   drop                   the server drops the game's connections, as a lost network would
 //   quit                   leave (so does the end of the input)
 // The game's log goes to standard output (warnings and errors to standard error), with the server's.
 // Options: --persistent <folder>  the device's data in <folder>/device, the server's accounts in <folder>/server, kept
@@ -22,6 +23,8 @@ namespace Host
 {
     public static class Program
     {
+        static GameServer.Server server;
+
         public static int Main(string[] args)
         {
             string assets = GameHost.FindAssets();
@@ -35,7 +38,7 @@ namespace Host
                     port = int.Parse(args[i + 1]);
             }
 
-            GameHost.StartServer(port, Path.Combine(persistent, "server"));
+            server = GameHost.StartServer(port, Path.Combine(persistent, "server"));
             GameHost.SetUp(assets, Path.Combine(persistent, "device"));
             GameHost.LoadFirstScene();
 
@@ -90,10 +93,13 @@ namespace Host
                 case "wait":
                     EngineHost.RunFor(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
                     break;
+                case "drop":
+                    server.Drop();
+                    break;
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> | type <path> <text> | wait <seconds> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> | type <path> <text> | wait <seconds> | drop | quit");
                     break;
             }
             return true;

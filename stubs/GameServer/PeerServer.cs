@@ -24,6 +24,8 @@ namespace GameServer
         readonly Dictionary<Commands, Handler> handlers;
         readonly TcpListener listener;
         readonly List<Session> sessions = new List<Session>();
+        // The account of the last connection from each address (IP) that was lost (ended without a goodbye).
+        readonly Dictionary<string, long> lost = new Dictionary<string, long>();
 
         public PeerServer(string name, int peerType, int port, Dictionary<Commands, Handler> handlers)
         {
@@ -54,6 +56,33 @@ namespace GameServer
             {
                 s.Close("stop");
             }
+        }
+
+        // Drops every connection as a lost network would: closed without a goodbye.
+        public void Drop()
+        {
+            List<Session> open;
+            lock (sessions)
+            {
+                open = new List<Session>(sessions);
+                open.FindAll(s => s.AccountId != 0).ForEach(s => lost[s.Address] = s.AccountId);
+            }
+            open.ForEach(s => s.Drop());
+            Log.Write(Name, "dropped {0} connections", open.Count);
+        }
+
+        // The account of the connection that was lost last from this connection's address (0: none); taken only once.
+        public long TakeLost(Session session)
+        {
+            long id;
+            lock (sessions)
+            {
+                if (lost.Remove(session.Address, out id))
+                {
+                    return id;
+                }
+            }
+            return 0;
         }
 
         async Task Accept()
@@ -120,6 +149,10 @@ namespace GameServer
             lock (sessions)
             {
                 sessions.Remove(session);
+                if (reason == "lost" && session.AccountId != 0)
+                {
+                    lost[session.Address] = session.AccountId;
+                }
             }
             Log.Write(Name, "#{0} closed ({1})", session.Id, reason);
         }

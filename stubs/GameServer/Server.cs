@@ -29,6 +29,7 @@ namespace GameServer
             };
             // Each part of the game adds the logic requests it answers.
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
+            new SettingsHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
@@ -45,6 +46,13 @@ namespace GameServer
             server.logic.Start();
             Log.Write("server", "ready");
             return server;
+        }
+
+        // Drops the game's connections (login and logic) as a lost network would; the client connects again.
+        public void Drop()
+        {
+            login.Drop();
+            logic.Drop();
         }
 
         public void Stop()

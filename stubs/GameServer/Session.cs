@@ -24,9 +24,12 @@ namespace GameServer
         readonly PeerServer server;
         readonly object writeLock = new object();
         bool closed;
+        // The reason the server closed the connection with (null: not closed with a goodbye).
+        string closedWith;
 
         public readonly long Id;
         public readonly string Remote;
+        public readonly string Address;
         // The account this connection entered the game with (0: none yet).
         public long AccountId;
 
@@ -38,6 +41,7 @@ namespace GameServer
             stream = client.GetStream();
             Id = System.Threading.Interlocked.Increment(ref nextId);
             Remote = client.Client.RemoteEndPoint.ToString();
+            Address = ((System.Net.IPEndPoint)client.Client.RemoteEndPoint).Address.ToString();
         }
 
         public PeerServer Server
@@ -94,7 +98,7 @@ namespace GameServer
             {
             }
             Shut();
-            server.Closed(this, reason);
+            server.Closed(this, closedWith ?? reason);
         }
 
         // Sends one message: the protobuf bytes of message under cmd, stamped with the server's time.
@@ -114,7 +118,14 @@ namespace GameServer
         // Closes the connection with a reason the client reports ("repeat": another login of the same account).
         public void Close(string reason)
         {
+            closedWith = reason;
             WriteFrame(BYE, Encoding.UTF8.GetBytes(reason), null);
+            Shut();
+        }
+
+        // Closes the connection without a goodbye, as a lost network does.
+        public void Drop()
+        {
             Shut();
         }
 

@@ -18,7 +18,10 @@ namespace GameServer
         public string TablesFile;
         // The resource version the check endpoint announces; the client downloads when it is above its own.
         public string ResVersion = "0";
-        public List<string> Langs = new List<string> { "en" };
+        // The lowest client version (its `ver`) the check endpoint lets go on; an older one is told to update from the
+        // store. None: every version goes on.
+        public string MinVersion;
+        public List<string> Langs = new List<string> { "en", "fr" };
         public string ServerId = "1";
         public string ServerName = "stand-in";
         // The country the address lookups on the HTTP port answer.
@@ -34,9 +37,9 @@ namespace GameServer
 
         public const string Usage =
             "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--data FOLDER] [--tables data.json] [--resversion N]\n" +
-            "                  [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
+            "                  [--minversion X.Y.Z] [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
             "                  [--others name,name,...]\n" +
-            "  defaults: --http 7100 --login 7101 --logic 7102, state in memory, --resversion 0, --langs en,\n" +
+            "  defaults: --http 7100 --login 7101 --logic 7102, state in memory, --resversion 0, no --minversion, --langs en,fr,\n" +
             "            the repository's data.json, --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --equips 1001,2001,3001,\n" +
             "            no other players";
 
@@ -63,6 +66,7 @@ namespace GameServer
                     case "--data": s.DataFolder = Path.GetFullPath(value); break;
                     case "--tables": s.TablesFile = Path.GetFullPath(value); break;
                     case "--resversion": s.ResVersion = long.Parse(value).ToString(); break;
+                    case "--minversion": s.MinVersion = Version.Parse(value).ToString(); break;
                     case "--langs": s.Langs = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     case "--country": s.Country = value.ToUpperInvariant(); break;
                     case "--crystal": s.StartCrystal = long.Parse(value); break;
