@@ -16,6 +16,7 @@ public class YDSDKAndroidGameObject : BaseSDKGameObject {
 
     private SFCallback<bool, SocialFriendUserData, SocialFriendUserData[]> friendRequestCallback;
     private SFCallback<bool> sharecallback;
+    private SDKCallback<string> registerCallback;
     private bool isShowMenu;
     private AndroidJavaClass gmActiveJavaClass = new AndroidJavaClass(unityPlayerName);
     private string inventoryJsStr = string.Empty;
@@ -55,6 +56,21 @@ public class YDSDKAndroidGameObject : BaseSDKGameObject {
     {
         AndroidJavaObject activity = gmActiveJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
         activity.Call("loginRequest");
+    }
+
+    public override void sdkRegister(string name, string pw, string email, SDKCallback<string> callback)
+    {
+        registerCallback = callback;
+        AndroidJavaObject activity = gmActiveJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        activity.Call("ydRegister", name, pw, email);
+    }
+
+    // The SDK's answer to ydRegister: no tips when the account was made, else the SDK's message.
+    public void sdkRegisterRespond(string respondJs)
+    {
+        HJRegisterJson respond = JsonUtility.FromJson<HJRegisterJson>(respondJs);
+        if (registerCallback != null)
+            registerCallback(respond.status_code == "0" ? string.Empty : respond.status_message);
     }
 
     public override void onRequestOrderId(string requestJson)
@@ -112,7 +128,7 @@ public class YDSDKAndroidGameObject : BaseSDKGameObject {
     public override void LoginRequest(string ext)
     {
         AndroidJavaObject activity = gmActiveJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-        activity.Call("loginRequest");
+        activity.Call("loginRequest", ext);
     }
 
     public void sdkLog(string msg)

@@ -44,6 +44,8 @@ namespace Host
             readonly Telephony telephony;
             string target = "YDSDKGameObject";
             string lang = "en";
+            // The account the SDK keeps signed in (SDKLoginData), none: a guest.
+            string account;
 
             public Activity(string simCountry)
             {
@@ -67,16 +69,39 @@ namespace Host
                 Reply("onInitResult", Channel);
             }
 
-            // The SDK's sign-in: a guest, who has no channel account or token, so the game signs in with its own guest account.
+            // The SDK's sign-in: the account the game gives (ext, SDKLoginData), which the game server checks, and which
+            // the SDK then keeps; with none given, the account it keeps, or a guest, who has no channel account or token,
+            // so the game signs in with its own guest account.
+            public void loginRequest(string ext)
+            {
+                if (!string.IsNullOrEmpty(ext))
+                    account = ext;
+                Log(account == null ? "sign in as a guest" : "sign in " + account);
+                Reply("onLoginResult", account ?? JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+            }
+
+            // The quick game: a guest; the SDK no longer keeps an account.
             public void loginRequest()
             {
-                Log("sign in as a guest");
-                Reply("onLoginResult", JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+                account = null;
+                loginRequest("");
             }
 
             public void ydSwitchUser()
             {
-                loginRequest();
+                loginRequest("");
+            }
+
+            // The SDK's register: it takes a name and a password (and an e-mail address, if given, that has an @); the
+            // account is made when the game signs in with it.
+            public void ydRegister(string name, string pw, string email)
+            {
+                string message = string.IsNullOrEmpty(name) || string.IsNullOrEmpty(pw) ? "Enter a name and a password."
+                    : !string.IsNullOrEmpty(email) && !email.Contains("@") ? "The e-mail address is not valid." : null;
+                Log("register " + name + ": " + (message ?? "ok"));
+                if (message == null)
+                    account = JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = name, loginToken = pw, ptName = Channel, loginPtName = Channel, email = email });
+                Reply("sdkRegisterRespond", "{\"status_code\":\"" + (message == null ? "0" : "1") + "\",\"status_message\":\"" + (message ?? "") + "\",\"user_id\":\"" + name + "\"}");
             }
 
             public void requestExternalStorage()

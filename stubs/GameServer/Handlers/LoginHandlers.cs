@@ -1,12 +1,19 @@
 // Stand-in for the game server: the login flow. LOGIN on the login server (a guest account is made on the first login,
-// with an empty name, and found again by its name and password), then ENTER_GAME on the logic server with the token
-// the login gave.
+// with an empty name, and found again by its name and password; an account of the SDK, registered with a name, a
+// password and an e-mail address, is signed in with the name and password the SDK hands on), then ENTER_GAME on the
+// logic server with the token the login gave.
 using System;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
 {
+    public partial class Account
+    {
+        // The e-mail address an account of the SDK was registered with.
+        public string email = "";
+    }
+
     public class LoginHandlers
     {
         readonly GameState state;
@@ -23,15 +30,33 @@ namespace GameServer
         {
             LoginRequest request = Messages.Read<LoginRequest>(payload);
             LoginRequest.Params p = request.@params ?? new LoginRequest.Params();
-            Log.Write(session.Server.Name, "#{0} login username='{1}' loginpt='{2}' accountid='{3}' gv={4} ptfrom={5}",
-                      session.Id, p.username, p.loginpt, p.accountid, p.gv, p.ptfrom);
+            Log.Write(session.Server.Name, "#{0} login username='{1}' loginpt='{2}' accountid='{3}' email='{4}' gv={5} ptfrom={6}",
+                      session.Id, p.username, p.loginpt, p.accountid, p.email, p.gv, p.ptfrom);
 
             LoginResponse response = new LoginResponse();
             int code = state.Change(() =>
             {
                 Account account;
                 bool created = false;
-                if (string.IsNullOrEmpty(p.username))
+                if (!string.IsNullOrEmpty(p.accesstoken))
+                {
+                    // The SDK's account: accountid is its name, accesstoken its password. A name no account has yet
+                    // is registered when the sign-in brings an e-mail address (the SDK's register hands one on).
+                    account = state.FindByName(p.accountid);
+                    if (account == null && !string.IsNullOrEmpty(p.accountid) && !string.IsNullOrEmpty(p.email))
+                    {
+                        account = state.CreateGuest(p.accesstoken, settings);
+                        account.name = p.accountid;
+                        account.loginpt = p.loginpt ?? string.Empty;
+                        account.email = p.email;
+                        created = true;
+                    }
+                    else if (account == null || string.IsNullOrEmpty(account.loginpt) || account.passwd != p.accesstoken)
+                    {
+                        return Messages.VERIFY_FAILED;
+                    }
+                }
+                else if (string.IsNullOrEmpty(p.username))
                 {
                     if (string.IsNullOrEmpty(p.passwd))
                     {

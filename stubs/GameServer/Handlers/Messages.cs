@@ -11,6 +11,7 @@ namespace GameServer
         // Response codes the client knows (ProConfig.SUCCEED_STATUS; LoginCaster: 3 = channel verify failed).
         public const int OK = 1;
         public const int FAILED = 2;
+        public const int VERIFY_FAILED = 3;
 
         public static T Read<T>(byte[] payload)
         {
