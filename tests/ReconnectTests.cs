@@ -1,6 +1,10 @@
 // Reconnecting (job 2) through the game's own code: the logic connection dropped by the stand-in server as a lost
 // network would, the game's reconnect (RECONNECTUSERDATA) and the garage going on; a connection the server closes for
-// good shows the game's lost-connection window.
+// good shows the game's lost-connection window; a sign-in of the same account elsewhere stops the game's net.
+using System;
+using System.Buffers.Binary;
+using System.IO;
+using System.Net.Sockets;
 using com.yd.server.app.crazytank.protocol;
 using Host;
 using Xunit;
@@ -15,7 +19,7 @@ public class ReconnectTests
             User before = Player.instance.user;
             game.Server.Drop();
             Assert.True(game.RunUntil(() => Player.instance.user != before && GameNet.instance.isLogicServerConnect()), game.Screen());
-            game.Run(1f);
+            game.Run(3f);
             string screen = game.Screen();
             Assert.True(GameStart.GarageOpen(), screen);
             Assert.Contains("UserNameLabel \"guest10001\"", screen);
@@ -23,10 +27,61 @@ public class ReconnectTests
             Assert.Contains("DollorLabel \"6543\"", screen);
             Assert.DoesNotContain("The connection to the server was lost.", screen);
 
-            // A server that goes away closes the connection for good: the game says so, and its button restarts it.
+            // A server that goes away closes the connection for good: the game says so.
+            UIManager.UIMCloseWindow("InformWindow", false);
             game.Server.Stop();
             game.Server = GameHost.StartServer(game.Port, null);
             Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"The connection to the server was lost.\"")), game.Screen());
         }
+    }
+
+    [Fact]
+    public void ASignInOfTheSameAccountElsewhereStopsTheGamesNetWithItsMessage()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Run(3f);
+            UIManager.UIMCloseWindow("InformWindow", false);
+            LoginRequest login = new LoginRequest { requestBase = new RequestBase { act = Commands.LOGIN }, @params = new LoginRequest.Params() };
+            login.@params.username = LoginCaster.localLoginInfo.userName;
+            login.@params.passwd = LoginCaster.localLoginInfo.passwd;
+            EnterGameRequest enter = new EnterGameRequest { requestBase = new RequestBase { act = Commands.ENTER_GAME }, @params = new EnterGameRequest.Params() };
+            enter.@params.token = Ask<LoginResponse>(game.Port + 1, Commands.LOGIN, login).data.token;
+            Assert.Equal(1, Ask<EnterGameResponse>(game.Port + 2, Commands.ENTER_GAME, enter).responseBase.code);
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"Your account signed in on another device.\"")), game.Screen());
+            Assert.False(GameNet.instance.isLogicServerConnect());
+        }
+    }
+
+    // One request of another device and its answer, over the stand-in's framing (stubs/client/client.c).
+    static T Ask<T>(int port, Commands cmd, object request)
+    {
+        using (TcpClient client = new TcpClient("127.0.0.1", port))
+        {
+            NetworkStream stream = client.GetStream();
+            Frame(stream);
+            MemoryStream ms = new MemoryStream();
+            new ProtocolSerializer().Serialize(ms, request);
+            byte[] frame = new byte[25 + ms.Length];
+            BinaryPrimitives.WriteInt32BigEndian(frame, 21 + (int)ms.Length);
+            frame[4] = 2;
+            BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(5), (int)cmd);
+            ms.ToArray().CopyTo(frame, 25);
+            stream.Write(frame);
+            byte[] body;
+            while ((body = Frame(stream))[0] != 2)
+            {
+            }
+            return GameServer.Messages.Read<T>(body[21..]);
+        }
+    }
+
+    static byte[] Frame(NetworkStream stream)
+    {
+        byte[] head = new byte[4];
+        stream.ReadExactly(head);
+        byte[] body = new byte[BinaryPrimitives.ReadInt32BigEndian(head)];
+        stream.ReadExactly(body);
+        return body;
     }
 }
