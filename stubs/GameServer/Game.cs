@@ -9,6 +9,7 @@ namespace GameServer
         public readonly GameState State;
         public readonly Settings Settings;
         public readonly Tables Tables;
+        public readonly Operator Operator;
         public PeerServer Logic;
 
         public Game(GameState state, Settings settings, Tables tables)
@@ -16,6 +17,7 @@ namespace GameServer
             State = state;
             Settings = settings;
             Tables = tables;
+            Operator = new Operator(state);
         }
 
         // Sends a message to each logic connection of the account; false when it is not signed in.
@@ -28,6 +30,15 @@ namespace GameServer
                 sent = true;
             }
             return sent;
+        }
+
+        // Sends a message to every logic connection that entered the game.
+        public void PushAll(Commands cmd, object message)
+        {
+            foreach (Session session in Logic.Entered())
+            {
+                session.Send(cmd, message);
+            }
         }
     }
 }
