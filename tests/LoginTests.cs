@@ -12,18 +12,11 @@ public class LoginTests
         Assert.True(game.RunUntil(() => GameObject.Find(Login) != null), game.Screen());
     }
 
-    // Types text into the field in place of what it held.
-    static void Retype(GameStart game, string field, string text)
-    {
-        GameObject.Find(Login + "/" + field).GetComponent<UnityEngine.UI.InputField>().text = "";
-        game.Type(Login + "/" + field, text);
-    }
-
     static void SignIn(GameStart game, string name, string password)
     {
         UIManager.UIMCloseWindow("InformWindow", false);
-        Retype(game, "loginUserObj", name);
-        Retype(game, "loginPwdObj", password);
+        game.Type(Login + "/loginUserObj", name);
+        game.Type(Login + "/loginPwdObj", password);
         game.Call(Login, "LoginBtn", 0f);
     }
 
@@ -40,7 +33,7 @@ public class LoginTests
             game.Call(Login, "ConfirmRegister", 0f);
             Assert.Contains("InformText \"The two passwords differ.\"", game.Screen());
             UIManager.UIMCloseWindow("InformWindow", false);
-            Retype(game, "registerConfirmPwdObj", "secret1");
+            game.Type(Login + "/registerConfirmPwdObj", "secret1");
             game.Call(Login, "ConfirmRegister", 0f);
             Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
             game.Run(1f);

@@ -1,4 +1,5 @@
-// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in; it pays for nothing.
+// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in, or the account it keeps (registered or signed in through it); it pays for nothing.
+using System.IO;
 using UnityEngine;
 
 namespace Host
@@ -44,8 +45,23 @@ namespace Host
             readonly Telephony telephony;
             string target = "YDSDKGameObject";
             string lang = "en";
-            // The account the SDK keeps signed in (SDKLoginData), none: a guest.
-            string account;
+            // The account the SDK keeps signed in (SDKLoginData), in its own file on the device; none: a guest.
+            static string AccountFile
+            {
+                get { return Path.Combine(Application.persistentDataPath, "sdk_account.json"); }
+            }
+
+            static string KeptAccount
+            {
+                get { return File.Exists(AccountFile) ? File.ReadAllText(AccountFile) : null; }
+                set
+                {
+                    if (value == null)
+                        File.Delete(AccountFile);
+                    else
+                        File.WriteAllText(AccountFile, value);
+                }
+            }
 
             public Activity(string simCountry)
             {
@@ -75,15 +91,15 @@ namespace Host
             public void loginRequest(string ext)
             {
                 if (!string.IsNullOrEmpty(ext))
-                    account = ext;
-                Log(account == null ? "sign in as a guest" : "sign in " + account);
-                Reply("onLoginResult", account ?? JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+                    KeptAccount = ext;
+                Log(KeptAccount == null ? "sign in as a guest" : "sign in " + KeptAccount);
+                Reply("onLoginResult", KeptAccount ?? JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
             }
 
             // The quick game: a guest; the SDK no longer keeps an account.
             public void loginRequest()
             {
-                account = null;
+                KeptAccount = null;
                 loginRequest("");
             }
 
@@ -100,7 +116,7 @@ namespace Host
                     : !string.IsNullOrEmpty(email) && !email.Contains("@") ? "The e-mail address is not valid." : null;
                 Log("register " + name + ": " + (message ?? "ok"));
                 if (message == null)
-                    account = JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = name, loginToken = pw, ptName = Channel, loginPtName = Channel, email = email });
+                    KeptAccount = JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = name, loginToken = pw, ptName = Channel, loginPtName = Channel, email = email });
                 Reply("sdkRegisterRespond", "{\"status_code\":\"" + (message == null ? "0" : "1") + "\",\"status_message\":\"" + (message ?? "") + "\",\"user_id\":\"" + name + "\"}");
             }
 
