@@ -1,5 +1,6 @@
 // Stand-in for the game server: what every request handler works with: the state, the settings, the data tables, and
 // the logic server's connections, through which a message is pushed to a signed-in account.
+using System;
 using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
@@ -10,12 +11,22 @@ namespace GameServer
         public readonly Settings Settings;
         public readonly Tables Tables;
         public PeerServer Logic;
+        // What each part adds to the login data of an account entering the game (LoginHandlers.EnterGame).
+        public event Action<Account, EnterGameResponse.Data> Entering;
 
         public Game(GameState state, Settings settings, Tables tables)
         {
             State = state;
             Settings = settings;
             Tables = tables;
+        }
+
+        public void Enter(Account account, EnterGameResponse.Data data)
+        {
+            if (Entering != null)
+            {
+                Entering(account, data);
+            }
         }
 
         // Sends a message to each logic connection of the account; false when it is not signed in.

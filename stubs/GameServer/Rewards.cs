@@ -1,7 +1,7 @@
 // Stand-in for the game server: granting rewards. A row of the `reward` table names `rewardbase` rows (its
 // "rewardbase" field, a JSON list of ids); each of those is a list of grants {type, count, percent, star, life}, each
 // given with its percent's chance. A type is a currency of the user record (crystal, dollar, medal, chestkey, power,
-// exp, termscore), or an item or equip number of the `item` and `equip` tables.
+// exp, termscore), or an item, equip or chest number of the `item`, `equip` and `chest` tables (an equip or a chest: one).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -67,6 +67,10 @@ namespace GameServer
                     else if (game.Tables.TryRow("equip", type, out row))
                     {
                         change.equip.Add(LoginHandlers.Equip(AddEquip(account, type, star)));
+                    }
+                    else if (game.Tables.TryRow("chest", type, out row))
+                    {
+                        change.chest.Add(ChestHandlers.Add(account, type));
                     }
                     else
                     {

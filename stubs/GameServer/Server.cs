@@ -15,7 +15,7 @@ namespace GameServer
         Server(Settings settings)
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
-            LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            LoginHandlers loginHandlers = new LoginHandlers(game);
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
 
@@ -28,6 +28,7 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new ActiveHandlers(game).Register(logicTable); new QuestHandlers(game).Register(logicTable); new ChestHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);

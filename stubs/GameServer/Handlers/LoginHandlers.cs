@@ -9,13 +9,15 @@ namespace GameServer
 {
     public class LoginHandlers
     {
+        readonly Game game;
         readonly GameState state;
         readonly Settings settings;
 
-        public LoginHandlers(GameState state, Settings settings)
+        public LoginHandlers(Game game)
         {
-            this.state = state;
-            this.settings = settings;
+            this.game = game;
+            state = game.State;
+            settings = game.Settings;
         }
 
         // LOGIN -> ACS_LOGIN: the token and the logic server's address.
@@ -78,6 +80,7 @@ namespace GameServer
                 if (found != null)
                 {
                     response.data = EnterGameData(found);
+                    game.Enter(found, response.data);
                 }
                 return found;
             });
@@ -179,7 +182,7 @@ namespace GameServer
         }
 
         // A term (season) ends at the next Monday 00:00 UTC; in seconds, as the client reads it.
-        static int TermEnd()
+        public static int TermEnd()
         {
             DateTime today = DateTime.UtcNow.Date;
             int days = ((int)DayOfWeek.Monday - (int)today.DayOfWeek + 7) % 7;
