@@ -14,6 +14,7 @@
 // another player (once) and the season rewards of the `score` table ("scorereward" {type: count}).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using com.yd.server.app.crazytank.protocol;
 
@@ -144,6 +145,22 @@ namespace GameServer
             return percent;
         }
 
+        // Counts what the account spent (a currency type) in the "cost" actives that run now and count it; puts their
+        // records in the change. For the servers of purchases; callers hold the state lock.
+        public static void Spend(Game game, Account account, string type, int count, ChangeData change)
+        {
+            foreach (ClientActive cfg in Running(game))
+            {
+                JsonElement row;
+                if (game.Tables.TryRow("active", cfg.id, out row) && Tables.Text(row, "type") == "cost"
+                    && Tables.Json(row, "extr").GetProperty("cost").EnumerateArray().Any(need => need.TryGetProperty(type, out _)))
+                {
+                    State(account, cfg.id).rewardnum += count;
+                    change.active.Add(Record(game, account, cfg.id));
+                }
+            }
+        }
+
         static ActiveState State(Account account, string activeno)
         {
             ActiveState state;
@@ -230,7 +247,7 @@ namespace GameServer
                     break;
                 case "goldfactory":
                     active.rewardnum = state.daysLeft;
-                    active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "reward", Tables.Json(row, "extr") } });
+                    active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "reward", Tables.Json(row, "extr") }, { "day", state.rewardnum } });
                     break;
                 case "dayonline":
                     if (state.onlineDay != Quests.Today())
@@ -243,7 +260,24 @@ namespace GameServer
                     active.extra = state.online.ToString();
                     break;
                 default:
-                    if (state.taken.Count > 0)
+                    string type = row.ValueKind == JsonValueKind.Object ? Tables.Text(row, "type") : "";
+                    if (type == "card")
+                    {
+                        active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "days", state.daysLeft } });
+                    }
+                    else if (type == "cost")
+                    {
+                        Dictionary<string, int> spent = new Dictionary<string, int>();
+                        foreach (JsonElement need in Tables.Json(row, "extr").GetProperty("cost").EnumerateArray())
+                        {
+                            foreach (JsonProperty cost in need.EnumerateObject())
+                            {
+                                spent[cost.Name] = state.rewardnum;
+                            }
+                        }
+                        active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "cost", spent }, { "rewards", state.taken.ConvertAll(int.Parse) } });
+                    }
+                    else if (state.taken.Count > 0)
                     {
                         active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "taken", state.taken } });
                     }
