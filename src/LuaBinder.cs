@@ -103,6 +103,7 @@ public static class LuaBinder
 		System_Collections_Generic_Dictionary_string_stringWrap.Register(L);
 		System_Collections_Generic_List_com_yd_server_app_crazytank_protocol_ClientActiveWrap.Register(L);
 		System_Collections_Generic_List_com_yd_server_app_crazytank_protocol_ActiveWrap.Register(L);
+		System_Collections_Generic_List_com_yd_server_app_crazytank_protocol_ChestWrap.Register(L);
 		// These three EndModule calls close Generic, Collections and System, in that order, and
 		// return to the global table.
 		L.EndModule();

@@ -68,7 +68,7 @@ public class SignInMixWindow : Window {
 		ResourceManager.Instance ().GetSignleAsset(HelperUtils.hlpGetResourcesPath("Prefab/UI/Panel/SignInDayPart",null),(arg1, arg2) => {
 			gameobjmap["signinday"] = arg2 as GameObject;});
 		//界面弹出时默认选中传入的活动
-		curActivetip = (string)windowParams["activeid"];
+		curActivetip = windowParams != null ? (string)windowParams["activeid"] : null;
 
 		ChangeTap("reward");
 	}
