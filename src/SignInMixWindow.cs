@@ -312,9 +312,8 @@ public class SignInMixWindow : Window {
 
 	public void ReturnBtn(){
 		HelperUtils.playUISound("ui_close_window");
-		// Closing only happens when the top window is named "SignInBigWindow". A null top window
-		// would throw here.
-		if(UIManager.UIMGetCurrentTopUI(true).name == "SignInBigWindow")
+		// Closing only happens when this window is on top. A null top window would throw here.
+		if(UIManager.UIMGetCurrentTopUI(true).name == windowName)
 			UIManager.UIMCloseWindow(windowName);
 	}
 }

@@ -244,7 +244,8 @@ namespace com.yd.server.app.crazytank.protocol
         [ProtoContract]
         public class Data
         {
-            [ProtoMember(1)] public int time;
+            // When the daily quests end, in seconds; QuestCaster multiplies it by 1000 into a long.
+            [ProtoMember(1)] public long time;
         }
     }
 
