@@ -18,8 +18,9 @@ public static class GameLogicProtocolResponse
 		{
 			if (serverData.responseBase.change != null)
 			{
-				NetResponseBase.nrbResponseBaseChange(serverData.responseBase.change);
+				// The reward window compares the change with what the player has, so it comes first.
 				NetResponseBase.nrbGetItems(serverData.responseBase.change);
+				NetResponseBase.nrbResponseBaseChange(serverData.responseBase.change);
 			}
 		}
 		else

@@ -62,6 +62,14 @@ namespace GameServer
         public ActiveHandlers(Game game)
         {
             this.game = game;
+            // The serializer builds a message type's code when it first meets one: build the login data's now, with
+            // an active, an activity, a chest and the quests in it, so that the first login is answered as fast.
+            EnterGameResponse.Data data = new EnterGameResponse.Data();
+            data.active.Add(new Active());
+            data.activecfgs.Add(new ClientActive());
+            data.chest.Add(new Chest());
+            data.quest = new Quest();
+            new ProtocolSerializer().Serialize(new System.IO.MemoryStream(), new EnterGameResponse { data = data });
         }
 
         public void Register(Dictionary<Commands, Handler> logic)
