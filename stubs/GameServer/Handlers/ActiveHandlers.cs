@@ -62,13 +62,11 @@ namespace GameServer
         public ActiveHandlers(Game game)
         {
             this.game = game;
-            // The serializer builds a message type's code when it first meets one: build the login data's now, with
-            // an active, an activity, a chest and the quests in it, so that the first login is answered as fast.
+            // The serializers build their code for a type when they first meet it: make and send the login data of a
+            // blank account now (with a chest in it), so that the first login is answered as fast as the next ones.
             EnterGameResponse.Data data = new EnterGameResponse.Data();
-            data.active.Add(new Active());
-            data.activecfgs.Add(new ClientActive());
+            Enter(game, new Account(), data);
             data.chest.Add(new Chest());
-            data.quest = new Quest();
             new ProtocolSerializer().Serialize(new System.IO.MemoryStream(), new EnterGameResponse { data = data });
         }
 

@@ -59,7 +59,7 @@ namespace UnityEngine
         public static string PersistentDataPath
         {
             get { return s_Persistent ?? Path.Combine(Path.GetTempPath(), "unity-standin", "persistent"); }
-            set { s_Persistent = value; }
+            set { s_Persistent = value; PlayerPrefs.Forget(); }
         }
 
         // True keeps Debug output on after the game sets Debug.logger.logEnabled = false.

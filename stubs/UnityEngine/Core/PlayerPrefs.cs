@@ -123,6 +123,15 @@ namespace UnityEngine
             s_Dirty = false;
         }
 
+        // A new device (EngineHost.PersistentDataPath set): its prefs are read from its own folder, even where an
+        // earlier device had the same one.
+        internal static void Forget()
+        {
+            s_Values = null;
+            s_File = null;
+            s_Dirty = false;
+        }
+
         internal static void SaveIfChanged()
         {
             if (s_Dirty)

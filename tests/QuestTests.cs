@@ -1,0 +1,36 @@
+// Quests: from the garage's quest window, their progress from what the player did, their rewards and "go" links.
+using UnityEngine;
+using Xunit;
+
+public class QuestTests
+{
+    const string Quests = "UIRoot/Canvas/WT_WINDOW/QuestMaxWindow/QuestList/QuestItem(Clone)/";
+
+    [Fact]
+    public void AFinishedQuestsRewardIsTakenOnceAndAQuestsGoLinkOpensItsWindow()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");
+            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenQuestWindow");
+            string screen = game.Screen();
+            Assert.Contains("QuestName \"Sign in today\"", screen);
+            Assert.Contains("QuestSliderCount \"0/5\"", screen);
+
+            game.Click(Quests + "FinishBtn");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Contains("itemNameCount \"x200\"", game.Screen());
+            game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");
+            Assert.Contains("HasGetBtn \"Claimed\"", game.Screen());
+            Player.instance.questHandle.qstGetQuestRewardRequest("q_daily_sign");
+            game.Run(2f);
+            Assert.Equal(1200, Player.instance.eccHandle.eccGetValue("dollar"));
+
+            game.Click(Quests + "QuestSliderObj/Doingbtn");
+            Assert.Null(GameStart.Window("QuestMaxWindow"));
+            Assert.NotNull(GameStart.Window("ModMaxWindow"));
+        }
+    }
+}

@@ -1,0 +1,131 @@
+// Sign-in and welfare, activities, the chest: from the garage, through the game's windows, Lua parts and the server.
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+public class WelfareTests
+{
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel/";
+    const string Reward = "UIRoot/Canvas/WT_TIP/GetItemWindow";
+
+    static void TakeReward(GameStart game)
+    {
+        Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+        game.Call(Reward, "MakeSure");
+    }
+
+    [Fact]
+    public void TheDaysSignInOnGarageEntryGivesItsRewardOnce()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            int keys = DateTime.UtcNow.Day % 7 == 0 ? 2 : 1;
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            string screen = game.Screen();
+            Assert.Contains("Days signed this month: 1", screen);
+            Assert.Contains("itemNameCount \"x" + keys + "\"", screen);
+            game.Call(Reward, "MakeSure");
+
+            game.Click("UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignPart(Clone)/SignInBtn", 2f);
+            Player.instance.activeHandle.actSignRequest(0);
+            game.Run(2f);
+            Assert.Null(GameStart.Window("GetItemWindow"));
+            Assert.Equal(keys, Player.instance.user.chestkey);
+            Assert.Equal(1, Player.instance.activeHandle.HasSignInMonthTotle);
+        }
+    }
+
+    [Fact]
+    public void TheLoginDaysIconOpensItsTabWhoseDayIsClaimedOnce()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            TakeReward(game);
+            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            game.Call(Garage + "luapart/activeicon2", "OnSelectItem");
+            string day = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignInDayPart(Clone)/scroll/days/SignInDayItem(Clone)/signinBtn";
+            Assert.Contains("signinText \"Claim\"", game.Screen());
+            game.Click(day);
+            TakeReward(game);
+            Assert.Equal(1300, Player.instance.eccHandle.eccGetValue("dollar"));
+            Assert.Contains("signinText \"Claimed\"", game.Screen());
+            game.Click(day, 2f);
+            Assert.Null(GameStart.Window("GetItemWindow"));
+            Assert.Equal(1300, Player.instance.eccHandle.eccGetValue("dollar"));
+        }
+    }
+
+    [Fact]
+    public void AnActivitysCommonRewardIsTakenOnceAndItsChestOpensInTimeOrWithAKey()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            TakeReward(game);
+            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            Assert.Contains("name \"Level Gifts: claim\"", game.Screen());
+            game.Call(Garage + "luapart/activeicon3", "OnSelectItem");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Contains("itemNameCount \"x20\"", game.Screen());
+            game.Call(Reward, "MakeSure");
+            Assert.Contains("name \"Level Gifts\"", game.Screen());
+            game.Call(Garage + "luapart/activeicon3", "OnSelectItem", 2f);
+            Assert.Equal(120, Player.instance.eccHandle.eccGetValue("crystal"));
+
+            Assert.Contains("chest \"Supply Chest: tap to unlock (01:00)\"", game.Screen());
+            game.Call(Garage + "boxluapart", "OnSelectItem");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("tap to open now with 1 key")), game.Screen());
+            game.Call(Garage + "boxluapart", "OnSelectItem");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Contains("itemNameCount \"x500\"", game.Screen());
+            Assert.Contains("chest \"No chest\"", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void TheMonthSignInCountsItsDaysAndSignsAPastDayForCrystal()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            TakeReward(game);
+            ActiveCaster active = Player.instance.activeHandle;
+            int today = DateTime.UtcNow.Day;
+            Assert.Equal(today, active.SignInMonthToday);
+            Assert.Equal(new[] { today }, active.SignInMonthHasDone);
+            Assert.Equal(3, active.ReSignInMonth);
+            Assert.Equal(100f, ActiveCaster.ActiveLuaWrapper.actGetEquipLvUpDisCount("1001"));
+
+            int past = today > 1 ? today - 1 : today + 1;
+            active.actSignRequest(past);
+            game.RunUntil(() => active.SignInMonthHasDone.Count > 1, 5f);
+            if (today > 1)
+            {
+                Assert.Equal(new[] { today, past }, active.SignInMonthHasDone);
+                Assert.Equal(2, active.ReSignInMonth);
+                Assert.Equal(90, Player.instance.eccHandle.eccGetValue("crystal"));
+            }
+            else
+            {
+                Assert.Equal(new[] { today }, active.SignInMonthHasDone);
+                Assert.Equal(100, Player.instance.eccHandle.eccGetValue("crystal"));
+            }
+        }
+    }
+
+    [Fact]
+    public void ARunningDiscountActivityLowersLevelUpAndSpeedUpCosts()
+    {
+        JsonNode data = JsonNode.Parse(File.ReadAllText(GameServer.Tables.DefaultFile()));
+        data["active"]["discount_lvup"]["start"] = 0;
+        string tables = Path.Combine(Path.GetTempPath(), "i21-discount-data.json");
+        File.WriteAllText(tables, data.ToJsonString());
+        using (GameStart game = GameStart.ToGarage("--tables", tables))
+        {
+            Assert.Equal(80f, ActiveCaster.ActiveLuaWrapper.actGetEquipLvUpDisCount("1001"));
+            Assert.Equal(50f, ActiveCaster.ActiveLuaWrapper.actGetEquipSpeedDisCount("2001"));
+            Assert.Equal(80f, ActiveCaster.ActiveLuaWrapper.actGetDriverLvUpDisCount("d1"));
+            Assert.Equal(50f, ActiveCaster.ActiveLuaWrapper.actGetDriverSpeedDisCount("d1"));
+        }
+    }
+}
