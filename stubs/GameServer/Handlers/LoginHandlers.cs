@@ -80,6 +80,7 @@ namespace GameServer
                 if (found != null)
                 {
                     response.data = EnterGameData(found);
+                    response.data.ulegion = LegionHandlers.Ulegion(state, found);
                     game.Enter(found, response.data);
                 }
                 return found;

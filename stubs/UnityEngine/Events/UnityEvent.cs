@@ -1,9 +1,8 @@
 // Stand-in for the Unity engine: UnityEventBase, UnityEvent and UnityEvent<T0>/<T0,T1>, listener lists called in order,
-// after the persistent calls set in the editor (a prefab file's `.<event> = [@<path>:<Type>.<Method>, ...]`).
+// after the persistent calls a prefab sets (a target object and the name of its method).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine.Events
 {
@@ -12,25 +11,25 @@ namespace UnityEngine.Events
     /// listener added or removed while the event runs takes effect from the next Invoke on.
     /// </summary>
     [Serializable]
-    internal class PersistentCall
-    {
-        public Object m_Target;
-        public string m_MethodName;
-    }
-
-    [Serializable]
     public abstract class UnityEventBase
     {
         private readonly List<Delegate> m_Calls = new List<Delegate>();
-        // Serialized with the event, so a copy of the object calls its own copy of the target.
-        [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        internal void AddPersistentCall(Object target, string methodName)
+        // Set in a prefab; Instantiate carries them over to the copy, with their targets in the copy.
+        [SerializeField]
+        private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
+        internal void AddPersistentCall(Object target, string methodName, string argument)
         {
-            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
+            PersistentCall call = new PersistentCall();
+            call.m_Target = target;
+            call.m_MethodName = methodName;
+            call.m_Argument = argument;
+            m_PersistentCalls.Add(call);
         }
 
-        // Calls each persistent call's method with the event's arguments (a method taking none: without them).
+        // Calls each persistent call's method on its target: with its own argument when it has one (a method of one
+        // int, float, bool or string parameter), else with the event's arguments when it takes them, else with none.
         protected void InvokePersistent(params object[] args)
         {
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
@@ -39,24 +38,34 @@ namespace UnityEngine.Events
                 {
                     continue;
                 }
-                MethodInfo method = null;
-                foreach (MethodInfo m in call.m_Target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+                MethodInfo m;
+                if (call.m_Argument != null)
                 {
-                    int n = m.GetParameters().Length;
-                    if (m.Name == call.m_MethodName && (n == args.Length || (n == 0 && method == null)))
-                    {
-                        method = m;
-                    }
+                    m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && x.GetParameters().Length == 1);
+                    m.Invoke(call.m_Target, new object[] { Convert.ChangeType(call.m_Argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
                 }
-                try
+                else if ((m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && Takes(x, args))) != null)
                 {
-                    method?.Invoke(call.m_Target, method.GetParameters().Length == 0 ? null : args);
+                    m.Invoke(call.m_Target, args);
                 }
-                catch (TargetInvocationException e)
+                else if ((m = call.m_Target.GetType().GetMethod(call.m_MethodName, flags, null, Type.EmptyTypes, null)) != null)
                 {
-                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    m.Invoke(call.m_Target, null);
                 }
             }
+        }
+
+        // Whether the method takes these arguments (a null one fits any parameter that is not a value type).
+        static bool Takes(MethodInfo m, object[] args)
+        {
+            ParameterInfo[] ps = m.GetParameters();
+            if (ps.Length != args.Length)
+                return false;
+            for (int i = 0; i < ps.Length; i++)
+                if (args[i] == null ? ps[i].ParameterType.IsValueType : !ps[i].ParameterType.IsInstanceOfType(args[i]))
+                    return false;
+            return true;
         }
 
         protected void AddCall(Delegate call)
@@ -150,5 +159,14 @@ namespace UnityEngine.Events
                 ((UnityAction<T0, T1>)call)(arg0, arg1);
             }
         }
+    }
+
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object m_Target;
+        public string m_MethodName;
+        // The call's own argument (null: the event's).
+        public string m_Argument;
     }
 }
