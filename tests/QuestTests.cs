@@ -4,7 +4,7 @@ using Xunit;
 
 public class QuestTests
 {
-    const string Quests = "UIRoot/Canvas/WT_WINDOW/QuestMaxWindow/QuestList/QuestItem(Clone)/";
+    const string Quests = "UIRoot/Canvas/WT_WINDOW/QuestMaxWindow/QuestList/QuestItem&0/";
 
     [Fact]
     public void AFinishedQuestsRewardIsTakenOnceAndAQuestsGoLinkOpensItsWindow()
@@ -25,7 +25,8 @@ public class QuestTests
             game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");
             Assert.Contains("HasGetBtn \"Claimed\"", game.Screen());
             Player.instance.questHandle.qstGetQuestRewardRequest("q_daily_sign");
-            game.Run(2f);
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed this quest.\"")), game.Screen());
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             Assert.Equal(1200, Player.instance.eccHandle.eccGetValue("dollar"));
 
             game.Click(Quests + "QuestSliderObj/Doingbtn");

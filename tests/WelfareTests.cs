@@ -30,7 +30,7 @@ public class WelfareTests
 
             game.Click("UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignPart(Clone)/SignInBtn", 2f);
             Player.instance.activeHandle.actSignRequest(0);
-            game.Run(2f);
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already signed in for that day.\"")), game.Screen());
             Assert.Null(GameStart.Window("GetItemWindow"));
             Assert.Equal(keys, Player.instance.user.chestkey);
             Assert.Equal(1, Player.instance.activeHandle.HasSignInMonthTotle);
@@ -45,7 +45,7 @@ public class WelfareTests
             TakeReward(game);
             game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
             game.Call(Garage + "luapart/activeicon2", "OnSelectItem");
-            string day = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignInDayPart(Clone)/scroll/days/SignInDayItem(Clone)/signinBtn";
+            string day = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignInDayPart(Clone)/scroll/days/SignInDayItem&0/signinBtn";
             Assert.Contains("signinText \"Claim\"", game.Screen());
             game.Click(day);
             TakeReward(game);
@@ -126,6 +126,29 @@ public class WelfareTests
             Assert.Equal(50f, ActiveCaster.ActiveLuaWrapper.actGetEquipSpeedDisCount("2001"));
             Assert.Equal(80f, ActiveCaster.ActiveLuaWrapper.actGetDriverLvUpDisCount("d1"));
             Assert.Equal(50f, ActiveCaster.ActiveLuaWrapper.actGetDriverSpeedDisCount("d1"));
+        }
+    }
+
+    [Fact]
+    public void AGiftCodeGivesItsRewardOnceAndAWrongCodeIsRefused()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            TakeReward(game);
+            game.Call(Garage, "Set");
+            game.Call("UIRoot/Canvas/WT_WINDOW/SetMaxWindow", "openGiftExchargeWindow");
+            string code = "UIRoot/Canvas/WT_WINDOW/GiftExchargeWindow/";
+            foreach (string typed in new[] { "welcome", "", "x" })
+            {
+                game.Type(code + "ipf", typed);
+                game.Click(code + "sendBtn");
+                Assert.True(game.RunUntil(() => GameStart.Window("InformWindow") != null), game.Screen());
+                string said = game.Screen();
+                game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+                Assert.Contains(typed == "welcome" ? "The code's reward is yours." : typed == "" ? "You have already used this code." : "This code is not valid.", said);
+            }
+            game.Call(Garage + "luapart/activeicon3", "OnSelectItem");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("DD \"220\"")), game.Screen());
         }
     }
 }
