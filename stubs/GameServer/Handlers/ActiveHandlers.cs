@@ -43,8 +43,7 @@ namespace GameServer
         public List<string> taken = new List<string>();
         // Month sign-in: the days signed later this month.
         public int resigned;
-        // Day online: the seconds online today, counted when the account enters; the day they are of.
-        public int online;
+        // Day online: the day the spins taken (rewardnum) are of.
         public int onlineDay = -1;
         // A card or the gold factory: days left from a purchase.
         public int daysLeft;
@@ -123,7 +122,6 @@ namespace GameServer
         // The login data's actives, activity list, quests and chests.
         static Account Enter(Game game, Account account, EnterGameResponse.Data data)
         {
-            State(account, "dayonline").online = 0;
             data.activecfgs.AddRange(Running(game));
             data.active.AddRange(All(game, account));
             data.chest.AddRange(ChestHandlers.Chests(account));
@@ -220,6 +218,12 @@ namespace GameServer
             return list;
         }
 
+        // The seconds the account is online today (since its login, or since the day began).
+        static long Online(Account account)
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds() - Math.Max(account.lastlogin, Quests.Today() * 86400L);
+        }
+
         // The account's Active record of an active.
         public static Active Record(Game game, Account account, string activeno)
         {
@@ -260,10 +264,10 @@ namespace GameServer
                     {
                         state.onlineDay = Quests.Today();
                         state.rewardnum = 0;
-                        state.online = 0;
                     }
+                    active.rewardnum = state.rewardnum;
                     active.optioninfo = Tables.Text(row, "reward");
-                    active.extra = state.online.ToString();
+                    active.extra = Online(account).ToString();
                     break;
                 default:
                     string type = row.ValueKind == JsonValueKind.Object ? Tables.Text(row, "type") : "";
@@ -458,7 +462,6 @@ namespace GameServer
                 JsonElement row, grants, baseId;
                 Record(game, account, "dayonline");
                 ActiveState state = State(account, "dayonline");
-                state.online = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - Math.Max(account.lastlogin, Quests.Today() * 86400L));
                 if (!game.Tables.TryRow("active", "dayonline", out row))
                 {
                     return NOT_NOW;
@@ -473,7 +476,7 @@ namespace GameServer
                 {
                     return TAKEN;
                 }
-                if (state.online < times[state.rewardnum] || !game.Tables.TryRow("reward", Tables.Text(row, "reward"), out row)
+                if (Online(account) < times[state.rewardnum] || !game.Tables.TryRow("reward", Tables.Text(row, "reward"), out row)
                     || (baseId = Tables.Json(row, "rewardbase")).ValueKind != JsonValueKind.Array
                     || !game.Tables.TryRow("rewardbase", baseId[0].GetString(), out grants))
                 {
