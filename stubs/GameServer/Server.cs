@@ -29,6 +29,7 @@ namespace GameServer
             };
             // Each part of the game adds the logic requests it answers.
             new ActiveHandlers(game).Register(logicTable); new QuestHandlers(game).Register(logicTable); new ChestHandlers(game).Register(logicTable);
+            new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
