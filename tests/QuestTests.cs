@@ -9,7 +9,7 @@ public class QuestTests
     [Fact]
     public void AFinishedQuestsRewardIsTakenOnceAndAQuestsGoLinkOpensItsWindow()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = WelfareTests.Start())
         {
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");

@@ -10,6 +10,38 @@ public class WelfareTests
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel/";
     const string Reward = "UIRoot/Canvas/WT_TIP/GetItemWindow";
 
+    // A new player in the garage with the sign-in window open: it opens at garage entry, or, when the entry shows the
+    // server's welcome notice instead, from the garage's sign-in button once that is closed.
+    internal static GameStart Start(params string[] serverArgs)
+    {
+        GameStart game = GameStart.ToGarage(serverArgs);
+        game.RunUntil(() => GameStart.Window("SignInMixWindow") != null || GameStart.Window("ShowSysNoticeContent") != null);
+        if (GameStart.Window("ShowSysNoticeContent") != null)
+        {
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent", "CloseWindow");
+            game.Call(Garage, "OpenSigninBigWindow");
+        }
+        Assert.True(game.RunUntil(() => GameStart.Window("SignInMixWindow") != null), game.Screen());
+        return game;
+    }
+
+    // The data tables less something (a JSON path of keys), for the server of one test.
+    static string TablesWithout(string table, string row, string field = null, object value = null)
+    {
+        JsonNode data = JsonNode.Parse(File.ReadAllText(GameServer.Tables.DefaultFile()));
+        if (field == null)
+        {
+            data[table].AsObject().Remove(row);
+        }
+        else
+        {
+            data[table][row][field] = JsonValue.Create(value);
+        }
+        string tables = Path.Combine(Path.GetTempPath(), "i21-" + table + "-" + row + ".json");
+        File.WriteAllText(tables, data.ToJsonString());
+        return tables;
+    }
+
     static void TakeReward(GameStart game)
     {
         Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
@@ -19,7 +51,7 @@ public class WelfareTests
     [Fact]
     public void TheDaysSignInOnGarageEntryGivesItsRewardOnce()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = GameStart.ToGarage("--tables", TablesWithout("notice", "1")))
         {
             int keys = DateTime.UtcNow.Day % 7 == 0 ? 2 : 1;
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
@@ -40,7 +72,7 @@ public class WelfareTests
     [Fact]
     public void TheLoginDaysIconOpensItsTabWhoseDayIsClaimedOnce()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             TakeReward(game);
             game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
@@ -60,7 +92,7 @@ public class WelfareTests
     [Fact]
     public void AnActivitysCommonRewardIsTakenOnceAndItsChestOpensInTimeOrWithAKey()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             TakeReward(game);
             game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
@@ -86,7 +118,7 @@ public class WelfareTests
     [Fact]
     public void TheMonthSignInCountsItsDaysAndSignsAPastDayForCrystal()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             TakeReward(game);
             ActiveCaster active = Player.instance.activeHandle;
@@ -116,11 +148,7 @@ public class WelfareTests
     [Fact]
     public void ARunningDiscountActivityLowersLevelUpAndSpeedUpCosts()
     {
-        JsonNode data = JsonNode.Parse(File.ReadAllText(GameServer.Tables.DefaultFile()));
-        data["active"]["discount_lvup"]["start"] = 0;
-        string tables = Path.Combine(Path.GetTempPath(), "i21-discount-data.json");
-        File.WriteAllText(tables, data.ToJsonString());
-        using (GameStart game = GameStart.ToGarage("--tables", tables))
+        using (GameStart game = Start("--tables", TablesWithout("active", "discount_lvup", "start", 0)))
         {
             Assert.Equal(80f, ActiveCaster.ActiveLuaWrapper.actGetEquipLvUpDisCount("1001"));
             Assert.Equal(50f, ActiveCaster.ActiveLuaWrapper.actGetEquipSpeedDisCount("2001"));
@@ -132,7 +160,7 @@ public class WelfareTests
     [Fact]
     public void AGiftCodeGivesItsRewardOnceAndAWrongCodeIsRefused()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = Start())
         {
             TakeReward(game);
             game.Call(Garage, "Set");
