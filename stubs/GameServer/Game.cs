@@ -10,6 +10,7 @@ namespace GameServer
         public readonly GameState State;
         public readonly Settings Settings;
         public readonly Tables Tables;
+        public readonly Operator Operator;
         public PeerServer Logic;
         // What each part adds to the login data of an account entering the game (LoginHandlers.EnterGame).
         public event Action<Account, EnterGameResponse.Data> Entering;
@@ -19,6 +20,7 @@ namespace GameServer
             State = state;
             Settings = settings;
             Tables = tables;
+            Operator = new Operator(state);
         }
 
         public void Enter(Account account, EnterGameResponse.Data data)
