@@ -18,7 +18,6 @@ namespace GameServer
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
             LoginHandlers loginHandlers = new LoginHandlers(game);
-            LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
             Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
