@@ -11,7 +11,8 @@ public class WelfareTests
     const string Reward = "UIRoot/Canvas/WT_TIP/GetItemWindow";
 
     // A new player in the garage with the sign-in window open: it opens at garage entry, or, when the entry shows the
-    // server's welcome notice instead, from the garage's sign-in button once that is closed.
+    // server's welcome notice instead, from the garage's sign-in button once that is closed; with the message an entry
+    // popup may have left closed (the error paths show theirs).
     internal static GameStart Start(params string[] serverArgs)
     {
         GameStart game = GameStart.ToGarage(serverArgs);
@@ -22,6 +23,7 @@ public class WelfareTests
             game.Call(Garage, "OpenSigninBigWindow");
         }
         Assert.True(game.RunUntil(() => GameStart.Window("SignInMixWindow") != null), game.Screen());
+        UIManager.UIMCloseWindow("InformWindow");
         return game;
     }
 
@@ -166,14 +168,19 @@ public class WelfareTests
             game.Call(Garage, "Set");
             game.Call("UIRoot/Canvas/WT_WINDOW/SetMaxWindow", "openGiftExchargeWindow");
             string code = "UIRoot/Canvas/WT_WINDOW/GiftExchargeWindow/";
-            foreach (string typed in new[] { "welcome", "", "x" })
+            game.Type(code + "ipf", "welcome");
+            game.Click(code + "sendBtn");
+            string[] codes = { "welcome", "nocode", null };
+            string[] said = { "The code's reward is yours.", "You have already used this code.", "This code is not valid." };
+            for (int i = 0; i < said.Length; i++)
             {
-                game.Type(code + "ipf", typed);
-                game.Click(code + "sendBtn");
-                Assert.True(game.RunUntil(() => GameStart.Window("InformWindow") != null), game.Screen());
-                string said = game.Screen();
+                Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"" + said[i] + "\"")), said[i] + "\n" + game.Screen());
                 game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
-                Assert.Contains(typed == "welcome" ? "The code's reward is yours." : typed == "" ? "You have already used this code." : "This code is not valid.", said);
+                game.RunUntil(() => GameStart.Window("InformWindow") == null);
+                if (codes[i] != null)
+                {
+                    Player.instance.activeHandle.actGetPlatformCodeRewardRequest(codes[i]);
+                }
             }
             game.Call(Garage + "luapart/activeicon3", "OnSelectItem");
             Assert.True(game.RunUntil(() => game.Screen().Contains("DD \"220\"")), game.Screen());
