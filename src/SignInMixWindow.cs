@@ -68,7 +68,7 @@ public class SignInMixWindow : Window {
 		ResourceManager.Instance ().GetSignleAsset(HelperUtils.hlpGetResourcesPath("Prefab/UI/Panel/SignInDayPart",null),(arg1, arg2) => {
 			gameobjmap["signinday"] = arg2 as GameObject;});
 		//界面弹出时默认选中传入的活动
-		curActivetip = (string)windowParams["activeid"];
+		curActivetip = windowParams != null ? (string)windowParams["activeid"] : null;
 
 		ChangeTap("reward");
 	}
@@ -312,9 +312,8 @@ public class SignInMixWindow : Window {
 
 	public void ReturnBtn(){
 		HelperUtils.playUISound("ui_close_window");
-		// Closing only happens when the top window is named "SignInBigWindow". A null top window
-		// would throw here.
-		if(UIManager.UIMGetCurrentTopUI(true).name == "SignInBigWindow")
+		// Closing only happens when this window is on top. A null top window would throw here.
+		if(UIManager.UIMGetCurrentTopUI(true).name == windowName)
 			UIManager.UIMCloseWindow(windowName);
 	}
 }
