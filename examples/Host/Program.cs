@@ -8,6 +8,7 @@
 //                          with the button's argument if it has one (a whole number, true/false, or text)
 //   type <path> <text>     type <text> into the input field at <path>
 //   wait <seconds>         let the game run that long before reading on
+//   drop                   the server drops the game's connections, as a lost network would
 //   server <line>          a line of the server's operator console: "<nickname> <verb> [argument]" makes another
 //                          player act (e.g. "ann accept guest10001"); it prints what happened
 //   quit                   leave (so does the end of the input)
@@ -102,13 +103,16 @@ namespace Host
                 case "wait":
                     EngineHost.RunFor(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
                     break;
+                case "drop":
+                    server.Drop();
+                    break;
                 case "server":
                     Console.WriteLine(server.Operator.Run(rest));
                     break;
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | wait <seconds> | server <line> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | wait <seconds> | drop | server <line> | quit");
                     break;
             }
             return true;

@@ -1,6 +1,7 @@
 // Stand-in for the game server: what every request handler works with: the state, the settings, the data tables, and
 // the logic server's connections, through which a message is pushed to a signed-in account; the room server's
 // connections, the requests it answers and its battle rooms.
+using System;
 using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
 
@@ -16,6 +17,8 @@ namespace GameServer
         public PeerServer RoomServer;
         public readonly Dictionary<Commands, Handler> RoomRequests = new Dictionary<Commands, Handler>();
         public readonly BattleRooms Rooms;
+        // What each part adds to the login data of an account entering the game (LoginHandlers.EnterGame).
+        public event Action<Account, EnterGameResponse.Data> Entering;
 
         public Game(GameState state, Settings settings, Tables tables)
         {
@@ -24,6 +27,14 @@ namespace GameServer
             Tables = tables;
             Rooms = new BattleRooms(this);
             Operator = new Operator(state);
+        }
+
+        public void Enter(Account account, EnterGameResponse.Data data)
+        {
+            if (Entering != null)
+            {
+                Entering(account, data);
+            }
         }
 
         // Sends a message to each logic connection of the account; false when it is not signed in.
