@@ -12,7 +12,7 @@ public class BattleEntryTests
 
     // From the garage to a room's card in a mode (FreeBtn, TeamBtn with a room's tab, EventBtn's duels), whose fight is
     // pressed.
-    static void PressFight(GameStart game, string mode, int tab = 0)
+    internal static void PressFight(GameStart game, string mode, int tab = 0)
     {
         game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
         game.Click(Windows + "ModMaxWindow/" + mode);
@@ -32,7 +32,7 @@ public class BattleEntryTests
     }
 
     // The team window's battle button, then the battle: matched, loaded, the player's tank in it and the HUD open.
-    static void ToBattle(GameStart game)
+    internal static void ToBattle(GameStart game)
     {
         game.Click(Windows + "FormTeamWindow/battleBtn");
         Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
@@ -51,7 +51,7 @@ public class BattleEntryTests
         Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 2), game.Screen());
     }
 
-    static bool InBattle()
+    internal static bool InBattle()
     {
         return GameStart.Window("BattlePanel_Free") != null && GameStart.Window("LoadLevelPanel") == null
                && Player.instance.avatar is TankPlayer && Player.instance.roomHandle.roomEndTime != 0;

@@ -1,11 +1,12 @@
 // The host's part of a run, shared by the start program and the tests: where the game's files are, the stand-in game
 // server in this process, the device (data paths, the Java side, the installed expansion file), the first scene, and
-// the screen as a player sees it.
+// the screen as a player sees it, and a pointer held down (a joystick pushed, a fire button held).
 using System;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
@@ -129,6 +130,34 @@ namespace Host
             if (button != null && button.enabled)
                 sb.Append(button.interactable ? " [button]" : " [button, disabled]");
             return sb.ToString();
+        }
+
+        static GameObject pressed;
+
+        // Presses the pointer on the object and holds it, moved by (dx, dy) screen pixels from where it went down, as
+        // a finger that pushes a joystick that way or holds a button; a press before goes up first.
+        public static void Press(GameObject target, float dx, float dy)
+        {
+            Release();
+            Vector2 at = new Vector2(target.transform.position.x, target.transform.position.y);
+            pressed = target;
+            UIInput.PointerDown(target, at);
+            if (dx != 0f || dy != 0f)
+            {
+                // The finger moves a moment after it went down (a joystick takes a move 100 ms after the last).
+                System.Threading.Thread.Sleep(120);
+                UIInput.PointerMove(at + new Vector2(dx, dy));
+            }
+        }
+
+        // Lets the held pointer go where it is.
+        public static void Release()
+        {
+            if (pressed != null)
+            {
+                UIInput.PointerUp(pressed);
+            }
+            pressed = null;
         }
     }
 }

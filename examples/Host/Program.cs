@@ -7,6 +7,9 @@
 //                          call <method> on the scripts of the object at <path> (what its prefab wires to a button),
 //                          with the button's argument if it has one (a whole number, true/false, or text)
 //   type <path> <text>     type <text> into the input field at <path>
+//   press <path> [dx dy]   press the pointer on the object at <path> and hold it, moved by (dx, dy) pixels (a joystick
+//                          pushed that way, a fire button held)
+//   release                let the held pointer go
 //   wait <seconds>         let the game run that long before reading on
 //   drop                   the server drops the game's connections, as a lost network would
 //   server <line>          a line of the server's operator console: "<nickname> <verb> [argument]" makes another
@@ -100,6 +103,15 @@ namespace Host
                     if (field != null && !UIInput.Type(field, pathText.Length > 1 ? pathText[1] : ""))
                         Console.WriteLine("no input field at " + pathText[0]);
                     break;
+                case "press":
+                    string[] press = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    GameObject held = press.Length > 0 ? Find(press[0]) : null;
+                    if (held != null)
+                        GameHost.Press(held, press.Length > 2 ? Number(press[1]) : 0f, press.Length > 2 ? Number(press[2]) : 0f);
+                    break;
+                case "release":
+                    GameHost.Release();
+                    break;
                 case "wait":
                     EngineHost.RunFor(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture));
                     break;
@@ -112,7 +124,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | wait <seconds> | drop | server <line> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | press <path> [dx dy] | release | wait <seconds> | drop | server <line> | quit");
                     break;
             }
             return true;
@@ -128,6 +140,11 @@ namespace Host
             if (bool.TryParse(text, out flag))
                 return flag;
             return text;
+        }
+
+        static float Number(string text)
+        {
+            return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         static GameObject Find(string path)

@@ -69,7 +69,7 @@ namespace GameServer
                 case "medal": account.medal += count; break;
                 case "chestkey": account.chestkey += count; break;
                 case "power": account.power += count; break;
-                case "exp": account.exp += count; break;
+                case "exp": account.exp += count; LevelUp(game, account); break;
                 case "termscore": account.termscore += count; RankHandlers.TermScoreChanged(game, account); break;
                 default:
                     JsonElement row;
@@ -92,6 +92,27 @@ namespace GameServer
                     return;
             }
             change.user = LoginHandlers.User(account);
+        }
+
+        // The account goes up a level while its exp reaches its level's cost (config "user.lvupexp", by level), up to
+        // config "user.maxlv"; the exp left over is the new level's.
+        public static void LevelUp(Game game, Account account)
+        {
+            Dictionary<string, long> costs;
+            try
+            {
+                costs = JsonSerializer.Deserialize<Dictionary<string, long>>(game.Tables.Config("user.lvupexp") ?? "{}");
+            }
+            catch (JsonException)
+            {
+                return;
+            }
+            long cost;
+            while (account.lv < game.Tables.ConfigInt("user.maxlv") && costs.TryGetValue(account.lv.ToString(), out cost) && account.exp >= cost)
+            {
+                account.exp -= cost;
+                account.lv++;
+            }
         }
 
         // Adds count (less than 0: takes) of an item; returns the account's item.

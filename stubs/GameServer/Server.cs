@@ -34,6 +34,7 @@ namespace GameServer
             // Each part of the game adds the logic requests it answers.
             new TeamHandlers(game).Register(logicTable);
             new RoomHandlers(game).Register(logicTable);
+            new BattleHandlers(game).Register(logicTable);
             new ActiveHandlers(game).Register(logicTable); new QuestHandlers(game).Register(logicTable); new ChestHandlers(game).Register(logicTable);
             new SocialHandlers(game).Register(logicTable);
             new ProfileHandlers(game).Register(logicTable);

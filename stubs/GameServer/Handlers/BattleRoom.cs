@@ -73,7 +73,8 @@ namespace GameServer
             }
         }
 
-        // Team battles put their members on two sides (team 1 red, team 2 blue); every other battle has none.
+        // Team battles put their members on two sides (team 1 red, team 2 blue); in every other battle each tank is on a
+        // side of its own.
         public bool HasSides
         {
             get { return TeamFree != null || Capture != null; }
@@ -94,7 +95,8 @@ namespace GameServer
             member.User = new RoomUser();
             member.User.id = id;
             member.User.name = name;
-            member.User.teamid = side;
+            // A battle without sides is everyone against everyone: each tank is a side of its own (its id).
+            member.User.teamid = HasSides ? side : id;
             member.User.country = account != null ? account.country : string.Empty;
             if (account != null)
             {
@@ -106,14 +108,14 @@ namespace GameServer
             member.Tank = Tanks.Make(game, account, id);
             member.User.chassisno = member.Tank.chassisEquipno;
             member.User.turretno = member.Tank.turretEquipno;
-            int index = Members.FindAll(m => m.User.teamid == side).Count;
+            int index = HasSides ? Members.FindAll(m => m.User.teamid == side).Count : Members.Count;
             member.Tank.movePoint.Add(SpawnPoint(side, index));
             Members.Add(member);
             return member;
         }
 
         // The spawn point of a side: red (1) and blue (2) points in team battles, else the free points; index wraps.
-        RoomTank.RoomMovePoint SpawnPoint(long side, int index)
+        public RoomTank.RoomMovePoint SpawnPoint(long side, int index)
         {
             List<float[]> points = ScenePositions(side == 1 ? "redpoints" : side == 2 ? "bluepoints" : "freepoints");
             if (points.Count == 0)
@@ -310,6 +312,12 @@ namespace GameServer
         public BattleRoom Of(Session session)
         {
             return Of(game.State.Read(() => game.State.FindById(session.AccountId)));
+        }
+
+        // The rooms whose battle is not over.
+        public List<BattleRoom> Running()
+        {
+            return new List<BattleRoom>(rooms.Values).FindAll(r => !r.Over);
         }
 
         // Drops a room; its players are in no room any more.

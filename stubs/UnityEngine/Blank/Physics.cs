@@ -1,4 +1,9 @@
-// Stand-in for the Unity engine: colliders, rigidbodies and physics queries; there is no collision world, so queries hit nothing.
+// Stand-in for the Unity engine: colliders, rigidbodies and physics queries. There is no simulation (nothing moves
+// by physics, no contacts are reported); the queries are answered against the bounds of the scene's enabled colliders
+// on active objects: a box collider's box, a sphere's and a capsule's bounding box, each in its object's space.
+using System;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class Collider : Component
@@ -18,6 +23,10 @@ namespace UnityEngine
         {
             get { return m_IsTrigger; }
         }
+
+        // The collider's box in its object's space; none (zero size) for the shapes that have no bounds here.
+        internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
+        internal virtual Vector3 LocalHalfSize { get { return Vector3.zero; } }
     }
 
     public sealed class BoxCollider : Collider
@@ -36,15 +45,45 @@ namespace UnityEngine
         {
             get { return m_Size; }
         }
+
+        internal override Vector3 LocalCenter { get { return m_Center; } }
+        internal override Vector3 LocalHalfSize { get { return m_Size * 0.5f; } }
     }
 
-    // The colliders below are named only by the generated Lua wraps.
+    // The colliders below are named only by the generated Lua wraps; a map or model file gives their shape.
     public sealed class SphereCollider : Collider
     {
+        [SerializeField]
+        private Vector3 m_Center;
+        [SerializeField]
+        private float m_Radius = 0.5f;
+
+        internal override Vector3 LocalCenter { get { return m_Center; } }
+        internal override Vector3 LocalHalfSize { get { return new Vector3(m_Radius, m_Radius, m_Radius); } }
     }
 
     public sealed class CapsuleCollider : Collider
     {
+        [SerializeField]
+        private Vector3 m_Center;
+        [SerializeField]
+        private float m_Radius = 0.5f;
+        [SerializeField]
+        private float m_Height = 2f;
+        // The axis of its height: 0 x, 1 y, 2 z.
+        [SerializeField]
+        private int m_Direction = 1;
+
+        internal override Vector3 LocalCenter { get { return m_Center; } }
+
+        internal override Vector3 LocalHalfSize
+        {
+            get
+            {
+                float h = Mathf.Max(m_Radius, m_Height * 0.5f);
+                return new Vector3(m_Direction == 0 ? h : m_Radius, m_Direction == 1 ? h : m_Radius, m_Direction == 2 ? h : m_Radius);
+            }
+        }
     }
 
     public sealed class MeshCollider : Collider
@@ -103,53 +142,147 @@ namespace UnityEngine
 
     public sealed class Physics
     {
+        // The layers a query without a mask hits: all but "Ignore Raycast" (layer 2).
+        public const int DefaultRaycastLayers = ~4;
+
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
         {
-            return false;
+            RaycastHit hit;
+            return Raycast(origin, direction, out hit, maxDistance, layerMask);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
         }
 
+        // The nearest hit along the ray.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            List<RaycastHit> hits = Cast(origin, direction, maxDistance, 0f, layerMask);
+            foreach (RaycastHit hit in hits)
+            {
+                if (hitInfo.collider == null || hit.distance < hitInfo.distance)
+                {
+                    hitInfo = hit;
+                }
+            }
+            return hitInfo.collider != null;
         }
 
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
         {
-            hitInfo = default(RaycastHit);
-            return false;
+            return Raycast(start, end - start, out hitInfo, Vector3.Distance(start, end), DefaultRaycastLayers);
         }
 
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
         {
-            return new RaycastHit[0];
+            return Cast(origin, direction, maxDistance, 0f, DefaultRaycastLayers).ToArray();
         }
 
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layermask)
         {
-            return new RaycastHit[0];
+            return Cast(origin, direction, maxDistance, 0f, layermask).ToArray();
         }
 
+        // A sphere swept along the ray; with no distance, the colliders the sphere overlaps where it is.
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask)
         {
-            return new RaycastHit[0];
+            return Cast(origin, direction, maxDistance, radius, layerMask).ToArray();
         }
 
+        // A box swept along the ray, taken as the sphere around it.
         public static int BoxCastNonAlloc(Vector3 center, Vector3 halfExtents, Vector3 direction, RaycastHit[] results, Quaternion orientation, float maxDistance, int layerMask)
         {
-            return 0;
+            List<RaycastHit> hits = Cast(center, direction, maxDistance, halfExtents.magnitude, layerMask);
+            int n = Math.Min(hits.Count, results.Length);
+            hits.CopyTo(0, results, 0, n);
+            return n;
+        }
+
+        // Every collider (on a layer of the mask) that a sphere of that radius (0: a ray) meets when it moves from
+        // origin along direction for maxDistance; a ray that starts inside a collider does not hit it.
+        static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float maxDistance, float radius, int layerMask)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            Vector3 dir = direction.normalized;
+            if (dir == Vector3.zero && maxDistance > 0f)
+            {
+                return hits;
+            }
+            foreach (GameObject go in SceneRegistry.Objects())
+            {
+                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
+                {
+                    continue;
+                }
+                foreach (Component component in go.m_Components.ToArray())
+                {
+                    Collider collider = component as Collider;
+                    float distance;
+                    Vector3 point;
+                    if (collider != null && collider.enabled && Hits(collider, origin, dir, maxDistance, radius, out distance, out point))
+                    {
+                        hits.Add(new RaycastHit(collider, point, distance));
+                    }
+                }
+            }
+            return hits;
+        }
+
+        static bool Hits(Collider collider, Vector3 origin, Vector3 dir, float maxDistance, float radius, out float distance, out Vector3 point)
+        {
+            distance = 0f;
+            point = origin;
+            Transform t = collider.transform;
+            float[] scale = Axes(t.lossyScale);
+            float[] center = Axes(collider.LocalCenter);
+            float[] half = Axes(collider.LocalHalfSize);
+            float[] from = Axes(t.InverseTransformPoint(origin));
+            float[] along = Axes(t.InverseTransformPoint(origin + dir) - t.InverseTransformPoint(origin));
+            float enter = float.NegativeInfinity;
+            float exit = float.PositiveInfinity;
+            for (int i = 0; i < 3; i++)
+            {
+                float extent = half[i] + radius / Mathf.Max(Mathf.Abs(scale[i]), 1E-06f);
+                float min = center[i] - extent;
+                float max = center[i] + extent;
+                if (maxDistance <= 0f || Mathf.Abs(along[i]) < 1E-09f)
+                {
+                    // Where it is (no distance), or moving across this axis: the origin must be within the slab.
+                    if (from[i] < min || from[i] > max)
+                    {
+                        return false;
+                    }
+                    continue;
+                }
+                float t1 = (min - from[i]) / along[i];
+                float t2 = (max - from[i]) / along[i];
+                enter = Mathf.Max(enter, Mathf.Min(t1, t2));
+                exit = Mathf.Min(exit, Mathf.Max(t1, t2));
+            }
+            if (maxDistance <= 0f)
+            {
+                return true;
+            }
+            if (exit < enter || enter < 0f || enter > maxDistance)
+            {
+                return false;
+            }
+            distance = enter;
+            point = origin + dir * enter;
+            return true;
+        }
+
+        static float[] Axes(Vector3 v)
+        {
+            return new[] { v.x, v.y, v.z };
         }
     }
 }

@@ -304,6 +304,12 @@ namespace UnityEngine
             s_Objects.Remove(go);
         }
 
+        // Every live object of the scene, as a copy that may be walked while objects come and go.
+        internal static List<GameObject> Objects()
+        {
+            return s_Objects.FindAll(go => !go.m_Destroyed);
+        }
+
         internal static List<GameObject> Roots()
         {
             List<GameObject> roots = new List<GameObject>();
