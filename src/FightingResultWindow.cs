@@ -171,20 +171,20 @@ public class FightingResultWindow : Window {
     
 
     /// <summary>
-    /// Reads curExp, mvpId, lv, teamscore and upRank from windowParams; curExp, mvpId, lv and
-    /// upRank are unboxed as long, so a boxed int throws InvalidCastException, while teamscore is
-    /// parsed from its text and may be any numeric type.
+    /// Reads curExp, mvpId, lv, teamscore and upRank from the BattlePanelToResultData that its
+    /// openers give as windowParams["data"] (the window opens under the name BattleResultWindow).
     /// </summary>
     public override void open(IDictionary windowParams)
     {
         base.open(windowParams);
 
         ZalrizoManager.ActivateOffersUI(true);
-        curExp = (long)windowParams["curExp"];
-        mvpUserID = (long)windowParams["mvpId"];
-        curLv = (long)windowParams["lv"];
-        curteamscore = Int32.Parse(windowParams["teamscore"].ToString());
-        upRank = (long)windowParams["upRank"];
+        BattlePanelToResultData data = (BattlePanelToResultData)windowParams["data"];
+        curExp = data.curexp;
+        mvpUserID = data.mvpid;
+        curLv = data.lv;
+        curteamscore = data.teamscore;
+        upRank = data.upRank;
         curPlayMode = DataAccessor.instance.roomGetData().dtrGetRoomBattleType(Player.instance.roomHandle.roomno);
         // Populates selfdata_ from the full room list before any page is shown, because both pages
         // read it.

@@ -820,7 +820,8 @@ namespace GameServer
             }
         }
 
-        // The score of each side (1 red, 2 blue) in a team battle.
+        // The score of each side (1 red, 2 blue): a team battle's, or in a battle without sides the scores of the tanks
+        // that are sides 1 and 2 (a duel's two).
         static int[] SideScores(BattleRoom room)
         {
             if (room.TeamFree != null)
@@ -831,7 +832,9 @@ namespace GameServer
             {
                 return new[] { 0, room.Capture.scoreRed, room.Capture.scoreBlue };
             }
-            return new[] { 0, 0, 0 };
+            int[] scores = new int[3];
+            room.Members.FindAll(m => m.User.teamid == 1 || m.User.teamid == 2).ForEach(m => scores[m.User.teamid] += m.User.score);
+            return scores;
         }
 
         // The battle ends: the winners, the MVP and each player's rewards; the result to all (SEV_ROOM_OVER), each
@@ -1003,10 +1006,10 @@ namespace GameServer
             return got;
         }
 
-        // An entry as the client reads a received reward: "type_count".
+        // An entry as the client reads a received reward: "type_count_life".
         static string Received(JsonElement entry)
         {
-            return Tables.Text(entry, "type") + "_" + Tables.Int(entry, "count");
+            return Tables.Text(entry, "type") + "_" + Tables.Int(entry, "count") + "_" + Tables.Int(entry, "life");
         }
 
         static BattleWinReward WinState(Account account)

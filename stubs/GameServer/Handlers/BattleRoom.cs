@@ -95,8 +95,9 @@ namespace GameServer
             member.User = new RoomUser();
             member.User.id = id;
             member.User.name = name;
-            // A battle without sides is everyone against everyone: each tank is a side of its own (its id).
-            member.User.teamid = HasSides ? side : id;
+            // A battle without sides is everyone against everyone: each tank is a side of its own (1, 2, ... as they come,
+            // so that a duel's two are red and blue).
+            member.User.teamid = HasSides ? side : Members.Count + 1;
             member.User.country = account != null ? account.country : string.Empty;
             if (account != null)
             {
