@@ -2318,7 +2318,7 @@ public class BattlePVPPanel : Window
     public void OpenEquipWindowAtFignting()
     {
         HelperUtils.hlpPlyButtonSound();
-        UIManager.UIMShowWindow("FightingEquipWindow", new Dictionary<string, string>(),
+        UIManager.UIMShowWindow("FightingEquipWindow", new Dictionary<string, GameObject> {{@"lockRoot", lockRoot.gameObject}},
             WindowType.WT_WINDOW, TweenType.ZOOM, true, true, true, 0, null, null, true);
     }
 

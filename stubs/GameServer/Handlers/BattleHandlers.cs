@@ -122,7 +122,7 @@ namespace GameServer
             return game.Tables.TryRow("room", room.RoomNo, out row) ? row : default(JsonElement);
         }
 
-        // ROOM_MOVE_REQUEST (room server): the tank's new place goes to the other players (SEV_ROOM_MOVE); a dead tank
+        // ROOM_MOVE_REQUEST (room server): the tank's new place (and health) goes to the other players (SEV_ROOM_MOVE); a dead tank
         // does not move, and its client is told where it is (SEV_ROOM_MOVE_SINGLE).
         void Move(Session session, byte[] payload)
         {
@@ -170,6 +170,7 @@ namespace GameServer
                 RoomMoveBroadcast moved = new RoomMoveBroadcast();
                 RoomTank tank = new RoomTank();
                 tank.id = member.Id;
+                tank.curHealthpoint = member.Tank.curHealthpoint;
                 tank.movePoint.Add(point);
                 moved.tanks.Add(tank);
                 room.Broadcast(Commands.SEV_ROOM_MOVE, moved, session.AccountId);
@@ -264,6 +265,16 @@ namespace GameServer
                     return;
                 }
                 room.Broadcast(Commands.SEV_ROOM_HIT, hit);
+                // The targets' health as their cards show it (a tank's state goes with the moves).
+                RoomMoveBroadcast health = new RoomMoveBroadcast();
+                foreach (RoomMember target in targets)
+                {
+                    RoomTank tank = new RoomTank();
+                    tank.id = target.Id;
+                    tank.curHealthpoint = target.Tank.curHealthpoint;
+                    health.tanks.Add(tank);
+                }
+                room.Broadcast(Commands.SEV_ROOM_MOVE, health);
                 foreach (RoomMember target in killed)
                 {
                     Kill(room, fight, shooter, target, request.equipno);

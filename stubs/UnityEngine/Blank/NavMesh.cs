@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: NavMeshAgent and NavMeshObstacle (the 5.x names in UnityEngine). With no navmesh
-// baked, an agent steers in a straight line toward its destination at its speed.
+// baked, an agent steers in a straight line toward its destination at its speed, on the level it stands on (as a
+// navmesh keeps it on the ground).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -92,6 +93,7 @@ namespace UnityEngine
                     return Vector3.zero;
                 }
                 Vector3 to = m_Destination - transform.position;
+                to.y = 0f;
                 float distance = to.magnitude;
                 if (distance <= m_StoppingDistance || distance < 1E-05f)
                 {
@@ -144,7 +146,9 @@ namespace UnityEngine
                 return;
             }
             Transform t = transform;
-            float left = Vector3.Distance(t.position, m_Destination) - m_StoppingDistance;
+            Vector3 to = m_Destination - t.position;
+            to.y = 0f;
+            float left = to.magnitude - m_StoppingDistance;
             if (move.magnitude > left)
             {
                 move = move.normalized * left;
