@@ -62,6 +62,12 @@ public class PvpMessageItem : ObjectCache {
         base.objDisable(poolroot);
         
     }
+
+    // A message destroyed while shown (with the battle's panel) stops listening too.
+    void OnDestroy()
+    {
+        Messenger.RemoveListener(GameEvents.EVT_BATTLE_MSG_NEW.ToString(), NewMsg);
+    }
     /// <summary>
     /// animator
     /// </summary>

@@ -288,15 +288,18 @@ namespace GameServer
         readonly Game game;
         readonly Dictionary<string, BattleRoom> rooms = new Dictionary<string, BattleRoom>();
         int next;
+        readonly long started = Session.Now();
 
         public BattleRooms(Game game)
         {
             this.game = game;
         }
 
+        // A room's id is never given again, not even by a server started later (the client ignores a room of the id it
+        // was last put out of): its number in this server and the time the server started.
         public BattleRoom Create(string roomNo, string sceneId)
         {
-            BattleRoom room = new BattleRoom(game, roomNo + "-" + (++next), roomNo, sceneId);
+            BattleRoom room = new BattleRoom(game, roomNo + "-" + (++next) + "-" + started, roomNo, sceneId);
             rooms[room.Id] = room;
             return room;
         }

@@ -1,0 +1,106 @@
+// Battles, part 2: in a battle the player drives with the joystick, its tank's shot at a tank in its line hits it and
+// enough hits kill it (score, kill feed); a battle ended by its condition shows the result and goes back to the garage
+// with the rewards on the account; a killed tank is born again; leaving mid-battle; the pause, settings, friends and
+// equipment windows. The AI tanks hold still where a test aims at them, as the tutorial holds them (EVT_AI_STOP).
+using System.IO;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    const string Panel = "UIRoot/Canvas/WT_PANEL/BattlePanel_Free/";
+    const string Result = "UIRoot/Canvas/WT_WINDOW/BattleResultWindow/";
+
+    // The server's data tables with some values changed ("table/row/field", value).
+    static string Tables(params (string path, object value)[] values)
+    {
+        JsonNode data = JsonNode.Parse(File.ReadAllText(GameServer.Tables.DefaultFile()));
+        string name = "i27";
+        foreach ((string path, object value) in values)
+        {
+            string[] keys = path.Split('/');
+            data[keys[0]][keys[1]][keys[2]] = JsonValue.Create(value);
+            name += "-" + keys[1] + "-" + keys[2];
+        }
+        string tables = Path.Combine(Path.GetTempPath(), name + ".json");
+        File.WriteAllText(tables, data.ToJsonString());
+        return tables;
+    }
+
+    // From the garage into a free battle; the AI tanks hold still.
+    static void ToFreeBattle(GameStart game, bool holdAI = true)
+    {
+        BattleEntryTests.PressFight(game, "FreeBtn");
+        BattleEntryTests.ToBattle(game);
+        if (holdAI)
+        {
+            Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
+        }
+    }
+
+    // The joystick pushed up (forward) for that long: from its spawn point the tank drives on AI 2 at (20, 20), which
+    // its turret then locks and fires at.
+    static void DriveOnAI2(GameStart game)
+    {
+        Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 0, 100);
+        game.Run(3f);
+        Host.GameHost.Release();
+    }
+
+    static int Health(long tank)
+    {
+        return Player.instance.roomHandle.tanks[tank].curHealthpoint;
+    }
+
+    [Fact]
+    public void AShotAtATankInItsLineHitsItAndEnoughHitsKillItAndRaiseTheScore()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            ToFreeBattle(game);
+            Vector3 start = Player.instance.avatar.transform.position;
+            DriveOnAI2(game);
+            Assert.True(Vector3.Distance(start, Player.instance.avatar.transform.position) > 10f);
+
+            Assert.True(game.RunUntil(() => Health(2) < 1000, 30f), game.Screen());
+            Assert.Equal(920, Health(2));
+            Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.9\\d*\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
+
+            Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"AI 2\""), 120f), game.Screen());
+            Assert.Equal(0, Health(2));
+            Assert.Contains("killer \"You\"", game.Screen());
+            Assert.Contains("userScore \"1\"", game.Screen());
+            Assert.Equal(1, Player.instance.roomHandle.users[Player.instance.user.id].kill);
+        }
+    }
+
+    [Fact]
+    public void ABattleEndedByItsConditionShowsTheResultAndGoesBackToTheGarageWithTheRewards()
+    {
+        // One kill ends a free battle; the win's draw is 200 dollars.
+        string tables = Tables(("room/free_normal/overCondition", "1"), ("reward/r_battle_win/rewardbase", "[\"rb_daily_battle\"]"));
+        using (GameStart game = GameStart.ToGarage("--tables", tables))
+        {
+            ToFreeBattle(game);
+            DriveOnAI2(game);
+            Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 200f), game.Screen());
+            game.Run(2f);
+            Assert.Matches("userName \"guest10001\"\\s+killObj \"1\"", game.Screen());
+
+            game.Click(Result + "resultObj/continueBtn");
+            Assert.True(game.RunUntil(() => GameObject.Find(Result + "recordObj/continueObj") != null, 60f), game.Screen());
+            // The battle's 60 exp and 100 dollars, a kill's 10 and 20, the win's 200 dollars.
+            Assert.True(game.RunUntil(() => game.Screen().Contains("coinTx \"+320\""), 10f), game.Screen());
+            Assert.Contains("gettedExpTx \"+70\"", game.Screen());
+
+            game.Click(Result + "recordObj/continueObj");
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+            Assert.Contains("Coin \"1320\"", game.Screen());
+            Assert.Equal(70, Player.instance.user.exp);
+            // The battle and the win count for their quests.
+            Assert.Equal(1, Player.instance.questHandle.GetQuestMap()["q_daily_battle"]);
+            Assert.Equal(1, Player.instance.questHandle.GetQuestMap()["q_victorychest"]);
+        }
+    }
+}
