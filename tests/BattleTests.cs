@@ -103,4 +103,65 @@ public class BattleTests
             Assert.Equal(1, Player.instance.questHandle.GetQuestMap()["q_victorychest"]);
         }
     }
+
+    [Fact]
+    public void AKilledTankIsBornAgainAtASpawnPointWithItsFullHealth()
+    {
+        // Every shot kills; a tank is born again a second after its death.
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 1000));
+        using (GameStart game = GameStart.ToGarage("--tables", tables))
+        {
+            ToFreeBattle(game, false);
+            Assert.True(game.RunUntil(() => Player.instance.avatar.isDead, 600f), game.Screen());
+            Assert.True(game.RunUntil(() => game.Screen().Contains("userBekilled \"1\""), 10f), game.Screen());
+            Assert.Contains("plyCurHpText \"0 %\"", game.Screen());
+
+            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 100f), game.Screen());
+            Assert.Contains("plyCurHpText \"100 %\"", game.Screen());
+            Assert.Equal(1000, Health(Player.instance.user.id));
+            Vector3 at = Player.instance.avatar.transform.position;
+            Assert.Equal(20f, Mathf.Abs(at.x), 1);
+            Assert.Equal(20f, Mathf.Abs(at.z), 1);
+        }
+    }
+
+    [Fact]
+    public void LeavingMidBattleGoesBackToTheGarageAndOutOfTheRoom()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            ToFreeBattle(game);
+            game.Click(Panel + "quitBtn");
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+            Assert.False(Player.instance.roomHandle.hasRoomServer());
+            // The server holds the player in no room: a sign-in goes to the garage, not back into the battle.
+            GameManager.gmmRestartGame();
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            game.Run(5f);
+            Assert.Equal("gf_garage", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+        }
+    }
+
+    [Fact]
+    public void ThePauseSettingsFriendsAndEquipmentWindowsOpenInBattle()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            ToFreeBattle(game);
+            game.Click(Panel + "pauseBtnObj");
+            Assert.NotNull(GameStart.Window("PauseWindow"));
+            game.Click("UIRoot/Canvas/WT_WINDOW/PauseWindow/continueBtn");
+            Assert.Null(GameStart.Window("PauseWindow"));
+            foreach (string[] button in new[] { new[] { "setBtn", "SetWindow" }, new[] { "friendBtn", "FightingFriendWindow" }, new[] { "equipBtn", "FightingEquipWindow" } })
+            {
+                game.Click(Panel + button[0]);
+                Assert.True(GameStart.Window(button[1]) != null, button[1] + "\n" + game.Screen());
+                UIManager.UIMCloseWindow(true, false, false);
+                game.Run(1f);
+            }
+            game.Click(Panel + "equipBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/FightingEquipWindow/closeBtn");
+            Assert.Null(GameStart.Window("FightingEquipWindow"));
+        }
+    }
 }
