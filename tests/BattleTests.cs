@@ -164,4 +164,27 @@ public class BattleTests
             Assert.Null(GameStart.Window("FightingEquipWindow"));
         }
     }
+
+    [Fact]
+    public void ASideAloneInTheCaptureAreaTakesItAndWinsTheBattleWhenItsScoreIsReached()
+    {
+        // Three seconds of holding the area win.
+        using (GameStart game = GameStart.ToGarage("--tables", Tables(("capture/capture_center/score", 3))))
+        {
+            BattleEntryTests.PressFight(game, "TeamBtn", 2);
+            BattleEntryTests.ToBattle(game);
+            Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
+            // From the red side's first spawn point (-10, -30), the joystick a little to the right of forward drives on
+            // the capture point (0, 0).
+            Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 33, 100);
+            game.Run(5.5f);
+            Host.GameHost.Release();
+
+            Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
+            Assert.True(game.RunUntil(() => game.Screen().Contains("blueCapturePercentObj \"1 %\""), 20f), game.Screen());
+            Assert.True(game.RunUntil(() => GameStart.Window("WinLostNotice") != null, 60f), game.Screen());
+            Assert.Contains("winEffectObj \"Victory\"", game.Screen());
+            Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 60f), game.Screen());
+        }
+    }
 }
