@@ -165,11 +165,13 @@ public class BattleTests
         }
     }
 
+    // A won team battle: its win reward drawn once for free (WinRewardWindow), once more for 10 crystals, then the record
+    // and back to the garage.
     [Fact]
     public void ASideAloneInTheCaptureAreaTakesItAndWinsTheBattleWhenItsScoreIsReached()
     {
-        // Three seconds of holding the area win.
-        using (GameStart game = GameStart.ToGarage("--tables", Tables(("capture/capture_center/score", 3))))
+        // Three seconds of holding the area win; no reward but the win's.
+        using (GameStart game = GameStart.ToGarage("--tables", Tables(("capture/capture_center/score", 3), ("room/team_capture/battlereward", ""))))
         {
             BattleEntryTests.PressFight(game, "TeamBtn", 2);
             BattleEntryTests.ToBattle(game);
@@ -185,6 +187,20 @@ public class BattleTests
             Assert.True(game.RunUntil(() => GameStart.Window("WinLostNotice") != null, 60f), game.Screen());
             Assert.Contains("winEffectObj \"Victory\"", game.Screen());
             Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 60f), game.Screen());
+
+            game.Click(Result + "resultObj/continueBtn");
+            Assert.True(game.RunUntil(() => GameStart.Window("WinRewardWindow") != null, 60f), game.Screen());
+            Assert.Single(Player.instance.roomHandle.curReceRewardList);
+            // Once the free draw's spin stops, one more is bought.
+            Assert.True(game.RunUntil(() => game.Screen().Contains("againBtnObj [button]"), 30f), game.Screen());
+            game.Click("UIRoot/Canvas/WT_WINDOW/WinRewardWindow/againBtnObj");
+            Assert.True(game.RunUntil(() => Player.instance.roomHandle.curReceRewardList.Count == 2, 20f), game.Screen());
+            Assert.Equal(90, Player.instance.user.crystal - (Player.instance.roomHandle.curReceRewardList.Exists(r => r.type == "crystal") ? 5 : 0));
+            Assert.True(game.RunUntil(() => game.Screen().Contains("continueBtn [button]"), 30f), game.Screen());
+            game.Click("UIRoot/Canvas/WT_WINDOW/WinRewardWindow/continueBtn");
+            Assert.True(game.RunUntil(() => GameObject.Find(Result + "recordObj/continueObj") != null, 60f), game.Screen());
+            game.Click(Result + "recordObj/continueObj");
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
         }
     }
 }

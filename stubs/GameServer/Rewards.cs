@@ -69,7 +69,7 @@ namespace GameServer
                 case "medal": account.medal += count; break;
                 case "chestkey": account.chestkey += count; break;
                 case "power": account.power += count; break;
-                case "exp": account.exp += count; LevelUp(game, account); break;
+                case "exp": account.exp += count; LevelUp(game, account, change); break;
                 case "termscore": account.termscore += count; RankHandlers.TermScoreChanged(game, account); break;
                 default:
                     JsonElement row;
@@ -95,8 +95,9 @@ namespace GameServer
         }
 
         // The account goes up a level while its exp reaches its level's cost (config "user.lvupexp", by level), up to
-        // config "user.maxlv"; the exp left over is the new level's.
-        public static void LevelUp(Game game, Account account)
+        // config "user.maxlv"; the exp left over is the new level's. Each level reached from 2 on gives its reward
+        // (config "user.lvup.reward", a list of reward ids from level 2).
+        public static void LevelUp(Game game, Account account, ChangeData change)
         {
             Dictionary<string, long> costs;
             try
@@ -108,10 +109,23 @@ namespace GameServer
                 return;
             }
             long cost;
+            List<string> rewards;
+            try
+            {
+                rewards = JsonSerializer.Deserialize<List<string>>(game.Tables.Config("user.lvup.reward") ?? "[]");
+            }
+            catch (JsonException)
+            {
+                rewards = new List<string>();
+            }
             while (account.lv < game.Tables.ConfigInt("user.maxlv") && costs.TryGetValue(account.lv.ToString(), out cost) && account.exp >= cost)
             {
                 account.exp -= cost;
                 account.lv++;
+                if (account.lv - 2 < rewards.Count)
+                {
+                    Grant(game, account, rewards[account.lv - 2], change);
+                }
             }
         }
 

@@ -901,6 +901,12 @@ namespace GameServer
                         wins[m.Id] = drawn;
                     }
                 }
+                else
+                {
+                    // An AI tank wins nothing.
+                    m.User.reward = new RoomReward();
+                    m.User.reward.guid = m.Id;
+                }
                 over.users.Add(m.User);
             }
             fight.Result = over;
