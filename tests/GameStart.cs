@@ -49,10 +49,11 @@ public sealed class GameStart : IDisposable
         return new GameStart(serverArgs);
     }
 
-    // A new player on a new server with those settings, in the garage.
+    // A new player on a new server with those settings, in the garage: an account whose tutorial is done (the server's
+    // --guide 0, unless the settings say another step).
     public static GameStart ToGarage(params string[] serverArgs)
     {
-        GameStart game = new GameStart(serverArgs);
+        GameStart game = new GameStart(["--guide", "0", .. serverArgs]);
         Assert.True(EngineHost.RunUntil(GarageOpen, 120f), GameHost.Screen());
         EngineHost.RunFor(1f);
         return game;

@@ -11,6 +11,7 @@
 // Options: --persistent <folder>  the device's data in <folder>/device, the server's accounts in <folder>/server, kept
 //                                 from run to run (default: Assets/Persistent); delete it to start as a new player
 //          --port <n>             the server's HTTP port, login n+1, logic n+2 (default 7100)
+//          --guide <n>            the tutorial step a new account starts at (the server's setting; 0: the tutorial done)
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -27,15 +28,18 @@ namespace Host
             string assets = GameHost.FindAssets();
             string persistent = Path.Combine(assets, "Persistent");
             int port = 7100;
+            string guide = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--persistent")
                     persistent = Path.GetFullPath(args[i + 1]);
                 else if (args[i] == "--port")
                     port = int.Parse(args[i + 1]);
+                else if (args[i] == "--guide")
+                    guide = args[i + 1];
             }
 
-            GameHost.StartServer(port, Path.Combine(persistent, "server"));
+            GameHost.StartServer(port, Path.Combine(persistent, "server"), guide != null ? ["--guide", guide] : []);
             GameHost.SetUp(assets, Path.Combine(persistent, "device"));
             GameHost.LoadFirstScene();
 

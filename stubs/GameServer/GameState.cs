@@ -146,6 +146,7 @@ namespace GameServer
             account.crystal = settings.StartCrystal;
             account.dollar = settings.StartDollar;
             account.medal = settings.StartMedal;
+            account.guide = settings.StartGuide;
             foreach (string equipno in settings.StartEquips)
             {
                 OwnedEquip equip = new OwnedEquip();

@@ -29,16 +29,19 @@ namespace GameServer
         public long StartMedal = 10;
         // The equips (equipno) a new account owns and uses: a chassis, a turret, a paint.
         public List<string> StartEquips = new List<string> { "1001", "2001", "3001" };
+        // The tutorial step a new account starts at (its guide; 0: the tutorial done). Step 2 is the tutorial battle:
+        // the client never enters it from step 1 (TurManger.TurSuccess), so a new player starts there.
+        public int StartGuide = 2;
         // The nicknames of other players the server holds from its start (made once, as new accounts that never signed in).
         public List<string> Others = new List<string>();
 
         public const string Usage =
             "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--data FOLDER] [--tables data.json] [--resversion N]\n" +
             "                  [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
-            "                  [--others name,name,...]\n" +
+            "                  [--others name,name,...] [--guide N]\n" +
             "  defaults: --http 7100 --login 7101 --logic 7102, state in memory, --resversion 0, --langs en,\n" +
             "            the repository's data.json, --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --equips 1001,2001,3001,\n" +
-            "            no other players";
+            "            no other players, a new account at tutorial step --guide 2 (0: the tutorial done)";
 
         public static Settings Parse(string[] args)
         {
@@ -68,6 +71,7 @@ namespace GameServer
                     case "--crystal": s.StartCrystal = long.Parse(value); break;
                     case "--dollar": s.StartDollar = long.Parse(value); break;
                     case "--medal": s.StartMedal = long.Parse(value); break;
+                    case "--guide": s.StartGuide = int.Parse(value); break;
                     case "--others": s.Others = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     case "--equips": s.StartEquips = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     default: throw new ArgumentException("unknown option " + name);
