@@ -48,7 +48,11 @@ namespace GameServer
                         return Messages.FAILED;
                     }
                 }
-                account.country = p.country ?? string.Empty;
+                // The device's country until the player chooses one (changeName).
+                if (account.country.Length == 0)
+                {
+                    account.country = p.country ?? string.Empty;
+                }
                 account.ptfrom = p.ptfrom ?? string.Empty;
                 account.gv = p.gv ?? string.Empty;
                 account.lastlogin = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -116,8 +120,7 @@ namespace GameServer
             data.mail.AddRange(MailHandlers.Records(account));
             data.rewardonce.AddRange(account.rewardonce);
             data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
-            data.relation = new Relation();
-            data.relation.apply = "{}";
+            data.relation = SocialHandlers.Relation(account);
             data.quest = new Quest();
             data.quest.id = account.id;
             data.quest.schedule = "{}";
@@ -134,6 +137,9 @@ namespace GameServer
             user.id = account.id;
             user.name = account.name;
             user.nickname = account.nickname;
+            user.photo = account.photo;
+            user.phototime = account.phototime;
+            user.sign = account.sign;
             user.lv = account.lv;
             user.exp = account.exp;
             user.crystal = account.crystal;
