@@ -1,33 +1,59 @@
-using Host;
+// The tutorial, run by the step the server keeps for the account (its guide): the garage's first steps and the tutorial
+// battle, which runs offline.
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class TutorialTests
 {
-    readonly ITestOutputHelper output;
-    public TutorialTests(ITestOutputHelper output) { this.output = output; }
+    const string Tutorial = "UIRoot/Canvas/WT_WINDOW/TutorialWindow";
+
+    static int KeptStep(string data)
+    {
+        using (JsonDocument accounts = JsonDocument.Parse(File.ReadAllText(Path.Combine(data, "accounts.json"))))
+        {
+            return accounts.RootElement[0].GetProperty("guide").GetInt32();
+        }
+    }
+
+    static void Restart(GameStart game)
+    {
+        GameManager.gmmRestartGame();
+        Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+        Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+        game.Run(2f);
+    }
 
     [Fact]
-    public void Explore()
+    public void TheFirstGarageStepsAreShownAndEachDoneStepIsKeptByTheServerForTheNextStart()
     {
-        using (GameStart game = GameStart.Begin("--guide", "3"))
+        string data = Path.Combine(Path.GetTempPath(), "tankclient-tutorial-" + System.Guid.NewGuid().ToString("N"));
+        using (GameStart game = GameStart.Begin("--guide", "1", "--data", data))
         {
+            // Step 1, the name: free, and the window has no way out but naming oneself.
             Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            game.Run(3f);
-            output.WriteLine(game.Screen());
-            game.Click("UIRoot/Canvas/WT_WINDOW/TutorialWindow");
-            game.Click("UIRoot/Canvas/WT_WINDOW/TutorialWindow");
-            GameObject bb = GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel").GetComponent<GaragePanel>().battleBtnTrans.gameObject;
-            var nl = (System.Collections.Generic.List<GameObject>)typeof(TurManger).GetField("noticeList", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(TurManger.instance);
-            output.WriteLine("notices " + nl.Count + " mask " + TurManger.instance.maskCanvas.activeSelf + " turing " + TurManger.instance.isTuring + " model " + TurManger.instance.modelID);
-            foreach (var n in nl) output.WriteLine(" n " + (n == null ? "null" : n.name + " parent " + n.transform.parent));
-            output.WriteLine("bb " + bb.GetInstanceID() + " t " + bb.transform.GetInstanceID() + bb.name + " active " + bb.activeInHierarchy + " children " + bb.transform.childCount + " path " + bb.transform.parent.name + " pp " + bb.transform.parent.parent.name + " nparent null " + (nl[0].transform.parent == null) + " active " + nl[0].activeSelf);
-            output.WriteLine(game.Screen());
-            GameObject c = GameObject.Instantiate(TurManger.instance.turNotice);
-            output.WriteLine("asset parent " + (TurManger.instance.turNotice.transform.parent == null) + " same " + (c.transform == c.GetComponent<RectTransform>()));
-            c.transform.SetParent(bb.transform);
-            output.WriteLine("c parent null " + (c.transform.parent == null));
+            game.Run(2f);
+            string screen = game.Screen();
+            Assert.Contains("ChangNameWindow", screen);
+            Assert.DoesNotContain("CloseBtn", screen);
+            game.Type("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/InputObj", "Rookie");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/confirmBtnObj", 2f);
+            Assert.Null(GameStart.Window("ChangNameWindow"));
+            // Done: the server keeps the next step, 3 (the client never enters step 2, the tutorial battle, from step 1).
+            Assert.Equal(3, KeptStep(data));
+
+            // A restart goes on from step 3: the talk, then the battle button pointed at; its sub-steps keep step 3.
+            Restart(game);
+            Assert.Null(GameStart.Window("ChangNameWindow"));
+            Assert.Contains("SayText \"Well fought, commander!", game.Screen());
+            game.Click(Tutorial);
+            game.Click(Tutorial);
+            Assert.Null(GameStart.Window("TutorialWindow"));
+            Assert.Contains("Text \"Tap Battle\"", game.Screen());
+            Assert.NotNull(GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel/battleBtnTrans/TurNotice(Clone)"));
+            Assert.Equal(3, KeptStep(data));
         }
+        Directory.Delete(data, true);
     }
 }
