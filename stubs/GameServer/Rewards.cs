@@ -69,7 +69,7 @@ namespace GameServer
                 case "medal": account.medal += count; break;
                 case "chestkey": account.chestkey += count; break;
                 case "power": account.power += count; break;
-                case "exp": account.exp += count; break;
+                case "exp": account.exp += count; LevelUp(game, account); break;
                 case "termscore": account.termscore += count; RankHandlers.TermScoreChanged(game, account); break;
                 default:
                     JsonElement row;
@@ -88,6 +88,21 @@ namespace GameServer
                     return;
             }
             change.user = LoginHandlers.User(account);
+        }
+
+        // The exp is that of the account's level: each level's "user.lvupexp" (config, by level) that it reaches is taken
+        // from it for the next level; a level that list has no exp for is the highest.
+        static void LevelUp(Game game, Account account)
+        {
+            using (JsonDocument need = JsonDocument.Parse(game.Tables.Config("user.lvupexp") ?? "{}"))
+            {
+                JsonElement exp;
+                while (need.RootElement.TryGetProperty(account.lv.ToString(), out exp) && account.exp >= exp.GetInt64())
+                {
+                    account.exp -= exp.GetInt64();
+                    account.lv++;
+                }
+            }
         }
 
         // Adds count (less than 0: takes) of an item; returns the account's item.
