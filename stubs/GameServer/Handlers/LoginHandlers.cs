@@ -9,13 +9,15 @@ namespace GameServer
 {
     public class LoginHandlers
     {
+        readonly Game game;
         readonly GameState state;
         readonly Settings settings;
 
-        public LoginHandlers(GameState state, Settings settings)
+        public LoginHandlers(Game game)
         {
-            this.state = state;
-            this.settings = settings;
+            this.game = game;
+            state = game.State;
+            settings = game.Settings;
         }
 
         // LOGIN -> ACS_LOGIN: the token and the logic server's address.
@@ -83,6 +85,7 @@ namespace GameServer
                 {
                     response.data = EnterGameData(found);
                     response.data.ulegion = LegionHandlers.Ulegion(state, found);
+                    game.Enter(found, response.data);
                 }
                 return found;
             });
