@@ -1,4 +1,5 @@
-// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in; it pays for nothing.
+// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in, or the account it keeps (registered or signed in through it); it pays for nothing.
+using System.IO;
 using UnityEngine;
 
 namespace Host
@@ -44,6 +45,23 @@ namespace Host
             readonly Telephony telephony;
             string target = "YDSDKGameObject";
             string lang = "en";
+            // The account the SDK keeps signed in (SDKLoginData), in its own file on the device; none: a guest.
+            static string AccountFile
+            {
+                get { return Path.Combine(Application.persistentDataPath, "sdk_account.json"); }
+            }
+
+            static string KeptAccount
+            {
+                get { return File.Exists(AccountFile) ? File.ReadAllText(AccountFile) : null; }
+                set
+                {
+                    if (value == null)
+                        File.Delete(AccountFile);
+                    else
+                        File.WriteAllText(AccountFile, value);
+                }
+            }
 
             public Activity(string simCountry)
             {
@@ -67,16 +85,39 @@ namespace Host
                 Reply("onInitResult", Channel);
             }
 
-            // The SDK's sign-in: a guest, who has no channel account or token, so the game signs in with its own guest account.
+            // The SDK's sign-in: the account the game gives (ext, SDKLoginData), which the game server checks, and which
+            // the SDK then keeps; with none given, the account it keeps, or a guest, who has no channel account or token,
+            // so the game signs in with its own guest account.
+            public void loginRequest(string ext)
+            {
+                if (!string.IsNullOrEmpty(ext))
+                    KeptAccount = ext;
+                Log(KeptAccount == null ? "sign in as a guest" : "sign in " + KeptAccount);
+                Reply("onLoginResult", KeptAccount ?? JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+            }
+
+            // The quick game: a guest; the SDK no longer keeps an account.
             public void loginRequest()
             {
-                Log("sign in as a guest");
-                Reply("onLoginResult", JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+                KeptAccount = null;
+                loginRequest("");
             }
 
             public void ydSwitchUser()
             {
-                loginRequest();
+                loginRequest("");
+            }
+
+            // The SDK's register: it takes a name and a password (and an e-mail address, if given, that has an @); the
+            // account is made when the game signs in with it.
+            public void ydRegister(string name, string pw, string email)
+            {
+                string message = string.IsNullOrEmpty(name) || string.IsNullOrEmpty(pw) ? "Enter a name and a password."
+                    : !string.IsNullOrEmpty(email) && !email.Contains("@") ? "The e-mail address is not valid." : null;
+                Log("register " + name + ": " + (message ?? "ok"));
+                if (message == null)
+                    KeptAccount = JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = name, loginToken = pw, ptName = Channel, loginPtName = Channel, email = email });
+                Reply("sdkRegisterRespond", "{\"status_code\":\"" + (message == null ? "0" : "1") + "\",\"status_message\":\"" + (message ?? "") + "\",\"user_id\":\"" + name + "\"}");
             }
 
             public void requestExternalStorage()

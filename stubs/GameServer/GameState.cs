@@ -147,6 +147,7 @@ namespace GameServer
             account.dollar = settings.StartDollar;
             account.medal = settings.StartMedal;
             account.guide = settings.StartGuide;
+            account.power = settings.StartPower;
             foreach (string equipno in settings.StartEquips)
             {
                 OwnedEquip equip = new OwnedEquip();

@@ -1,0 +1,197 @@
+// Battles, part 1: from the garage's fight button through the mode and team windows, matching and the room server into
+// a battle with the player's tank, the AI tanks that fill the room and the HUD; a team with an invited member, ready,
+// and a member kicked out; matching cancelled; the battle frame of each battle type; a fight stopped by too little
+// power; a player whose room still runs going back into it at sign-in.
+using com.yd.server.app.crazytank.protocol;
+using UnityEngine;
+using Xunit;
+
+public class BattleEntryTests
+{
+    const string Windows = "UIRoot/Canvas/WT_WINDOW/";
+
+    // From the garage to a room's card in a mode (FreeBtn, TeamBtn with a room's tab, EventBtn's duels), whose fight is
+    // pressed.
+    static void PressFight(GameStart game, string mode, int tab = 0)
+    {
+        game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
+        game.Click(Windows + "ModMaxWindow/" + mode);
+        if (mode == "TeamBtn")
+        {
+            game.Click(Windows + "FightModMaxWindow/TapItems/RankModTapItem&" + tab);
+            game.Click(Windows + "FightModMaxWindow/ShowMapIcon", 3f);
+        }
+        else
+        {
+            game.Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
+        }
+        if (mode == "EventBtn")
+        {
+            game.Click(Windows + "PkModMaxWindow/itemPanel/FightSceneCardPrefab&0", 3f);
+        }
+    }
+
+    // The team window's battle button, then the battle: matched, loaded, the player's tank in it and the HUD open.
+    static void ToBattle(GameStart game)
+    {
+        game.Click(Windows + "FormTeamWindow/battleBtn");
+        Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
+        game.Run(2f);
+    }
+
+    // The team window's leader invites "ann" (a player the server holds) from the players' list, and she joins.
+    static void InviteAnn(GameStart game)
+    {
+        game.Click(Windows + "FormTeamWindow/GotoInviteWindow");
+        game.Click(Windows + "FormTeamWindow/inviteWindow/tabPlayer");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("playerName \"ann\"")), game.Screen());
+        game.Click(Windows + "FormTeamWindow/playerListPanel/PlayerItem&0/inviteBtnObj");
+        Assert.True(game.RunUntil(() => game.Screen().Contains("ButtonText \"Invited\"")), game.Screen());
+        Assert.Equal("joined team1", game.Server.Operator.Run("ann join " + Player.instance.user.name));
+        Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 2), game.Screen());
+    }
+
+    static bool InBattle()
+    {
+        return GameStart.Window("BattlePanel_Free") != null && GameStart.Window("LoadLevelPanel") == null
+               && Player.instance.avatar is TankPlayer && Player.instance.roomHandle.roomEndTime != 0;
+    }
+
+    [Fact]
+    public void AFreeFightFromTheModeWindowReachesTheBattleWithThePlayersTankAndTheHud()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "FreeBtn");
+            Assert.Contains("friendTitle \"Free Battle\"", game.Screen());
+            Assert.Contains("playerName \"guest10001\"", game.Screen());
+            ToBattle(game);
+
+            string screen = game.Screen();
+            Assert.Contains("resultTitleObj \"Free Battle-Crossroads\"", screen);
+            Assert.Contains("nameObj \"AI 3\"", screen);
+            RoomCaster room = Player.instance.roomHandle;
+            Assert.Equal("free_normal", room.roomno);
+            Assert.Equal("gf_battleFree", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            // Four tanks, the scene's head count: the player's at a free spawn point, with its equips' health, and AI
+            // tanks driven by this client.
+            Assert.Equal(4, room.tanks.Count);
+            Assert.True(Vector3.Distance(new Vector3(-20, 0, -20), Player.instance.avatar.transform.position) < 0.01f);
+            Assert.Equal(1000f, room.tanks[Player.instance.user.id].healthpoint);
+            int driven = 0;
+            foreach (RoomUser user in room.users.Values)
+            {
+                driven += user.controlby == Player.instance.user.id ? 1 : 0;
+            }
+            Assert.Equal(3, driven);
+            Assert.NotNull(GameObject.Find("AITankPlayer_1"));
+        }
+    }
+
+    [Fact]
+    public void ATeamIsCreatedJoinedReadyAndSentToMatching()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        {
+            PressFight(game, "TeamBtn", 1);
+            Assert.True(Player.instance.teamHandle.isLeader());
+            Assert.Contains("friendTitle \"Team Battle\"", game.Screen());
+            // The leader invites a player from the list; the player (held by the server) joins and gets ready.
+            InviteAnn(game);
+            Assert.False(Player.instance.teamHandle.isAllPrepare());
+            game.Server.Operator.Run("ann ready");
+            Assert.True(game.RunUntil(() => Player.instance.teamHandle.isAllPrepare()), game.Screen());
+            Assert.Contains("readyTx \"Ready\"", game.Screen());
+
+            game.Click(Windows + "FormTeamWindow/battleBtn");
+            Assert.Contains("InformText \"Looking for a battle...\"", game.Screen());
+            Assert.Equal(RoomCaster.RoomState.WAIT_DISTRIBUTE, Player.instance.roomHandle.roomState);
+            Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
+            // The team went into a team battle on the red side, the player held by the server as a tank this client
+            // drives, the other four tanks AI on both sides.
+            Assert.Equal("gf_battleTeamFree", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            RoomCaster room = Player.instance.roomHandle;
+            Assert.Equal(6, room.users.Count);
+            Assert.Equal(1, room.users[Player.instance.user.id].teamid);
+            RoomUser ann = new System.Collections.Generic.List<RoomUser>(room.users.Values).Find(u => u.name == "ann");
+            Assert.Equal(1, ann.teamid);
+            Assert.Equal(Player.instance.user.id, ann.controlby);
+        }
+    }
+
+    [Fact]
+    public void AMemberKickedOutOfTheTeamIsGoneFromIt()
+    {
+        using (GameStart game = GameStart.ToGarage("--others", "ann"))
+        {
+            PressFight(game, "TeamBtn", 1);
+            InviteAnn(game);
+            game.Click(Windows + "FormTeamWindow/formpanel/FormTeamItem1&1/mainPanelObj/leaveBtnObj");
+            Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 1), game.Screen());
+            Assert.Equal("in no team", game.Server.Operator.Run("ann ready"));
+        }
+    }
+
+    [Fact]
+    public void MatchingCancelledLeavesTheTeamAndMakesNoRoom()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "FreeBtn");
+            game.Click(Windows + "FormTeamWindow/battleBtn");
+            // The cancel button shows once the queue's time has passed.
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn") != null, 30f));
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+            Assert.True(game.RunUntil(() => GameStart.Window("FormTeamWindow") == null), game.Screen());
+            Assert.NotNull(GameStart.Window("FightModMaxWindow"));
+            System.Threading.Thread.Sleep(4000);
+            game.Run(5f);
+            Assert.False(Player.instance.roomHandle.hasRoomServer());
+            Assert.Null(GameStart.Window("LoadLevelPanel"));
+        }
+    }
+
+    [Theory]
+    [InlineData("TeamBtn", 2, "team_capture", "gf_battleTeamCapture", "Capture-Outpost")]
+    [InlineData("EventBtn", 0, "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"")]
+    public void EachBattleTypeLoadsItsFrame(string mode, int tab, string room, string frame, string shown)
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, mode, tab);
+            ToBattle(game);
+            Assert.Equal(room, Player.instance.roomHandle.roomno);
+            Assert.Equal(frame, GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            Assert.Contains(shown, game.Screen());
+        }
+    }
+
+    [Fact]
+    public void TooLittlePowerStopsTheFightWithThePowerTip()
+    {
+        using (GameStart game = GameStart.ToGarage("--power", "0"))
+        {
+            PressFight(game, "FreeBtn");
+            Assert.NotNull(GameStart.Window("PowerTipWindow"));
+            Assert.Null(GameStart.Window("FormTeamWindow"));
+            Assert.Equal(string.Empty, Player.instance.teamHandle.requireTeamId);
+        }
+    }
+
+    [Fact]
+    public void APlayerWhoseRoomStillRunsGoesBackIntoItAtSignIn()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            PressFight(game, "FreeBtn");
+            ToBattle(game);
+            string roomId = Player.instance.roomHandle.roomId;
+
+            GameManager.gmmRestartGame();
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+            Assert.True(game.RunUntil(InBattle, 600f), game.Screen());
+            Assert.Equal(roomId, Player.instance.roomHandle.roomId);
+            Assert.False(GameStart.GarageOpen());
+        }
+    }
+}
