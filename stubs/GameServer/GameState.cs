@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text.Json;
+using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
 {
@@ -19,6 +20,7 @@ namespace GameServer
         // Absolute end time in seconds; -1: never ends.
         public int lefttime = -1;
         public int uptime;
+        public List<EquipPart> part = new List<EquipPart>();
     }
 
     // An item an account holds.

@@ -66,7 +66,9 @@ namespace GameServer
                     }
                     else if (game.Tables.TryRow("equip", type, out row))
                     {
-                        change.equip.Add(LoginHandlers.Equip(AddEquip(account, type, star)));
+                        OwnedEquip equip = AddEquip(account, type, star);
+                        EquipHandlers.AddParts(game, equip);
+                        change.equip.Add(LoginHandlers.Equip(equip));
                     }
                     else
                     {

@@ -112,6 +112,8 @@ namespace GameServer
             {
                 data.item.Add(Item(owned));
             }
+            data.driver.AddRange(account.drivers);
+            data.skin.AddRange(account.skins);
             data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
             data.relation = new Relation();
             data.relation.apply = "{}";
@@ -166,6 +168,7 @@ namespace GameServer
             equip.used = owned.used;
             equip.lefttime = owned.lefttime;
             equip.uptime = owned.uptime;
+            equip.part.AddRange(owned.part);
             return equip;
         }
 
