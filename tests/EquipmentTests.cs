@@ -5,15 +5,20 @@ using Xunit;
 
 public class EquipmentTests
 {
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+    const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
+
     [Fact]
     public void Explore()
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenLvUpWindow", 3f);
+            game.Call(Garage, "OpenLvUpWindow", 3f);
             File.WriteAllText("/tmp/i19-screen1.txt", game.Screen());
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenEquipWindow", 3f);
+            game.Call(LevelUp, "ClickLvUpBtn", 3f);
             File.WriteAllText("/tmp/i19-screen2.txt", game.Screen());
+            game.Call(LevelUp, "QuickLvUp", 3f);
+            File.WriteAllText("/tmp/i19-screen3.txt", game.Screen());
         }
     }
 }
