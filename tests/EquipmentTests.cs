@@ -9,6 +9,20 @@ public class EquipmentTests
     const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
 
     [Fact]
+    public void ExploreDrivers()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "OpenDrivers", 3f);
+            File.WriteAllText("/tmp/i19-d1.txt", game.Screen());
+            game.Call("UIRoot/Canvas/WT_WINDOW/DriverMaxWindow", "GetDrvier", 3f);
+            File.WriteAllText("/tmp/i19-d2.txt", game.Screen());
+            game.Call("UIRoot/Canvas/WT_WINDOW/DriverMaxWindow", "UpDriver", 3f);
+            File.WriteAllText("/tmp/i19-d3.txt", game.Screen());
+        }
+    }
+
+    [Fact]
     public void Explore()
     {
         using (GameStart game = GameStart.ToGarage())

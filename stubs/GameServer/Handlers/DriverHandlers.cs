@@ -1,8 +1,8 @@
 // Stand-in for the game server: the driver requests (DriverCaster). A driver (driverno, a row of `driver`) is bought
-// from its `shop` row of shoptype DRIVER (the price whose validTime is buytype: 1 dollar, 2 crystal, and the row's
-// "frag" items), placed in a seat (`used` = place 1..driver.up.limit, open from the user level of
+// from the `shop` row of its driverno, of shoptype DRIVER (the price whose validTime is buytype: 1 dollar, 2 crystal,
+// and the row's "frag" items), placed in a seat (`used` = place 1..driver.up.limit, open from the user level of
 // driver.userlv.limit[place-1]) or taken out of it (0), and levelled: lvcost[lv-1] ({"dollar": n} or {"dd": n}) starts a
-// timer of lvtime[lv-1] seconds (lvtime = its end; 0 when idle; one driver at a time, up to lv = count of lvcost + 1);
+// timer of lvtime[lv-1] seconds (lvtime = its end; -1 when idle; one driver at a time, up to lv = count of lvcost + 1);
 // the speed-up ends it now for crystal (EquipHandlers.SpeedCost; free when over, or at a level driver.free.speedup names)
 // and raises the level.
 using System.Collections.Generic;
@@ -40,15 +40,9 @@ namespace GameServer
                                                    (account, request, change) =>
             {
                 string driverno = request.@params != null ? request.@params.productid : null;
-                JsonElement shop = default(JsonElement), price;
-                foreach (JsonProperty row in game.Tables.Rows("shop"))
-                {
-                    if (Tables.Text(row.Value, "itemid") == driverno && Tables.Text(row.Value, "shoptype").Contains("DRIVER"))
-                    {
-                        shop = row.Value;
-                    }
-                }
-                if (shop.ValueKind != JsonValueKind.Object || !EquipHandlers.Price(shop, request.@params.buytype, out price))
+                JsonElement shop, price;
+                if (!game.Tables.TryRow("shop", driverno, out shop) || !Tables.Text(shop, "shoptype").Contains("DRIVER") ||
+                    !EquipHandlers.Price(shop, request.@params.buytype, out price))
                 {
                     return Messages.FAILED;
                 }
@@ -79,7 +73,7 @@ namespace GameServer
                         EquipHandlers.Pay(game, account, item.Name, Tables.Int(frag, item.Name), change);
                     }
                 }
-                Driver driver = new Driver { id = account.id + "_d" + driverno, driverno = driverno, lv = 1 };
+                Driver driver = new Driver { id = account.id + "_d" + driverno, driverno = driverno, lv = 1, lvtime = -1 };
                 account.drivers.Add(driver);
                 change.driver.Add(driver);
                 return Messages.OK;
@@ -171,7 +165,7 @@ namespace GameServer
                     return EquipHandlers.NOT_ENOUGH;
                 }
                 driver.lv++;
-                driver.lvtime = 0;
+                driver.lvtime = -1;
                 change.driver.Add(driver);
                 return Messages.OK;
             });
