@@ -9,6 +9,23 @@ public class EquipmentTests
     const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
 
     [Fact]
+    public void ExploreBuy()
+    {
+        using (GameStart game = GameStart.ToGarage("--dollar", "5000"))
+        {
+            game.Call(Garage, "OpenEquipWindow", 3f);
+            game.Call("UIRoot/Canvas/WT_WINDOW/DeviceWindow", "OpenTankTreeWindow", 3f);
+            File.WriteAllText("/tmp/i19-b1.txt", game.Screen());
+            game.Call("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", "OnSelectItem", 3f);
+            File.WriteAllText("/tmp/i19-b2.txt", game.Screen());
+            game.Call("UIRoot/Canvas/WT_WINDOW/DeviceBodyWindow", "BuyEquip", 3f);
+            File.WriteAllText("/tmp/i19-b3.txt", game.Screen());
+            game.Call("UIRoot/Canvas/WT_WINDOW/DeviceBodyWindow", "UseDevice", 3f);
+            File.WriteAllText("/tmp/i19-b4.txt", game.Screen());
+        }
+    }
+
+    [Fact]
     public void ExploreDrivers()
     {
         using (GameStart game = GameStart.ToGarage())
