@@ -1,55 +1,78 @@
-// Equipment from the garage: parts bought and worn, levelled up with their timer and speed-up, and the error paths.
-using System.IO;
-using UnityEngine;
+// Equipment from the garage: a tank bought from the tank tree and worn, a part levelled up with its timer and the
+// speed-up that finishes it, and a buy the player cannot pay.
 using Xunit;
 
 public class EquipmentTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
-    const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
+    const string Body = "UIRoot/Canvas/WT_WINDOW/DeviceBodyWindow";
+
+    // The equipment window, its tank tree, and the tank of the tree's second node in the equip window.
+    static void OpenSecondTank(GameStart game)
+    {
+        game.Call(Garage, "OpenEquipWindow", 2f);
+        game.Call("UIRoot/Canvas/WT_WINDOW/DeviceWindow", "OpenTankTreeWindow", 2f);
+        Assert.Contains("Tank2 \"Medium Turret - Tier II - 1500 gold\"", game.Screen());
+        game.Call("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", "OnSelectItem", 2f);
+        Assert.Contains("equipName \"Medium Turret\"", game.Screen());
+        Assert.Contains("BuyMoneyCount \"1500\"", game.Screen());
+    }
 
     [Fact]
-    public void ExploreBuy()
+    public void ATankBoughtFromTheTreeIsPaidForAndWorn()
     {
         using (GameStart game = GameStart.ToGarage("--dollar", "5000"))
         {
-            game.Call(Garage, "OpenEquipWindow", 3f);
-            game.Call("UIRoot/Canvas/WT_WINDOW/DeviceWindow", "OpenTankTreeWindow", 3f);
-            File.WriteAllText("/tmp/i19-b1.txt", game.Screen());
-            game.Call("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", "OnSelectItem", 3f);
-            File.WriteAllText("/tmp/i19-b2.txt", game.Screen());
-            game.Call("UIRoot/Canvas/WT_WINDOW/DeviceBodyWindow", "BuyEquip", 3f);
-            File.WriteAllText("/tmp/i19-b3.txt", game.Screen());
-            game.Call("UIRoot/Canvas/WT_WINDOW/DeviceBodyWindow", "UseDevice", 3f);
-            File.WriteAllText("/tmp/i19-b4.txt", game.Screen());
+            OpenSecondTank(game);
+            game.Call(Body, "BuyEquip", 2f);
+            string screen = game.Screen();
+            Assert.Contains("DollorLabel \"3500\"", screen);
+            Assert.Contains("UseButton [button]", screen);
+            Assert.Contains("UseButtonText \"Equip\"", screen);
+            Assert.DoesNotContain("BuyMoneyCount", screen);
+
+            game.Call(Body, "UseDevice", 2f);
+            screen = game.Screen();
+            Assert.Contains("UseButton [button, disabled]", screen);
+            Assert.Contains("UseButtonText \"Equipped\"", screen);
         }
     }
 
     [Fact]
-    public void ExploreDrivers()
+    public void APartLevelsUpOnItsTimerAndTheSpeedUpGivesTheLevelNow()
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            game.Call(Garage, "OpenDrivers", 3f);
-            File.WriteAllText("/tmp/i19-d1.txt", game.Screen());
-            game.Call("UIRoot/Canvas/WT_WINDOW/DriverMaxWindow", "GetDrvier", 3f);
-            File.WriteAllText("/tmp/i19-d2.txt", game.Screen());
-            game.Call("UIRoot/Canvas/WT_WINDOW/DriverMaxWindow", "UpDriver", 3f);
-            File.WriteAllText("/tmp/i19-d3.txt", game.Screen());
+            const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
+            game.Call(Garage, "OpenLvUpWindow", 2f);
+            Assert.Contains("lvupLv \"LV.1/3\"", game.Screen());
+
+            game.Call(LevelUp, "ClickLvUpBtn", 2f);
+            string screen = game.Screen();
+            Assert.Contains("DollorLabel \"900\"", screen);
+            Assert.Contains("LvUpIngTimeText \"00:01:00\"", screen);
+            Assert.Contains("lvupLv \"LV.1/3\"", screen);
+
+            game.Call(LevelUp, "QuickLvUp", 2f);
+            screen = game.Screen();
+            Assert.Contains("DDLabel \"99\"", screen);
+            Assert.Contains("lvupLv \"LV.2/3\"", screen);
+            Assert.Contains("lvupButton [button]", screen);
+            Assert.DoesNotContain("LvUpIngTimeText", screen);
         }
     }
 
     [Fact]
-    public void Explore()
+    public void ABuyWithTooLittleGoldShowsTheNoticeAndChangesNothing()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = GameStart.ToGarage("--dollar", "1000"))
         {
-            game.Call(Garage, "OpenLvUpWindow", 3f);
-            File.WriteAllText("/tmp/i19-screen1.txt", game.Screen());
-            game.Call(LevelUp, "ClickLvUpBtn", 3f);
-            File.WriteAllText("/tmp/i19-screen2.txt", game.Screen());
-            game.Call(LevelUp, "QuickLvUp", 3f);
-            File.WriteAllText("/tmp/i19-screen3.txt", game.Screen());
+            OpenSecondTank(game);
+            game.Call(Body, "BuyEquip", 2f);
+            string screen = game.Screen();
+            Assert.Contains("InformText \"Not enough gold. Get more?\"", screen);
+            Assert.Contains("DollorLabel \"1000\"", screen);
+            Assert.Contains("BuyMoneyCount \"1500\"", screen);
         }
     }
 }
