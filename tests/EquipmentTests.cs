@@ -12,21 +12,21 @@ public class EquipmentTests
     {
         game.Call(Garage, "OpenEquipWindow", 2f);
         game.Call("UIRoot/Canvas/WT_WINDOW/DeviceWindow", "OpenTankTreeWindow", 2f);
-        Assert.Contains("Tank2 \"Medium Turret - Tier II - 1500 gold\"", game.Screen());
+        Assert.Contains("Tank2 \"Medium Turret - Tier II - 800 gold\"", game.Screen());
         game.Call("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", "OnSelectItem", 2f);
         Assert.Contains("equipName \"Medium Turret\"", game.Screen());
-        Assert.Contains("BuyMoneyCount \"1500\"", game.Screen());
+        Assert.Contains("BuyMoneyCount \"800\"", game.Screen());
     }
 
     [Fact]
     public void ATankBoughtFromTheTreeIsPaidForAndWorn()
     {
-        using (GameStart game = GameStart.ToGarage("--dollar", "5000"))
+        using (GameStart game = GameStart.ToGarage())
         {
             OpenSecondTank(game);
             game.Call(Body, "BuyEquip", 2f);
             string screen = game.Screen();
-            Assert.Contains("DollorLabel \"3500\"", screen);
+            Assert.Contains("DollorLabel \"200\"", screen);
             Assert.Contains("UseButton [button]", screen);
             Assert.Contains("UseButtonText \"Equip\"", screen);
             Assert.DoesNotContain("BuyMoneyCount", screen);
@@ -65,14 +65,14 @@ public class EquipmentTests
     [Fact]
     public void ABuyWithTooLittleGoldShowsTheNoticeAndChangesNothing()
     {
-        using (GameStart game = GameStart.ToGarage("--dollar", "1000"))
+        using (GameStart game = GameStart.ToGarage("--dollar", "500"))
         {
             OpenSecondTank(game);
             game.Call(Body, "BuyEquip", 2f);
             string screen = game.Screen();
             Assert.Contains("InformText \"Not enough gold. Get more?\"", screen);
-            Assert.Contains("DollorLabel \"1000\"", screen);
-            Assert.Contains("BuyMoneyCount \"1500\"", screen);
+            Assert.Contains("DollorLabel \"500\"", screen);
+            Assert.Contains("BuyMoneyCount \"800\"", screen);
         }
     }
 }
