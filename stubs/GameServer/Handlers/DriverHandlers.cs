@@ -158,9 +158,8 @@ namespace GameServer
                 {
                     return Messages.FAILED;
                 }
-                JsonElement freeLevels = JsonDocument.Parse(game.Tables.Config("driver.free.speedup") ?? "{}").RootElement;
-                bool free = freeLevels.TryGetProperty(driver.driverno, out _) && driver.lv <= Tables.Int(freeLevels, driver.driverno);
-                if (!EquipHandlers.Pay(game, account, "crystal", free ? 0 : EquipHandlers.SpeedCost(game, driver.lvtime - EquipHandlers.Now()), change))
+                int cost = EquipHandlers.SpeedCost(game, "driver.free.speedup", driver.driverno, driver.lv, driver.lvtime - EquipHandlers.Now());
+                if (!EquipHandlers.Pay(game, account, "crystal", cost, change))
                 {
                     return EquipHandlers.NOT_ENOUGH;
                 }

@@ -80,12 +80,8 @@ namespace GameServer
                 {
                     equip = Rewards.AddEquip(account, equipno, Math.Max(1, Tables.Int(shop, "star")));
                     AddParts(game, equip);
-                    equip.lefttime = validTime > 0 ? Now() + validTime : -1;
                 }
-                else
-                {
-                    equip.lefttime = validTime > 0 ? Math.Max(equip.lefttime, Now()) + validTime : -1;
-                }
+                equip.lefttime = EndTime(equip.lefttime, validTime);
                 change.equip.Add(LoginHandlers.Equip(equip));
                 return Messages.OK;
             });
@@ -196,9 +192,7 @@ namespace GameServer
                 {
                     return Messages.FAILED;
                 }
-                JsonElement freeLevels = JsonDocument.Parse(game.Tables.Config("equip.free.speedup") ?? "{}").RootElement;
-                bool free = freeLevels.TryGetProperty(part.id, out _) && part.lv <= Tables.Int(freeLevels, part.id);
-                if (!Pay(game, account, "crystal", free ? 0 : SpeedCost(game, part.uptime - Now()), change))
+                if (!Pay(game, account, "crystal", SpeedCost(game, "equip.free.speedup", part.id, part.lv, part.uptime - Now()), change))
                 {
                     return NOT_ENOUGH;
                 }
@@ -277,12 +271,14 @@ namespace GameServer
             return false;
         }
 
-        // The crystal that ends a timer with that many seconds left now: the config's time.acceler.formula, whose keys
-        // are intervals ("[0,60)", "(60,3600]") of seconds and values formulas of TIME (the last one for any other), at
-        // most time.acceler.upside, rounded up; nothing once the time is over.
-        internal static int SpeedCost(Game game, long seconds)
+        // The crystal that ends the level-up timer of key (a part, a driver) at level lv with that many seconds left now:
+        // nothing once the time is over or at a level up to the one the config freeLevels ({key: level}) names; else the
+        // config's time.acceler.formula, whose keys are intervals ("[0,60)", "(60,3600]") of seconds and values formulas
+        // of TIME (the last one for any other), at most time.acceler.upside, rounded up.
+        internal static int SpeedCost(Game game, string freeLevels, string key, int lv, long seconds)
         {
-            if (seconds <= 0)
+            JsonElement free = JsonDocument.Parse(game.Tables.Config(freeLevels) ?? "{}").RootElement;
+            if (seconds <= 0 || (free.TryGetProperty(key, out _) && lv <= Tables.Int(free, key)))
             {
                 return 0;
             }
@@ -320,6 +316,12 @@ namespace GameServer
             }
             JsonElement value = list[Math.Max(0, Math.Min(index, list.GetArrayLength() - 1))];
             return value.ValueKind == JsonValueKind.Number ? value.GetInt32() : int.Parse(value.GetString());
+        }
+
+        // The end of something bought for validTime seconds (0: for good) that ended at end (-1: for good; now when over).
+        internal static int EndTime(int end, int validTime)
+        {
+            return validTime > 0 ? Math.Max(end, Now()) + validTime : -1;
         }
 
         public static int Now()

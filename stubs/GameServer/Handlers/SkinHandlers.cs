@@ -1,7 +1,6 @@
 // Stand-in for the game server: the skin requests (SkinCaster). A skin (skinno, a row of `skin`) is bought from its
 // `shop` row (productid = shop id; the price whose validTime is buytype: 1 dollar, 2 crystal; validTime 0 never ends,
 // else it adds that many seconds) and used: one skin at a time; using the one in use takes it off.
-using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using com.yd.server.app.crazytank.protocol;
@@ -53,13 +52,10 @@ namespace GameServer
                 }
                 if (skin == null)
                 {
-                    skin = new Skin { id = account.id + "_s" + skinno, skinno = skinno, lefttime = validTime > 0 ? EquipHandlers.Now() + validTime : -1 };
+                    skin = new Skin { id = account.id + "_s" + skinno, skinno = skinno };
                     account.skins.Add(skin);
                 }
-                else
-                {
-                    skin.lefttime = validTime > 0 ? Math.Max(skin.lefttime, EquipHandlers.Now()) + validTime : -1;
-                }
+                skin.lefttime = EquipHandlers.EndTime(skin.lefttime, validTime);
                 change.skin.Add(skin);
                 return Messages.OK;
             });
