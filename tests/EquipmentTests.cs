@@ -12,7 +12,7 @@ public class EquipmentTests
     {
         game.Call(Garage, "OpenEquipWindow", 2f);
         game.Call("UIRoot/Canvas/WT_WINDOW/DeviceWindow", "OpenTankTreeWindow", 2f);
-        Assert.Contains("Tank2 \"Medium Turret - Tier II - 800 gold\"", game.Screen());
+        Assert.Contains("Tank2 \"Medium Turret - Tier II - 800 dollars\"", game.Screen());
         game.Call("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", "OnSelectItem", 2f);
         Assert.Contains("equipName \"Medium Turret\"", game.Screen());
         Assert.Contains("BuyMoneyCount \"800\"", game.Screen());
@@ -63,14 +63,14 @@ public class EquipmentTests
     }
 
     [Fact]
-    public void ABuyWithTooLittleGoldShowsTheNoticeAndChangesNothing()
+    public void ABuyWithTooFewDollarsShowsTheNoticeAndChangesNothing()
     {
         using (GameStart game = GameStart.ToGarage("--dollar", "500"))
         {
             OpenSecondTank(game);
             game.Call(Body, "BuyEquip", 2f);
             string screen = game.Screen();
-            Assert.Contains("InformText \"Not enough gold. Get more?\"", screen);
+            Assert.Contains("InformText \"Not enough dollars\"", screen);
             Assert.Contains("DollorLabel \"500\"", screen);
             Assert.Contains("BuyMoneyCount \"800\"", screen);
         }
