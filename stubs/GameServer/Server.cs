@@ -17,7 +17,7 @@ namespace GameServer
         Server(Settings settings)
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
-            LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            LoginHandlers loginHandlers = new LoginHandlers(game);
             Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
@@ -32,6 +32,7 @@ namespace GameServer
             };
             // Each part of the game adds the logic requests it answers.
             new EquipHandlers(game).Register(logicTable);
+            new ActiveHandlers(game).Register(logicTable); new QuestHandlers(game).Register(logicTable); new ChestHandlers(game).Register(logicTable);
             new SocialHandlers(game).Register(logicTable);
             new ProfileHandlers(game).Register(logicTable);
             new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
