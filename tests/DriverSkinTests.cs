@@ -1,4 +1,4 @@
-// Drivers and skins from the garage: a driver hired and seated.
+// Drivers and skins from the garage: a driver hired and seated, a skin bought from the profile and used.
 using Xunit;
 
 public class DriverSkinTests
@@ -24,6 +24,27 @@ public class DriverSkinTests
             screen = game.Screen();
             Assert.Contains("TurnDownBtn [button]", screen);
             Assert.DoesNotContain("TurnUpBtn", screen);
+        }
+    }
+
+    [Fact]
+    public void ASkinBoughtFromTheProfileIsPaidForAndUsed()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            const string Skin = "UIRoot/Canvas/WT_WINDOW/SkinWindow/itemPanel/SkinItem&1";
+            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenUserInforWindow", 2f);
+            game.Call("UIRoot/Canvas/WT_WINDOW/UserInfoMaxWindow", "OpenSkinWindow", 2f);
+            Assert.Contains("itemNameTx \"Camo Frame\"", game.Screen());
+            Assert.Contains("conditionObj1Txt \"200\"", game.Screen());
+
+            game.Call(Skin, "ButtonEvent", 2f);
+            string screen = game.Screen();
+            Assert.Contains("DollorLabel \"800\"", screen);
+            Assert.Contains("conditionObj1Txt \"Equip\"", screen);
+
+            game.Call(Skin, "ButtonEvent", 2f);
+            Assert.Contains("conditionObj1Txt \"Equipped\"", game.Screen());
         }
     }
 }

@@ -38,18 +38,14 @@ namespace GameServer
             logic[Commands.CLIENTMSG_EQUIPPART_LVSPEED] = PartLvSpeed;
             new DriverHandlers(game).Register(logic);
             new SkinHandlers(game).Register(logic);
-            // An account's equips get the parts their rows name before the game data goes out.
-            Handler enter = logic[Commands.ENTER_GAME];
-            logic[Commands.ENTER_GAME] = (session, payload) =>
+            // The login data of an account: its equips with the parts their rows name, its drivers and its skins.
+            game.Entering += (account, data) =>
             {
-                EnterGameRequest request = Messages.Read<EnterGameRequest>(payload);
-                game.State.Change(() =>
-                {
-                    Account account = request.@params != null ? game.State.FindByToken(request.@params.token) : null;
-                    account?.equips.ForEach(e => AddParts(game, e));
-                    return 0;
-                });
-                enter(session, payload);
+                account.equips.ForEach(e => AddParts(game, e));
+                data.equip.Clear();
+                account.equips.ForEach(e => data.equip.Add(LoginHandlers.Equip(e)));
+                data.driver.AddRange(account.drivers);
+                data.skin.AddRange(account.skins);
             };
         }
 

@@ -120,8 +120,6 @@ namespace GameServer
             {
                 data.item.Add(Item(owned));
             }
-            data.driver.AddRange(account.drivers);
-            data.skin.AddRange(account.skins);
             data.mail.AddRange(MailHandlers.Records(account));
             data.rewardonce.AddRange(account.rewardonce);
             data.hadbind = string.IsNullOrEmpty(account.loginpt) ? 0 : 1;
