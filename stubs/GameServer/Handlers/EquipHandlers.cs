@@ -1,11 +1,11 @@
 // Stand-in for the game server: the equipment requests (EquipCaster). An equip is bought from its `shop` row (productid
 // = shop id; buytype = the validTime of the price [validTime, price, priceType] paid: 1 dollar, 2 crystal; validTime 0
-// never ends, else it adds that many seconds), worn in its slot (chassis, turret, paint; a temporary equip 2500-2999 in
-// a slot of its own), raised a star (the equip row's starup[star-1] {currency: amount}, up to maxstar), and its parts
-// (the equip row's "parts", rows of `equippart`) level up: lvup[lv-1] dollars while lv < maxlv[star-1] and the user's
-// level reaches lvupsl[lv-1], with a timer (uptime = now + lvuptime[lv-1]; -1 when idle); the speed-up ends it now for
-// crystal by the config's time.acceler.formula over the seconds left (free when they are over, or at a level the
-// config's equip.free.speedup names), and raises the level.
+// never ends, else it adds that many seconds; the first temporary equip is free for a while), worn in its slot
+// (chassis, turret, paint; a temporary equip 2500-2999 in a slot of its own), raised a star (the equip row's
+// starup[star-1] {currency: amount}, up to maxstar), and its parts (the equip row's "parts", rows of `equippart`) level
+// up: lvup[lv-1] dollars while lv < maxlv[star-1] and the user's level reaches lvupsl[lv-1], with a timer (uptime = now +
+// lvuptime[lv-1]; -1 when idle); the speed-up ends it now for crystal by the config's time.acceler.formula over the
+// seconds left (free when they are over, or at a level the config's equip.free.speedup names), and raises the level.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -68,7 +68,13 @@ namespace GameServer
                 {
                     return AT_LIMIT;
                 }
-                if (!Pay(game, account, Currency(price[2].GetInt32()), price[1].GetInt32(), change))
+                // The first temporary equip is free for the config's new.super.time seconds (SuperWeaponItem).
+                bool free = Temporary(equipno) && !account.equips.Exists(e => Temporary(e.equipno));
+                if (free)
+                {
+                    validTime = int.Parse(game.Tables.Config("new.super.time") ?? "0");
+                }
+                else if (!Pay(game, account, Currency(price[2].GetInt32()), price[1].GetInt32(), change))
                 {
                     return NOT_ENOUGH;
                 }
