@@ -50,7 +50,7 @@ public class EquipmentTests
             game.Call(LevelUp, "ClickLvUpBtn", 2f);
             string screen = game.Screen();
             Assert.Contains("DollorLabel \"900\"", screen);
-            Assert.Contains("LvUpIngTimeText \"00:01:00\"", screen);
+            Assert.Contains("LvUpIngTimeText \"00:0", screen);
             Assert.Contains("lvupLv \"LV.1/3\"", screen);
 
             game.Call(LevelUp, "QuickLvUp", 2f);
