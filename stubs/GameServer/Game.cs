@@ -1,6 +1,8 @@
 // Stand-in for the game server: what every request handler works with: the state, the settings, the data tables, and
-// the logic server's connections, through which a message is pushed to a signed-in account.
+// the logic server's connections, through which a message is pushed to a signed-in account; the room server's
+// connections, the requests it answers and its battle rooms.
 using System;
+using System.Collections.Generic;
 using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
@@ -12,6 +14,9 @@ namespace GameServer
         public readonly Tables Tables;
         public readonly Operator Operator;
         public PeerServer Logic;
+        public PeerServer RoomServer;
+        public readonly Dictionary<Commands, Handler> RoomRequests = new Dictionary<Commands, Handler>();
+        public readonly BattleRooms Rooms;
         // What each part adds to the login data of an account entering the game (LoginHandlers.EnterGame).
         public event Action<Account, EnterGameResponse.Data> Entering;
 
@@ -20,6 +25,7 @@ namespace GameServer
             State = state;
             Settings = settings;
             Tables = tables;
+            Rooms = new BattleRooms(this);
             Operator = new Operator(state);
         }
 
