@@ -18,7 +18,7 @@ public class ItemCaster : ICaster
     private const string newTakenItemVersion = "2";
     private const string TAKEN_COMMON_KEY = "common_item";
     private const string TAKEN_WEAPON_KEY = "weapon_item";
-    private List<Item> items_;
+    private List<Item> items_ = new List<Item>();
     private List<TakenItem> fightShops = new List<TakenItem>();
     private Dictionary<string, int> itemNumInBattle = new Dictionary<string, int>();
     private static Callback uk;
@@ -409,8 +409,7 @@ public class ItemCaster : ICaster
     /// </summary>
     public void itmUpdate(List<Item> items)
     {
-        // A null or empty update returns early, so EVT_ITM_UPDATE and the Lua hook do not fire,
-        // and items_ can stay null, which makes the getters below throw.
+        // A null or empty update returns early, so EVT_ITM_UPDATE and the Lua hook do not fire.
         if (items == null || items.Count == 0)
         {
             return;

@@ -1,10 +1,15 @@
-// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in; it pays for nothing.
+// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in; it pays for nothing, unless a test pays (Pay).
+using System;
 using UnityEngine;
 
 namespace Host
 {
     public static class AndroidSdk
     {
+        // The store's payment of the order on the pay screen (the screen's JSON), true when paid: none, so the player
+        // pays nothing; only a test sets it.
+        public static Func<string, bool> Pay;
+
         // The app's version name and the SIM's country, as the device would report them.
         public static void Register(string versionName, string simCountry)
         {
@@ -87,6 +92,11 @@ namespace Host
             // The pay window: the player does not pay.
             public void onShowPayByOrderId(string payJson)
             {
+                if (Pay != null && Pay(payJson))
+                {
+                    Reply("sdkLog", "paid: " + payJson);
+                    return;
+                }
                 Reply("sdkLog", "payment cancelled, nothing paid: " + payJson);
             }
 

@@ -140,6 +140,7 @@ namespace GameServer
             account.crystal = settings.StartCrystal;
             account.dollar = settings.StartDollar;
             account.medal = settings.StartMedal;
+            account.power = settings.StartPower;
             foreach (string equipno in settings.StartEquips)
             {
                 OwnedEquip equip = new OwnedEquip();

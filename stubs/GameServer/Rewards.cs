@@ -77,6 +77,19 @@ namespace GameServer
             change.user = LoginHandlers.User(account);
         }
 
+        // Takes amount of a currency (crystal, dollar, medal or chestkey) from the account; false, taking nothing, when it
+        // has less.
+        public static bool Take(Game game, Account account, string currency, long amount, ChangeData change)
+        {
+            long has = currency == "crystal" ? account.crystal : currency == "dollar" ? account.dollar : currency == "medal" ? account.medal : currency == "chestkey" ? account.chestkey : -1;
+            if (has < amount)
+            {
+                return false;
+            }
+            Give(game, account, currency, (int)-amount, 1, change);
+            return true;
+        }
+
         // Adds count (less than 0: takes) of an item; returns the account's item.
         public static OwnedItem AddItem(Account account, string itemno, int count)
         {

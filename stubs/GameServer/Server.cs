@@ -28,6 +28,9 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new ShopHandlers(game).Register(logicTable);
+            new PowerHandlers(game).Register(logicTable);
+            new RechargeHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);

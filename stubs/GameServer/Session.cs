@@ -45,9 +45,13 @@ namespace GameServer
             get { return server; }
         }
 
+        // How far the server's clock runs ahead of the machine's, in ms: 0; a test moves it on to let time pass.
+        public static long Ahead;
+
+        // The server's time in ms.
         public static long Now()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + Ahead;
         }
 
         public async Task Run()

@@ -27,6 +27,7 @@ namespace GameServer
         public long StartCrystal = 100;
         public long StartDollar = 1000;
         public long StartMedal = 10;
+        public int StartPower = 10;
         // The equips (equipno) a new account owns and uses: a chassis, a turret, a paint.
         public List<string> StartEquips = new List<string> { "1001", "2001", "3001" };
         // The nicknames of other players the server holds from its start (made once, as new accounts that never signed in).
@@ -34,10 +35,10 @@ namespace GameServer
 
         public const string Usage =
             "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--data FOLDER] [--tables data.json] [--resversion N]\n" +
-            "                  [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--equips 1001,2001,3001]\n" +
+            "                  [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--power N] [--equips 1001,2001,3001]\n" +
             "                  [--others name,name,...]\n" +
             "  defaults: --http 7100 --login 7101 --logic 7102, state in memory, --resversion 0, --langs en,\n" +
-            "            the repository's data.json, --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --equips 1001,2001,3001,\n" +
+            "            the repository's data.json, --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --power 10 --equips 1001,2001,3001,\n" +
             "            no other players";
 
         public static Settings Parse(string[] args)
@@ -68,6 +69,7 @@ namespace GameServer
                     case "--crystal": s.StartCrystal = long.Parse(value); break;
                     case "--dollar": s.StartDollar = long.Parse(value); break;
                     case "--medal": s.StartMedal = long.Parse(value); break;
+                    case "--power": s.StartPower = int.Parse(value); break;
                     case "--others": s.Others = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     case "--equips": s.StartEquips = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     default: throw new ArgumentException("unknown option " + name);

@@ -141,6 +141,8 @@ namespace GameServer
             user.powerlimit = account.powerlimit;
             user.powertime = account.powertime;
             user.buypower = account.buypower;
+            user.vip = account.vip;
+            user.vipexp = account.vipexp;
             user.termscore = account.termscore;
             user.termlv = account.termlv;
             user.guide = account.guide;
