@@ -1,26 +1,125 @@
+// The shop, power, recharge and VIP, from the garage through the game's own code and the stand-in server: what a buy
+// costs and gives, power coming back with time, a pack paid (only by the test's own call: the store stand-in pays
+// nothing) and the VIP gift it opens, and the refusals the client shows.
+using System;
+using Host;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class ShopTests
 {
-    readonly ITestOutputHelper output;
-    public ShopTests(ITestOutputHelper output) { this.output = output; }
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+
+    static bool Shows(string text)
+    {
+        return GameHost.Screen().Contains(text);
+    }
+
+    // The store's payment of the order on its pay screen, as the store would tell the game server.
+    static bool PayOrder(string payJson)
+    {
+        return GameServer.RechargeHandlers.Paid((string)SimpleJson.SimpleJson.DeserializeObject<SimpleJson.JsonObject>(payJson)["orderId"]);
+    }
 
     [Fact]
-    public void Scratch()
+    public void AnItemBoughtInTheShopIsGotForItsPriceAndATooDearOneIsRefused()
+    {
+        using (GameStart game = GameStart.ToGarage("--crystal", "10"))
+        {
+            game.Call(Garage, "OpenShopPanel");
+            ShopPanel shop = GameStart.Window("ShopMaxWindow").GetComponent<ShopPanel>();
+            shop.uirefreash("CONSUME");
+            game.Run(1f);
+            Assert.Contains("itemName \"Repair Kit\"", game.Screen());
+
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem(Clone)", "buyButton");
+            Assert.True(game.RunUntil(() => Shows("DollorLabel \"500\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Contains("itemNameCount \"×1\"", game.Screen());
+            Assert.Equal(1, Player.instance.itmHandle.itmGetItem("4001").total);
+
+            // 20 diamonds for the smoke screen, with 10: the game offers to get more instead of asking the server.
+            shop.GetComponentsInChildren<ShopItem>()[1].buyButton();
+            game.Run(1f);
+            Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
+            // Asked all the same, the server refuses and nothing changes.
+            Player.instance.itmHandle.sevBuyItemRequest("s_4002", 1, 20, true);
+            Assert.True(game.RunUntil(() => Shows("Not enough coins or diamonds.")), game.Screen());
+            Assert.Contains("DDLabel \"10\"", game.Screen());
+            Assert.Null(Player.instance.itmHandle.itmGetItem("4002"));
+        }
+    }
+
+    [Fact]
+    public void PowerComesBackWithTimeIsBoughtForDiamondsAndNotWhenFull()
+    {
+        using (GameStart game = GameStart.ToGarage("--power", "5"))
+        {
+            try
+            {
+                Assert.Contains("MorePowersText \"5/10\"", game.Screen());
+                game.Call(Garage, "OpenBuyPowerWindow");
+                Assert.Matches("TimeText \"0[45]:[0-9][0-9]\"", game.Screen());
+
+                // Five minutes pass (on the server's clock and the device's): a point comes back.
+                GameServer.Session.Ahead += 300000;
+                Player.instance.severTime += 300000;
+                Assert.True(game.RunUntil(() => Shows("MorePowersText \"6/10\""), 10f), game.Screen());
+
+                Assert.Contains("UseMoneyCount \"60\"", game.Screen());
+                game.Call("UIRoot/Canvas/WT_WINDOW/BuyPowerMaxWindow", "BuyPower");
+                Assert.True(game.RunUntil(() => Shows("MorePowersText \"16/10\"")), game.Screen());
+                Assert.Contains("DDLabel \"40\"", game.Screen());
+                Assert.Contains("canButCount \"Bought today: 1/5\"", game.Screen());
+
+                // Full, the server sells no power.
+                Player.instance.powerHandle.PorBuyPowerRequest();
+                Assert.True(game.RunUntil(() => Shows("Your power is full.")), game.Screen());
+                Assert.Contains("DDLabel \"40\"", game.Screen());
+            }
+            finally
+            {
+                GameServer.Session.Ahead = 0;
+            }
+        }
+    }
+
+    [Fact]
+    public void APackPaidMakesAVipWhoTakesTheLevelGiftOnce()
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            UIManager.UIMShowWindow("ShopMaxWindow");
-            game.Run(2f);
-            output.WriteLine(game.Screen());
-            GameStart.Window("ShopMaxWindow").GetComponent<ShopPanel>().uirefreash("CONSUME");
-            game.Run(2f);
-            output.WriteLine(game.Screen());
-            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem(Clone)", "buyButton", 2f);
-            output.WriteLine(game.Screen());
-            output.WriteLine(Player.instance.itmHandle.itmGetItem("4001").total.ToString());
+            try
+            {
+                game.Call(Garage, "ShowOpenVipMaxWindow");
+                Assert.Contains("HasOpenTex \"You are not a VIP yet\"", game.Screen());
+                game.Call("UIRoot/Canvas/WT_WINDOW/OpenVipMaxWindow", "OpenVip");
+                GameStart.Window("RechargeMaxWindow").GetComponent<RechargeWindow>().ChangeTip("Recharge");
+                game.Run(1f);
+                AndroidSdk.Pay = PayOrder;
+                game.Call("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop(Clone)", "BuyMethod");
+                Assert.True(game.RunUntil(() => Shows("DDLabel \"160\"")), game.Screen());
+            }
+            finally
+            {
+                AndroidSdk.Pay = null;
+            }
+            Assert.Equal(1, Player.instance.user.vip);
+            Assert.Equal(12, Player.instance.user.powerlimit);
+
+            UIManager.UIMCloseWindow("GetItemWindow");
+            UIManager.UIMCloseWindow("RechargeMaxWindow");
+            UIManager.UIMCloseWindow("OpenVipMaxWindow");
+            game.Call(Garage, "ShowOpenVipMaxWindow");
+            Assert.Contains("HasOpenTex \"You are a VIP\"", game.Screen());
+            OpenVipDesItem level1 = GameStart.Window("OpenVipMaxWindow").GetComponentInChildren<OpenVipDesItem>();
+            level1.GetVipGag();
+            Assert.True(game.RunUntil(() => Shows("DDLabel \"210\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Equal(3, Player.instance.itmHandle.itmGetItem("4002").total);
+
+            // Asked again, the gift is not given twice.
+            Player.instance.socHandle.sevGetVipRewardRequest(1);
+            Assert.True(game.RunUntil(() => Shows("This gift was taken already.")), game.Screen());
+            Assert.Contains("DDLabel \"210\"", game.Screen());
         }
     }
 }

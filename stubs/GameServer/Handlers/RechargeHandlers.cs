@@ -2,7 +2,7 @@
 // hands it to the store, which shows the player its pay screen; when the store is paid it tells the server (Paid), and
 // the server gives the pack (its count plus off in crystal for a "dd" pack, in dollar for a "dollar" one, or its item)
 // and its vipexp, and pushes SEV_ECONOMIC_RECHARGE. The VIP level is the count of `vip.lv.recharge` steps the account's
-// vipexp has reached; getVipReward gives a reached level's `vip.level.reward` once, and the levels taken go to the
+// vipexp has reached; it raises the power limit (`power.base.limit`) by the level's `vip.power.addlimit`. getVipReward gives a reached level's `vip.level.reward` once, and the levels taken go to the
 // client as the "viplevel" active (a JSON list).
 using System;
 using System.Collections.Generic;
@@ -125,6 +125,9 @@ namespace GameServer
                 {
                     account.vip++;
                 }
+                int baseLimit;
+                int.TryParse(game.Tables.Config("power.base.limit"), out baseLimit);
+                account.powerlimit = baseLimit + PowerHandlers.VipValue(game, "vip.power.addlimit", account.vip);
                 change.user = LoginHandlers.User(account);
                 response.data = new RechargeResponse.Data();
                 response.data.productId = order.productid;
