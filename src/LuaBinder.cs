@@ -89,6 +89,7 @@ public static class LuaBinder
 		// Delegate factories go under System, so scripts call System.Action(fn). The generic list
 		// and dictionary wrappers go under System.Collections.Generic.
 		L.BeginModule("System");
+		System_DelegateWrap.Register(L);
 		L.RegFunction("Action", new LuaCSFunction(System_Action));
 		L.RegFunction("Action_com_yd_server_app_crazytank_protocol_ClientActive", new LuaCSFunction(System_Action_com_yd_server_app_crazytank_protocol_ClientActive));
 		L.RegFunction("Action_com_yd_server_app_crazytank_protocol_Active", new LuaCSFunction(System_Action_com_yd_server_app_crazytank_protocol_Active));

@@ -1,8 +1,9 @@
 // The shop, power, recharge and VIP, from the garage through the game's own code and the stand-in server: what a buy
 // costs and gives, power coming back with time, a pack paid (only by the test's own call: the store stand-in pays
 // nothing) and the VIP gift it opens, and the refusals the client shows.
-using System;
+using System.Collections.Generic;
 using Host;
+using LuaFramework;
 using UnityEngine;
 using Xunit;
 
@@ -120,6 +121,31 @@ public class ShopTests
             Player.instance.socHandle.sevGetVipRewardRequest(1);
             Assert.True(game.RunUntil(() => Shows("This gift was taken already.")), game.Screen());
             Assert.Contains("DDLabel \"210\"", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ThePowerTipBeforeAFightOffersPowerOrTheFightAllTheSame()
+    {
+        using (GameStart game = GameStart.ToGarage("--power", "0"))
+        {
+            // What FightSceneCardUI.Fighting opens when the room costs more power than the player has.
+            bool fought = false;
+            Callback fight = delegate { fought = true; };
+            Util.CallMethodP("LuaUIManager.Open", "PowerTipWindow", new Dictionary<object, object> { { "callback", fight } });
+            game.Run(1f);
+            Assert.Contains("TipText \"Not enough power for this battle.", game.Screen());
+            GameStart.Window("PowerTipWindow").GetComponent<LuaWindow>().CallLuaFunction("OnClickFight");
+            game.Run(1f);
+            Assert.True(fought);
+            Assert.Null(GameStart.Window("PowerTipWindow"));
+
+            Util.CallMethodP("LuaUIManager.Open", "PowerTipWindow", new Dictionary<object, object> { { "callback", fight } });
+            game.Run(1f);
+            GameStart.Window("PowerTipWindow").GetComponent<LuaWindow>().CallLuaFunction("OnClickBuyPower");
+            game.Run(1f);
+            Assert.Null(GameStart.Window("PowerTipWindow"));
+            Assert.Contains("canButCount \"Bought today: 0/5\"", game.Screen());
         }
     }
 }
