@@ -51,6 +51,34 @@ public class ShopTests
     }
 
     [Fact]
+    public void ALimitedOfferSellsOutUntilTheOffersAreRefreshed()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            // The supply crate: 2 at most, 50 diamonds at 80%; its reward is 1000 coins and 2 repair kits.
+            for (int bought = 1; bought <= 2; bought++)
+            {
+                Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
+                string diamonds = "DDLabel \"" + (100 - 40 * bought) + "\"";
+                Assert.True(game.RunUntil(() => Shows(diamonds)), game.Screen());
+            }
+            Assert.Contains("DollorLabel \"3000\"", game.Screen());
+            Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
+
+            Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
+            Assert.True(game.RunUntil(() => Shows("This offer is sold out.")), game.Screen());
+
+            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenShopPanel");
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow", "refreshLimitItem");
+            Assert.Contains("Refresh the limited offers for 20 diamonds?", game.Screen());
+            GameStart.Window("InformWindow").GetComponent<InformWindow>().InformBtnDown();
+            Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"")), game.Screen());
+            Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
+            Assert.True(game.RunUntil(() => Shows("Not enough currency for this offer.")), game.Screen());
+        }
+    }
+
+    [Fact]
     public void PowerComesBackWithTimeIsBoughtForDiamondsAndNotWhenFull()
     {
         using (GameStart game = GameStart.ToGarage("--power", "5"))
@@ -81,6 +109,38 @@ public class ShopTests
             {
                 GameServer.Session.Ahead = 0;
             }
+        }
+    }
+
+    [Fact]
+    public void APackTheStoreIsNotPaidForChangesNothingAndAPaidOneIsAdded()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "OnClickBuyDD");
+            RechargeWindow recharge = GameStart.Window("RechargeWindow").GetComponent<RechargeWindow>();
+            recharge.ChangeTip("Recharge");
+            game.Run(1f);
+            Assert.Contains("Price \"$4.99\"", game.Screen());
+            RechargeItem pack = recharge.GetComponentsInChildren<RechargeItem>()[1];
+
+            // The store stand-in's pay screen: the player pays nothing.
+            pack.BuyMethod();
+            game.Run(2f);
+            Assert.Contains("DDLabel \"100\"", game.Screen());
+            try
+            {
+                AndroidSdk.Pay = PayOrder;
+                pack.BuyMethod();
+                Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            }
+            finally
+            {
+                AndroidSdk.Pay = null;
+            }
+            // 300 diamonds and 30 more: the paid pack only.
+            Assert.Contains("DDLabel \"430\"", game.Screen());
+            Assert.Contains("itemNameCount \"x330\"", game.Screen());
         }
     }
 

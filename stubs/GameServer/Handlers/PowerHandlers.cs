@@ -41,13 +41,8 @@ namespace GameServer
         {
             GetAutoPowerRequest request = Messages.Read<GetAutoPowerRequest>(payload);
             ChangeData change = new ChangeData();
-            int code = game.State.Change(() =>
+            int code = ShopHandlers.ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
-                if (account == null)
-                {
-                    return Messages.FAILED;
-                }
                 Regenerate(game, account);
                 change.user = LoginHandlers.User(account);
                 return Messages.OK;
@@ -63,13 +58,8 @@ namespace GameServer
         {
             BuyPowerRequest request = Messages.Read<BuyPowerRequest>(payload);
             ChangeData change = new ChangeData();
-            int code = game.State.Change(() =>
+            int code = ShopHandlers.ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
-                if (account == null)
-                {
-                    return Messages.FAILED;
-                }
                 Regenerate(game, account);
                 int today = (int)(Session.Now() / 86400000);
                 if (account.buypowerday != today)

@@ -58,11 +58,10 @@ namespace GameServer
             RechargeMakeRequest.Params p = request.@params ?? new RechargeMakeRequest.Params();
             RechargeMakeResponse response = new RechargeMakeResponse();
             response.data = new RechargeMakeResponse.Data();
-            int code = game.State.Change(() =>
+            int code = ShopHandlers.ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
                 JsonElement pack;
-                if (account == null || !game.Tables.TryRow("iap", PackId(p.productid), out pack))
+                if (!game.Tables.TryRow("iap", PackId(p.productid), out pack))
                 {
                     return Messages.FAILED;
                 }
@@ -152,11 +151,10 @@ namespace GameServer
             GetVipRewardRequest request = Messages.Read<GetVipRewardRequest>(payload);
             int level = request.@params != null ? request.@params.level : 0;
             ChangeData change = new ChangeData();
-            int code = game.State.Change(() =>
+            int code = ShopHandlers.ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
                 JsonElement row;
-                if (account == null || !game.Tables.TryRow("config", "vip.level.reward", out row))
+                if (!game.Tables.TryRow("config", "vip.level.reward", out row))
                 {
                     return Messages.FAILED;
                 }

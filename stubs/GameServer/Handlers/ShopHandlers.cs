@@ -43,11 +43,10 @@ namespace GameServer
             BuyItemRequest request = Messages.Read<BuyItemRequest>(payload);
             BuyItemRequest.Params p = request.@params ?? new BuyItemRequest.Params();
             ChangeData change = new ChangeData();
-            int code = game.State.Change(() =>
+            int code = ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
                 JsonElement row;
-                if (account == null || p.num <= 0 || !game.Tables.TryRow("shop", p.productid, out row))
+                if (p.num <= 0 || !game.Tables.TryRow("shop", p.productid, out row))
                 {
                     return NO_SUCH_GOODS;
                 }
@@ -73,11 +72,10 @@ namespace GameServer
             BuyLimitRequest request = Messages.Read<BuyLimitRequest>(payload);
             string limitid = request.@params != null ? request.@params.limitid : null;
             ChangeData change = new ChangeData();
-            int code = game.State.Change(() =>
+            int code = ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
                 JsonElement row;
-                if (account == null || !game.Tables.TryRow("buylimit", limitid, out row) || Tables.Int(row, "random") == 0)
+                if (!game.Tables.TryRow("buylimit", limitid, out row) || Tables.Int(row, "random") == 0)
                 {
                     return NO_SUCH_GOODS;
                 }
@@ -116,13 +114,8 @@ namespace GameServer
         {
             BuyLimitRefreshRequest request = Messages.Read<BuyLimitRefreshRequest>(payload);
             ChangeData change = new ChangeData();
-            int code = game.State.Change(() =>
+            int code = ChangeAccount(game, session, account =>
             {
-                Account account = game.State.FindById(session.AccountId);
-                if (account == null)
-                {
-                    return Messages.FAILED;
-                }
                 int cost;
                 int.TryParse(game.Tables.Config("active.buylimit.newcost"), out cost);
                 if (!Rewards.Take(game, account, "crystal", cost, change))
@@ -137,6 +130,17 @@ namespace GameServer
             response.responseBase = Messages.Base(request.requestBase, code);
             response.responseBase.change = code == Messages.OK ? change : null;
             session.Send(Commands.SEV_BUY_LIMIT_REFRESH, response);
+        }
+
+        // Runs change on the session's signed-in account under the state's lock (the state is saved after); FAILED
+        // when the session has none.
+        public static int ChangeAccount(Game game, Session session, Func<Account, int> change)
+        {
+            return game.State.Change(() =>
+            {
+                Account account = game.State.FindById(session.AccountId);
+                return account == null ? Messages.FAILED : change(account);
+            });
         }
 
         // The limited items on sale (the `buylimit` rows whose random is not 0) with the count the account bought.
