@@ -16,6 +16,15 @@ public class ShopTests
         return GameHost.Screen().Contains(text);
     }
 
+    // Closes the message popups on the screen (the garage's entry notices, an earlier message) with their button.
+    static void Dismiss(GameStart game)
+    {
+        while (GameStart.Window("InformWindow") != null)
+        {
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+        }
+    }
+
     // The store's payment of the order on its pay screen, as the store would tell the game server.
     static bool PayOrder(string payJson)
     {
@@ -33,16 +42,18 @@ public class ShopTests
             game.Run(1f);
             Assert.Contains("itemName \"Repair Kit\"", game.Screen());
 
-            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem(Clone)", "buyButton");
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0", "buyButton");
             Assert.True(game.RunUntil(() => Shows("DollorLabel \"500\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"×1\"", game.Screen());
             Assert.Equal(1, Player.instance.itmHandle.itmGetItem("4001").total);
 
             // 20 diamonds for the smoke screen, with 10: the game offers to get more instead of asking the server.
+            Dismiss(game);
             shop.GetComponentsInChildren<ShopItem>()[1].buyButton();
             game.Run(1f);
             Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
             // Asked all the same, the server refuses and nothing changes.
+            Dismiss(game);
             Player.instance.itmHandle.sevBuyItemRequest("s_4002", 1, 20, true);
             Assert.True(game.RunUntil(() => Shows("Not enough coins or diamonds.")), game.Screen());
             Assert.Contains("DDLabel \"10\"", game.Screen());
@@ -65,13 +76,15 @@ public class ShopTests
             Assert.Contains("DollorLabel \"3000\"", game.Screen());
             Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
 
+            Dismiss(game);
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
             Assert.True(game.RunUntil(() => Shows("This offer is sold out.")), game.Screen());
+            Dismiss(game);
 
             game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenShopPanel");
             game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow", "refreshLimitItem");
             Assert.Contains("Refresh the limited offers for 20 diamonds?", game.Screen());
-            GameStart.Window("InformWindow").GetComponent<InformWindow>().InformBtnDown();
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"")), game.Screen());
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
             Assert.True(game.RunUntil(() => Shows("Not enough currency for this offer.")), game.Screen());
@@ -101,6 +114,7 @@ public class ShopTests
                 Assert.Contains("canButCount \"Bought today: 1/5\"", game.Screen());
 
                 // Full, the server sells no power.
+                Dismiss(game);
                 Player.instance.powerHandle.PorBuyPowerRequest();
                 Assert.True(game.RunUntil(() => Shows("Your power is full.")), game.Screen());
                 Assert.Contains("DDLabel \"40\"", game.Screen());
@@ -157,7 +171,7 @@ public class ShopTests
                 GameStart.Window("RechargeMaxWindow").GetComponent<RechargeWindow>().ChangeTip("Recharge");
                 game.Run(1f);
                 AndroidSdk.Pay = PayOrder;
-                game.Call("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop(Clone)", "BuyMethod");
+                game.Call("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0", "BuyMethod");
                 Assert.True(game.RunUntil(() => Shows("DDLabel \"160\"")), game.Screen());
             }
             finally
@@ -178,6 +192,7 @@ public class ShopTests
             Assert.Equal(3, Player.instance.itmHandle.itmGetItem("4002").total);
 
             // Asked again, the gift is not given twice.
+            Dismiss(game);
             Player.instance.socHandle.sevGetVipRewardRequest(1);
             Assert.True(game.RunUntil(() => Shows("This gift was taken already.")), game.Screen());
             Assert.Contains("DDLabel \"210\"", game.Screen());
