@@ -37,9 +37,8 @@ public class ShopTests
         using (GameStart game = GameStart.ToGarage("--crystal", "10"))
         {
             game.Call(Garage, "OpenShopPanel");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/TopTipIcon3");
             ShopPanel shop = GameStart.Window("ShopMaxWindow").GetComponent<ShopPanel>();
-            shop.uirefreash("CONSUME");
-            game.Run(1f);
             Assert.Contains("itemName \"Repair Kit\"", game.Screen());
 
             game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0", "buyButton");
@@ -132,9 +131,8 @@ public class ShopTests
         using (GameStart game = GameStart.ToGarage())
         {
             game.Call(Garage, "OnClickBuyDD");
+            game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
             RechargeWindow recharge = GameStart.Window("RechargeWindow").GetComponent<RechargeWindow>();
-            recharge.ChangeTip("Recharge");
-            game.Run(1f);
             Assert.Contains("Price \"$4.99\"", game.Screen());
             RechargeItem pack = recharge.GetComponentsInChildren<RechargeItem>()[1];
 
@@ -168,8 +166,7 @@ public class ShopTests
                 game.Call(Garage, "ShowOpenVipMaxWindow");
                 Assert.Contains("HasOpenTex \"You are not a VIP yet\"", game.Screen());
                 game.Call("UIRoot/Canvas/WT_WINDOW/OpenVipMaxWindow", "OpenVip");
-                GameStart.Window("RechargeMaxWindow").GetComponent<RechargeWindow>().ChangeTip("Recharge");
-                game.Run(1f);
+                game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/TopTipIcon2");
                 AndroidSdk.Pay = PayOrder;
                 game.Call("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0", "BuyMethod");
                 Assert.True(game.RunUntil(() => Shows("DDLabel \"160\"")), game.Screen());
@@ -210,14 +207,14 @@ public class ShopTests
             Util.CallMethodP("LuaUIManager.Open", "PowerTipWindow", new Dictionary<object, object> { { "callback", fight } });
             game.Run(1f);
             Assert.Contains("TipText \"Not enough power for this battle.", game.Screen());
-            GameStart.Window("PowerTipWindow").GetComponent<LuaWindow>().CallLuaFunction("OnClickFight");
+            game.Click("UIRoot/Canvas/WT_WINDOW/PowerTipWindow/FightBtn");
             game.Run(1f);
             Assert.True(fought);
             Assert.Null(GameStart.Window("PowerTipWindow"));
 
             Util.CallMethodP("LuaUIManager.Open", "PowerTipWindow", new Dictionary<object, object> { { "callback", fight } });
             game.Run(1f);
-            GameStart.Window("PowerTipWindow").GetComponent<LuaWindow>().CallLuaFunction("OnClickBuyPower");
+            game.Click("UIRoot/Canvas/WT_WINDOW/PowerTipWindow/BuyPowerBtn");
             game.Run(1f);
             Assert.Null(GameStart.Window("PowerTipWindow"));
             Assert.Contains("canButCount \"Bought today: 0/5\"", game.Screen());
