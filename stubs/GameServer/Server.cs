@@ -31,6 +31,7 @@ namespace GameServer
             new ShopHandlers(game).Register(logicTable);
             new PowerHandlers(game).Register(logicTable);
             new RechargeHandlers(game).Register(logicTable);
+            new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
