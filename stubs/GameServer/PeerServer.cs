@@ -1,4 +1,4 @@
-// Stand-in for the game server: one listening server (login, logic) on 127.0.0.1 that announces its peer type to
+// Stand-in for the game server: one listening server (login, logic, room) on 127.0.0.1 that announces its peer type to
 // each client and hands each request to the handler its dispatch table names for the command.
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace GameServer
     {
         // The peer types of the client (PeerType.cs).
         public const int PEER_TYPE_LOGIC = 2;
+        public const int PEER_TYPE_ROOM = 4;
         public const int PEER_TYPE_LOGIN = 512;
 
         public readonly string Name;
@@ -24,6 +25,8 @@ namespace GameServer
         readonly Dictionary<Commands, Handler> handlers;
         readonly TcpListener listener;
         readonly List<Session> sessions = new List<Session>();
+        // The account of the last connection from each address (IP) that was lost (ended without a goodbye).
+        readonly Dictionary<string, long> lost = new Dictionary<string, long>();
 
         public PeerServer(string name, int peerType, int port, Dictionary<Commands, Handler> handlers)
         {
@@ -54,6 +57,33 @@ namespace GameServer
             {
                 s.Close("stop");
             }
+        }
+
+        // Drops every connection as a lost network would: closed without a goodbye.
+        public void Drop()
+        {
+            List<Session> open;
+            lock (sessions)
+            {
+                open = new List<Session>(sessions);
+                open.FindAll(s => s.AccountId != 0).ForEach(s => lost[s.Address] = s.AccountId);
+            }
+            open.ForEach(s => s.Drop());
+            Log.Write(Name, "dropped {0} connections", open.Count);
+        }
+
+        // The account of the connection that was lost last from this connection's address (0: none); taken only once.
+        public long TakeLost(Session session)
+        {
+            long id;
+            lock (sessions)
+            {
+                if (lost.Remove(session.Address, out id))
+                {
+                    return id;
+                }
+            }
+            return 0;
         }
 
         async Task Accept()
@@ -129,6 +159,10 @@ namespace GameServer
             lock (sessions)
             {
                 sessions.Remove(session);
+                if (reason == "lost" && session.AccountId != 0)
+                {
+                    lost[session.Address] = session.AccountId;
+                }
             }
             Log.Write(Name, "#{0} closed ({1})", session.Id, reason);
         }

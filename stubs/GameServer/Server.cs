@@ -1,4 +1,4 @@
-// Stand-in for the game server: the check endpoint, the login server and the logic server, each login and logic
+// Stand-in for the game server: the check endpoint, the login server, the logic server and the room server, each
 // request answered through its server's dispatch table (one handler per request command; the handlers of each part of
 // the game are in Handlers/ and register their commands here).
 using System.Collections.Generic;
@@ -11,13 +11,14 @@ namespace GameServer
         readonly CheckEndpoint http;
         readonly PeerServer login;
         readonly PeerServer logic;
+        readonly PeerServer room;
         // The operator's console (see Operator), through which the other players act.
         public readonly Operator Operator;
 
         Server(Settings settings)
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
-            LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            LoginHandlers loginHandlers = new LoginHandlers(game);
             Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
@@ -34,15 +35,21 @@ namespace GameServer
             new ShopHandlers(game).Register(logicTable);
             new PowerHandlers(game).Register(logicTable);
             new RechargeHandlers(game).Register(logicTable);
+            new TeamHandlers(game).Register(logicTable);
+            new RoomHandlers(game).Register(logicTable);
+            new ActiveHandlers(game).Register(logicTable); new QuestHandlers(game).Register(logicTable); new ChestHandlers(game).Register(logicTable);
             new SocialHandlers(game).Register(logicTable);
             new ProfileHandlers(game).Register(logicTable);
             new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
+            new SettingsHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
             logic = new PeerServer("logic", PeerServer.PEER_TYPE_LOGIC, settings.LogicPort, logicTable);
             game.Logic = logic;
+            room = new PeerServer("room", PeerServer.PEER_TYPE_ROOM, settings.RoomPort, game.RoomRequests);
+            game.RoomServer = room;
         }
 
         // Starts every server; returns once they all listen.
@@ -52,8 +59,16 @@ namespace GameServer
             server.http.Start();
             server.login.Start();
             server.logic.Start();
+            server.room.Start();
             Log.Write("server", "ready");
             return server;
+        }
+
+        // Drops the game's connections (login and logic) as a lost network would; the client connects again.
+        public void Drop()
+        {
+            login.Drop();
+            logic.Drop();
         }
 
         public void Stop()
@@ -61,6 +76,7 @@ namespace GameServer
             http.Stop();
             login.Stop();
             logic.Stop();
+            room.Stop();
             Log.Write("server", "stopped");
         }
     }

@@ -45,7 +45,7 @@ namespace UnityEngine.Events
                     m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && x.GetParameters().Length == 1);
                     m.Invoke(call.m_Target, new object[] { Convert.ChangeType(call.m_Argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
                 }
-                else if ((m = call.m_Target.GetType().GetMethod(call.m_MethodName, flags, null, Array.ConvertAll(args, a => a != null ? a.GetType() : typeof(object)), null)) != null)
+                else if ((m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && Takes(x, args))) != null)
                 {
                     m.Invoke(call.m_Target, args);
                 }
@@ -54,6 +54,18 @@ namespace UnityEngine.Events
                     m.Invoke(call.m_Target, null);
                 }
             }
+        }
+
+        // Whether the method takes these arguments (a null one fits any parameter that is not a value type).
+        static bool Takes(MethodInfo m, object[] args)
+        {
+            ParameterInfo[] ps = m.GetParameters();
+            if (ps.Length != args.Length)
+                return false;
+            for (int i = 0; i < ps.Length; i++)
+                if (args[i] == null ? ps[i].ParameterType.IsValueType : !ps[i].ParameterType.IsInstanceOfType(args[i]))
+                    return false;
+            return true;
         }
 
         protected void AddCall(Delegate call)
