@@ -1,15 +1,14 @@
 // The shop, power, recharge and VIP, from the garage through the game's own code and the stand-in server: what a buy
 // costs and gives, power coming back with time, a pack paid (only by the test's own call: the store stand-in pays
 // nothing) and the VIP gift it opens, and the refusals the client shows.
-using System.Collections.Generic;
 using Host;
-using LuaFramework;
 using UnityEngine;
 using Xunit;
 
 public class ShopTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+    const string Windows = "UIRoot/Canvas/WT_WINDOW/";
 
     static bool Shows(string text)
     {
@@ -25,6 +24,14 @@ public class ShopTests
         }
     }
 
+    // The garage's fight button, free battles, the first room's fight.
+    static void PressFight(GameStart game)
+    {
+        game.Call(Garage, "Fighting", 2f);
+        game.Click(Windows + "ModMaxWindow/FreeBtn");
+        game.Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
+    }
+
     // The store's payment of the order on its pay screen, as the store would tell the game server.
     static bool PayOrder(string payJson)
     {
@@ -38,18 +45,15 @@ public class ShopTests
         {
             game.Call(Garage, "OpenShopPanel");
             game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/TopTipIcon3");
-            ShopPanel shop = GameStart.Window("ShopMaxWindow").GetComponent<ShopPanel>();
             Assert.Contains("itemName \"Repair Kit\"", game.Screen());
 
             game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0", "buyButton");
             Assert.True(game.RunUntil(() => Shows("DollorLabel \"500\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"×1\"", game.Screen());
-            Assert.Equal(1, Player.instance.itmHandle.itmGetItem("4001").total);
 
             // 20 diamonds for the smoke screen, with 10: the game offers to get more instead of asking the server.
             Dismiss(game);
-            shop.GetComponentsInChildren<ShopItem>()[1].buyButton();
-            game.Run(1f);
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&1", "buyButton");
             Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
             // Asked all the same, the server refuses and nothing changes.
             Dismiss(game);
@@ -57,6 +61,13 @@ public class ShopTests
             Assert.True(game.RunUntil(() => Shows("Not enough coins or diamonds.")), game.Screen());
             Assert.Contains("DDLabel \"10\"", game.Screen());
             Assert.Null(Player.instance.itmHandle.itmGetItem("4002"));
+
+            // The kit is in the battle items of the team window, before a fight.
+            Dismiss(game);
+            UIManager.UIMCloseWindow("ShopMaxWindow");
+            PressFight(game);
+            Assert.Contains("itemName \"Repair Kit×1\"", game.Screen());
+            Assert.Equal("1", GameStart.Window("FormTeamWindow").GetComponentsInChildren<formTeamItem2>()[0].curCountTx.text);
         }
     }
 
@@ -201,21 +212,15 @@ public class ShopTests
     {
         using (GameStart game = GameStart.ToGarage("--power", "0"))
         {
-            // What FightSceneCardUI.Fighting opens when the room costs more power than the player has.
-            bool fought = false;
-            Callback fight = delegate { fought = true; };
-            Util.CallMethodP("LuaUIManager.Open", "PowerTipWindow", new Dictionary<object, object> { { "callback", fight } });
-            game.Run(1f);
+            PressFight(game);
             Assert.Contains("TipText \"Not enough power for this battle.", game.Screen());
-            game.Click("UIRoot/Canvas/WT_WINDOW/PowerTipWindow/FightBtn");
-            game.Run(1f);
-            Assert.True(fought);
+            game.Click(Windows + "PowerTipWindow/FightBtn");
             Assert.Null(GameStart.Window("PowerTipWindow"));
+            Assert.True(game.RunUntil(() => Shows("You have too little power for this battle.")), game.Screen());
 
-            Util.CallMethodP("LuaUIManager.Open", "PowerTipWindow", new Dictionary<object, object> { { "callback", fight } });
-            game.Run(1f);
-            game.Click("UIRoot/Canvas/WT_WINDOW/PowerTipWindow/BuyPowerBtn");
-            game.Run(1f);
+            Dismiss(game);
+            PressFight(game);
+            game.Click(Windows + "PowerTipWindow/BuyPowerBtn");
             Assert.Null(GameStart.Window("PowerTipWindow"));
             Assert.Contains("canButCount \"Bought today: 0/5\"", game.Screen());
         }
