@@ -76,26 +76,33 @@ public class ShopTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
+            const string Crate = "UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0";
+            Dismiss(game);
+            game.Call(Garage, "OpenShopPanel");
+            Assert.Contains("itemName \"Supply Crate\"", game.Screen());
+            Assert.Contains("limitTx \"0/2\"", game.Screen());
             // The supply crate: 2 at most, 50 diamonds at 80%; its reward is 1000 coins and 2 repair kits.
             for (int bought = 1; bought <= 2; bought++)
             {
-                Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
+                game.Call(Crate, "buyButton");
                 string diamonds = "DDLabel \"" + (100 - 40 * bought) + "\"";
-                Assert.True(game.RunUntil(() => Shows(diamonds)), game.Screen());
+                Assert.True(game.RunUntil(() => Shows(diamonds) && Shows("limitTx \"" + bought + "/2\"")), game.Screen());
             }
             Assert.Contains("DollorLabel \"3000\"", game.Screen());
             Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
 
+            // Sold out: the card says so, and the server refuses a buy all the same.
+            game.Call(Crate, "buyButton");
+            Assert.Contains("InformText \"This offer is sold out.\"", game.Screen());
             Dismiss(game);
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
             Assert.True(game.RunUntil(() => Shows("This offer is sold out.")), game.Screen());
             Dismiss(game);
 
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenShopPanel");
             game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow", "refreshLimitItem");
             Assert.Contains("Refresh the limited offers for 20 diamonds?", game.Screen());
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
-            Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"")), game.Screen());
+            Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"") && Shows("limitTx \"0/2\"")), game.Screen());
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
             Assert.True(game.RunUntil(() => Shows("Not enough currency for this offer.")), game.Screen());
         }

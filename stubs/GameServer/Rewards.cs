@@ -94,8 +94,8 @@ namespace GameServer
             change.user = LoginHandlers.User(account);
         }
 
-        // Takes amount of a currency (crystal, dollar, medal or chestkey) from the account; false, taking nothing, when it
-        // has less.
+        // Takes amount of a currency (crystal, dollar, medal or chestkey) from the account, as spent in the "cost" actives;
+        // false, taking nothing, when it has less.
         public static bool Take(Game game, Account account, string currency, long amount, ChangeData change)
         {
             long has = currency == "crystal" ? account.crystal : currency == "dollar" ? account.dollar : currency == "medal" ? account.medal : currency == "chestkey" ? account.chestkey : -1;
@@ -104,6 +104,7 @@ namespace GameServer
                 return false;
             }
             Give(game, account, currency, (int)-amount, 1, change);
+            ActiveHandlers.Spend(game, account, currency, (int)amount, change);
             return true;
         }
 

@@ -119,11 +119,13 @@ namespace GameServer
             return running;
         }
 
-        // The login data's actives, activity list, quests and chests.
+        // The login data's actives (with the limited offers and the VIP gifts taken), activity list, quests and chests.
         static Account Enter(Game game, Account account, EnterGameResponse.Data data)
         {
             data.activecfgs.AddRange(Running(game));
             data.active.AddRange(All(game, account));
+            data.active.Add(ShopHandlers.LimitActive(game, account));
+            data.active.Add(RechargeHandlers.VipActive(account));
             data.chest.AddRange(ChestHandlers.Chests(account));
             Quests.Refresh(game, account);
             data.quest = Quests.Record(account);

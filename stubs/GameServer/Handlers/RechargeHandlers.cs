@@ -169,16 +169,22 @@ namespace GameServer
                 }
                 Rewards.Grant(game, account, rewards[level - 1].GetString(), change);
                 account.viprewards.Add(level);
-                Active active = new Active();
-                active.activeno = "viplevel";
-                active.optioninfo = JsonSerializer.Serialize(account.viprewards);
-                change.active.Add(active);
+                change.active.Add(VipActive(account));
                 return Messages.OK;
             });
             GetVipRewardResponse response = new GetVipRewardResponse();
             response.responseBase = Messages.Base(request.requestBase, code);
             response.responseBase.change = code == Messages.OK ? change : null;
             session.Send(Commands.SEV_GET_VIP_REWARD, response);
+        }
+
+        // The VIP levels whose gift the account took, as the "viplevel" active.
+        public static Active VipActive(Account account)
+        {
+            Active active = new Active();
+            active.activeno = "viplevel";
+            active.optioninfo = JsonSerializer.Serialize(account.viprewards);
+            return active;
         }
 
         // The pack of a product id: its last dot-separated part (as the client's IapGetInfoByPostfix reads it).

@@ -1,8 +1,9 @@
 // Stand-in for the game server: the shop. BUY_ITEM sells a `shop` row (its first price: [validTime, price, priceType],
 // priceType 1 dollar, 2 crystal, each item of the num asked); BUY_LIMIT_ITEM sells a `buylimit` row (its cost
 // in its costtype at its sale percent, at most num times until a refresh) and gives its item's reward, or the item;
-// BUY_LIMIT_ITEM_REFRESH starts the limits again for the config's `active.buylimit.newcost` crystal. The limits the
-// account has bought go to the client as the "buylimit" active: {limitid: bought} of each row on sale.
+// BUY_LIMIT_ITEM_REFRESH starts the limits again for the config's `active.buylimit.newcost` crystal. A buy counts for
+// the "buy" quests. The limits the account has bought go to the client as the "buylimit" active: {limitid: bought} of
+// each row on sale.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -57,6 +58,7 @@ namespace GameServer
                     return TOO_LITTLE_CURRENCY;
                 }
                 Rewards.Give(game, account, Tables.Text(row, "itemid"), p.num, Math.Max(1, Tables.Int(row, "star")), change);
+                Quests.Count(game, account, "buy", p.num, change);
                 Log.Write(session.Server.Name, "#{0} account {1} bought {2} x{3} for {4} {5}", session.Id, account.id, p.productid, p.num, price[1].GetInt32() * p.num, currency);
                 return Messages.OK;
             });
@@ -98,6 +100,7 @@ namespace GameServer
                     Rewards.Give(game, account, itemno, 1, 1, change);
                 }
                 change.active.Add(LimitActive(game, account));
+                Quests.Count(game, account, "buy", 1, change);
                 Log.Write(session.Server.Name, "#{0} account {1} bought limited {2} ({3}/{4})", session.Id, account.id, limitid, bought + 1, Tables.Int(row, "num"));
                 return Messages.OK;
             });
