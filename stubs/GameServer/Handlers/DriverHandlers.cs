@@ -76,6 +76,7 @@ namespace GameServer
                 Driver driver = new Driver { id = account.id + "_d" + driverno, driverno = driverno, lv = 1, lvtime = -1 };
                 account.drivers.Add(driver);
                 change.driver.Add(driver);
+                Quests.Count(game, account, "buy", 1, change);
                 return Messages.OK;
             });
         }

@@ -85,6 +85,7 @@ namespace GameServer
                 }
                 equip.lefttime = EndTime(equip.lefttime, validTime);
                 change.equip.Add(LoginHandlers.Equip(equip));
+                Quests.Count(game, account, "buy", 1, change);
                 return Messages.OK;
             });
         }

@@ -57,6 +57,7 @@ namespace GameServer
                 }
                 skin.lefttime = EquipHandlers.EndTime(skin.lefttime, validTime);
                 change.skin.Add(skin);
+                Quests.Count(game, account, "buy", 1, change);
                 return Messages.OK;
             });
         }
