@@ -1,0 +1,235 @@
+// The shop, power, recharge and VIP, from the garage through the game's own code and the stand-in server: what a buy
+// costs and gives, power coming back with time, a pack paid (only by the test's own call: the store stand-in pays
+// nothing) and the VIP gift it opens, and the refusals the client shows.
+using Host;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+    const string Windows = "UIRoot/Canvas/WT_WINDOW/";
+
+    static bool Shows(string text)
+    {
+        return GameHost.Screen().Contains(text);
+    }
+
+    // Closes the message popups on the screen (the garage's entry notices, an earlier message) with their button.
+    static void Dismiss(GameStart game)
+    {
+        while (GameStart.Window("InformWindow") != null)
+        {
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+        }
+    }
+
+    // The garage's fight button, free battles, the first room's fight.
+    static void PressFight(GameStart game)
+    {
+        game.Call(Garage, "Fighting", 2f);
+        game.Click(Windows + "ModMaxWindow/FreeBtn");
+        game.Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
+    }
+
+    // The store's payment of the order on its pay screen, as the store would tell the game server.
+    static bool PayOrder(string payJson)
+    {
+        return GameServer.RechargeHandlers.Paid((string)SimpleJson.SimpleJson.DeserializeObject<SimpleJson.JsonObject>(payJson)["orderId"]);
+    }
+
+    [Fact]
+    public void AnItemBoughtInTheShopIsGotForItsPriceAndATooDearOneIsRefused()
+    {
+        using (GameStart game = GameStart.ToGarage("--crystal", "10"))
+        {
+            game.Call(Garage, "OpenShopPanel");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/TopTipIcon3");
+            Assert.Contains("itemName \"Repair Kit\"", game.Screen());
+
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0", "buyButton");
+            Assert.True(game.RunUntil(() => Shows("DollorLabel \"500\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Contains("itemNameCount \"×1\"", game.Screen());
+
+            // 20 diamonds for the smoke screen, with 10: the game offers to get more instead of asking the server.
+            Dismiss(game);
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&1", "buyButton");
+            Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
+            // Asked all the same, the server refuses and nothing changes.
+            Dismiss(game);
+            Player.instance.itmHandle.sevBuyItemRequest("s_4002", 1, 20, true);
+            Assert.True(game.RunUntil(() => Shows("Not enough coins or diamonds.")), game.Screen());
+            Assert.Contains("DDLabel \"10\"", game.Screen());
+            Assert.Null(Player.instance.itmHandle.itmGetItem("4002"));
+
+            // The kit is in the battle items of the team window, before a fight.
+            Dismiss(game);
+            UIManager.UIMCloseWindow("ShopMaxWindow");
+            PressFight(game);
+            Assert.Contains("itemName \"Repair Kit×1\"", game.Screen());
+            Assert.Equal("1", GameStart.Window("FormTeamWindow").GetComponentsInChildren<formTeamItem2>()[0].curCountTx.text);
+        }
+    }
+
+    [Fact]
+    public void ALimitedOfferSellsOutUntilTheOffersAreRefreshed()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            const string Crate = "UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0";
+            Dismiss(game);
+            game.Call(Garage, "OpenShopPanel");
+            Assert.Contains("itemName \"Supply Crate\"", game.Screen());
+            Assert.Contains("limitTx \"0/2\"", game.Screen());
+            // The supply crate: 2 at most, 50 diamonds at 80%; its reward is 1000 coins and 2 repair kits.
+            for (int bought = 1; bought <= 2; bought++)
+            {
+                game.Call(Crate, "buyButton");
+                string diamonds = "DDLabel \"" + (100 - 40 * bought) + "\"";
+                Assert.True(game.RunUntil(() => Shows(diamonds) && Shows("limitTx \"" + bought + "/2\"")), game.Screen());
+            }
+            Assert.Contains("DollorLabel \"3000\"", game.Screen());
+            Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
+
+            // Sold out: the card says so, and the server refuses a buy all the same.
+            game.Call(Crate, "buyButton");
+            Assert.Contains("InformText \"This offer is sold out.\"", game.Screen());
+            Dismiss(game);
+            Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
+            Assert.True(game.RunUntil(() => Shows("This offer is sold out.")), game.Screen());
+            Dismiss(game);
+
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow", "refreshLimitItem");
+            Assert.Contains("Refresh the limited offers for 20 diamonds?", game.Screen());
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+            Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"") && Shows("limitTx \"0/2\"")), game.Screen());
+            Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
+            Assert.True(game.RunUntil(() => Shows("Not enough currency for this offer.")), game.Screen());
+        }
+    }
+
+    [Fact]
+    public void PowerComesBackWithTimeIsBoughtForDiamondsAndNotWhenFull()
+    {
+        using (GameStart game = GameStart.ToGarage("--power", "5"))
+        {
+            try
+            {
+                Assert.Contains("MorePowersText \"5/10\"", game.Screen());
+                game.Call(Garage, "OpenBuyPowerWindow");
+                Assert.Matches("TimeText \"0[45]:[0-9][0-9]\"", game.Screen());
+
+                // Five minutes pass (on the server's clock and the device's): a point comes back.
+                GameServer.Session.Ahead += 300000;
+                Player.instance.severTime += 300000;
+                Assert.True(game.RunUntil(() => Shows("MorePowersText \"6/10\""), 10f), game.Screen());
+
+                Assert.Contains("UseMoneyCount \"60\"", game.Screen());
+                game.Call("UIRoot/Canvas/WT_WINDOW/BuyPowerMaxWindow", "BuyPower");
+                Assert.True(game.RunUntil(() => Shows("MorePowersText \"16/10\"")), game.Screen());
+                Assert.Contains("DDLabel \"40\"", game.Screen());
+                Assert.Contains("canButCount \"Bought today: 1/5\"", game.Screen());
+
+                // Full, the server sells no power.
+                Dismiss(game);
+                Player.instance.powerHandle.PorBuyPowerRequest();
+                Assert.True(game.RunUntil(() => Shows("Your power is full.")), game.Screen());
+                Assert.Contains("DDLabel \"40\"", game.Screen());
+            }
+            finally
+            {
+                GameServer.Session.Ahead = 0;
+            }
+        }
+    }
+
+    [Fact]
+    public void APackTheStoreIsNotPaidForChangesNothingAndAPaidOneIsAdded()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Call(Garage, "OnClickBuyDD");
+            game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
+            RechargeWindow recharge = GameStart.Window("RechargeWindow").GetComponent<RechargeWindow>();
+            Assert.Contains("Price \"$4.99\"", game.Screen());
+            RechargeItem pack = recharge.GetComponentsInChildren<RechargeItem>()[1];
+
+            // The store stand-in's pay screen: the player pays nothing.
+            pack.BuyMethod();
+            game.Run(2f);
+            Assert.Contains("DDLabel \"100\"", game.Screen());
+            try
+            {
+                AndroidSdk.Pay = PayOrder;
+                pack.BuyMethod();
+                Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            }
+            finally
+            {
+                AndroidSdk.Pay = null;
+            }
+            // 300 diamonds and 30 more: the paid pack only.
+            Assert.Contains("DDLabel \"430\"", game.Screen());
+            Assert.Contains("itemNameCount \"x330\"", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void APackPaidMakesAVipWhoTakesTheLevelGiftOnce()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            try
+            {
+                game.Call(Garage, "ShowOpenVipMaxWindow");
+                Assert.Contains("HasOpenTex \"You are not a VIP yet\"", game.Screen());
+                game.Call("UIRoot/Canvas/WT_WINDOW/OpenVipMaxWindow", "OpenVip");
+                game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/TopTipIcon2");
+                AndroidSdk.Pay = PayOrder;
+                game.Call("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0", "BuyMethod");
+                Assert.True(game.RunUntil(() => Shows("DDLabel \"160\"")), game.Screen());
+            }
+            finally
+            {
+                AndroidSdk.Pay = null;
+            }
+            Assert.Equal(1, Player.instance.user.vip);
+            Assert.Equal(12, Player.instance.user.powerlimit);
+
+            UIManager.UIMCloseWindow("GetItemWindow");
+            UIManager.UIMCloseWindow("RechargeMaxWindow");
+            UIManager.UIMCloseWindow("OpenVipMaxWindow");
+            game.Call(Garage, "ShowOpenVipMaxWindow");
+            Assert.Contains("HasOpenTex \"You are a VIP\"", game.Screen());
+            OpenVipDesItem level1 = GameStart.Window("OpenVipMaxWindow").GetComponentInChildren<OpenVipDesItem>();
+            level1.GetVipGag();
+            Assert.True(game.RunUntil(() => Shows("DDLabel \"210\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Equal(3, Player.instance.itmHandle.itmGetItem("4002").total);
+
+            // Asked again, the gift is not given twice.
+            Dismiss(game);
+            Player.instance.socHandle.sevGetVipRewardRequest(1);
+            Assert.True(game.RunUntil(() => Shows("This gift was taken already.")), game.Screen());
+            Assert.Contains("DDLabel \"210\"", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ThePowerTipBeforeAFightOffersPowerOrTheFightAllTheSame()
+    {
+        using (GameStart game = GameStart.ToGarage("--power", "0"))
+        {
+            PressFight(game);
+            Assert.Contains("TipText \"Not enough power for this battle.", game.Screen());
+            game.Click(Windows + "PowerTipWindow/FightBtn");
+            Assert.Null(GameStart.Window("PowerTipWindow"));
+            Assert.True(game.RunUntil(() => Shows("You have too little power for this battle.")), game.Screen());
+
+            Dismiss(game);
+            PressFight(game);
+            game.Click(Windows + "PowerTipWindow/BuyPowerBtn");
+            Assert.Null(GameStart.Window("PowerTipWindow"));
+            Assert.Contains("canButCount \"Bought today: 0/5\"", game.Screen());
+        }
+    }
+}
