@@ -23,7 +23,8 @@ public sealed class GameStart : IDisposable
     {
         Port = FreePorts(4);
         Persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + Port);
-        Server = GameHost.StartServer(Port, null, serverArgs);
+        // A new account's tutorial is done (the server's --guide 0), unless the settings say another step.
+        Server = GameHost.StartServer(Port, null, ["--guide", "0", .. serverArgs]);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
         EngineHost.Speed = 10f;
         if (!sceneLoaded)
@@ -49,11 +50,10 @@ public sealed class GameStart : IDisposable
         return new GameStart(serverArgs);
     }
 
-    // A new player on a new server with those settings, in the garage: an account whose tutorial is done (the server's
-    // --guide 0, unless the settings say another step).
+    // A new player on a new server with those settings, in the garage.
     public static GameStart ToGarage(params string[] serverArgs)
     {
-        GameStart game = new GameStart(["--guide", "0", .. serverArgs]);
+        GameStart game = new GameStart(serverArgs);
         Assert.True(EngineHost.RunUntil(GarageOpen, 120f), GameHost.Screen());
         EngineHost.RunFor(1f);
         return game;

@@ -56,4 +56,40 @@ public class TutorialTests
         }
         Directory.Delete(data, true);
     }
+
+    static bool InTutorialBattle()
+    {
+        return GameStart.Window("BattlePanel_Free") != null && GameStart.Window("LoadLevelPanel") == null
+               && GameStart.Window("TutorialWindow") != null;
+    }
+
+    [Fact]
+    public void ANewPlayerPlaysTheTutorialBattleOfflineFirst()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "tankclient-tutorial-" + System.Guid.NewGuid().ToString("N"));
+        using (GameStart game = GameStart.Begin("--guide", "2", "--data", data))
+        {
+            // Signed in, a new player goes into the tutorial battle, not the garage: a local room, no room server.
+            Assert.True(game.RunUntil(InTutorialBattle, 120f), game.Screen());
+            Assert.False(GameStart.GarageOpen());
+            Assert.Equal("tutorial_battle", Player.instance.roomHandle.roomno);
+            Assert.True(GameNet.instance.userOfflineSend);
+            Assert.NotEqual(PeerStatus.PEER_STATUS_CONNECTED, GameNet.roomServer.status);
+            game.Run(2f);
+            Assert.Contains("SayText \"Welcome, commander! This tank is yours.\"", game.Screen());
+            game.Click(Tutorial, 3f);
+            Assert.Contains("SayText \"First, learn to drive it.\"", game.Screen());
+            game.Click(Tutorial);
+            // The picture of the controls, then a tap on it: the joystick is pointed at.
+            game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/centerTrans/TurImage(Clone)");
+            Assert.Contains("Text \"Drag the joystick to drive to the marker\"", game.Screen());
+            Assert.NotNull(GameObject.Find("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/joyStick/TurNoticeHand(Clone)"));
+            // Its sub-steps keep the account at the battle's step: a new start goes into the battle again.
+            Assert.Equal(2, KeptStep(data));
+            GameManager.gmmRestartGame();
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+            Assert.True(game.RunUntil(InTutorialBattle, 120f), game.Screen());
+        }
+        Directory.Delete(data, true);
+    }
 }
