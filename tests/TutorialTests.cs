@@ -9,12 +9,27 @@ public class TutorialTests
 {
     const string Tutorial = "UIRoot/Canvas/WT_WINDOW/TutorialWindow";
 
+    // The step the server keeps for the account in its state file (-1 while the file is being written).
     static int KeptStep(string data)
     {
-        using (JsonDocument accounts = JsonDocument.Parse(File.ReadAllText(Path.Combine(data, "accounts.json"))))
+        try
         {
-            return accounts.RootElement[0].GetProperty("guide").GetInt32();
+            using (JsonDocument accounts = JsonDocument.Parse(File.ReadAllText(Path.Combine(data, "accounts.json"))))
+            {
+                return accounts.RootElement[0].GetProperty("guide").GetInt32();
+            }
         }
+        catch (JsonException)
+        {
+            return -1;
+        }
+    }
+
+    // The talk shows the whole line (it is typed a letter at a time).
+    static void Reads(GameStart game, string line)
+    {
+        FriendTests.Sees(game, "SayText \"" + line + "\"");
+        game.Run(0.5f);
     }
 
     static void Restart(GameStart game)
@@ -22,7 +37,6 @@ public class TutorialTests
         GameManager.gmmRestartGame();
         Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
         Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-        game.Run(2f);
     }
 
     [Fact]
@@ -32,22 +46,17 @@ public class TutorialTests
         using (GameStart game = GameStart.Begin("--guide", "1", "--data", data))
         {
             // Step 1, the name: free, and the window has no way out but naming oneself.
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            game.Run(2f);
-            string screen = game.Screen();
-            Assert.Contains("ChangNameWindow", screen);
-            Assert.DoesNotContain("CloseBtn", screen);
+            Assert.True(game.RunUntil(() => GameStart.Window("ChangNameWindow") != null, 120f), game.Screen());
+            Assert.DoesNotContain("CloseBtn", game.Screen());
             game.Type("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/InputObj", "Rookie");
-            game.Click("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/confirmBtnObj", 2f);
-            Assert.Null(GameStart.Window("ChangNameWindow"));
+            game.Click("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/confirmBtnObj");
             // Done: the server keeps the next step, 3 (the client never enters step 2, the tutorial battle, from step 1).
-            Assert.Equal(3, KeptStep(data));
+            Assert.True(game.RunUntil(() => GameStart.Window("ChangNameWindow") == null && KeptStep(data) == 3), game.Screen());
 
             // A restart goes on from step 3: the talk, then the battle button pointed at; its sub-steps keep step 3.
             Restart(game);
             Assert.Null(GameStart.Window("ChangNameWindow"));
-            Assert.Contains("SayText \"Well fought, commander!", game.Screen());
-            game.Click(Tutorial);
+            Reads(game, "Well fought, commander! Now take your tank into a real battle.");
             game.Click(Tutorial);
             Assert.Null(GameStart.Window("TutorialWindow"));
             Assert.Contains("Text \"Tap Battle\"", game.Screen());
@@ -75,10 +84,9 @@ public class TutorialTests
             Assert.Equal("tutorial_battle", Player.instance.roomHandle.roomno);
             Assert.True(GameNet.instance.userOfflineSend);
             Assert.NotEqual(PeerStatus.PEER_STATUS_CONNECTED, GameNet.roomServer.status);
-            game.Run(2f);
-            Assert.Contains("SayText \"Welcome, commander! This tank is yours.\"", game.Screen());
-            game.Click(Tutorial, 3f);
-            Assert.Contains("SayText \"First, learn to drive it.\"", game.Screen());
+            Reads(game, "Welcome, commander! This tank is yours.");
+            game.Click(Tutorial);
+            Reads(game, "First, learn to drive it.");
             game.Click(Tutorial);
             // The picture of the controls, then a tap on it: the joystick is pointed at.
             game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/centerTrans/TurImage(Clone)");
