@@ -181,10 +181,15 @@ public class Window : MonoBehaviour
     }
 
     /// <summary>
-    /// The window that closed was of a lower level, so this one was never covered.
+    /// The window that closed was of a lower level, so this one was never covered; but the panel, hidden (justHidden)
+    /// when the first window opened over it, shows again (justShow) when the last one closes.
     /// </summary>
     public virtual void noChangeShow()
     {
+        if (windowName == UIManager.currentPanel && UIManager.getCurWindowCount() == 0)
+        {
+            justShow();
+        }
     }
 
     /// <summary>
