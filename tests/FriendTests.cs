@@ -18,8 +18,8 @@ public class FriendTests
     {
         GameStart game = GameStart.ToGarage(serverArgs);
         game.Run(2f);
-        UIManager.UIMCloseWindow("InformWindow");
         UIManager.UIMCloseWindow("ShowSysNoticeContent");
+        UIManager.UIMCloseWindow("InformWindow");
         game.Run(1f);
         return game;
     }

@@ -45,8 +45,8 @@ public class GarageHubTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            UIManager.UIMCloseWindow("InformWindow");
             UIManager.UIMCloseWindow("ShowSysNoticeContent");
+            UIManager.UIMCloseWindow("InformWindow");
             foreach (string[] button in Buttons)
             {
                 game.Call(Garage + button[0], button[1], 2f);
