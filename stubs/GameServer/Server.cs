@@ -17,7 +17,7 @@ namespace GameServer
         Server(Settings settings)
         {
             Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
-            LoginHandlers loginHandlers = new LoginHandlers(game.State, settings);
+            LoginHandlers loginHandlers = new LoginHandlers(game);
             Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
                                                    .ConvertAll(nickname => game.State.CreateGuest(string.Empty, settings).nickname = nickname));
@@ -31,10 +31,12 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new ActiveHandlers(game).Register(logicTable); new QuestHandlers(game).Register(logicTable); new ChestHandlers(game).Register(logicTable);
             new SocialHandlers(game).Register(logicTable);
             new ProfileHandlers(game).Register(logicTable);
             new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
+            new SettingsHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
@@ -51,6 +53,13 @@ namespace GameServer
             server.logic.Start();
             Log.Write("server", "ready");
             return server;
+        }
+
+        // Drops the game's connections (login and logic) as a lost network would; the client connects again.
+        public void Drop()
+        {
+            login.Drop();
+            logic.Drop();
         }
 
         public void Stop()
