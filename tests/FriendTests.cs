@@ -19,6 +19,7 @@ public class FriendTests
         GameStart game = GameStart.ToGarage(serverArgs);
         game.Run(2f);
         UIManager.UIMCloseWindow("ShowSysNoticeContent");
+        UIManager.UIMCloseWindow("SignInMixWindow");
         UIManager.UIMCloseWindow("InformWindow");
         game.Run(1f);
         return game;

@@ -14,6 +14,7 @@ public class QuestTests
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");
             game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            UIManager.UIMCloseWindow("InformWindow");
             game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenQuestWindow");
             string screen = game.Screen();
             Assert.Contains("QuestName \"Sign in today\"", screen);
