@@ -15,7 +15,7 @@
 // The game's log goes to standard output (warnings and errors to standard error), with the server's.
 // Options: --persistent <folder>  the device's data in <folder>/device, the server's accounts in <folder>/server, kept
 //                                 from run to run (default: Assets/Persistent); delete it to start as a new player
-//          --port <n>             the server's HTTP port, login n+1, logic n+2 (default 7100)
+//          --port <n>             the server's HTTP port, login n+1, logic n+2, room n+3 (default 7100)
 //          --others <names>       other players the server holds (its own option, see GameServer.Settings)
 using System;
 using System.Collections.Concurrent;
