@@ -178,6 +178,8 @@ namespace GameServer
             user.powerlimit = account.powerlimit;
             user.powertime = account.powertime;
             user.buypower = account.buypower;
+            user.vip = account.vip;
+            user.vipexp = account.vipexp;
             user.termscore = account.termscore;
             user.termlv = account.termlv;
             user.guide = account.guide;
@@ -203,6 +205,7 @@ namespace GameServer
             equip.used = owned.used;
             equip.lefttime = owned.lefttime;
             equip.uptime = owned.uptime;
+            equip.part.AddRange(owned.part);
             return equip;
         }
 
