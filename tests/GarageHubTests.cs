@@ -21,6 +21,7 @@ public class GarageHubTests
         new[] { "", "Set", "SetMaxWindow", "SetWindow" },
         new[] { "", "Fighting", "ModMaxWindow", "ModMaxWindow" },
         new[] { "", "OpenShopPanel", "ShopMaxWindow", "ShopPanel" },
+        new[] { "", "OpenLegionPanel", "LegionMaxWindow", "LegionMaxWindow" },
         new[] { "", "OpenUserInforWindow", "UserInfoMaxWindow", "UserinfoWindow" },
         new[] { "", "OnClickBuyDD", "RechargeWindow", "RechargeWindow" },
         new[] { "", "OnClickBuyCoin", "RechargeWindow", "RechargeWindow" },
@@ -45,8 +46,12 @@ public class GarageHubTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            UIManager.UIMCloseWindow("ShowSysNoticeContent");
-            UIManager.UIMCloseWindow("InformWindow");
+            // The entry popups, each closed as the next follows it.
+            for (int i = 0; i < 5 && UIManager.getCurWindowCount() > 0; i++)
+            {
+                UIManager.UIMCloseWindow();
+                game.Run(1f);
+            }
             foreach (string[] button in Buttons)
             {
                 game.Call(Garage + button[0], button[1], 2f);
@@ -57,9 +62,10 @@ public class GarageHubTests
                 Assert.True(GameStart.Window(button[2]) == null, button[2] + " stays open");
             }
 
-            game.Call(Garage, "OpenLegionPanel");
-            Assert.Null(GameStart.Window("LegionMaxWindow"));
-            Assert.Contains("msgLabel \"Legions unlock at level 5\"", game.Screen());
+            // A driver slot passes its place.
+            GameObject.Find(Garage).GetComponent<GaragePanel>().OpenDrivers(0);
+            game.Run(2f);
+            Assert.NotNull(GameStart.Window("DriverMaxWindow"));
         }
     }
 
