@@ -1334,6 +1334,7 @@ public class ActiveCaster
     //critical
     public void onInitActive(List<com.yd.server.app.crazytank.protocol.ClientActive> actives)
     {
+        curActives = actives;
         LuaFramework.Util.CallMethodP("ActiveCaster.OnInitActiveFromServer", actives);
     }
     //critical
@@ -2644,9 +2645,9 @@ public class ActiveCaster
                     {
                         Player.instance.activeHandle.ActiveUpdate(response.responseBase.change.active);
                     }
-                    // Listeners receive the id, index and tmp echoed by the server, not the values
-                    // from the request.
-                    Messenger.Broadcast<string, int, string>(GameEvents.EVT_ACTIVE_CONDITION_REWARD.ToString(), response.data.id, response.data.index, response.data.tmp);
+                    // Listeners receive the id and index echoed by the server, not the values from the
+                    // request.
+                    Messenger.Broadcast<string, int>(GameEvents.EVT_ACTIVE_CONDITION_REWARD.ToString(), response.data.id, response.data.index);
                 }
             }
             else

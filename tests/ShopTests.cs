@@ -33,7 +33,7 @@ public class ShopTests
     }
 
     // The store's payment of the order on its pay screen, as the store would tell the game server.
-    static bool PayOrder(string payJson)
+    internal static bool PayOrder(string payJson)
     {
         return GameServer.RechargeHandlers.Paid((string)SimpleJson.SimpleJson.DeserializeObject<SimpleJson.JsonObject>(payJson)["orderId"]);
     }

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -184,6 +185,94 @@ public class WelfareTests
             }
             game.Call(Garage + "luapart/activeicon3", "OnSelectItem");
             Assert.True(game.RunUntil(() => game.Screen().Contains("DD \"220\"")), game.Screen());
+        }
+    }
+
+    // The sign-in window's tab of an activity.
+    static void SelectTab(string activeno)
+    {
+        Array.Find(GameStart.Window("SignInMixWindow").GetComponentsInChildren<SignInMixTapItem>(), t => t.curid == activeno).SelectTap();
+    }
+
+    [Fact]
+    public void AWeekCardBoughtInTheRechargeWindowGivesItsDailyDiamondsOnce()
+    {
+        using (GameStart game = Start())
+        {
+            TakeReward(game);
+            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            game.Call(Garage, "OnClickBuyDD");
+            game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
+            string pack = "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&2";
+            Assert.Contains("NameText \"Week Card\"", game.Screen());
+            ActiveCaster active = Player.instance.activeHandle;
+            try
+            {
+                AndroidSdk.Pay = ShopTests.PayOrder;
+                game.Call(pack, "BuyMethod");
+                Assert.True(game.RunUntil(() => active.getCardIson("weekcard")), game.Screen());
+                TakeReward(game);
+            }
+            finally
+            {
+                AndroidSdk.Pay = null;
+            }
+            Assert.Equal(CardRewardItemType.canget, active.GetCardCurType("weekcard", 1));
+
+            active.actGetWeekCardRewardRequest("weekcard");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("itemNameCount \"x20\"")), game.Screen());
+            game.Call(Reward, "MakeSure");
+            Assert.Equal(CardRewardItemType.hasget, active.GetCardCurType("weekcard", 1));
+            active.actGetWeekCardRewardRequest("weekcard");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed today's card reward.\"")), game.Screen());
+            Assert.Equal(120, Player.instance.eccHandle.eccGetValue("crystal"));
+        }
+    }
+
+    [Fact]
+    public void TheGaragesWheelSpinsToAPrizeThenWaitsForTheNextOnlineTime()
+    {
+        using (GameStart game = Start())
+        {
+            TakeReward(game);
+            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            game.Call(Garage, "OpenTurnTable");
+            string wheel = "UIRoot/Canvas/WT_WINDOW/TurntableWindow/";
+            Assert.Contains("Des \"3/3\"", game.Screen());
+            game.Click(wheel + "CanPlayBtn");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            string screen = game.Screen();
+            Assert.Contains("Des \"2/3\"", screen);
+            Assert.Contains("timetext \"9:", screen);
+            Assert.Matches("itemNameCount \"[x\u00d7](100|5|300|1|10|500)\"", screen);
+            game.Call(Reward, "MakeSure");
+
+            Player.instance.activeHandle.actGetDayOnlineRewardRequest();
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"The wheel is not ready yet.\"")), game.Screen());
+            Assert.Equal(1, Player.instance.activeHandle.HasGetOnlineCount);
+        }
+    }
+
+    [Fact]
+    public void ASpendingTiersRewardIsTakenOnceItsDiamondsAreSpent()
+    {
+        using (GameStart game = Start())
+        {
+            TakeReward(game);
+            Player.instance.itmHandle.sevBuyItemRequest("s_4002", 3, 20, true);
+            Assert.True(game.RunUntil(() => Player.instance.eccHandle.eccGetValue("crystal") == 40), game.Screen());
+            SelectTab("costcrystal");
+            string tier = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/DDRewardPart(Clone)/scroll/itemPanel/DDRewardItem&";
+            Assert.Contains("sliderTxL \"60\"", game.Screen());
+            Assert.Contains("notgetBtnObj \"Spend more\"", game.Screen());
+            game.Click(tier + "0/getBtnObj");
+            TakeReward(game);
+            Assert.Contains("gettedBtnObj \"Claimed\"", game.Screen());
+            Assert.Equal(2000, Player.instance.eccHandle.eccGetValue("dollar"));
+
+            Player.instance.activeHandle.actGetTotalCostRewardRequest("costcrystal", 0);
+            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed this reward.\"")), game.Screen());
+            Assert.Equal(2000, Player.instance.eccHandle.eccGetValue("dollar"));
         }
     }
 }

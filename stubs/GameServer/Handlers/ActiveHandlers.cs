@@ -4,7 +4,10 @@
 //   "user.sign.reward" list, once a day; a past day of the month can be signed later for "user.sign.add.cost" crystal,
 //   "user.sign.add.limit" times a month; the totals of "user.sign.reward.extra" {days: reward} give their reward once.
 // - "continuelogin": one reward a day of the config "login.continue.reward" list, in order.
-// - "goldfactory" and the cards ("weekcard", "monthcard"): days of a reward a day, which a purchase starts.
+// - "goldfactory" (type "gold") and the cards (type "card": "weekcard", "monthcard"): days of a reward a day, which a
+//   paid recharge of the `iap` pack that the active's "target" names starts (Bought): the factory's days are its extr
+//   list {type: "count_star_seconds"} a day, a card's extr {"days"}, each giving its reward. A "bag" active (the new
+//   player's "newbag") gives its reward once, when its pack is paid.
 // - "dayonline": the turntable; its extr {"time": [seconds online today]} says when the next spin is due, each spin
 //   gives one grant of the active's reward.
 // - "collectletters": letters collected; "cost" actives: the crystal spent, whose extr {"cost","rewards"} give rewards.
@@ -45,8 +48,9 @@ namespace GameServer
         public int resigned;
         // Day online: the day the spins taken (rewardnum) are of.
         public int onlineDay = -1;
-        // A card or the gold factory: days left from a purchase.
+        // A card or the gold factory: days left from a purchase, and when the first of them began (seconds).
         public int daysLeft;
+        public long start;
     }
 
     public class ActiveHandlers
@@ -167,6 +171,39 @@ namespace GameServer
             }
         }
 
+        // A paid recharge of the pack packId: starts the days of the cards and the gold factory whose target it is (more
+        // days while they run), gives the bag it is the target of; puts their records in the change. For the recharge's
+        // server; callers hold the state lock.
+        public static void Bought(Game game, Account account, string packId, ChangeData change)
+        {
+            foreach (JsonProperty row in game.Tables.Rows("active"))
+            {
+                string type = Tables.Text(row.Value, "type");
+                if (Tables.Text(row.Value, "target") != packId || (type != "card" && type != "gold" && type != "bag"))
+                {
+                    continue;
+                }
+                ActiveState state = State(account, row.Name);
+                JsonElement extr = Tables.Json(row.Value, "extr");
+                if (type == "bag")
+                {
+                    state.rewardnum = Tables.Int(row.Value, "num");
+                    Rewards.Grant(game, account, Tables.Text(row.Value, "reward"), change);
+                }
+                else
+                {
+                    if (state.daysLeft <= 0 && state.doneDay != Quests.Today())
+                    {
+                        state.start = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                        state.rewardnum = 0;
+                    }
+                    state.daysLeft += type == "card" ? Tables.Int(extr, "days") : extr.GetArrayLength();
+                }
+                change.active.Add(Record(game, account, row.Name));
+                Log.Write("actives", "account {0}: pack {1} started {2}", account.id, packId, row.Name);
+            }
+        }
+
         static ActiveState State(Account account, string activeno)
         {
             ActiveState state;
@@ -258,7 +295,8 @@ namespace GameServer
                     active.optioninfo = JsonSerializer.Serialize(flags);
                     break;
                 case "goldfactory":
-                    active.rewardnum = state.daysLeft;
+                    // The days reached, today's among them (the client counts today's as taken once hasdone is 1).
+                    active.rewardnum = state.daysLeft > 0 || state.doneDay == Quests.Today() ? state.rewardnum + 1 : 0;
                     active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "reward", Tables.Json(row, "extr") }, { "day", state.rewardnum } });
                     break;
                 case "dayonline":
@@ -275,19 +313,23 @@ namespace GameServer
                     string type = row.ValueKind == JsonValueKind.Object ? Tables.Text(row, "type") : "";
                     if (type == "card")
                     {
-                        active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "days", state.daysLeft } });
+                        long end = state.daysLeft > 0 ? (Quests.Today() + state.daysLeft + active.hasdone) * 86400L : 0;
+                        active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "days", state.daysLeft }, { "start", state.start }, { "end", end } });
                     }
                     else if (type == "cost")
                     {
                         Dictionary<string, int> spent = new Dictionary<string, int>();
+                        List<int> taken = new List<int>();
                         foreach (JsonElement need in Tables.Json(row, "extr").GetProperty("cost").EnumerateArray())
                         {
                             foreach (JsonProperty cost in need.EnumerateObject())
                             {
                                 spent[cost.Name] = state.rewardnum;
                             }
+                            taken.Add(state.taken.Contains(taken.Count.ToString()) ? 1 : 0);
                         }
-                        active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "cost", spent }, { "rewards", state.taken.ConvertAll(int.Parse) } });
+                        // What was spent by type, and a flag a tier: 1 when its reward was taken.
+                        active.optioninfo = JsonSerializer.Serialize(new Dictionary<string, object> { { "cost", spent }, { "rewards", taken } });
                     }
                     else if (state.taken.Count > 0)
                     {

@@ -1,7 +1,8 @@
 // Stand-in for the game server: recharge and VIP. BILLING_RECHARGE_MAKE_REQUEST makes an order for an `iap` pack and
 // hands it to the store, which shows the player its pay screen; when the store is paid it tells the server (Paid), and
 // the server gives the pack (its count plus off in crystal for a "dd" pack, in dollar for a "dollar" one, or its item)
-// and its vipexp, and pushes SEV_ECONOMIC_RECHARGE. The VIP level is the count of `vip.lv.recharge` steps the account's
+// and its vipexp, starts what the pack is bought for (a card, the gold factory, the new player's bag: ActiveHandlers.Bought),
+// and pushes SEV_ECONOMIC_RECHARGE. The VIP level is the count of `vip.lv.recharge` steps the account's
 // vipexp has reached; it raises the power limit (`power.base.limit`) by the level's `vip.power.addlimit`. getVipReward gives a reached level's `vip.level.reward` once, and the levels taken go to the
 // client as the "viplevel" active (a JSON list).
 using System;
@@ -116,6 +117,7 @@ namespace GameServer
                 string itemno = Tables.Text(pack, "itemno");
                 int count = Tables.Int(pack, "count") + Tables.Int(pack, "off");
                 Rewards.Give(game, account, type == "dd" ? "crystal" : type == "dollar" ? "dollar" : itemno, count, 1, change);
+                ActiveHandlers.Bought(game, account, Tables.Text(pack, "id"), change);
                 account.vipexp += Tables.Int(pack, "vipexp");
                 JsonElement row;
                 JsonElement steps = game.Tables.TryRow("config", "vip.lv.recharge", out row) ? Tables.Json(row, "value") : default(JsonElement);
