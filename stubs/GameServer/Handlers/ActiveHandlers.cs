@@ -30,6 +30,8 @@ namespace GameServer
         // The gift codes taken, the invite code given, and the season rewards taken (lv) with the season they are of.
         public List<string> codes = new List<string>();
         public string invitedBy = "";
+        // The account id of the player whose invite code was given (0: none).
+        public long inviter;
         public List<int> termRewards = new List<int>();
         public int termRewardsEnd;
     }
@@ -184,7 +186,6 @@ namespace GameServer
                     continue;
                 }
                 ActiveState state = State(account, row.Name);
-                JsonElement extr = Tables.Json(row.Value, "extr");
                 if (type == "bag")
                 {
                     state.rewardnum = Tables.Int(row.Value, "num");
@@ -197,6 +198,7 @@ namespace GameServer
                         state.start = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                         state.rewardnum = 0;
                     }
+                    JsonElement extr = Tables.Json(row.Value, "extr");
                     state.daysLeft += type == "card" ? Tables.Int(extr, "days") : extr.GetArrayLength();
                 }
                 change.active.Add(Record(game, account, row.Name));
@@ -695,6 +697,8 @@ namespace GameServer
                 return TAKEN;
             }
             account.invitedBy = code;
+            account.inviter = inviter.id;
+            change.user = LoginHandlers.User(account);
             return Give(account, "invite", Tables.Text(row, "reward"), change);
         }
 
