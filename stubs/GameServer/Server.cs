@@ -32,6 +32,7 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new EquipHandlers(game).Register(logicTable);
             new ShopHandlers(game).Register(logicTable);
             new PowerHandlers(game).Register(logicTable);
             new RechargeHandlers(game).Register(logicTable);

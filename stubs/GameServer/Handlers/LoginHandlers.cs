@@ -206,6 +206,7 @@ namespace GameServer
             equip.used = owned.used;
             equip.lefttime = owned.lefttime;
             equip.uptime = owned.uptime;
+            equip.part.AddRange(owned.part);
             return equip;
         }
 
