@@ -133,7 +133,7 @@ public class WelfareTests
 
             int past = today > 1 ? today - 1 : today + 1;
             active.actSignRequest(past);
-            game.RunUntil(() => active.SignInMonthHasDone.Count > 1, 5f);
+            game.RunUntil(() => active.SignInMonthHasDone.Count > 1 || GameStart.Window("InformWindow") != null);
             if (today > 1)
             {
                 Assert.Equal(new[] { today, past }, active.SignInMonthHasDone);
@@ -188,6 +188,18 @@ public class WelfareTests
         }
     }
 
+    // Closes the sign-in window, then the garage's entry popups that follow it (the season's end near its end...), each
+    // closed as the next follows it.
+    static void CloseSignIn(GameStart game)
+    {
+        game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+        for (int i = 0; i < 5 && UIManager.getCurWindowCount() > 0; i++)
+        {
+            UIManager.UIMCloseWindow();
+            game.Run(1f);
+        }
+    }
+
     // The sign-in window's tab of an activity.
     static void SelectTab(string activeno)
     {
@@ -200,7 +212,7 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             TakeReward(game);
-            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            CloseSignIn(game);
             game.Call(Garage, "OnClickBuyDD");
             game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
             string pack = "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&2";
@@ -235,7 +247,7 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             TakeReward(game);
-            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            CloseSignIn(game);
             game.Call(Garage, "OpenTurnTable");
             string wheel = "UIRoot/Canvas/WT_WINDOW/TurntableWindow/";
             Assert.Contains("Des \"3/3\"", game.Screen());
