@@ -188,10 +188,11 @@ public class WelfareTests
         }
     }
 
-    // Closes the sign-in window, then the garage's entry popups that follow it (the season's end near its end...), each
-    // closed as the next follows it.
+    // Takes the day's sign-in reward and closes the sign-in window, then the garage's entry popups that follow it (the
+    // season's end near its end...), each closed as the next follows it.
     static void CloseSignIn(GameStart game)
     {
+        TakeReward(game);
         game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
         for (int i = 0; i < 5 && UIManager.getCurWindowCount() > 0; i++)
         {
@@ -211,7 +212,6 @@ public class WelfareTests
     {
         using (GameStart game = Start())
         {
-            TakeReward(game);
             CloseSignIn(game);
             game.Call(Garage, "OnClickBuyDD");
             game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
@@ -246,7 +246,6 @@ public class WelfareTests
     {
         using (GameStart game = Start())
         {
-            TakeReward(game);
             CloseSignIn(game);
             game.Call(Garage, "OpenTurnTable");
             string wheel = "UIRoot/Canvas/WT_WINDOW/TurntableWindow/";
