@@ -23,7 +23,8 @@ public sealed class GameStart : IDisposable
     {
         Port = FreePorts(4);
         Persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + Port);
-        Server = GameHost.StartServer(Port, null, serverArgs);
+        // A new account's tutorial is done (the server's --guide 0), unless the settings say another step.
+        Server = GameHost.StartServer(Port, null, ["--guide", "0", .. serverArgs]);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
         EngineHost.Speed = 10f;
         if (!sceneLoaded)

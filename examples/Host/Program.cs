@@ -20,6 +20,7 @@
 //                                 from run to run (default: Assets/Persistent); delete it to start as a new player
 //          --port <n>             the server's HTTP port, login n+1, logic n+2, room n+3 (default 7100)
 //          --others <names>       other players the server holds (its own option, see GameServer.Settings)
+//          --guide <n>            the tutorial step a new account starts at (the server's own option; 0: the tutorial done)
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -39,6 +40,7 @@ namespace Host
             string persistent = Path.Combine(assets, "Persistent");
             int port = 7100;
             string[] others = { };
+            string[] guide = { };
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--persistent")
@@ -47,9 +49,11 @@ namespace Host
                     port = int.Parse(args[i + 1]);
                 else if (args[i] == "--others")
                     others = new[] { args[i], args[i + 1] };
+                else if (args[i] == "--guide")
+                    guide = new[] { args[i], args[i + 1] };
             }
 
-            server = GameHost.StartServer(port, Path.Combine(persistent, "server"), others);
+            server = GameHost.StartServer(port, Path.Combine(persistent, "server"), [.. others, .. guide]);
             GameHost.SetUp(assets, Path.Combine(persistent, "device"));
             GameHost.LoadFirstScene();
 

@@ -79,7 +79,9 @@ namespace GameServer
                     }
                     else if (game.Tables.TryRow("equip", type, out row))
                     {
-                        change.equip.Add(LoginHandlers.Equip(AddEquip(account, type, star)));
+                        OwnedEquip equip = AddEquip(account, type, star);
+                        EquipHandlers.AddParts(game, equip);
+                        change.equip.Add(LoginHandlers.Equip(equip));
                     }
                     else if (game.Tables.TryRow("chest", type, out row))
                     {
@@ -94,39 +96,40 @@ namespace GameServer
             change.user = LoginHandlers.User(account);
         }
 
-        // The account goes up a level while its exp reaches its level's cost (config "user.lvupexp", by level), up to
-        // config "user.maxlv"; the exp left over is the new level's. Each level reached from 2 on gives its reward
-        // (config "user.lvup.reward", a list of reward ids from level 2).
-        public static void LevelUp(Game game, Account account, ChangeData change)
+        // The exp is that of the account's level: each level's "user.lvupexp" (config, by level) that it reaches is taken
+        // from it for the next level; a level that list has no exp for, or config "user.maxlv", is the highest. Each level
+        // reached from 2 on gives its reward (config "user.lvup.reward", a list of reward ids from level 2).
+        static void LevelUp(Game game, Account account, ChangeData change)
         {
-            Dictionary<string, long> costs;
-            try
+            using (JsonDocument need = JsonDocument.Parse(game.Tables.Config("user.lvupexp") ?? "{}"))
+            using (JsonDocument rewards = JsonDocument.Parse(game.Tables.Config("user.lvup.reward") ?? "[]"))
             {
-                costs = JsonSerializer.Deserialize<Dictionary<string, long>>(game.Tables.Config("user.lvupexp") ?? "{}");
-            }
-            catch (JsonException)
-            {
-                return;
-            }
-            long cost;
-            List<string> rewards;
-            try
-            {
-                rewards = JsonSerializer.Deserialize<List<string>>(game.Tables.Config("user.lvup.reward") ?? "[]");
-            }
-            catch (JsonException)
-            {
-                rewards = new List<string>();
-            }
-            while (account.lv < game.Tables.ConfigInt("user.maxlv") && costs.TryGetValue(account.lv.ToString(), out cost) && account.exp >= cost)
-            {
-                account.exp -= cost;
-                account.lv++;
-                if (account.lv - 2 < rewards.Count)
+                JsonElement exp;
+                while (account.lv < game.Tables.ConfigInt("user.maxlv") && need.RootElement.TryGetProperty(account.lv.ToString(), out exp)
+                       && account.exp >= exp.GetInt64())
                 {
-                    Grant(game, account, rewards[account.lv - 2], change);
+                    account.exp -= exp.GetInt64();
+                    account.lv++;
+                    if (account.lv - 2 < rewards.RootElement.GetArrayLength())
+                    {
+                        Grant(game, account, rewards.RootElement[account.lv - 2].GetString(), change);
+                    }
                 }
             }
+        }
+
+        // Takes amount of a currency (crystal, dollar, medal or chestkey) from the account, as spent in the "cost" actives;
+        // false, taking nothing, when it has less.
+        public static bool Take(Game game, Account account, string currency, long amount, ChangeData change)
+        {
+            long has = currency == "crystal" ? account.crystal : currency == "dollar" ? account.dollar : currency == "medal" ? account.medal : currency == "chestkey" ? account.chestkey : -1;
+            if (has < amount)
+            {
+                return false;
+            }
+            Give(game, account, currency, (int)-amount, 1, change);
+            ActiveHandlers.Spend(game, account, currency, (int)amount, change);
+            return true;
         }
 
         // Adds count (less than 0: takes) of an item; returns the account's item.

@@ -32,6 +32,10 @@ namespace GameServer
                 { Commands.ENTER_GAME, loginHandlers.EnterGame },
             };
             // Each part of the game adds the logic requests it answers.
+            new EquipHandlers(game).Register(logicTable);
+            new ShopHandlers(game).Register(logicTable);
+            new PowerHandlers(game).Register(logicTable);
+            new RechargeHandlers(game).Register(logicTable);
             new TeamHandlers(game).Register(logicTable);
             new RoomHandlers(game).Register(logicTable);
             new BattleHandlers(game).Register(logicTable);
@@ -40,6 +44,7 @@ namespace GameServer
             new ProfileHandlers(game).Register(logicTable);
             new MailHandlers(game).Register(logicTable); new ChatHandlers(game).Register(logicTable);
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
+            new TutorialHandlers(game).Register(logicTable);
             new SettingsHandlers(game).Register(logicTable);
 
             http = new CheckEndpoint(settings);

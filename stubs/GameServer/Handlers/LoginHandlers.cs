@@ -178,8 +178,11 @@ namespace GameServer
             user.powerlimit = account.powerlimit;
             user.powertime = account.powertime;
             user.buypower = account.buypower;
+            user.vip = account.vip;
+            user.vipexp = account.vipexp;
             user.termscore = account.termscore;
             user.termlv = account.termlv;
+            user.invite = account.inviter;
             user.guide = account.guide;
             user.country = account.country;
             user.gv = account.gv;
@@ -203,6 +206,7 @@ namespace GameServer
             equip.used = owned.used;
             equip.lefttime = owned.lefttime;
             equip.uptime = owned.uptime;
+            equip.part.AddRange(owned.part);
             return equip;
         }
 

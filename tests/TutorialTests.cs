@@ -1,0 +1,103 @@
+// The tutorial, run by the step the server keeps for the account (its guide): the garage's first steps and the tutorial
+// battle, which runs offline.
+using System.IO;
+using System.Text.Json;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests
+{
+    const string Tutorial = "UIRoot/Canvas/WT_WINDOW/TutorialWindow";
+
+    // The step the server keeps for the account in its state file (-1 while the file is being written).
+    static int KeptStep(string data)
+    {
+        try
+        {
+            using (JsonDocument accounts = JsonDocument.Parse(File.ReadAllText(Path.Combine(data, "accounts.json"))))
+            {
+                return accounts.RootElement[0].GetProperty("guide").GetInt32();
+            }
+        }
+        catch (JsonException)
+        {
+            return -1;
+        }
+    }
+
+    // The talk shows the whole line (it is typed a letter at a time).
+    static void Reads(GameStart game, string line)
+    {
+        FriendTests.Sees(game, "SayText \"" + line + "\"");
+        game.Run(0.5f);
+    }
+
+    static void Restart(GameStart game)
+    {
+        GameManager.gmmRestartGame();
+        Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+        Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+    }
+
+    [Fact]
+    public void TheFirstGarageStepsAreShownAndEachDoneStepIsKeptByTheServerForTheNextStart()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "tankclient-tutorial-" + System.Guid.NewGuid().ToString("N"));
+        using (GameStart game = GameStart.Begin("--guide", "1", "--data", data))
+        {
+            // Step 1, the name: free, and the window has no way out but naming oneself.
+            Assert.True(game.RunUntil(() => GameStart.Window("ChangNameWindow") != null, 120f), game.Screen());
+            Assert.DoesNotContain("CloseBtn", game.Screen());
+            game.Type("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/InputObj", "Rookie");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ChangNameWindow/mainPanelObj/confirmBtnObj");
+            // Done: the server keeps the next step, 3 (the client never enters step 2, the tutorial battle, from step 1).
+            Assert.True(game.RunUntil(() => GameStart.Window("ChangNameWindow") == null && KeptStep(data) == 3), game.Screen());
+
+            // A restart goes on from step 3: the talk, then the battle button pointed at; its sub-steps keep step 3.
+            Restart(game);
+            Assert.Null(GameStart.Window("ChangNameWindow"));
+            Reads(game, "Well fought, commander! Now take your tank into a real battle.");
+            game.Click(Tutorial);
+            Assert.Null(GameStart.Window("TutorialWindow"));
+            Assert.Contains("Text \"Tap Battle\"", game.Screen());
+            Assert.NotNull(GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel/battleBtnTrans/TurNotice(Clone)"));
+            Assert.Equal(3, KeptStep(data));
+        }
+        Directory.Delete(data, true);
+    }
+
+    static bool InTutorialBattle()
+    {
+        return GameStart.Window("BattlePanel_Free") != null && GameStart.Window("LoadLevelPanel") == null
+               && GameStart.Window("TutorialWindow") != null;
+    }
+
+    [Fact]
+    public void ANewPlayerPlaysTheTutorialBattleOfflineFirst()
+    {
+        string data = Path.Combine(Path.GetTempPath(), "tankclient-tutorial-" + System.Guid.NewGuid().ToString("N"));
+        using (GameStart game = GameStart.Begin("--guide", "2", "--data", data))
+        {
+            // Signed in, a new player goes into the tutorial battle, not the garage: a local room, no room server.
+            Assert.True(game.RunUntil(InTutorialBattle, 120f), game.Screen());
+            Assert.False(GameStart.GarageOpen());
+            Assert.Equal("tutorial_battle", Player.instance.roomHandle.roomno);
+            Assert.True(GameNet.instance.userOfflineSend);
+            Assert.NotEqual(PeerStatus.PEER_STATUS_CONNECTED, GameNet.roomServer.status);
+            Reads(game, "Welcome, commander! This tank is yours.");
+            game.Click(Tutorial);
+            Reads(game, "First, learn to drive it.");
+            game.Click(Tutorial);
+            // The picture of the controls, then a tap on it: the joystick is pointed at.
+            game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/centerTrans/TurImage(Clone)");
+            Assert.Contains("Text \"Drag the joystick to drive to the marker\"", game.Screen());
+            Assert.NotNull(GameObject.Find("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/joyStick/TurNoticeHand(Clone)"));
+            // Its sub-steps keep the account at the battle's step: a new start goes into the battle again.
+            Assert.Equal(2, KeptStep(data));
+            GameManager.gmmRestartGame();
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+            Assert.True(game.RunUntil(InTutorialBattle, 120f), game.Screen());
+        }
+        Directory.Delete(data, true);
+    }
+}
