@@ -105,23 +105,60 @@ public class BattleTests
     }
 
     [Fact]
-    public void AKilledTankIsBornAgainAtASpawnPointWithItsFullHealth()
+    public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
         // Every shot kills; a tank is born again a second after its death.
         string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 1000));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);
-            Assert.True(game.RunUntil(() => Player.instance.avatar.isDead, 600f), game.Screen());
-            Assert.True(game.RunUntil(() => game.Screen().Contains("userBekilled \"1\""), 10f), game.Screen());
-            Assert.Contains("plyCurHpText \"0 %\"", game.Screen());
-
-            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 100f), game.Screen());
+            Assert.True(game.RunUntil(() => GameStart.Window("BeKillWindow") != null, 600f), game.Screen());
+            Assert.Contains("userBekilled \"1\"", game.Screen());
+            Assert.Contains("ReviveCost \"10\"", game.Screen());
+            game.Click("UIRoot/Canvas/WT_WINDOW/BeKillWindow/rebornBtn");
+            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 10f), game.Screen());
+            Assert.Equal(90, Player.instance.user.crystal);
             Assert.Contains("plyCurHpText \"100 %\"", game.Screen());
-            Assert.Equal(1000, Health(Player.instance.user.id));
             Vector3 at = Player.instance.avatar.transform.position;
             Assert.Equal(20f, Mathf.Abs(at.x), 1);
             Assert.Equal(20f, Mathf.Abs(at.z), 1);
+
+            // Killed again, it is born again by itself after the room's time.
+            Assert.True(game.RunUntil(() => Player.instance.avatar.isDead, 600f), game.Screen());
+            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 100f), game.Screen());
+            Assert.Equal(1000, Health(Player.instance.user.id));
+            Assert.Equal(90, Player.instance.user.crystal);
+        }
+    }
+
+    [Fact]
+    public void AnItemTakenIntoTheBattleIsUsedFromStockAndRefusedWhenNoneIsLeft()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            Player.instance.itmHandle.sevBuyItemRequest("s_4001", 1, 500, false);
+            Assert.True(game.RunUntil(() => Player.instance.itmHandle.itmGetItem("4001") != null), game.Screen());
+            UIManager.UIMCloseWindow(true, false, false);
+            BattleEntryTests.PressFight(game, "FreeBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/FormTeamWindow/itempanel/FormTeamItem2&0");
+            BattleEntryTests.ToBattle(game);
+            Assert.Contains("count \"1\"", game.Screen());
+            string id = Player.instance.itmHandle.itmGetItem("4001").id;
+
+            // The repair kit gives back 300 health, from the stock of one; its button goes.
+            long me = Player.instance.user.id;
+            Assert.True(game.RunUntil(() => Health(me) <= 700, 600f), game.Screen());
+            int hurt = Health(me);
+            game.Click(Panel + "items/item0", 0.2f);
+            Assert.True(game.RunUntil(() => Health(me) > hurt, 5f), game.Screen());
+            Assert.Null(Player.instance.itmHandle.itmGetItem("4001"));
+            Assert.Null(GameObject.Find(Panel + "items/item0"));
+
+            // Asked again all the same, the server refuses: no health comes back.
+            hurt = Health(me);
+            Player.instance.roomHandle.sevRoomUseItemRequest(id, "4001", false, Vector3.zero);
+            game.Run(3f);
+            Assert.True(Health(me) <= hurt, hurt + " " + Health(me));
         }
     }
 
