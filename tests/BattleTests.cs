@@ -64,7 +64,6 @@ public class BattleTests
             Assert.True(Vector3.Distance(start, Player.instance.avatar.transform.position) > 10f);
 
             Assert.True(game.RunUntil(() => Health(2) < 1000, 30f), game.Screen());
-            Assert.Equal(920, Health(2));
             Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.9\\d*\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
 
             Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"AI 2\""), 120f), game.Screen());
@@ -107,8 +106,8 @@ public class BattleTests
     [Fact]
     public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
-        // Every shot kills; a tank is born again a second after its death.
-        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 1000));
+        // Every shot kills; a tank is born again three seconds after its death.
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);

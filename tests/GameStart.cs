@@ -23,6 +23,11 @@ public sealed class GameStart : IDisposable
     {
         Port = FreePorts(4);
         Persistent = Path.Combine(Path.GetTempPath(), "tankclient-test-" + Port);
+        // A new device: nothing left there by an earlier run on the same port (a saved account would sign in).
+        if (Directory.Exists(Persistent))
+        {
+            Directory.Delete(Persistent, true);
+        }
         // A new account's tutorial is done (the server's --guide 0), unless the settings say another step.
         Server = GameHost.StartServer(Port, null, ["--guide", "0", .. serverArgs]);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
