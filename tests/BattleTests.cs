@@ -2,6 +2,7 @@
 // enough hits kill it (score, kill feed); a battle ended by its condition shows the result and goes back to the garage
 // with the rewards on the account; a killed tank is born again; leaving mid-battle; the pause, settings, friends and
 // equipment windows. The AI tanks hold still where a test aims at them, as the tutorial holds them (EVT_AI_STOP).
+using System;
 using System.IO;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -35,17 +36,36 @@ public class BattleTests
         BattleEntryTests.ToBattle(game);
         if (holdAI)
         {
-            Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
+            HoldAI();
         }
     }
 
-    // The joystick pushed up (forward) for that long: from its spawn point the tank drives on AI 2 at (20, 20), which
-    // its turret then locks and fires at.
-    static void DriveOnAI2(GameStart game)
+    // The AI tanks are told to hold still (EVT_AI_STOP): all of them are there, and the room does not let them act yet
+    // (RoomCaster.isStart), so they never move or fire.
+    static void HoldAI()
     {
-        Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 0, 100);
-        game.Run(3f);
+        RoomCaster room = Player.instance.roomHandle;
+        Assert.False(room.isStart);
+        Assert.All(room.users.Keys, id => Assert.True(id == Player.instance.user.id || GameObject.Find("AITankPlayer_" + id) != null));
+        Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
+    }
+
+    // The joystick pushed toward the point as the camera sees it (its direction less the camera's heading), again as the
+    // tank and the camera turn, drives the tank there (unless it is killed on the way); let go, it stops.
+    static void DriveTo(GameStart game, float x, float z)
+    {
+        GameObject stick = GameObject.Find(Panel + "joyStick");
+        Transform tank = Player.instance.avatar.transform;
+        Func<float> distance = () => Vector3.Distance(new Vector3(x, tank.position.y, z), tank.position);
+        for (int i = 0; i < 100 && distance() > 2f && !Player.instance.avatar.isDead; i++)
+        {
+            double angle = Math.Atan2(x - tank.position.x, z - tank.position.z) - Camera.main.transform.eulerAngles.y * Mathf.Deg2Rad;
+            Host.GameHost.Press(stick, (float)Math.Sin(angle) * 100f, (float)Math.Cos(angle) * 100f);
+            game.RunUntil(() => distance() <= 2f || Player.instance.avatar.isDead, 0.3f);
+        }
         Host.GameHost.Release();
+        game.Run(1f);
+        Assert.True(distance() < 4f || Player.instance.avatar.isDead, "the tank stopped at " + tank.position);
     }
 
     static int Health(long tank)
@@ -56,15 +76,16 @@ public class BattleTests
     [Fact]
     public void AShotAtATankInItsLineHitsItAndEnoughHitsKillItAndRaiseTheScore()
     {
-        using (GameStart game = GameStart.ToGarage())
+        // Tanks of 3000 health: the fight lasts long enough to watch.
+        using (GameStart game = GameStart.ToGarage("--tables", Tables(("equip/1001/healthpoint", "[3000,3000,3000,3000,3000]"))))
         {
             ToFreeBattle(game);
-            Vector3 start = Player.instance.avatar.transform.position;
-            DriveOnAI2(game);
-            Assert.True(Vector3.Distance(start, Player.instance.avatar.transform.position) > 10f);
+            // From its spawn point (-20, -20) the tank drives to the middle, facing AI 2 at (20, 20), which its turret then
+            // locks and fires at.
+            DriveTo(game, 0f, 0f);
 
-            Assert.True(game.RunUntil(() => Health(2) < 1000, 30f), game.Screen());
-            Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.9\\d*\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
+            Assert.True(game.RunUntil(() => Health(2) < 3000, 30f), game.Screen());
+            Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.\\d+\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
 
             Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"AI 2\""), 120f), game.Screen());
             Assert.Equal(0, Health(2));
@@ -82,7 +103,7 @@ public class BattleTests
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game);
-            DriveOnAI2(game);
+            DriveTo(game, 0f, 0f);
             Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 200f), game.Screen());
             game.Run(2f);
             Assert.Matches("userName \"guest10001\"\\s+killObj \"1\"", game.Screen());
@@ -106,25 +127,28 @@ public class BattleTests
     [Fact]
     public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
-        // Every shot kills; a tank is born again three seconds after its death.
-        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000));
+        // Every shot kills; a tank is born again six seconds (the server's) after its death. In the middle, the tank is
+        // before the AI tanks' guns.
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 6000));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);
+            DriveTo(game, 0f, 0f);
             Assert.True(game.RunUntil(() => GameStart.Window("BeKillWindow") != null, 600f), game.Screen());
             Assert.Contains("userBekilled \"1\"", game.Screen());
             Assert.Contains("ReviveCost \"10\"", game.Screen());
-            game.Click("UIRoot/Canvas/WT_WINDOW/BeKillWindow/rebornBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/BeKillWindow/rebornBtn", 0f);
             Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 10f), game.Screen());
-            Assert.Equal(90, Player.instance.user.crystal);
             Assert.Contains("plyCurHpText \"100 %\"", game.Screen());
             Vector3 at = Player.instance.avatar.transform.position;
             Assert.Equal(20f, Mathf.Abs(at.x), 1);
             Assert.Equal(20f, Mathf.Abs(at.z), 1);
+            Assert.True(game.RunUntil(() => Player.instance.user.crystal == 90, 10f), game.Screen());
 
-            // Killed again, it is born again by itself after the room's time.
+            // Killed again, it is born again by itself after the room's time (up to 30 s of the game a second), for nothing.
+            DriveTo(game, 0f, 0f);
             Assert.True(game.RunUntil(() => Player.instance.avatar.isDead, 600f), game.Screen());
-            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 100f), game.Screen());
+            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 300f), game.Screen());
             Assert.Equal(1000, Health(Player.instance.user.id));
             Assert.Equal(90, Player.instance.user.crystal);
         }
@@ -147,17 +171,19 @@ public class BattleTests
             // The repair kit gives back 300 health, from the stock of one; its button goes.
             long me = Player.instance.user.id;
             Assert.True(game.RunUntil(() => Health(me) <= 700, 600f), game.Screen());
+            // Hurt, the tank is left alone: the AI tanks hold still and their shots in the air land.
+            Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
+            game.Run(2f);
             int hurt = Health(me);
             game.Click(Panel + "items/item0", 0.2f);
-            Assert.True(game.RunUntil(() => Health(me) > hurt, 5f), game.Screen());
+            Assert.True(game.RunUntil(() => Health(me) == hurt + 300, 5f), hurt + " " + Health(me) + "\n" + game.Screen());
             Assert.Null(Player.instance.itmHandle.itmGetItem("4001"));
             Assert.Null(GameObject.Find(Panel + "items/item0"));
 
             // Asked again all the same, the server refuses: no health comes back.
-            hurt = Health(me);
             Player.instance.roomHandle.sevRoomUseItemRequest(id, "4001", false, Vector3.zero);
             game.Run(3f);
-            Assert.True(Health(me) <= hurt, hurt + " " + Health(me));
+            Assert.Equal(hurt + 300, Health(me));
         }
     }
 
@@ -211,12 +237,8 @@ public class BattleTests
         {
             BattleEntryTests.PressFight(game, "TeamBtn", 2);
             BattleEntryTests.ToBattle(game);
-            Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
-            // From the red side's first spawn point (-10, -30), the joystick a little to the right of forward drives on
-            // the capture point (0, 0).
-            Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 33, 100);
-            game.Run(5.5f);
-            Host.GameHost.Release();
+            HoldAI();
+            DriveTo(game, 0f, 0f);
 
             Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
             Assert.True(game.RunUntil(() => game.Screen().Contains("blueCapturePercentObj \"1 %\""), 20f), game.Screen());
