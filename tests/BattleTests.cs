@@ -127,9 +127,9 @@ public class BattleTests
     [Fact]
     public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
-        // Every shot kills; a tank is born again six seconds (the server's) after its death. In the middle, the tank is
+        // Every shot kills; a tank is born again three seconds (the server's) after its death. In the middle, the tank is
         // before the AI tanks' guns.
-        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 6000));
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);
@@ -145,10 +145,10 @@ public class BattleTests
             Assert.Equal(20f, Mathf.Abs(at.z), 1);
             Assert.True(game.RunUntil(() => Player.instance.user.crystal == 90, 10f), game.Screen());
 
-            // Killed again, it is born again by itself after the room's time (up to 30 s of the game a second), for nothing.
+            // Killed again, it is born again by itself after the room's time (the server's seconds), for nothing.
             DriveTo(game, 0f, 0f);
             Assert.True(game.RunUntil(() => Player.instance.avatar.isDead, 600f), game.Screen());
-            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 300f), game.Screen());
+            Assert.True(game.RunUntil(() => !Player.instance.avatar.isDead, 100f), game.Screen());
             Assert.Equal(1000, Health(Player.instance.user.id));
             Assert.Equal(90, Player.instance.user.crystal);
         }
