@@ -8,6 +8,7 @@ using Xunit;
 public class TutorialTests
 {
     const string Tutorial = "UIRoot/Canvas/WT_WINDOW/TutorialWindow";
+    const string Panel = "UIRoot/Canvas/WT_PANEL/BattlePanel_Free/";
 
     // The step the server keeps for the account in its state file (-1 while the file is being written).
     static int KeptStep(string data)
@@ -72,8 +73,20 @@ public class TutorialTests
                && GameStart.Window("TutorialWindow") != null;
     }
 
+    // The battle's first lines and the picture of the controls: the joystick is pointed at.
+    static void Intro(GameStart game)
+    {
+        Reads(game, "Welcome, commander! This tank is yours.");
+        game.Click(Tutorial);
+        Reads(game, "First, learn to drive it.");
+        game.Click(Tutorial);
+        game.Click(Panel + "centerTrans/TurImage(Clone)");
+        Assert.Contains("Text \"Drag the joystick to drive to the marker\"", game.Screen());
+        Assert.NotNull(GameObject.Find(Panel + "joyStick/TurNoticeHand(Clone)"));
+    }
+
     [Fact]
-    public void ANewPlayerPlaysTheTutorialBattleOfflineFirst()
+    public void ANewPlayerPlaysTheTutorialBattleOfflineToItsEndAndReachesTheGarage()
     {
         string data = Path.Combine(Path.GetTempPath(), "tankclient-tutorial-" + System.Guid.NewGuid().ToString("N"));
         using (GameStart game = GameStart.Begin("--guide", "2", "--data", data))
@@ -84,19 +97,39 @@ public class TutorialTests
             Assert.Equal("tutorial_battle", Player.instance.roomHandle.roomno);
             Assert.True(GameNet.instance.userOfflineSend);
             Assert.NotEqual(PeerStatus.PEER_STATUS_CONNECTED, GameNet.roomServer.status);
-            Reads(game, "Welcome, commander! This tank is yours.");
-            game.Click(Tutorial);
-            Reads(game, "First, learn to drive it.");
-            game.Click(Tutorial);
-            // The picture of the controls, then a tap on it: the joystick is pointed at.
-            game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/centerTrans/TurImage(Clone)");
-            Assert.Contains("Text \"Drag the joystick to drive to the marker\"", game.Screen());
-            Assert.NotNull(GameObject.Find("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/joyStick/TurNoticeHand(Clone)"));
+            Intro(game);
             // Its sub-steps keep the account at the battle's step: a new start goes into the battle again.
             Assert.Equal(2, KeptStep(data));
             GameManager.gmmRestartGame();
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
             Assert.True(game.RunUntil(InTutorialBattle, 120f), game.Screen());
+            Intro(game);
+
+            // Driven onto the marker, the tank is held and an enemy tank comes; its first shot takes 40% of the health.
+            // (Its sight is checked by the wall clock: the engine runs at real speed meanwhile.)
+            Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 0, 100);
+            Assert.True(game.RunUntil(() => !TutorialScene.instance.pointWayObj.activeSelf, 20f), game.Screen());
+            Host.GameHost.Release();
+            Assert.True(game.RunUntil(() => game.Screen().Contains("Text \"An enemy tank!\"")), game.Screen());
+            EngineHost.Speed = 1f;
+            Assert.True(game.RunUntil(() => GameStart.Window("TutorialWindow") != null, 20f), game.Screen());
+            EngineHost.Speed = 10f;
+            Assert.Contains("plyCurHpText \"60 %\"", game.Screen());
+            Reads(game, "You are hit! Now fire back.");
+            game.Click(Tutorial);
+            Assert.Contains("Text \"Tap Fire to shoot back\"", game.Screen());
+
+            // Fire held until the enemy is killed: the battle is won, and the player is back in the garage with the
+            // finish's experience (a level up), at the garage's first step, which the server keeps.
+            Host.GameHost.Press(GameObject.Find(Panel + "attackBtnObj"), 0, 0);
+            Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"Training Bot\""), 30f), game.Screen());
+            Host.GameHost.Release();
+            Assert.Contains("killer \"You\"", game.Screen());
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+            Reads(game, "Well fought, commander! Now take your tank into a real battle.");
+            Assert.Contains("UserLvCount \"Lv.2\"", game.Screen());
+            Assert.Equal(3, KeptStep(data));
+            Assert.False(GameNet.instance.userOfflineSend);
         }
         Directory.Delete(data, true);
     }

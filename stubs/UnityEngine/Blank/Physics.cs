@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: colliders, rigidbodies and physics queries. There is no simulation (nothing moves
-// by physics, no contacts are reported); the queries are answered against the bounds of the scene's enabled colliders
-// on active objects: a box collider's box, a sphere's and a capsule's bounding box, each in its object's space.
+// by physics, no collisions are reported); the queries are answered against the bounds of the scene's enabled colliders
+// on active objects: a box collider's box, a sphere's and a capsule's bounding box, each in its object's space. After
+// each physics step, a trigger collider and another collider whose bounds meet, one of them on a rigidbody, get the
+// trigger messages (OnTriggerEnter, OnTriggerStay, OnTriggerExit).
 using System;
 using System.Collections.Generic;
 
@@ -22,6 +24,14 @@ namespace UnityEngine
         public bool isTrigger
         {
             get { return m_IsTrigger; }
+        }
+
+        // Every collider made (of scenes and of assets), for the trigger contacts; the destroyed ones leave it there.
+        internal static readonly List<Collider> s_All = new List<Collider>();
+
+        public Collider()
+        {
+            s_All.Add(this);
         }
 
         // The collider's box in its object's space; none (zero size) for the shapes that have no bounds here.
@@ -283,6 +293,77 @@ namespace UnityEngine
         static float[] Axes(Vector3 v)
         {
             return new[] { v.x, v.y, v.z };
+        }
+
+        static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        // After a physics step (EngineHost): the pairs of a trigger and another collider whose world bounds overlap, one
+        // of them moving with a rigidbody (not the same one), get OnTriggerEnter when they begin to meet, OnTriggerStay
+        // while they do and OnTriggerExit when they part; each side with the other's collider, on its object and on its
+        // rigidbody's.
+        internal static void StepTriggers()
+        {
+            Collider.s_All.RemoveAll(c => c.m_Destroyed);
+            List<Collider> colliders = Collider.s_All.FindAll(c => c.enabled && c.m_GameObject != null && c.m_GameObject.IsLive && c.gameObject.activeInHierarchy && c.LocalHalfSize != Vector3.zero);
+            HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Count; i++)
+            {
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider a = colliders[i], b = colliders[j];
+                    Rigidbody ra = a.GetComponentInParent<Rigidbody>(), rb = b.GetComponentInParent<Rigidbody>();
+                    if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && Overlap(a, b))
+                    {
+                        touching.Add((a, b));
+                        SendTrigger(s_Touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter", a, b);
+                    }
+                }
+            }
+            foreach ((Collider a, Collider b) in s_Touching)
+            {
+                if (!touching.Contains((a, b)) && colliders.Contains(a) && colliders.Contains(b))
+                {
+                    SendTrigger("OnTriggerExit", a, b);
+                }
+            }
+            s_Touching.Clear();
+            s_Touching.UnionWith(touching);
+        }
+
+        static void SendTrigger(string message, Collider a, Collider b)
+        {
+            foreach ((Collider self, Collider other) in new[] { (a, b), (b, a) })
+            {
+                self.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+                Rigidbody body = self.GetComponentInParent<Rigidbody>();
+                if (body != null && body.gameObject != self.gameObject)
+                {
+                    body.gameObject.SendMessage(message, other, SendMessageOptions.DontRequireReceiver);
+                }
+            }
+        }
+
+        static bool Overlap(Collider a, Collider b)
+        {
+            Vector3 aMin, aMax, bMin, bMax;
+            WorldBounds(a, out aMin, out aMax);
+            WorldBounds(b, out bMin, out bMax);
+            return aMin.x <= bMax.x && bMin.x <= aMax.x && aMin.y <= bMax.y && bMin.y <= aMax.y && aMin.z <= bMax.z && bMin.z <= aMax.z;
+        }
+
+        // The world box around the collider's box (its eight corners in the world).
+        static void WorldBounds(Collider c, out Vector3 min, out Vector3 max)
+        {
+            min = Vector3.one * float.PositiveInfinity;
+            max = Vector3.one * float.NegativeInfinity;
+            for (int corner = 0; corner < 8; corner++)
+            {
+                Vector3 h = c.LocalHalfSize;
+                Vector3 local = c.LocalCenter + new Vector3((corner & 1) == 0 ? -h.x : h.x, (corner & 2) == 0 ? -h.y : h.y, (corner & 4) == 0 ? -h.z : h.z);
+                Vector3 p = c.transform.TransformPoint(local);
+                min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
+                max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
+            }
         }
     }
 }

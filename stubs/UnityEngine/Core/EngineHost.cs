@@ -7,7 +7,7 @@
 //     PersistentDataPath    Application.persistentDataPath, home of PlayerPrefs (default: <temp>/unity-standin/persistent).
 //   Logs: KeepLogging (true: keep writing after the game turns Debug.logger.logEnabled off).
 //   Running: Step(float dt) runs one frame of dt seconds (capped at 1/3 s): posted work, Start of new scripts, FixedUpdate steps of
-//     Time.fixedDeltaTime (each followed by WaitForFixedUpdate coroutines), Update, NavMeshAgent steering, Invoke timers,
+//     Time.fixedDeltaTime (each followed by the trigger messages and WaitForFixedUpdate coroutines), Update, NavMeshAgent steering, Invoke timers,
 //     coroutines waiting on null/WaitForSeconds/WWW/AsyncOperation/nested coroutines, Start of scripts added meanwhile,
 //     LateUpdate, WaitForEndOfFrame coroutines, Destroy, PlayerPrefs saving, a requested level load, a requested quit.
 //     RunFor(float seconds, float dt = 1/30)   frames of dt until that much game time has gone (or Quit).
@@ -250,6 +250,7 @@ namespace UnityEngine
                 Time.deltaTime = Time.fixedDeltaTime;
                 FixedStep++;
                 SendAll("FixedUpdate");
+                Physics.StepTriggers();
                 Coroutines.Run(Coroutines.Phase.Fixed);
             }
             Time.time = frameTime;
