@@ -105,8 +105,8 @@ public class TutorialTests
             Assert.True(game.RunUntil(InTutorialBattle, 120f), game.Screen());
             Intro(game);
 
-            // Driven onto the marker, the tank is held and an enemy tank comes; its first shot takes 40% of the health.
-            // (Its sight is checked by the wall clock: the engine runs at real speed meanwhile.)
+            // Driven onto the marker, the tank is held and an enemy tank comes; its first shot leaves 60% of the health.
+            // (The enemy looks for its target every 0.2 s of the wall clock: the engine runs at real speed meanwhile.)
             Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 0, 100);
             Assert.True(game.RunUntil(() => !TutorialScene.instance.pointWayObj.activeSelf, 20f), game.Screen());
             Host.GameHost.Release();

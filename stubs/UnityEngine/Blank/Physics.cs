@@ -311,8 +311,12 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
+                    if (!a.isTrigger && !b.isTrigger)
+                    {
+                        continue;
+                    }
                     Rigidbody ra = a.GetComponentInParent<Rigidbody>(), rb = b.GetComponentInParent<Rigidbody>();
-                    if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && Overlap(a, b))
+                    if ((ra != null || rb != null) && ra != rb && Overlap(a, b))
                     {
                         touching.Add((a, b));
                         SendTrigger(s_Touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter", a, b);
