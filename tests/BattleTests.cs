@@ -106,8 +106,8 @@ public class BattleTests
     [Fact]
     public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
-        // Every shot kills; a tank is born again three seconds after its death.
-        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000));
+        // Every shot kills (and no one's kills end the battle); a tank is born again three seconds after its death.
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000), ("room/free_normal/overCondition", "50"));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);
@@ -213,9 +213,9 @@ public class BattleTests
             BattleEntryTests.ToBattle(game);
             Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
             // From the red side's first spawn point (-10, -30), the joystick a little to the right of forward drives on
-            // the capture point (0, 0).
+            // the capture point (0, 0), until the tank is within its area (6 m).
             Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 33, 100);
-            game.Run(5.5f);
+            Assert.True(game.RunUntil(() => Player.instance.avatar.transform.position.magnitude < 5f, 10f), game.Screen());
             Host.GameHost.Release();
 
             Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
