@@ -127,9 +127,9 @@ public class BattleTests
     [Fact]
     public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
-        // Every shot kills; a tank is born again three seconds (the server's) after its death. In the middle, the tank is
-        // before the AI tanks' guns.
-        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000));
+        // Every shot kills (and no one's kills end the battle); a tank is born again three seconds (the server's) after
+        // its death. In the middle, the tank is before the AI tanks' guns.
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000), ("room/free_normal/overCondition", "50"));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);
@@ -238,6 +238,7 @@ public class BattleTests
             BattleEntryTests.PressFight(game, "TeamBtn", 2);
             BattleEntryTests.ToBattle(game);
             HoldAI();
+            // From the red side's first spawn point (-10, -30) to the capture point (0, 0), well within its area (6 m).
             DriveTo(game, 0f, 0f);
 
             Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
