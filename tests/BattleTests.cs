@@ -12,15 +12,21 @@ public class BattleTests
     const string Panel = "UIRoot/Canvas/WT_PANEL/BattlePanel_Free/";
     const string Result = "UIRoot/Canvas/WT_WINDOW/BattleResultWindow/";
 
-    // The server's data tables with some values changed ("table/row/field", value).
-    static string Tables(params (string path, object value)[] values)
+    // The server's data tables with some values changed ("table/row/field", value; a number in the path is an index in a
+    // list: "rewardbase/rb_battle/0/count").
+    public static string Tables(params (string path, object value)[] values)
     {
         JsonNode data = JsonNode.Parse(File.ReadAllText(GameServer.Tables.DefaultFile()));
         string name = "i27";
         foreach ((string path, object value) in values)
         {
             string[] keys = path.Split('/');
-            data[keys[0]][keys[1]][keys[2]] = JsonValue.Create(value);
+            JsonNode node = data;
+            for (int i = 0; i < keys.Length - 1; i++)
+            {
+                node = node is JsonArray list ? list[int.Parse(keys[i])] : node[keys[i]];
+            }
+            node[keys[^1]] = JsonValue.Create(value);
             name += "-" + keys[1] + "-" + keys[2];
         }
         string tables = Path.Combine(Path.GetTempPath(), name + ".json");
@@ -29,7 +35,7 @@ public class BattleTests
     }
 
     // From the garage into a free battle; the AI tanks hold still.
-    static void ToFreeBattle(GameStart game, bool holdAI = true)
+    public static void ToFreeBattle(GameStart game, bool holdAI = true)
     {
         BattleEntryTests.PressFight(game, "FreeBtn");
         BattleEntryTests.ToBattle(game);
@@ -41,7 +47,7 @@ public class BattleTests
 
     // The joystick pushed up (forward) for that long: from its spawn point the tank drives on AI 2 at (20, 20), which
     // its turret then locks and fires at.
-    static void DriveOnAI2(GameStart game)
+    public static void DriveOnAI2(GameStart game)
     {
         Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 0, 100);
         game.Run(3f);

@@ -1,4 +1,4 @@
-// The profile (job 16), the account link (job 28) and the bug report (job 29), from the garage.
+// The profile (job 16), the account link (job 28), the bug report and the rating prompt (job 29), from the garage.
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +105,24 @@ public class ProfileTests
             game.Click(bug + "/SendBtn");
             Assert.True(game.RunUntil(() => GameObject.Find(bug) == null, 60f), game.Screen());
             Assert.EndsWith(" The tank falls through the floor", game.Server.Operator.Run(Player.instance.user.name + " bugs"));
+        }
+    }
+
+    [Fact]
+    public void ThePlayerWhoReachesTheLevelAndRankOfTheRatingIsAskedOnceARank()
+    {
+        // The battle's 1000 exp (level 4) and 1000 military points (Corporal).
+        string tables = BattleTests.Tables(("room/free_normal/overCondition", "1"), ("rewardbase/rb_battle/0/count", 1000), ("rewardbase/rb_battle/2/count", 1000));
+        using (GameStart game = FriendTests.ToGarage("--tables", tables))
+        {
+            RankTests.WinABattle(game);
+            Assert.Equal(4, Player.instance.user.lv);
+            Assert.True(game.RunUntil(() => GameStart.Window("AssessmentWindow") != null, 30f), game.Screen());
+            Assert.Contains("desTx \"Enjoying the game? Tell us what you think of it.\"", game.Screen());
+            // Later: not again at this rank (the garage looks again once the window is shut).
+            game.Click("UIRoot/Canvas/WT_WINDOW/AssessmentWindow/laterBtn", 3f);
+            Assert.Null(GameStart.Window("AssessmentWindow"));
+            Assert.Equal(1, PlayerPrefs.GetInt("valuate_count", 0));
         }
     }
 }

@@ -1,8 +1,10 @@
 // Ranks (job 18) through the game's own code: the garage's rank window, its score rank and its legion rank, computed by
-// the stand-in server from the accounts it holds (written to its state file before it starts).
+// the stand-in server from the accounts it holds (written to its state file before it starts); a term level-up shown in
+// the garage after a battle.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class RankTests
@@ -51,5 +53,41 @@ public class RankTests
             Assert.Contains("property1Tx \"70\"", screen);
         }
         Directory.Delete(data, true);
+    }
+
+    // From the garage, a free battle won with one kill (a room ended by one), its result and record (a military promotion
+    // and a new level's part tapped on when they show), and back to the garage.
+    public static void WinABattle(GameStart game)
+    {
+        const string result = "UIRoot/Canvas/WT_WINDOW/BattleResultWindow/";
+        BattleTests.ToFreeBattle(game);
+        BattleTests.DriveOnAI2(game);
+        Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 200f), game.Screen());
+        game.Run(2f);
+        game.Click(result + "resultObj/continueBtn");
+        foreach (string next in new[] { "recordObj/militaryObj", "recordObj/lvLockObj/lvLockcontinueObj", "recordObj/continueObj" })
+        {
+            Assert.True(game.RunUntil(() => GameObject.Find(result + next) != null || GameObject.Find(result + "recordObj/continueObj") != null, 60f), game.Screen());
+            if (GameObject.Find(result + next) != null)
+            {
+                game.Click(result + next);
+            }
+        }
+        Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+    }
+
+    [Fact]
+    public void ABattleWonThatRaisesTheTermLevelShowsTheNewLevelInTheGarage()
+    {
+        // A kill is worth 1000 term score: from Bronze I (0) to Silver I (1000). The player has seen the rank tutorial.
+        using (GameStart game = GameStart.ToGarage("--tables", BattleTests.Tables(("room/free_normal/overCondition", "1"), ("rewardbase/rb_battle_kill/2/count", 1000))))
+        {
+            TurManger.instance.SetStateByTutorialID(TUR_KEY.tutorial_rank.ToString(), 1);
+            WinABattle(game);
+            Assert.Equal(2, Player.instance.user.termlv);
+            Assert.True(game.RunUntil(() => GameStart.Window("RankLvupWindow") != null, 30f), game.Screen());
+            game.Click("UIRoot/Canvas/WT_WINDOW/RankLvupWindow/closeBtn");
+            Assert.True(game.RunUntil(() => game.Screen().Contains("Promoted to Silver I!"), 30f), game.Screen());
+        }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game server: granting rewards. A row of the `reward` table names `rewardbase` rows (its
 // "rewardbase" field, a JSON list of ids); each of those is a list of grants {type, count, percent, star, life}, each
 // given with its percent's chance. A type is a currency of the user record (crystal, dollar, medal, chestkey, power,
-// exp, termscore), or an item, equip or chest number of the `item`, `equip` and `chest` tables (an equip or a chest: one).
+// exp, termscore; "score" is the term score as the client names a reward, "military" the military rank's points), or an
+// item, equip or chest number of the `item`, `equip` and `chest` tables (an equip or a chest: one).
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -70,7 +71,9 @@ namespace GameServer
                 case "chestkey": account.chestkey += count; break;
                 case "power": account.power += count; break;
                 case "exp": account.exp += count; LevelUp(game, account, change); break;
+                case "score":
                 case "termscore": account.termscore += count; RankHandlers.TermScoreChanged(game, account); break;
+                case "military": account.militaryrank += count; break;
                 default:
                     JsonElement row;
                     if (game.Tables.TryRow("item", type, out row))

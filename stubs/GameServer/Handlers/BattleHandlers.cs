@@ -14,8 +14,9 @@
 // with the MVP (most score, then most damage), the winning side, and each player's reward from the room's rows
 // (`reward` ids): "battlereward" for all, "killreward" for each kill, and for the winners one draw of "winreward"
 // (more are bought with GET_BATTLE_WIN_REWARD, config "battle.win.cost1"/"battle.win.cost2" crystals); each player also
-// draws one reward card of "cardreward" (ROOM_OVER_REWARD). Exp and level, currencies and quests ("battle",
-// "victory") change on the account, and the player's client gets the change (SEV_ROOM_USER_DATA_CHANGE).
+// draws one reward card of "cardreward" (ROOM_OVER_REWARD). Exp and level, currencies, term score (the result's
+// "tscore", "kscore" of kills), military points and quests ("battle", "victory") change on the account, and the
+// player's client gets the change (SEV_ROOM_USER_DATA_CHANGE).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -937,10 +938,12 @@ namespace GameServer
             reward.texp = got[0];
             reward.tdollar = got[1];
             reward.tcrystal = got[2];
+            reward.tscore = got[3];
             got = Give(account, Rewards.Entries(game, Tables.Text(row, "killreward")), user.kill, change);
             reward.kexp = got[0];
             reward.kdollar = got[1];
             reward.kcrystal = got[2];
+            reward.kscore = got[3];
             BattleWinReward drawn = null;
             account.winreward = string.Empty;
             account.winreceived.Clear();
@@ -955,6 +958,7 @@ namespace GameServer
                     reward.vexp = got[0];
                     reward.vdollar = got[1];
                     reward.rcrystal = got[2];
+                    reward.tscore += got[3];
                     drawn = WinState(account);
                 }
                 Quests.Count(game, account, "victory", 1, change);
@@ -962,6 +966,7 @@ namespace GameServer
             reward.texp += reward.kexp + reward.vexp;
             reward.tdollar += reward.kdollar + reward.vdollar;
             reward.tcrystal += reward.kcrystal + reward.rcrystal;
+            reward.tscore += reward.kscore;
             Quests.Count(game, account, "battle", 1, change);
             change.user = LoginHandlers.User(account);
             user.reward = reward;
@@ -971,13 +976,14 @@ namespace GameServer
             user.crystal = account.crystal;
             user.termscore = account.termscore;
             user.termlv = account.termlv;
+            user.militaryrank = account.militaryrank;
             return drawn;
         }
 
-        // Gives the entries times over; what was given of exp, dollar and crystal.
+        // Gives the entries times over; what was given of exp, dollar, crystal and term score.
         int[] Give(Account account, List<JsonElement> entries, int times, ChangeData change)
         {
-            int[] got = new int[3];
+            int[] got = new int[4];
             for (int i = 0; i < times && entries != null; i++)
             {
                 foreach (JsonElement entry in entries)
@@ -996,12 +1002,13 @@ namespace GameServer
             got[0] += type == "exp" ? count : 0;
             got[1] += type == "dollar" ? count : 0;
             got[2] += type == "crystal" ? count : 0;
+            got[3] += type == "score" || type == "termscore" ? count : 0;
         }
 
         // Draws one of the entries not drawn yet (their "percent" the weights), gives it and keeps it as drawn.
         int[] Draw(Account account, List<JsonElement> entries, ChangeData change)
         {
-            int[] got = new int[3];
+            int[] got = new int[4];
             List<JsonElement> left = entries.FindAll(e => !account.winreceived.Contains(Received(e)) || entries.FindAll(x => Received(x) == Received(e)).Count > account.winreceived.FindAll(r => r == Received(e)).Count);
             if (left.Count == 0)
             {

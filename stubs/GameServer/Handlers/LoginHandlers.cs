@@ -182,6 +182,7 @@ namespace GameServer
             user.vipexp = account.vipexp;
             user.termscore = account.termscore;
             user.termlv = account.termlv;
+            user.militaryrank = account.militaryrank;
             user.invite = account.inviter;
             user.guide = account.guide;
             user.country = account.country;

@@ -24,6 +24,8 @@ namespace GameServer
         // The platform account (of the platform loginpt names) the account is linked to.
         public string ptaccount = "";
         public List<BugReport> bugs = new List<BugReport>();
+        // The military rank's points (the `military` row whose min..max holds them is the rank), from "military" rewards.
+        public long militaryrank;
     }
 
     public class ProfileHandlers
