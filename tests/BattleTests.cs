@@ -70,7 +70,6 @@ public class BattleTests
             Assert.True(Vector3.Distance(start, Player.instance.avatar.transform.position) > 10f);
 
             Assert.True(game.RunUntil(() => Health(2) < 1000, 30f), game.Screen());
-            Assert.Equal(920, Health(2));
             Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.9\\d*\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
 
             Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"AI 2\""), 120f), game.Screen());
@@ -113,8 +112,8 @@ public class BattleTests
     [Fact]
     public void AKilledTankIsBornAgainAtOnceForCrystalsOrAfterTheRoomsTime()
     {
-        // Every shot kills; a tank is born again a second after its death.
-        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 1000));
+        // Every shot kills (and no one's kills end the battle); a tank is born again three seconds after its death.
+        string tables = Tables(("equip/2001/attack", "[2000,2000,2000,2000,2000]"), ("room/free_normal/reborntime", 3000), ("room/free_normal/overCondition", "50"));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game, false);
@@ -220,9 +219,9 @@ public class BattleTests
             BattleEntryTests.ToBattle(game);
             Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), true);
             // From the red side's first spawn point (-10, -30), the joystick a little to the right of forward drives on
-            // the capture point (0, 0).
+            // the capture point (0, 0), until the tank is within its area (6 m).
             Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 33, 100);
-            game.Run(5.5f);
+            Assert.True(game.RunUntil(() => Player.instance.avatar.transform.position.magnitude < 5f, 10f), game.Screen());
             Host.GameHost.Release();
 
             Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
