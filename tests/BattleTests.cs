@@ -13,15 +13,21 @@ public class BattleTests
     const string Panel = "UIRoot/Canvas/WT_PANEL/BattlePanel_Free/";
     const string Result = "UIRoot/Canvas/WT_WINDOW/BattleResultWindow/";
 
-    // The server's data tables with some values changed ("table/row/field", value).
-    static string Tables(params (string path, object value)[] values)
+    // The server's data tables with some values changed ("table/row/field", value; a number in the path is an index in a
+    // list: "rewardbase/rb_battle/0/count").
+    public static string Tables(params (string path, object value)[] values)
     {
         JsonNode data = JsonNode.Parse(File.ReadAllText(GameServer.Tables.DefaultFile()));
         string name = "i27";
         foreach ((string path, object value) in values)
         {
             string[] keys = path.Split('/');
-            data[keys[0]][keys[1]][keys[2]] = JsonValue.Create(value);
+            JsonNode node = data;
+            for (int i = 0; i < keys.Length - 1; i++)
+            {
+                node = node is JsonArray list ? list[int.Parse(keys[i])] : node[keys[i]];
+            }
+            node[keys[^1]] = JsonValue.Create(value);
             name += "-" + keys[1] + "-" + keys[2];
         }
         string tables = Path.Combine(Path.GetTempPath(), name + ".json");
@@ -30,7 +36,7 @@ public class BattleTests
     }
 
     // From the garage into a free battle; the AI tanks hold still.
-    static void ToFreeBattle(GameStart game, bool holdAI = true)
+    public static void ToFreeBattle(GameStart game, bool holdAI = true)
     {
         BattleEntryTests.PressFight(game, "FreeBtn");
         BattleEntryTests.ToBattle(game);
@@ -68,6 +74,13 @@ public class BattleTests
         Assert.True(distance() < 4f || Player.instance.avatar.isDead, "the tank stopped at " + tank.position);
     }
 
+    // From its spawn point (-20, -20) the tank drives to the middle, facing AI 2 at (20, 20), which its turret then locks
+    // and fires at.
+    public static void DriveOnAI2(GameStart game)
+    {
+        DriveTo(game, 0f, 0f);
+    }
+
     static int Health(long tank)
     {
         return Player.instance.roomHandle.tanks[tank].curHealthpoint;
@@ -80,9 +93,7 @@ public class BattleTests
         using (GameStart game = GameStart.ToGarage("--tables", Tables(("equip/1001/healthpoint", "[3000,3000,3000,3000,3000]"))))
         {
             ToFreeBattle(game);
-            // From its spawn point (-20, -20) the tank drives to the middle, facing AI 2 at (20, 20), which its turret then
-            // locks and fires at.
-            DriveTo(game, 0f, 0f);
+            DriveOnAI2(game);
 
             Assert.True(game.RunUntil(() => Health(2) < 3000, 30f), game.Screen());
             Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.\\d+\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
@@ -103,7 +114,7 @@ public class BattleTests
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game);
-            DriveTo(game, 0f, 0f);
+            DriveOnAI2(game);
             Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 200f), game.Screen());
             game.Run(2f);
             Assert.Matches("userName \"guest10001\"\\s+killObj \"1\"", game.Screen());
