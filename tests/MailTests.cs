@@ -32,6 +32,9 @@ public class MailTests
     {
         using (GameStart game = Start())
         {
+            // The quest-time reply (asked once the entry popups are closed) carries no mail change: the mail stays.
+            Player.instance.questHandle.qstGetQuestTimeRequest();
+            game.Run(2f);
             game.Call(Garage, "OpenMsgWindow");
             Seen(game, "mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));

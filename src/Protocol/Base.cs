@@ -13,7 +13,7 @@ namespace com.yd.server.app.crazytank.protocol
         [ProtoMember(4)] public List<Driver> driver = new List<Driver>();
         [ProtoMember(5)] public List<Equip> equip = new List<Equip>();
         [ProtoMember(6)] public List<Item> item = new List<Item>();
-        [ProtoMember(7)] public List<Mail> mail = new List<Mail>();
+        [ProtoMember(7)] public List<Mail> mail;
         [ProtoMember(8)] public Quest quest;
         [ProtoMember(9)] public Relation relation;
         [ProtoMember(10)] public List<Skin> skin = new List<Skin>();

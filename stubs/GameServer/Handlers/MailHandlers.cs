@@ -109,7 +109,7 @@ namespace GameServer
         {
             GetMailExtrRequest request = Messages.Read<GetMailExtrRequest>(payload);
             List<string> ids = request.@params != null ? request.@params.mailids : new List<string>();
-            ChangeData change = new ChangeData();
+            ChangeData change = new ChangeData { mail = new List<Mail>() };
             int code = game.State.Change(() =>
             {
                 Account account = Welcomed(session);
@@ -133,7 +133,7 @@ namespace GameServer
         void CleanupMail(Session session, byte[] payload)
         {
             CleanupMailRequest request = Messages.Read<CleanupMailRequest>(payload);
-            ChangeData change = new ChangeData();
+            ChangeData change = new ChangeData { mail = new List<Mail>() };
             game.State.Change(() =>
             {
                 Account account = Welcomed(session);
