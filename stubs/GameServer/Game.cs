@@ -19,6 +19,8 @@ namespace GameServer
         public readonly BattleRooms Rooms;
         // What each part adds to the login data of an account entering the game (LoginHandlers.EnterGame).
         public event Action<Account, EnterGameResponse.Data> Entering;
+        // What each part stops when the servers stop (e.g. the timer of the running battles).
+        public event Action Stopped;
 
         public Game(GameState state, Settings settings, Tables tables)
         {
@@ -27,6 +29,14 @@ namespace GameServer
             Tables = tables;
             Rooms = new BattleRooms(this);
             Operator = new Operator(state);
+        }
+
+        public void Stop()
+        {
+            if (Stopped != null)
+            {
+                Stopped();
+            }
         }
 
         public void Enter(Account account, EnterGameResponse.Data data)

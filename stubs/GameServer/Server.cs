@@ -12,12 +12,13 @@ namespace GameServer
         readonly PeerServer login;
         readonly PeerServer logic;
         readonly PeerServer room;
+        readonly Game game;
         // The operator's console (see Operator), through which the other players act.
         public readonly Operator Operator;
 
         Server(Settings settings)
         {
-            Game game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
+            game = new Game(new GameState(settings.DataFolder), settings, new Tables(settings.TablesFile ?? Tables.DefaultFile()));
             LoginHandlers loginHandlers = new LoginHandlers(game);
             Operator = game.Operator;
             game.State.Change(() => settings.Others.FindAll(nickname => game.State.FindByNickname(nickname) == null)
@@ -80,6 +81,7 @@ namespace GameServer
             login.Stop();
             logic.Stop();
             room.Stop();
+            game.Stop();
             Log.Write("server", "stopped");
         }
     }

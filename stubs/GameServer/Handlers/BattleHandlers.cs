@@ -65,6 +65,7 @@ namespace GameServer
         {
             this.game = game;
             ticker = new Timer(_ => Tick(), null, 100, 100);
+            game.Stopped += () => ticker.Dispose();
         }
 
         public void Register(Dictionary<Commands, Handler> logic)
