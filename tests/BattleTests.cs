@@ -207,6 +207,8 @@ public class BattleTests
             game.Click(Panel + "quitBtn");
             Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
             Assert.False(Player.instance.roomHandle.hasRoomServer());
+            // The garage made again shows its activity icons (those of the first garage were destroyed).
+            Assert.Contains("Login Days", game.Screen());
             // The server holds the player in no room: a sign-in goes to the garage, not back into the battle.
             GameManager.gmmRestartGame();
             Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
@@ -229,6 +231,15 @@ public class BattleTests
             {
                 game.Click(Panel + button[0]);
                 Assert.True(GameStart.Window(button[1]) != null, button[1] + "\n" + game.Screen());
+                if (button[1] == "SetWindow")
+                {
+                    game.Call("UIRoot/Canvas/WT_WINDOW/SetWindow", "ShowlangWindow");
+                    Assert.True(GameStart.Window("SetChangLangMaxWindow") != null, game.Screen());
+                    // It is on top of the window stack: closing the top closes it, the settings stay.
+                    UIManager.UIMCloseWindow(false, false, false);
+                    game.Run(1f);
+                    Assert.True(GameStart.Window("SetChangLangMaxWindow") == null && GameStart.Window("SetWindow") != null, game.Screen());
+                }
                 UIManager.UIMCloseWindow(true, false, false);
                 game.Run(1f);
             }
