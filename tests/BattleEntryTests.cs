@@ -144,7 +144,7 @@ public class BattleEntryTests
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             Assert.True(game.RunUntil(() => GameStart.Window("FormTeamWindow") == null), game.Screen());
             Assert.NotNull(GameStart.Window("FightModMaxWindow"));
-            System.Threading.Thread.Sleep(4000);
+            System.Threading.Thread.Sleep(10000);
             game.Run(5f);
             Assert.False(Player.instance.roomHandle.hasRoomServer());
             Assert.Null(GameStart.Window("LoadLevelPanel"));

@@ -207,6 +207,7 @@ public class BattleTests
             game.Click(Panel + "quitBtn");
             Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
             Assert.False(Player.instance.roomHandle.hasRoomServer());
+            Assert.Contains("MorePowersText \"9/10\"", game.Screen());
             // The server holds the player in no room: a sign-in goes to the garage, not back into the battle.
             GameManager.gmmRestartGame();
             Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());

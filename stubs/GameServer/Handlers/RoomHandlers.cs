@@ -79,6 +79,7 @@ namespace GameServer
             RoomInRequest request = Messages.Read<RoomInRequest>(payload);
             RoomInResponse response = new RoomInResponse();
             RoomInBroadcast came = null;
+            RoomUserDataChangeResponse paid = null;
             BattleRoom room;
             lock (game.Rooms)
             {
@@ -94,6 +95,11 @@ namespace GameServer
                         came.user = member.User;
                         came.tank = member.Tank;
                         StartLater(room, room.StartTime + ReadyTime() - Session.Now());
+                        // The room's cost was paid when the room was made: the client gets its account now.
+                        paid = new RoomUserDataChangeResponse();
+                        paid.responseBase = Messages.Base(null, Messages.OK);
+                        paid.responseBase.change = new ChangeData();
+                        paid.responseBase.change.user = game.State.Read(() => LoginHandlers.User(game.State.FindById(session.AccountId)));
                     }
                     response.room = room.ToProtocol();
                 }
@@ -101,6 +107,7 @@ namespace GameServer
                 session.Send(Commands.SEV_ROOM_IN, response);
                 if (came != null)
                 {
+                    session.Send(Commands.SEV_ROOM_USER_DATA_CHANGE, paid);
                     room.Broadcast(Commands.SEV_ROOM_IN_BROADCAST, came, session.AccountId);
                     Log.Write("room", "{0}: account {1} came in", room.Id, session.AccountId);
                 }

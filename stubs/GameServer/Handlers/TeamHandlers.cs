@@ -429,11 +429,13 @@ namespace GameServer
             }
         }
 
+        // No config names the server's matching time; the client offers its cancel after "queue.deal.space" ms (a
+        // member's after 5000 ms more), so the server deals after three times that, when a player could cancel.
         void DealLater(string key)
         {
             string wait = game.Tables.Config("queue.deal.space");
             int ms;
-            Task.Delay(int.TryParse(wait, out ms) ? ms : 3000).ContinueWith(_ => Deal(key));
+            Task.Delay(3 * (int.TryParse(wait, out ms) ? ms : 3000)).ContinueWith(_ => Deal(key));
         }
 
         // Makes a room of the teams matching for one room (and scene) in the order they asked, up to the scene's head
