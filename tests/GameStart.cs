@@ -32,6 +32,8 @@ public sealed class GameStart : IDisposable
         Server = GameHost.StartServer(Port, null, ["--guide", "0", .. serverArgs]);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
         EngineHost.Speed = 10f;
+        // A new start of the app on a new device: the static that the last player's term level-up set is unset.
+        Player.canTurRankUp = false;
         if (!sceneLoaded)
         {
             sceneLoaded = true;

@@ -115,6 +115,8 @@ public class ProfileTests
         string tables = BattleTests.Tables(("room/free_normal/overCondition", "1"), ("rewardbase/rb_battle/0/count", 1000), ("rewardbase/rb_battle/2/count", 1000));
         using (GameStart game = FriendTests.ToGarage("--tables", tables))
         {
+            // The player has seen the rank tutorial (its talk would come first in the garage).
+            TurManger.instance.SetStateByTutorialID(TUR_KEY.tutorial_rank.ToString(), 1);
             RankTests.WinABattle(game);
             Assert.Equal(4, Player.instance.user.lv);
             Assert.True(game.RunUntil(() => GameStart.Window("AssessmentWindow") != null, 30f), game.Screen());

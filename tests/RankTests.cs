@@ -65,13 +65,12 @@ public class RankTests
         Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 200f), game.Screen());
         game.Run(2f);
         game.Click(result + "resultObj/continueBtn");
-        foreach (string next in new[] { "recordObj/militaryObj", "recordObj/lvLockObj/lvLockcontinueObj", "recordObj/continueObj" })
+        string[] parts = { "recordObj/militaryObj", "recordObj/lvLockObj/lvLockcontinueObj", "recordObj/continueObj" };
+        string shown = null;
+        while (shown != parts[2])
         {
-            Assert.True(game.RunUntil(() => GameObject.Find(result + next) != null || GameObject.Find(result + "recordObj/continueObj") != null, 60f), game.Screen());
-            if (GameObject.Find(result + next) != null)
-            {
-                game.Click(result + next);
-            }
+            Assert.True(game.RunUntil(() => (shown = Array.Find(parts, p => GameObject.Find(result + p) != null)) != null, 60f), game.Screen());
+            game.Click(result + shown);
         }
         Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
     }
