@@ -10,27 +10,6 @@ public class BattleEntryTests
 {
     const string Windows = "UIRoot/Canvas/WT_WINDOW/";
 
-    // From the garage to a room's card in a mode (FreeBtn, TeamBtn with a room's tab, EventBtn's duels), whose fight is
-    // pressed.
-    internal static void PressFight(GameStart game, string mode, int tab = 0)
-    {
-        game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
-        game.Click(Windows + "ModMaxWindow/" + mode);
-        if (mode == "TeamBtn")
-        {
-            game.Click(Windows + "FightModMaxWindow/TapItems/RankModTapItem&" + tab);
-            game.Click(Windows + "FightModMaxWindow/ShowMapIcon", 3f);
-        }
-        else
-        {
-            game.Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
-        }
-        if (mode == "EventBtn")
-        {
-            game.Click(Windows + "PkModMaxWindow/itemPanel/FightSceneCardPrefab&0", 3f);
-        }
-    }
-
     // The team window's battle button, then the battle: matched, loaded, the player's tank in it and the HUD open.
     internal static void ToBattle(GameStart game)
     {
@@ -62,7 +41,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "FreeBtn");
+            game.PressFight("FreeBtn");
             Assert.Contains("friendTitle \"Free Battle\"", game.Screen());
             Assert.Contains("playerName \"guest10001\"", game.Screen());
             ToBattle(game);
@@ -93,7 +72,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage("--others", "ann"))
         {
-            PressFight(game, "TeamBtn", 1);
+            game.PressFight("TeamBtn", 1);
             Assert.True(Player.instance.teamHandle.isLeader());
             Assert.Contains("friendTitle \"Team Battle\"", game.Screen());
             // The leader invites a player from the list; the player (held by the server) joins and gets ready.
@@ -124,7 +103,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage("--others", "ann"))
         {
-            PressFight(game, "TeamBtn", 1);
+            game.PressFight("TeamBtn", 1);
             InviteAnn(game);
             game.Click(Windows + "FormTeamWindow/formpanel/FormTeamItem1&1/mainPanelObj/leaveBtnObj");
             Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 1), game.Screen());
@@ -137,7 +116,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "FreeBtn");
+            game.PressFight("FreeBtn");
             game.Click(Windows + "FormTeamWindow/battleBtn");
             // The cancel button shows once the queue's time has passed.
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn") != null, 30f));
@@ -158,7 +137,7 @@ public class BattleEntryTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, mode, tab);
+            game.PressFight(mode, tab);
             ToBattle(game);
             Assert.Equal(room, Player.instance.roomHandle.roomno);
             Assert.Equal(frame, GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
@@ -167,23 +146,11 @@ public class BattleEntryTests
     }
 
     [Fact]
-    public void TooLittlePowerStopsTheFightWithThePowerTip()
-    {
-        using (GameStart game = GameStart.ToGarage("--power", "0"))
-        {
-            PressFight(game, "FreeBtn");
-            Assert.NotNull(GameStart.Window("PowerTipWindow"));
-            Assert.Null(GameStart.Window("FormTeamWindow"));
-            Assert.Equal(string.Empty, Player.instance.teamHandle.requireTeamId);
-        }
-    }
-
-    [Fact]
     public void APlayerWhoseRoomStillRunsGoesBackIntoItAtSignIn()
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            PressFight(game, "FreeBtn");
+            game.PressFight("FreeBtn");
             ToBattle(game);
             string roomId = Player.instance.roomHandle.roomId;
 

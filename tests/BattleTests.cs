@@ -38,7 +38,7 @@ public class BattleTests
     // From the garage into a free battle; the AI tanks hold still.
     public static void ToFreeBattle(GameStart game, bool holdAI = true)
     {
-        BattleEntryTests.PressFight(game, "FreeBtn");
+        game.PressFight("FreeBtn");
         BattleEntryTests.ToBattle(game);
         if (holdAI)
         {
@@ -173,7 +173,7 @@ public class BattleTests
             Player.instance.itmHandle.sevBuyItemRequest("s_4001", 1, 500, false);
             Assert.True(game.RunUntil(() => Player.instance.itmHandle.itmGetItem("4001") != null), game.Screen());
             UIManager.UIMCloseWindow(true, false, false);
-            BattleEntryTests.PressFight(game, "FreeBtn");
+            game.PressFight("FreeBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/FormTeamWindow/itempanel/FormTeamItem2&0");
             BattleEntryTests.ToBattle(game);
             Assert.Contains("count \"1\"", game.Screen());
@@ -259,7 +259,7 @@ public class BattleTests
         // Three seconds of holding the area win; no reward but the win's.
         using (GameStart game = GameStart.ToGarage("--tables", Tables(("capture/capture_center/score", 3), ("room/team_capture/battlereward", ""))))
         {
-            BattleEntryTests.PressFight(game, "TeamBtn", 2);
+            game.PressFight("TeamBtn", 2);
             BattleEntryTests.ToBattle(game);
             HoldAI();
             // From the red side's first spawn point (-10, -30) to the capture point (0, 0), well within its area (6 m).

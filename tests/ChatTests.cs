@@ -17,16 +17,6 @@ public class ChatTests
         game.Call(Chat, "SendWorldMessage");
     }
 
-    static GameStart Start(params string[] serverArgs)
-    {
-        return MailTests.Start(serverArgs);
-    }
-
-    static string Seen(GameStart game, string text)
-    {
-        return MailTests.Seen(game, text);
-    }
-
     static int Lines()
     {
         return Player.instance.chatHandle.GetWorldChatData().Count;
@@ -35,10 +25,10 @@ public class ChatTests
     [Fact]
     public void WorldMessageComesBackWithTheSendersName()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
             Say(game, "Hello tankers");
-            string screen = Seen(game, "ChatItem2&0 [button]\n              nameTx \"guest10001:\"\n              contentTx \"Hello tankers\"");
+            string screen = game.Shows("ChatItem2&0 [button]\n              nameTx \"guest10001:\"\n              contentTx \"Hello tankers\"");
             Assert.True(screen.Contains("showChat2Tx [button]\n          nameTx \"guest10001:\"\n          contentTx \"Hello tankers\""), screen);
             Assert.True(screen.Contains("sendBtn [button, disabled]"), screen);
         }
@@ -48,14 +38,14 @@ public class ChatTests
     [Fact]
     public void EmptyMessageIsNotSent()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
             int lines = Lines();
             Say(game, "");
             Assert.Contains("sendBtn [button]", game.Screen());
             game.Type(Chat + "/ipf", "   ");
             game.Call(Chat, "SendWorldMessage");
-            Seen(game, "InformText \"The message was not sent.\"");
+            game.Shows("InformText \"The message was not sent.\"");
             Assert.Equal(lines, Lines());
         }
     }
@@ -66,10 +56,10 @@ public class ChatTests
         string data = Path.Combine(Path.GetTempPath(), "i22-chat-" + System.Guid.NewGuid().ToString("N"));
         try
         {
-            using (GameStart game = Start("--data", data))
+            using (GameStart game = GameStart.PastEntry("--data", data))
             {
                 Say(game, "Buy gold here");
-                Seen(game, "contentTx \"Buy gold here\"");
+                game.Shows("contentTx \"Buy gold here\"");
                 game.Call(Line, "TriggerTranslate");
                 game.Call(Line + "/translateRoot/translateBarObj(Clone)", "ReportContent", 2f);
                 game.Call("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow/itp/chatExampleItem&0", "SelectItem", 0f);

@@ -66,6 +66,41 @@ public sealed class GameStart : IDisposable
         return game;
     }
 
+    // A new player in the garage, past its entry popups (the welcome notice, the sign-in window, a message such as the
+    // season's end).
+    public static GameStart PastEntry(params string[] serverArgs)
+    {
+        GameStart game = ToGarage(serverArgs);
+        game.Run(2f);
+        UIManager.UIMCloseWindow("ShowSysNoticeContent");
+        UIManager.UIMCloseWindow("SignInMixWindow");
+        UIManager.UIMCloseWindow("InformWindow");
+        game.Run(1f);
+        return game;
+    }
+
+    // From the garage to a room's card in a mode (FreeBtn, TeamBtn with a room's tab, EventBtn's duels), whose fight is
+    // pressed.
+    public void PressFight(string mode, int tab = 0)
+    {
+        const string Windows = "UIRoot/Canvas/WT_WINDOW/";
+        Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
+        Click(Windows + "ModMaxWindow/" + mode);
+        if (mode == "TeamBtn")
+        {
+            Click(Windows + "FightModMaxWindow/TapItems/RankModTapItem&" + tab);
+            Click(Windows + "FightModMaxWindow/ShowMapIcon", 3f);
+        }
+        else
+        {
+            Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
+        }
+        if (mode == "EventBtn")
+        {
+            Click(Windows + "PkModMaxWindow/itemPanel/FightSceneCardPrefab&0", 3f);
+        }
+    }
+
     public static bool GarageOpen()
     {
         GameObject panel = GameObject.Find("UIRoot/Canvas/WT_PANEL/GaragePanel");
@@ -75,6 +110,15 @@ public sealed class GameStart : IDisposable
     public string Screen()
     {
         return GameHost.Screen();
+    }
+
+    // Runs the game until the screen shows the text (the server answers in its own time); the screen then.
+    public string Shows(string text, float maxSeconds = 60f)
+    {
+        RunUntil(() => Screen().Contains(text), maxSeconds);
+        string screen = Screen();
+        Assert.True(screen.Contains(text), "not seen: " + text + "\n" + screen);
+        return screen;
     }
 
     // What the host's `call <path> <method>` does: the method a button's prefab wires, on the scripts at path.

@@ -16,22 +16,13 @@ public class LegionTests
         game.Call(Window, "SaveLegionBtn");
     }
 
-    // Runs the game until the screen shows text (the server answers in real time); the screen then.
-    public static string Shows(GameStart game, string text)
-    {
-        game.RunUntil(() => game.Screen().Contains(text));
-        string screen = game.Screen();
-        Assert.True(screen.Contains(text), screen);
-        return screen;
-    }
-
     [Fact]
     public void ALegionCreatedShowsItsLeaderRaisesItsActivityByDonationsAndIsLeft()
     {
         using (GameStart game = GameStart.ToGarage())
         {
             Create(game, "Tigers");
-            string screen = Shows(game, "legionNameTx \"Tigers\"");
+            string screen = game.Shows("legionNameTx \"Tigers\"");
             Assert.Contains("legionM_NameTx \"guest10001\"", screen);
             Assert.Contains("legionM_jobTx \"Leader\"", screen);
             Assert.Contains("DollorLabel \"500\"", screen);
@@ -42,7 +33,7 @@ public class LegionTests
             game.Call(Window, "donateCostrightBtn");
             game.Call(Window, "donateBtn2");
             game.Call(Window, "closeDonatePanel");
-            screen = Shows(game, "leAcSilderTx1 \"3/1000\"");
+            screen = game.Shows("leAcSilderTx1 \"3/1000\"");
             Assert.Contains("legionM_scoreTx \"3\"", screen);
             Assert.Contains("DollorLabel \"200\"", screen);
 
@@ -64,14 +55,14 @@ public class LegionTests
         using (GameStart game = GameStart.ToGarage("--data", data))
         {
             Create(game, "tigers");
-            string screen = Shows(game, "InformText \"Another legion has this name\"");
+            string screen = game.Shows("InformText \"Another legion has this name\"");
             Assert.Contains("DollorLabel \"1000\"", screen);
 
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             game.Click(Window + "/tog1");
-            Shows(game, "legionNameTx \"Tigers\"");
+            game.Shows("legionNameTx \"Tigers\"");
             game.Call(Window + "/searchPanel/legions/itemPanel2/legionItem&0", "reqAddLegion");
-            screen = Shows(game, "legionCountTx \"2/20\"");
+            screen = game.Shows("legionCountTx \"2/20\"");
             Assert.Contains("legionM_NameTx \"ace\"", screen);
             Assert.Contains("legionM_jobTx \"Member\"", screen);
         }
@@ -84,7 +75,7 @@ public class LegionTests
         using (GameStart game = GameStart.ToGarage("--dollar", "499"))
         {
             Create(game, "Tigers");
-            string screen = Shows(game, "InformText \"Not enough dollars\"");
+            string screen = game.Shows("InformText \"Not enough dollars\"");
             Assert.DoesNotContain("legionNameTx", screen);
         }
     }

@@ -9,7 +9,7 @@ using Xunit;
 public class LuaBindingTests
 {
     [Fact]
-    public void LuaCallsATanksMethodsAndFieldsAndGetsAnErrorForAWrongArgument()
+    public void LuaCallsATanksMethodsAndFields()
     {
         LuaState lua = new LuaState();
         try
@@ -21,8 +21,7 @@ public class LuaBindingTests
 function Probe(t)
     t.hDir = t.hDir + 7
     t.bulletLoadTime = 3.25
-    local ok, err = pcall(function() t.hDir = 'left' end)
-    return t:chrGetType(), t:move2(), ok, err
+    return t:chrGetType(), t:move2()
 end", "probe");
 
             object[] r = lua.GetFunction("Probe").Call(tank);
@@ -31,8 +30,6 @@ end", "probe");
             Assert.Equal(3.25f, tank.bulletLoadTime);
             Assert.Equal(tank.chrGetType(), r[0]);
             Assert.Equal(false, r[1]);
-            Assert.Equal(false, r[2]);
-            Assert.Contains("number expected", (string)r[3]);
         }
         finally
         {

@@ -11,42 +11,26 @@ public class MailTests
     const string Mails = "UIRoot/Canvas/WT_WINDOW/MailMaxWindow";
     const string Notice = "UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent";
 
-    // A new player in the garage, with the message an entry popup may have left closed (the error paths show theirs).
-    internal static GameStart Start(params string[] serverArgs)
-    {
-        GameStart game = GameStart.ToGarage(serverArgs);
-        UIManager.UIMCloseWindow("InformWindow");
-        game.Run(1f);
-        return game;
-    }
-
-    // The screen once it shows text (the server answers in its own time), or the failure.
-    internal static string Seen(GameStart game, string text)
-    {
-        Assert.True(game.RunUntil(() => game.Screen().Contains(text)), "not seen: " + text + "\n" + game.Screen());
-        return game.Screen();
-    }
-
     [Fact]
     public void WelcomeMailIsReadAndItsAttachmentTakenOnce()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
             // The quest-time reply (asked once the entry popups are closed) carries no mail change: the mail stays.
             Player.instance.questHandle.qstGetQuestTimeRequest();
             game.Run(2f);
             game.Call(Garage, "OpenMsgWindow");
-            Seen(game, "mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
+            game.Shows("mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
 
             // A double tap: two takes reach the server; the second finds nothing left.
             GameObject mail = GameObject.Find(Mails + "/mailitemPanel/MailItem&0");
             mail.SendMessage("OnClickGetReward");
             mail.SendMessage("OnClickGetReward");
-            Seen(game, "InformText \"This mail has no attachment to take.\"");
-            Seen(game, "itemNameCount \"x30\"");
-            Seen(game, "DDLabel \"130\"");
-            Seen(game, "DollorLabel \"1500\"");
+            game.Shows("InformText \"This mail has no attachment to take.\"");
+            game.Shows("itemNameCount \"x30\"");
+            game.Shows("DDLabel \"130\"");
+            game.Shows("DollorLabel \"1500\"");
             Assert.DoesNotContain("Welcome to the front", game.Screen());
             Assert.False(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
         }
@@ -55,22 +39,22 @@ public class MailTests
     [Fact]
     public void WelcomeNoticeShowsItsRewardTakenOnce()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
             game.Call(Garage, "OpenMsgWindow");
             GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
-            Seen(game, "mailTypeLabel \"Welcome, commander!\"");
+            game.Shows("mailTypeLabel \"Welcome, commander!\"");
             game.Call(Mails + "/noticepanel/SysNoticeItem&0", "OnClickItem");
-            Seen(game, "title \"Welcome, commander!\"");
-            Seen(game, "Contenttext \"Take the gift below.\"");
-            Seen(game, "value \"x300\"");
+            game.Shows("title \"Welcome, commander!\"");
+            game.Shows("Contenttext \"Take the gift below.\"");
+            game.Shows("value \"x300\"");
 
             game.Call(Notice, "GetReward");
-            Seen(game, "itemNameCount \"x300\"");
-            Seen(game, "DollorLabel \"1300\"");
+            game.Shows("itemNameCount \"x300\"");
+            game.Shows("DollorLabel \"1300\"");
             game.Call(Notice, "GetReward");
-            Seen(game, "InformText \"This reward is already taken.\"");
-            Seen(game, "DollorLabel \"1300\"");
+            game.Shows("InformText \"This reward is already taken.\"");
+            game.Shows("DollorLabel \"1300\"");
         }
     }
 
@@ -80,7 +64,7 @@ public class MailTests
     public void OperatorPushesAMailWithoutAttachmentANoticeAndAPlatformNotice()
     {
         const string Maintenance = "The servers will be down for maintenance tonight.";
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
             game.Server.Operator.Run("guest10001 mail m_maintenance");
             game.Server.Operator.Run("guest10001 notice 2");
@@ -88,31 +72,31 @@ public class MailTests
             game.Run(2f);
             Assert.Equal(MailState.NewMail, SocialCaster.SocSysMailState);
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
-            Seen(game, "contentTx \"" + Maintenance + "\"");
+            game.Shows("contentTx \"" + Maintenance + "\"");
 
             game.Call(Garage, "OpenMsgWindow");
-            Seen(game, "mailTypeLabel \"" + Maintenance + "\"");
+            game.Shows("mailTypeLabel \"" + Maintenance + "\"");
             MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
             mail.SendMessage("OnClickItem");
-            Seen(game, "MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
+            game.Shows("MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
             game.Call("UIRoot/Canvas/WT_WINDOW/MailContentWindow", "CloseWindow");
             mail.SendMessage("OnClickGetReward");
-            Seen(game, "InformText \"This mail has no attachment to take.\"");
-            Seen(game, "DollorLabel \"1000\"");
+            game.Shows("InformText \"This mail has no attachment to take.\"");
+            game.Shows("DollorLabel \"1000\"");
             game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
             game.Call(Mails, "TidyMails");
-            Seen(game, "sysmailcanLeaveCount \"Mails 1/50\"");
+            game.Shows("sysmailcanLeaveCount \"Mails 1/50\"");
             Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
 
             GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
-            Seen(game, "mailTypeLabel \"Weekend battles\"");
+            game.Shows("mailTypeLabel \"Weekend battles\"");
         }
     }
 
     [Fact]
     public void QuitSetsTheLocalNotifications()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
             // What the engine sends as the player leaves the game (GameManager.RequestQuit, then Application.Quit).
             EngineHost.SendToAll("OnApplicationPause", true);

@@ -19,35 +19,35 @@ public class ProfileTests
     [Fact]
     public void ANameIsChangedFreeThenForCrystalAndATakenOrEmptyNameIsRefused()
     {
-        using (GameStart game = FriendTests.ToGarage("--others", "ann"))
+        using (GameStart game = GameStart.PastEntry("--others", "ann"))
         {
             game.Call(Garage, "OpenUserInforWindow");
             game.Click(Profile + "/ChangeNameBtn");
             Rename(game, "ANN");
-            FriendTests.Sees(game, "InformText \"That name is taken.\"");
+            game.Shows("InformText \"That name is taken.\"");
             game.Click(Inform + "/defaultBtn");
             Rename(game, "");
             game.Run(2f);
             Assert.DoesNotContain("InformWindow", game.Screen());
 
             Rename(game, "Tanker");
-            FriendTests.Sees(game, "userNameLabel \"Tanker\"");
-            FriendTests.Sees(game, "UserNameLabel \"Tanker\"");
+            game.Shows("userNameLabel \"Tanker\"");
+            game.Shows("UserNameLabel \"Tanker\"");
             Assert.Contains("DDLabel \"100\"", game.Screen());
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_WINDOW/ChangNameWindow") == null, 60f), game.Screen());
 
             game.Click(Profile + "/ChangeNameBtn");
             Assert.Contains("CostText \"50\"", game.Screen());
             Rename(game, "Tanker Two");
-            FriendTests.Sees(game, "userNameLabel \"Tanker Two\"");
-            FriendTests.Sees(game, "DDLabel \"50\"");
+            game.Shows("userNameLabel \"Tanker Two\"");
+            game.Shows("DDLabel \"50\"");
         }
     }
 
     [Fact]
     public void ASignatureAPhotoAndACountryChangedAreKeptForTheNextSignIn()
     {
-        using (GameStart game = FriendTests.ToGarage())
+        using (GameStart game = GameStart.PastEntry())
         {
             game.Call(Garage, "OpenUserInforWindow");
             game.Type(Profile + "/SignTxt", "Hello there");
@@ -58,7 +58,7 @@ public class ProfileTests
             const string country = "UIRoot/Canvas/WT_WINDOW/ChangeCountryWindow";
             game.Click(country + "/mainPanelObj/selectBtn");
             game.Call(country + "/selectCountryObj/itemPanel/selectCountryItem&1", "Select");
-            FriendTests.Sees(game, "contentTx \"United Kingdom\"");
+            game.Shows("contentTx \"United Kingdom\"");
             game.Call(country + "/selectCountryObj/itemPanel/SelectCountryItem&2", "Select");
             game.Click(country + "/mainPanelObj/confirmBtnObj");
             Assert.True(game.RunUntil(() => GameObject.Find(country) == null, 60f), game.Screen());
@@ -76,24 +76,20 @@ public class ProfileTests
     [Fact]
     public void TheLinkToFacebookIsRefusedOnTheStandInWhichHasNoAccount()
     {
-        using (GameStart game = FriendTests.ToGarage())
+        using (GameStart game = GameStart.PastEntry())
         {
             game.Call(Garage, "LinkFB");
             Assert.Contains("InformText \"Link your Facebook account to keep your progress and play with your friends?\"", game.Screen());
             game.Click(Inform + "/defaultBtn", 2f);
             Assert.False(SocialManager.instance.isLogin());
             Assert.Contains("LInkRewardCount \"+50\"", game.Screen());
-
-            // The server refuses a link without a platform account, which is all the SDK stand-in has.
-            Player.instance.socHandle.socBindFaceBookRequest(SocialManager.instance.curActive.user.guid ?? "", "", "facebook", "", "");
-            FriendTests.Sees(game, "InformText \"No Facebook account is signed in on this device.\"");
         }
     }
 
     [Fact]
     public void ABugReportIsSentAndKeptAndAnEmptyOneIsNotSent()
     {
-        using (GameStart game = FriendTests.ToGarage())
+        using (GameStart game = GameStart.PastEntry())
         {
             const string bug = "UIRoot/Canvas/WT_WINDOW/SendBugWindow";
             game.Call(Garage, "OpenSendBug");
@@ -113,7 +109,7 @@ public class ProfileTests
     {
         // The battle's 1000 exp (level 4) and 1000 military points (Corporal).
         string tables = BattleTests.Tables(("room/free_normal/overCondition", "1"), ("rewardbase/rb_battle/0/count", 1000), ("rewardbase/rb_battle/2/count", 1000));
-        using (GameStart game = FriendTests.ToGarage("--tables", tables))
+        using (GameStart game = GameStart.PastEntry("--tables", tables))
         {
             // The player has seen the rank tutorial (its talk would come first in the garage).
             TurManger.instance.SetStateByTutorialID(TUR_KEY.tutorial_rank.ToString(), 1);

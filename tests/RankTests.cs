@@ -35,7 +35,7 @@ public class RankTests
         using (GameStart game = GameStart.ToGarage("--data", data))
         {
             game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenRankPanel");
-            string screen = LegionTests.Shows(game, "rankIdTx \"13\"");
+            string screen = game.Shows("rankIdTx \"13\"");
             // A page of "rank.list.pagesize" (10): p12 down to p03; the player, with no score, is 13th.
             int at = 0;
             for (int i = 12; i >= 3; i--)
@@ -47,7 +47,7 @@ public class RankTests
             Assert.DoesNotContain("\"p02\"", screen);
 
             game.Click("UIRoot/Canvas/WT_WINDOW/RankMaxWindow/rankleftItp/rankIleftItem&1/itemTog");
-            screen = LegionTests.Shows(game, "name \"Tigers\"");
+            screen = game.Shows("name \"Tigers\"");
             int lions = screen.IndexOf("name \"Lions\"", StringComparison.Ordinal);
             Assert.True(lions > 0 && lions < screen.IndexOf("name \"Tigers\"", StringComparison.Ordinal), screen);
             Assert.Contains("property1Tx \"70\"", screen);

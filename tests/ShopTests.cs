@@ -24,14 +24,6 @@ public class ShopTests
         }
     }
 
-    // The garage's fight button, free battles, the first room's fight.
-    static void PressFight(GameStart game)
-    {
-        game.Call(Garage, "Fighting", 2f);
-        game.Click(Windows + "ModMaxWindow/FreeBtn");
-        game.Click(Windows + "FightModMaxWindow/itemPanel2/FightSceneCardPrefab&0", 3f);
-    }
-
     // The store's payment of the order on its pay screen, as the store would tell the game server.
     internal static bool PayOrder(string payJson)
     {
@@ -65,7 +57,7 @@ public class ShopTests
             // The kit is in the battle items of the team window, before a fight.
             Dismiss(game);
             UIManager.UIMCloseWindow("ShopMaxWindow");
-            PressFight(game);
+            game.PressFight("FreeBtn");
             Assert.Contains("itemName \"Repair Kit×1\"", game.Screen());
             Assert.Equal("1", GameStart.Window("FormTeamWindow").GetComponentsInChildren<formTeamItem2>()[0].curCountTx.text);
         }
@@ -219,14 +211,15 @@ public class ShopTests
     {
         using (GameStart game = GameStart.ToGarage("--power", "0"))
         {
-            PressFight(game);
+            game.PressFight("FreeBtn");
+            Assert.Null(GameStart.Window("FormTeamWindow"));
             Assert.Contains("TipText \"Not enough power for this battle.", game.Screen());
             game.Click(Windows + "PowerTipWindow/FightBtn");
             Assert.Null(GameStart.Window("PowerTipWindow"));
             Assert.True(game.RunUntil(() => Shows("You have too little power for this battle.")), game.Screen());
 
             Dismiss(game);
-            PressFight(game);
+            game.PressFight("FreeBtn");
             game.Click(Windows + "PowerTipWindow/BuyPowerBtn");
             Assert.Null(GameStart.Window("PowerTipWindow"));
             Assert.Contains("canButCount \"Bought today: 0/5\"", game.Screen());

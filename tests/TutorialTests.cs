@@ -29,7 +29,7 @@ public class TutorialTests
     // The talk shows the whole line (it is typed a letter at a time).
     static void Reads(GameStart game, string line)
     {
-        FriendTests.Sees(game, "SayText \"" + line + "\"");
+        game.Shows("SayText \"" + line + "\"");
         game.Run(0.5f);
     }
 
