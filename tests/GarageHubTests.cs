@@ -7,38 +7,37 @@ public class GarageHubTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
 
-    // The buttons of GaragePanel and of its top bar UITop: the method each wires, the window it opens, the class that
-    // serves it.
+    // The buttons of GaragePanel and of its top bar UITop: the button, the window it opens, the class that serves it.
     static readonly string[][] Buttons =
     {
-        new[] { "", "OpenQuestWindow", "QuestMaxWindow", "QuestMaxWindow" },
-        new[] { "", "OpenAchieveWindow", "AchievementMaxWindow", "AchievementMaxWindow" },
-        new[] { "", "openChatWindow", "ChatWindow", "ChatWindow" },
-        new[] { "", "OpenChatLine", "ChatWindow", "ChatWindow" },
-        new[] { "", "OpenFriendWindow", "FriendWindow", "FriendWindow" },
-        new[] { "", "OpenBuyPowerWindow", "BuyPowerMaxWindow", "BuyPowerWindow" },
-        new[] { "", "OpenHighLadderWindow", "HighLadderWindow", "HighLadderWindow" },
-        new[] { "", "Set", "SetMaxWindow", "SetWindow" },
-        new[] { "", "Fighting", "ModMaxWindow", "ModMaxWindow" },
-        new[] { "", "OpenShopPanel", "ShopMaxWindow", "ShopPanel" },
-        new[] { "", "OpenLegionPanel", "LegionMaxWindow", "LegionMaxWindow" },
-        new[] { "", "OpenUserInforWindow", "UserInfoMaxWindow", "UserinfoWindow" },
-        new[] { "", "OnClickBuyDD", "RechargeWindow", "RechargeWindow" },
-        new[] { "", "OnClickBuyCoin", "RechargeWindow", "RechargeWindow" },
-        new[] { "", "OpenSendBug", "SendBugWindow", "SendBugWindow" },
-        new[] { "", "OpenLvUpWindow", "LevelUpMaxWindow", "LevelUpWindow" },
-        new[] { "", "OpenMsgWindow", "MailMaxWindow", "MessageOrMailWindow" },
-        new[] { "", "OpenEquipWindow", "DeviceWindow", "DeviceWindow" },
-        new[] { "", "OpenSigninBigWindow", "SignInMixWindow", "SignInMixWindow" },
-        new[] { "", "OpenRankPanel", "RankMaxWindow", "RankPanel" },
-        new[] { "", "OpenTurnTable", "TurntableWindow", "TurntableWindow" },
-        new[] { "", "ShowOpenVipMaxWindow", "OpenVipMaxWindow", "OpenVipMaxWindow" },
-        new[] { "", "LinkFB", "InformWindow", "InformWindow" },
-        new[] { "/UITop", "ShowOpenVipMaxWindow", "OpenVipMaxWindow", "OpenVipMaxWindow" },
-        new[] { "/UITop", "OpenBuyPowerWindow", "BuyPowerMaxWindow", "BuyPowerWindow" },
-        new[] { "/UITop", "OnClickBuyDD", "RechargeWindow", "RechargeWindow" },
-        new[] { "/UITop", "OnClickBuyCoin", "RechargeWindow", "RechargeWindow" },
-        new[] { "/UITop", "OpenUserInforWindow", "UserInfoWindow", "UserinfoWindow" },
+        new[] { "/questBtn", "QuestMaxWindow", "QuestMaxWindow" },
+        new[] { "/achieveBtn", "AchievementMaxWindow", "AchievementMaxWindow" },
+        new[] { "/chatBtn", "ChatWindow", "ChatWindow" },
+        new[] { "/chat1Obj", "ChatWindow", "ChatWindow" },
+        new[] { "/friendBtn", "FriendWindow", "FriendWindow" },
+        new[] { "/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow" },
+        new[] { "/highLadderBtn", "HighLadderWindow", "HighLadderWindow" },
+        new[] { "/setBtnTrans", "SetMaxWindow", "SetWindow" },
+        new[] { "/battleBtnTrans", "ModMaxWindow", "ModMaxWindow" },
+        new[] { "/shopBtn", "ShopMaxWindow", "ShopPanel" },
+        new[] { "/legionBtn", "LegionMaxWindow", "LegionMaxWindow" },
+        new[] { "/userInfoBtn", "UserInfoMaxWindow", "UserinfoWindow" },
+        new[] { "/buyDDBtn", "RechargeWindow", "RechargeWindow" },
+        new[] { "/buyCoinBtn", "RechargeWindow", "RechargeWindow" },
+        new[] { "/sendBugBtn", "SendBugWindow", "SendBugWindow" },
+        new[] { "/technologyBtnTrans", "LevelUpMaxWindow", "LevelUpWindow" },
+        new[] { "/mailBtnTrans", "MailMaxWindow", "MessageOrMailWindow" },
+        new[] { "/deviceBtnTrans", "DeviceWindow", "DeviceWindow" },
+        new[] { "/signInBtn", "SignInMixWindow", "SignInMixWindow" },
+        new[] { "/rankBtnTrans", "RankMaxWindow", "RankPanel" },
+        new[] { "/turntableobj", "TurntableWindow", "TurntableWindow" },
+        new[] { "/vipBtn", "OpenVipMaxWindow", "OpenVipMaxWindow" },
+        new[] { "/LinkFBPart", "InformWindow", "InformWindow" },
+        new[] { "/UITop/vipBtn", "OpenVipMaxWindow", "OpenVipMaxWindow" },
+        new[] { "/UITop/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow" },
+        new[] { "/UITop/DDPartTrans", "RechargeWindow", "RechargeWindow" },
+        new[] { "/UITop/CoinPartTrans", "RechargeWindow", "RechargeWindow" },
+        new[] { "/UITop/userInfoBtn", "UserInfoWindow", "UserinfoWindow" },
     };
 
     [Fact]
@@ -54,17 +53,16 @@ public class GarageHubTests
             }
             foreach (string[] button in Buttons)
             {
-                game.Call(Garage + button[0], button[1], 2f);
-                GameObject window = GameStart.Window(button[2]);
-                Assert.True(window != null && window.GetComponent(typeof(Window).Assembly.GetType(button[3])) != null, button[1] + " -> " + button[2] + "\n" + game.Screen());
-                UIManager.UIMCloseWindow(button[2]);
+                game.Click(Garage + button[0], 2f);
+                GameObject window = GameStart.Window(button[1]);
+                Assert.True(window != null && window.GetComponent(typeof(Window).Assembly.GetType(button[2])) != null, button[0] + " -> " + button[1] + "\n" + game.Screen());
+                UIManager.UIMCloseWindow(button[1]);
                 game.Run(1f);
-                Assert.True(GameStart.Window(button[2]) == null, button[2] + " stays open");
+                Assert.True(GameStart.Window(button[1]) == null, button[1] + " stays open");
             }
 
-            // A driver slot passes its place.
-            GameObject.Find(Garage).GetComponent<GaragePanel>().OpenDrivers(0);
-            game.Run(2f);
+            // The driver button passes its place.
+            game.Click(Garage + "/driverBtnTrans", 2f);
             Assert.NotNull(GameStart.Window("DriverMaxWindow"));
         }
     }
