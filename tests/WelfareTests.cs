@@ -11,12 +11,20 @@ public class WelfareTests
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel/";
     const string Reward = "UIRoot/Canvas/WT_TIP/GetItemWindow";
 
-    // A new player in the garage with the sign-in window open from the garage's sign-in button, past the entry popups.
+    // A new player in the garage with the sign-in window open: it opens at garage entry, or, when the entry shows the
+    // server's welcome notice instead, from the garage's sign-in button once that is closed; with the message an entry
+    // popup may have left closed (the error paths show theirs).
     internal static GameStart Start(params string[] serverArgs)
     {
-        GameStart game = GameStart.PastEntry(serverArgs);
-        game.Call(Garage, "OpenSigninBigWindow");
+        GameStart game = GameStart.ToGarage(serverArgs);
+        game.RunUntil(() => GameStart.Window("SignInMixWindow") != null || GameStart.Window("ShowSysNoticeContent") != null);
+        if (GameStart.Window("ShowSysNoticeContent") != null)
+        {
+            game.Call("UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent", "CloseWindow");
+            game.Call(Garage, "OpenSigninBigWindow");
+        }
         Assert.True(game.RunUntil(() => GameStart.Window("SignInMixWindow") != null), game.Screen());
+        UIManager.UIMCloseWindow("InformWindow");
         return game;
     }
 
