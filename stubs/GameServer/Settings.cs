@@ -41,12 +41,11 @@ namespace GameServer
         public List<string> Others = new List<string>();
 
         public const string Usage =
-            "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--room PORT] [--data FOLDER] [--tables data.json] [--resversion N]\n" +
-            "                  [--minversion X.Y.Z] [--langs en,fr,...] [--country CC] [--crystal N] [--dollar N] [--medal N] [--power N]\n" +
-            "                  [--equips 1001,2001,3001] [--others name,name,...] [--guide N]\n" +
-            "  defaults: --http 7100 --login 7101 --logic 7102 --room 7103, state in memory, --resversion 0, no --minversion, --langs en,fr,\n" +
-            "            the repository's data.json, --country US, a new account starts with --crystal 100 --dollar 1000 --medal 10 --power 10 --equips 1001,2001,3001,\n" +
-            "            no other players, a new account at tutorial step --guide 2 (0: the tutorial done)";
+            "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--room PORT] [--data FOLDER] [--tables data.json]\n" +
+            "                  [--minversion X.Y.Z] [--crystal N] [--dollar N] [--power N] [--others name,name,...] [--guide N]\n" +
+            "  defaults: --http 7100 --login 7101 --logic 7102 --room 7103, state in memory, no --minversion, the repository's data.json,\n" +
+            "            a new account starts with --crystal 100 --dollar 1000 --power 10, no other players,\n" +
+            "            a new account at tutorial step --guide 2 (0: the tutorial done)";
 
         public static Settings Parse(string[] args)
         {
@@ -71,17 +70,12 @@ namespace GameServer
                     case "--room": s.RoomPort = int.Parse(value); break;
                     case "--data": s.DataFolder = Path.GetFullPath(value); break;
                     case "--tables": s.TablesFile = Path.GetFullPath(value); break;
-                    case "--resversion": s.ResVersion = long.Parse(value).ToString(); break;
                     case "--minversion": s.MinVersion = Version.Parse(value).ToString(); break;
-                    case "--langs": s.Langs = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
-                    case "--country": s.Country = value.ToUpperInvariant(); break;
                     case "--crystal": s.StartCrystal = long.Parse(value); break;
                     case "--dollar": s.StartDollar = long.Parse(value); break;
-                    case "--medal": s.StartMedal = long.Parse(value); break;
                     case "--guide": s.StartGuide = int.Parse(value); break;
                     case "--power": s.StartPower = int.Parse(value); break;
                     case "--others": s.Others = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
-                    case "--equips": s.StartEquips = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     default: throw new ArgumentException("unknown option " + name);
                 }
             }

@@ -376,7 +376,7 @@ namespace GameServer
             List<OwnedEquip> worn = new List<OwnedEquip>();
             if (account != null)
             {
-                worn = account.equips.FindAll(e => e.used == 1 && !IsTemp(e.equipno));
+                worn = account.equips.FindAll(e => e.used == 1 && !EquipHandlers.Temporary(e.equipno));
             }
             else
             {
@@ -487,13 +487,6 @@ namespace GameServer
         {
             int n = Number(equipno);
             return n >= 1000 && n < 4000 ? n / 1000 : 0;
-        }
-
-        // Equip numbers 2500-2999 are temporary skins, not the tank's own (HelperUtils.hlpIsTempEquip).
-        static bool IsTemp(string equipno)
-        {
-            int n = Number(equipno);
-            return n >= 2500 && n < 3000;
         }
 
         static int Number(string equipno)

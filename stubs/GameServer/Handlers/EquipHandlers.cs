@@ -357,7 +357,8 @@ namespace GameServer
             return part != null && game.Tables.TryRow("equippart", part.id, out row);
         }
 
-        static bool Temporary(string equipno)
+        // Equip numbers 2500-2999 are temporary skins, not the tank's own (HelperUtils.hlpIsTempEquip).
+        internal static bool Temporary(string equipno)
         {
             int no;
             return int.TryParse(equipno, out no) && no >= 2500 && no < 3000;

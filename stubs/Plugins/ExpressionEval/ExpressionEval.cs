@@ -1,22 +1,17 @@
 // Stand-in for the ExpressionEvaluation library's evaluator (the rest of the library is in src/ExpressionEvaluation): parses and computes a formula.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 
 namespace ExpressionEvaluation
 {
     /// <summary>
-    /// Evaluates Expression, a formula such as "(3-1)*5+10" or "300/60". The result is dynamic,
-    /// so callers take it as float, double or object: it is a long when the formula is whole
-    /// numbers joined by +, -, *, % (and unary minus), a double as soon as a number has a
-    /// fraction or exponent or a division, power or function is involved, and a bool for a
-    /// comparison or logical operator.
+    /// Evaluates Expression, a formula such as "(3-1)*5+10" or "300/60" (the data tables' formulas, their
+    /// names replaced by numbers first). The result is dynamic, so callers take it as float, double or
+    /// object: it is a long when the formula is whole numbers joined by +, -, *, % (and unary minus), a
+    /// double as soon as a number has a fraction or exponent or a division is involved.
     ///
-    /// Grammar, loosest first: || ; &amp;&amp; ; == != ; &lt; &lt;= &gt; &gt;= ; + - ; * / % ;
-    /// unary - + ! ; ^ (power, right-associative) ; numbers, true, false, ( ... ) and the
-    /// functions abs, ceiling (ceil), floor, round, truncate, max, min, pow, sqrt, exp, log
-    /// (natural, or log(x, base)), log10, sin, cos, tan, sign, written in any case. Anything else
-    /// throws a FormatException naming the position.
+    /// Grammar, loosest first: + - ; * / % ; unary - + ; numbers and ( ... ). Anything else throws a
+    /// FormatException naming the position.
     /// </summary>
     public class ExpressionEval : IExpression
     {
@@ -29,83 +24,13 @@ namespace ExpressionEvaluation
         {
             text = Expression ?? string.Empty;
             pos = 0;
-            object value = ParseOr();
+            object value = ParseAdditive();
             SkipSpaces();
             if (pos < text.Length)
             {
                 throw Error("unexpected '" + text[pos] + "'");
             }
             return value;
-        }
-
-        private object ParseOr()
-        {
-            object left = ParseAnd();
-            while (Take("||"))
-            {
-                object right = ParseAnd();
-                left = ToBool(left) || ToBool(right);
-            }
-            return left;
-        }
-
-        private object ParseAnd()
-        {
-            object left = ParseEquality();
-            while (Take("&&"))
-            {
-                object right = ParseEquality();
-                left = ToBool(left) && ToBool(right);
-            }
-            return left;
-        }
-
-        private object ParseEquality()
-        {
-            object left = ParseRelation();
-            while (true)
-            {
-                if (Take("=="))
-                {
-                    left = AreEqual(left, ParseRelation());
-                }
-                else if (Take("!="))
-                {
-                    left = !AreEqual(left, ParseRelation());
-                }
-                else
-                {
-                    return left;
-                }
-            }
-        }
-
-        private object ParseRelation()
-        {
-            object left = ParseAdditive();
-            while (true)
-            {
-                if (Take("<="))
-                {
-                    left = ToDouble(left) <= ToDouble(ParseAdditive());
-                }
-                else if (Take(">="))
-                {
-                    left = ToDouble(left) >= ToDouble(ParseAdditive());
-                }
-                else if (Take("<"))
-                {
-                    left = ToDouble(left) < ToDouble(ParseAdditive());
-                }
-                else if (Take(">"))
-                {
-                    left = ToDouble(left) > ToDouble(ParseAdditive());
-                }
-                else
-                {
-                    return left;
-                }
-            }
         }
 
         private object ParseAdditive()
@@ -167,23 +92,7 @@ namespace ExpressionEvaluation
             {
                 return ParseUnary();
             }
-            if (Peek('!') && !PeekAt(1, '='))
-            {
-                pos++;
-                return !ToBool(ParseUnary());
-            }
-            return ParsePower();
-        }
-
-        private object ParsePower()
-        {
-            object left = ParsePrimary();
-            if (Take("^"))
-            {
-                object right = ParseUnary();
-                return Math.Pow(ToDouble(left), ToDouble(right));
-            }
-            return left;
+            return ParsePrimary();
         }
 
         private object ParsePrimary()
@@ -197,47 +106,13 @@ namespace ExpressionEvaluation
             if (c == '(')
             {
                 pos++;
-                object inner = ParseOr();
+                object inner = ParseAdditive();
                 Expect(")");
                 return inner;
             }
             if (char.IsDigit(c) || c == '.')
             {
                 return ParseNumber();
-            }
-            if (char.IsLetter(c) || c == '_')
-            {
-                int start = pos;
-                while (pos < text.Length && (char.IsLetterOrDigit(text[pos]) || text[pos] == '_'))
-                {
-                    pos++;
-                }
-                string name = text.Substring(start, pos - start).ToLowerInvariant();
-                if (name == "true")
-                {
-                    return true;
-                }
-                if (name == "false")
-                {
-                    return false;
-                }
-                if (!Peek('('))
-                {
-                    pos = start;
-                    throw Error("unknown name '" + name + "'");
-                }
-                List<double> args = new List<double>();
-                Expect("(");
-                if (!Take(")"))
-                {
-                    do
-                    {
-                        args.Add(ToDouble(ParseOr()));
-                    }
-                    while (Take(","));
-                    Expect(")");
-                }
-                return CallFunction(name, args, start);
             }
             throw Error("unexpected '" + c + "'");
         }
@@ -295,52 +170,6 @@ namespace ExpressionEvaluation
             return number;
         }
 
-        private object CallFunction(string name, List<double> args, int at)
-        {
-            switch (name)
-            {
-                case "abs": return Math.Abs(Arg(args, 1, name, at)[0]);
-                case "ceil":
-                case "ceiling": return Math.Ceiling(Arg(args, 1, name, at)[0]);
-                case "floor": return Math.Floor(Arg(args, 1, name, at)[0]);
-                case "truncate": return Math.Truncate(Arg(args, 1, name, at)[0]);
-                case "round":
-                    if (args.Count == 2)
-                    {
-                        return Math.Round(args[0], (int)args[1], MidpointRounding.AwayFromZero);
-                    }
-                    return Math.Round(Arg(args, 1, name, at)[0], MidpointRounding.AwayFromZero);
-                case "max": return Math.Max(Arg(args, 2, name, at)[0], args[1]);
-                case "min": return Math.Min(Arg(args, 2, name, at)[0], args[1]);
-                case "pow": return Math.Pow(Arg(args, 2, name, at)[0], args[1]);
-                case "sqrt": return Math.Sqrt(Arg(args, 1, name, at)[0]);
-                case "exp": return Math.Exp(Arg(args, 1, name, at)[0]);
-                case "log":
-                    if (args.Count == 2)
-                    {
-                        return Math.Log(args[0], args[1]);
-                    }
-                    return Math.Log(Arg(args, 1, name, at)[0]);
-                case "log10": return Math.Log10(Arg(args, 1, name, at)[0]);
-                case "sin": return Math.Sin(Arg(args, 1, name, at)[0]);
-                case "cos": return Math.Cos(Arg(args, 1, name, at)[0]);
-                case "tan": return Math.Tan(Arg(args, 1, name, at)[0]);
-                case "sign": return (double)Math.Sign(Arg(args, 1, name, at)[0]);
-            }
-            pos = at;
-            throw Error("unknown function '" + name + "'");
-        }
-
-        private List<double> Arg(List<double> args, int count, string name, int at)
-        {
-            if (args.Count != count)
-            {
-                pos = at;
-                throw Error(name + " takes " + count + " argument(s)");
-            }
-            return args;
-        }
-
         private static object Arithmetic(char op, object left, object right)
         {
             if (left is long && right is long)
@@ -377,31 +206,9 @@ namespace ExpressionEvaluation
             }
         }
 
-        private static bool AreEqual(object left, object right)
-        {
-            if (left is bool || right is bool)
-            {
-                return ToBool(left) == ToBool(right);
-            }
-            return ToDouble(left) == ToDouble(right);
-        }
-
         private static double ToDouble(object value)
         {
-            if (value is bool)
-            {
-                return (bool)value ? 1.0 : 0.0;
-            }
             return Convert.ToDouble(value, CultureInfo.InvariantCulture);
-        }
-
-        private static bool ToBool(object value)
-        {
-            if (value is bool)
-            {
-                return (bool)value;
-            }
-            return ToDouble(value) != 0.0;
         }
 
         private void SkipSpaces()
@@ -412,29 +219,11 @@ namespace ExpressionEvaluation
             }
         }
 
-        private bool Peek(char c)
-        {
-            SkipSpaces();
-            return pos < text.Length && text[pos] == c;
-        }
-
-        private bool PeekAt(int offset, char c)
-        {
-            return pos + offset < text.Length && text[pos + offset] == c;
-        }
-
-        /// <summary>
-        /// Consumes token when it comes next. A one-character comparison or logical token is not
-        /// taken out of a two-character one ("&lt;" out of "&lt;=", "&amp;" alone never).
-        /// </summary>
+        // Consumes token when it comes next.
         private bool Take(string token)
         {
             SkipSpaces();
             if (string.CompareOrdinal(text, pos, token, 0, token.Length) != 0)
-            {
-                return false;
-            }
-            if (token.Length == 1 && (token == "<" || token == ">") && PeekAt(1, '='))
             {
                 return false;
             }
