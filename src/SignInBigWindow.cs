@@ -289,6 +289,7 @@ public class SignInBigWindow : Window
                  DaysParent.transform.GetChild(Player.instance.activeHandle.SignInMonthHasDone[i] - 1).GetComponent<Animator>().enabled = true;
                  DaysParent.transform.GetChild(Player.instance.activeHandle.SignInMonthHasDone[i] - 1).GetComponent<SignInMonthItem>().ResignInPart.SetActive(false);
                  DaysParent.transform.GetChild(Player.instance.activeHandle.SignInMonthHasDone[i] - 1).GetComponent<SignInMonthItem>().PlyAnimat();
+                 hassignindaylist.Add(Player.instance.activeHandle.SignInMonthHasDone[i]);
             }           
 
         }

@@ -12,10 +12,10 @@ public class QuestTests
         using (GameStart game = WelfareTests.Start())
         {
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
-            game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");
-            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            game.Click("UIRoot/Canvas/WT_TIP/GetItemWindow/confirmBtnTrans");
+            game.Click("UIRoot/Canvas/WT_WINDOW/SignInMixWindow/ReturnBtn");
             UIManager.UIMCloseWindow("InformWindow");
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenQuestWindow");
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/questBtn");
             string screen = game.Screen();
             Assert.Contains("QuestName \"Sign in today\"", screen);
             Assert.Contains("QuestSliderCount \"0/5\"", screen);
@@ -23,7 +23,7 @@ public class QuestTests
             game.Click(Quests + "FinishBtn");
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"x200\"", game.Screen());
-            game.Call("UIRoot/Canvas/WT_TIP/GetItemWindow", "MakeSure");
+            game.Click("UIRoot/Canvas/WT_TIP/GetItemWindow/confirmBtnTrans");
             Assert.Contains("HasGetBtn \"Claimed\"", game.Screen());
             Player.instance.questHandle.qstGetQuestRewardRequest("q_daily_sign");
             Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed this quest.\"")), game.Screen());

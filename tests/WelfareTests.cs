@@ -9,7 +9,8 @@ using Xunit;
 public class WelfareTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel/";
-    const string Reward = "UIRoot/Canvas/WT_TIP/GetItemWindow";
+    const string Reward = "UIRoot/Canvas/WT_TIP/GetItemWindow/confirmBtnTrans";
+    const string Mix = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/";
 
     // A new player in the garage with the sign-in window open: it opens at garage entry, or, when the entry shows the
     // server's welcome notice instead, from the garage's sign-in button once that is closed; with the message an entry
@@ -21,7 +22,7 @@ public class WelfareTests
         if (GameStart.Window("ShowSysNoticeContent") != null)
         {
             game.Call("UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent", "CloseWindow");
-            game.Call(Garage, "OpenSigninBigWindow");
+            game.Click(Garage + "signInBtn");
         }
         Assert.True(game.RunUntil(() => GameStart.Window("SignInMixWindow") != null), game.Screen());
         UIManager.UIMCloseWindow("InformWindow");
@@ -48,7 +49,7 @@ public class WelfareTests
     static void TakeReward(GameStart game)
     {
         Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
-        game.Call(Reward, "MakeSure");
+        game.Click(Reward);
     }
 
     [Fact]
@@ -61,9 +62,9 @@ public class WelfareTests
             string screen = game.Screen();
             Assert.Contains("Days signed this month: 1", screen);
             Assert.Contains("itemNameCount \"x" + keys + "\"", screen);
-            game.Call(Reward, "MakeSure");
+            game.Click(Reward);
 
-            game.Click("UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignPart(Clone)/SignInBtn", 2f);
+            game.Click(Mix + "TapCacheWindowParent/SignPart(Clone)/SignInBtn", 2f);
             Player.instance.activeHandle.actSignRequest(0);
             Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already signed in for that day.\"")), game.Screen());
             Assert.Null(GameStart.Window("GetItemWindow"));
@@ -78,9 +79,9 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             TakeReward(game);
-            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
-            game.Call(Garage + "luapart/activeicon2", "OnSelectItem");
-            string day = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/SignInDayPart(Clone)/scroll/days/SignInDayItem&0/signinBtn";
+            game.Click(Mix + "ReturnBtn");
+            game.Click(Garage + "luapart/activeicon2");
+            string day = Mix + "TapCacheWindowParent/SignInDayPart(Clone)/scroll/days/SignInDayItem&0/signinBtn";
             Assert.Contains("signinText \"Claim\"", game.Screen());
             game.Click(day);
             TakeReward(game);
@@ -98,52 +99,60 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             TakeReward(game);
-            game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+            game.Click(Mix + "ReturnBtn");
             Assert.Contains("name \"Level Gifts: claim\"", game.Screen());
-            game.Call(Garage + "luapart/activeicon3", "OnSelectItem");
+            game.Click(Garage + "luapart/activeicon3");
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"x20\"", game.Screen());
-            game.Call(Reward, "MakeSure");
+            game.Click(Reward);
             Assert.Contains("name \"Level Gifts\"", game.Screen());
-            game.Call(Garage + "luapart/activeicon3", "OnSelectItem", 2f);
+            game.Click(Garage + "luapart/activeicon3", 2f);
             Assert.Equal(120, Player.instance.eccHandle.eccGetValue("crystal"));
 
             Assert.Contains("chest \"Supply Chest: tap to unlock (01:00)\"", game.Screen());
-            game.Call(Garage + "boxluapart", "OnSelectItem");
+            game.Click(Garage + "boxluapart");
             Assert.True(game.RunUntil(() => game.Screen().Contains("tap to open now with 1 key")), game.Screen());
-            game.Call(Garage + "boxluapart", "OnSelectItem");
+            game.Click(Garage + "boxluapart");
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"x500\"", game.Screen());
             Assert.Contains("chest \"No chest\"", game.Screen());
         }
     }
 
+    // A past day's button asks its cost and, confirmed, signs that day for crystal, once a month here: another past day
+    // then says none are left.
     [Fact]
-    public void TheMonthSignInCountsItsDaysAndSignsAPastDayForCrystal()
+    public void TheMonthSignInCountsItsDaysAndSignsAPastDayForCrystalAsAsked()
     {
-        using (GameStart game = Start())
+        using (GameStart game = Start("--tables", TablesWithout("config", "user.sign.add.limit", "value", "1")))
         {
             TakeReward(game);
             ActiveCaster active = Player.instance.activeHandle;
             int today = DateTime.UtcNow.Day;
             Assert.Equal(today, active.SignInMonthToday);
             Assert.Equal(new[] { today }, active.SignInMonthHasDone);
-            Assert.Equal(3, active.ReSignInMonth);
+            Assert.Equal(1, active.ReSignInMonth);
             Assert.Equal(100f, ActiveCaster.ActiveLuaWrapper.actGetEquipLvUpDisCount("1001"));
 
-            int past = today > 1 ? today - 1 : today + 1;
-            active.actSignRequest(past);
-            game.RunUntil(() => active.SignInMonthHasDone.Count > 1 || GameStart.Window("InformWindow") != null);
-            if (today > 1)
+            string days = Mix + "TapCacheWindowParent/SignPart(Clone)/scroll/DaysParent/day";
+            int past = today - 1;
+            if (past >= 1)
             {
+                game.Click(days + past + "/ResignInPart");
+                game.Shows("InformText \"Sign in for this missed day for 10 diamonds?\"");
+                game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+                Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+                Assert.Contains("itemNameCount \"x" + (past % 7 == 0 ? 2 : 1) + "\"", game.Screen());
+                game.Click(Reward);
                 Assert.Equal(new[] { today, past }, active.SignInMonthHasDone);
-                Assert.Equal(2, active.ReSignInMonth);
+                Assert.Contains("CanReSignInDays \"Make-up sign-ins left: 0\"", game.Screen());
                 Assert.Equal(90, Player.instance.eccHandle.eccGetValue("crystal"));
             }
-            else
+            if (past >= 2)
             {
-                Assert.Equal(new[] { today }, active.SignInMonthHasDone);
-                Assert.Equal(100, Player.instance.eccHandle.eccGetValue("crystal"));
+                game.Click(days + (past - 1) + "/ResignInPart");
+                game.Shows("InformText \"No make-up sign-ins left this month.\"");
+                Assert.Equal(90, Player.instance.eccHandle.eccGetValue("crystal"));
             }
         }
     }
@@ -166,25 +175,41 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             TakeReward(game);
-            game.Call(Garage, "Set");
-            game.Call("UIRoot/Canvas/WT_WINDOW/SetMaxWindow", "openGiftExchargeWindow");
+            game.Click(Garage + "setBtnTrans");
+            game.Click("UIRoot/Canvas/WT_WINDOW/SetMaxWindow/CDkeyBtn");
             string code = "UIRoot/Canvas/WT_WINDOW/GiftExchargeWindow/";
-            game.Type(code + "ipf", "welcome");
-            game.Click(code + "sendBtn");
-            string[] codes = { "welcome", "nocode", null };
+            string[] codes = { "welcome", "welcome", "nocode" };
             string[] said = { "The code's reward is yours.", "You have already used this code.", "This code is not valid." };
             for (int i = 0; i < said.Length; i++)
             {
-                Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"" + said[i] + "\"")), said[i] + "\n" + game.Screen());
+                game.Type(code + "ipf", codes[i]);
+                game.Click(code + "sendBtn");
+                game.Shows("InformText \"" + said[i] + "\"");
+                // The code's diamonds show as it is taken, once.
+                game.Shows("DD \"200\"");
                 game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
                 game.RunUntil(() => GameStart.Window("InformWindow") == null);
-                if (codes[i] != null)
-                {
-                    Player.instance.activeHandle.actGetPlatformCodeRewardRequest(codes[i]);
-                }
             }
-            game.Call(Garage + "luapart/activeicon3", "OnSelectItem");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("DD \"220\"")), game.Screen());
+            Assert.Equal(200, Player.instance.eccHandle.eccGetValue("crystal"));
+        }
+    }
+
+    [Fact]
+    public void AStartedChestsTextCountsDownItsTimeAndReadsReadyWhenItIsOver()
+    {
+        using (GameStart game = Start("--tables", TablesWithout("chest", "c_supply", "time", 2)))
+        {
+            TakeReward(game);
+            game.Click(Mix + "ReturnBtn");
+            game.Click(Garage + "luapart/activeicon3");
+            TakeReward(game);
+            game.Click(Garage + "boxluapart");
+            game.Shows("chest \"Supply Chest: opens in 00:01");
+            game.Shows("chest \"Supply Chest: ready, tap to open\"");
+            game.Click(Garage + "boxluapart");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            Assert.Contains("itemNameCount \"x500\"", game.Screen());
+            Assert.Contains("chest \"No chest\"", game.Screen());
         }
     }
 
@@ -193,18 +218,12 @@ public class WelfareTests
     static void CloseSignIn(GameStart game)
     {
         TakeReward(game);
-        game.Call("UIRoot/Canvas/WT_WINDOW/SignInMixWindow", "ReturnBtn");
+        game.Click(Mix + "ReturnBtn");
         for (int i = 0; i < 5 && UIManager.getCurWindowCount() > 0; i++)
         {
             UIManager.UIMCloseWindow();
             game.Run(1f);
         }
-    }
-
-    // The sign-in window's tab of an activity.
-    static void SelectTab(string activeno)
-    {
-        Array.Find(GameStart.Window("SignInMixWindow").GetComponentsInChildren<SignInMixTapItem>(), t => t.curid == activeno).SelectTap();
     }
 
     [Fact]
@@ -213,7 +232,7 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             CloseSignIn(game);
-            game.Call(Garage, "OnClickBuyDD");
+            game.Click(Garage + "buyDDBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
             string pack = "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&2";
             Assert.Contains("NameText \"Week Card\"", game.Screen());
@@ -233,7 +252,7 @@ public class WelfareTests
 
             active.actGetWeekCardRewardRequest("weekcard");
             Assert.True(game.RunUntil(() => game.Screen().Contains("itemNameCount \"x20\"")), game.Screen());
-            game.Call(Reward, "MakeSure");
+            game.Click(Reward);
             Assert.Equal(CardRewardItemType.hasget, active.GetCardCurType("weekcard", 1));
             active.actGetWeekCardRewardRequest("weekcard");
             Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed today's card reward.\"")), game.Screen());
@@ -247,7 +266,7 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             CloseSignIn(game);
-            game.Call(Garage, "OpenTurnTable");
+            game.Click(Garage + "turntableobj");
             string wheel = "UIRoot/Canvas/WT_WINDOW/TurntableWindow/";
             Assert.Contains("Des \"3/3\"", game.Screen());
             game.Click(wheel + "CanPlayBtn");
@@ -256,7 +275,7 @@ public class WelfareTests
             Assert.Contains("Des \"2/3\"", screen);
             Assert.Contains("timetext \"9:", screen);
             Assert.Matches("itemNameCount \"[x\u00d7](100|5|300|1|10|500)\"", screen);
-            game.Call(Reward, "MakeSure");
+            game.Click(Reward);
 
             Player.instance.activeHandle.actGetDayOnlineRewardRequest();
             Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"The wheel is not ready yet.\"")), game.Screen());
@@ -272,8 +291,8 @@ public class WelfareTests
             TakeReward(game);
             Player.instance.itmHandle.sevBuyItemRequest("s_4002", 3, 20, true);
             Assert.True(game.RunUntil(() => Player.instance.eccHandle.eccGetValue("crystal") == 40), game.Screen());
-            SelectTab("costcrystal");
-            string tier = "UIRoot/Canvas/WT_WINDOW/SignInMixWindow/TapCacheWindowParent/DDRewardPart(Clone)/scroll/itemPanel/DDRewardItem&";
+            game.Click(Mix + "tappanel/SignInMixTapItem&5");
+            string tier = Mix + "TapCacheWindowParent/DDRewardPart(Clone)/scroll/itemPanel/DDRewardItem&";
             Assert.Contains("sliderTxL \"60\"", game.Screen());
             Assert.Contains("notgetBtnObj \"Spend more\"", game.Screen());
             game.Click(tier + "0/getBtnObj");

@@ -89,7 +89,7 @@ namespace GameServer
             logic[Commands.ACT_ACTIVE_GET_TOTAL_REWARD_REQUEST] = TotalCost;
             logic[Commands.ACT_ACTIVE_NEWBAG_REWARD_REQUEST] = (s, p) => Answer<GetNewBagRewardRequest, GetNewBagRewardResponse>(s, p, Commands.SEV_NEW_PACK, r => r.requestBase, (r, a, c) => NewBag(a, c));
             logic[Commands.ACT_ACTIVE_GET_COMMON_REWARD_REQUEST] = CommonReward;
-            logic[Commands.ACT_ACTIVE_PLATFORM_CODE_REWARD_REQUEST] = (s, p) => Answer<GetPlatformCodeRewardRequest, GetPlatformCodeRewardResponse>(s, p, Commands.SEV_GET_PLATFORM_CODE_REWARD, r => r.requestBase, (r, a, c) => Code(a, r.@params != null ? r.@params.code : null, c));
+            logic[Commands.ACT_ACTIVE_PLATFORM_CODE_REWARD_REQUEST] = PlatformCode;
             logic[Commands.ACT_ACTIVE_INVITE_GET_REWARD_REQUEST] = (s, p) => Answer<GetInviteRewardRequest, GetInviteRewardResponse>(s, p, Commands.SEV_INVITE_REWARD, r => r.requestBase, (r, a, c) => Invite(a, r.@params != null ? r.@params.code : null, c));
             logic[Commands.ACT_ACTIVE_GET_TERM_REWARD_REQUEST] = (s, p) => Answer<GetTermScoreRewardRequest, GetTermScoreRewardResponse>(s, p, Commands.SEV_TERM_SCORE_REWARD, r => r.requestBase, (r, a, c) => Term(a, r.@params != null ? r.@params.lv : 0, c));
         }
@@ -654,8 +654,27 @@ namespace GameServer
             session.Send(Commands.SEV_COMMON_REWARD, response);
         }
 
-        // ACT_ACTIVE_PLATFORM_CODE_REWARD_REQUEST -> SEV_GET_PLATFORM_CODE_REWARD: a gift code's reward, once an
-        // account, while the code runs.
+        // ACT_ACTIVE_PLATFORM_CODE_REWARD_REQUEST -> SEV_GET_PLATFORM_CODE_REWARD: the client's handler of the answer
+        // only shows its message, so the reward goes on to the client as a change of its user data
+        // (SEV_ROOM_USER_DATA_CHANGE), which it applies.
+        void PlatformCode(Session session, byte[] payload)
+        {
+            GetPlatformCodeRewardRequest request = Messages.Read<GetPlatformCodeRewardRequest>(payload);
+            ChangeData change = new ChangeData();
+            int code = game.State.Change(() => Code(game.State.FindById(session.AccountId), request.@params != null ? request.@params.code : null, change));
+            GetPlatformCodeRewardResponse response = new GetPlatformCodeRewardResponse();
+            response.responseBase = Messages.Base(request.requestBase, code);
+            session.Send(Commands.SEV_GET_PLATFORM_CODE_REWARD, response);
+            if (code == Messages.OK)
+            {
+                RoomUserDataChangeResponse push = new RoomUserDataChangeResponse();
+                push.responseBase = Messages.Base(null, Messages.OK);
+                push.responseBase.change = change;
+                session.Send(Commands.SEV_ROOM_USER_DATA_CHANGE, push);
+            }
+        }
+
+        // A gift code's reward, once an account, while the code runs.
         int Code(Account account, string code, ChangeData change)
         {
             JsonElement row;

@@ -9,6 +9,8 @@
 //   "A.B.C.lua.bytes": the module name with '/' written as '.', then ".lua" and the file's own
 //   extension. The bundles are asked in the order InitStart got them; the first one that has the
 //   asset gives the source. Example: LuaEntry is "LuaEntry.lua.txt" in the bundle folder "lua".
+// The Lua layer's frame: while a state runs, each frame calls LuaEntry.Update(deltaTime) once the
+// loader has required LuaEntry (the Lua parts whose times run, such as the garage's chest box).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -21,6 +23,7 @@ namespace LuaFramework
     {
         private LuaState lua;
         private readonly List<AssetBundle> bundles = new List<AssetBundle>();
+        private LuaFunction update;
 
         /// <summary>
         /// The running state: null before InitStart and after Close.
@@ -89,12 +92,33 @@ namespace LuaFramework
         /// </summary>
         public void Close()
         {
+            if (update != null)
+            {
+                update.Dispose();
+                update = null;
+            }
             if (lua != null)
             {
                 lua.Dispose();
                 lua = null;
             }
             UnloadBundles();
+        }
+
+        void Update()
+        {
+            if (lua == null)
+            {
+                return;
+            }
+            if (update == null)
+            {
+                update = lua.GetFunction("LuaEntry.Update");
+            }
+            if (update != null)
+            {
+                Util.CallMethodP(update, Time.deltaTime);
+            }
         }
 
         void OnDestroy()
