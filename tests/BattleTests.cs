@@ -109,8 +109,9 @@ public class BattleTests
     [Fact]
     public void ABattleEndedByItsConditionShowsTheResultAndGoesBackToTheGarageWithTheRewards()
     {
-        // One kill ends a free battle; the win's draw is 200 dollars.
-        string tables = Tables(("room/free_normal/overCondition", "1"), ("reward/r_battle_win/rewardbase", "[\"rb_daily_battle\"]"));
+        // One kill ends a free battle; the win's draw is 200 dollars, a reward card's 10 crystals.
+        string tables = Tables(("room/free_normal/overCondition", "1"), ("reward/r_battle_win/rewardbase", "[\"rb_daily_battle\"]"),
+                               ("room/free_normal/cardreward", "r_sign_crystal"));
         using (GameStart game = GameStart.ToGarage("--tables", tables))
         {
             ToFreeBattle(game);
@@ -124,6 +125,11 @@ public class BattleTests
             // The battle's 60 exp and 100 dollars, a kill's 10 and 20, the win's 200 dollars.
             Assert.True(game.RunUntil(() => game.Screen().Contains("coinTx \"+320\""), 10f), game.Screen());
             Assert.Contains("gettedExpTx \"+70\"", game.Screen());
+            // A reward card, turned for its cost of 5 crystals, shows whose it is and what it gave.
+            Assert.Contains("CardCostText \"5\"", game.Screen());
+            game.Click(Result + "recordObj/boxObj/card3");
+            Assert.True(game.RunUntil(() => Player.instance.user.crystal == 105, 10f), game.Screen());
+            Assert.Matches("card3 \\[button\\]\\s+UserNameText \"guest10001\"\\s+RewardDes \"10\"", game.Screen());
 
             game.Click(Result + "recordObj/continueObj");
             Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
@@ -166,20 +172,23 @@ public class BattleTests
     }
 
     [Fact]
-    public void AnItemTakenIntoTheBattleIsUsedFromStockAndRefusedWhenNoneIsLeft()
+    public void AnItemTakenIntoTheBattleIsUsedFromStockAfterItsCooldownAndRefusedWhenNoneIsLeft()
     {
-        using (GameStart game = GameStart.ToGarage())
+        // A repair kit gives back 100 health.
+        using (GameStart game = GameStart.ToGarage("--tables", Tables(("buff/buff_item_4001/value", "100"))))
         {
-            Player.instance.itmHandle.sevBuyItemRequest("s_4001", 1, 500, false);
+            Player.instance.itmHandle.sevBuyItemRequest("s_4001", 2, 1000, false);
             Assert.True(game.RunUntil(() => Player.instance.itmHandle.itmGetItem("4001") != null), game.Screen());
             UIManager.UIMCloseWindow(true, false, false);
             game.PressFight("FreeBtn");
+            // Fight pressed again with the team window still open under the shop: a new team, in the same window.
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/shopBtn");
+            game.PressFight("FreeBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/FormTeamWindow/itempanel/FormTeamItem2&0");
             BattleEntryTests.ToBattle(game);
-            Assert.Contains("count \"1\"", game.Screen());
+            Assert.Contains("count \"2\"", game.Screen());
             string id = Player.instance.itmHandle.itmGetItem("4001").id;
 
-            // The repair kit gives back 300 health, from the stock of one; its button goes.
             long me = Player.instance.user.id;
             Assert.True(game.RunUntil(() => Health(me) <= 700, 600f), game.Screen());
             // Hurt, the tank is left alone: the AI tanks hold still and their shots in the air land.
@@ -187,14 +196,26 @@ public class BattleTests
             game.Run(2f);
             int hurt = Health(me);
             game.Click(Panel + "items/item0", 0.2f);
-            Assert.True(game.RunUntil(() => Health(me) == hurt + 300, 5f), hurt + " " + Health(me) + "\n" + game.Screen());
+            Assert.True(game.RunUntil(() => Health(me) == hurt + 100, 5f), hurt + " " + Health(me) + "\n" + game.Screen());
+            // The button waits out the item's cooldown (its "cd", 10 s), its ring counting down: pressed 3 s later it
+            // uses nothing, once the time is over it uses the second kit, and goes.
+            CDComponent ring = GameObject.Find(Panel + "items/item0").GetComponent<PVPPanelItem>().cdComponent;
+            game.Run(3f);
+            Assert.InRange(ring.fillAmount, 0.5f, 0.8f);
+            game.Click(Panel + "items/item0", 2f);
+            Assert.Equal(hurt + 100, Health(me));
+            Assert.Contains("count \"1\"", game.Screen());
+            game.Run(5f);
+            Assert.Equal(0f, ring.fillAmount);
+            game.Click(Panel + "items/item0", 0.2f);
+            Assert.True(game.RunUntil(() => Health(me) == hurt + 200, 5f), hurt + " " + Health(me) + "\n" + game.Screen());
             Assert.Null(Player.instance.itmHandle.itmGetItem("4001"));
             Assert.Null(GameObject.Find(Panel + "items/item0"));
 
             // Asked again all the same, the server refuses: no health comes back.
             Player.instance.roomHandle.sevRoomUseItemRequest(id, "4001", false, Vector3.zero);
             game.Run(3f);
-            Assert.Equal(hurt + 300, Health(me));
+            Assert.Equal(hurt + 200, Health(me));
         }
     }
 
@@ -235,12 +256,15 @@ public class BattleTests
                 Assert.True(GameStart.Window(button[1]) != null, button[1] + "\n" + game.Screen());
                 if (button[1] == "SetWindow")
                 {
-                    game.Call("UIRoot/Canvas/WT_WINDOW/SetWindow", "ShowlangWindow");
+                    game.Click("UIRoot/Canvas/WT_WINDOW/SetWindow/langBtn");
                     Assert.True(GameStart.Window("SetChangLangMaxWindow") != null, game.Screen());
                     // It is on top of the window stack: closing the top closes it, the settings stay.
                     UIManager.UIMCloseWindow(false, false, false);
                     game.Run(1f);
                     Assert.True(GameStart.Window("SetChangLangMaxWindow") == null && GameStart.Window("SetWindow") != null, game.Screen());
+                    game.Click("UIRoot/Canvas/WT_WINDOW/SetWindow/closeBtn");
+                    Assert.Null(GameStart.Window("SetWindow"));
+                    continue;
                 }
                 UIManager.UIMCloseWindow(true, false, false);
                 game.Run(1f);

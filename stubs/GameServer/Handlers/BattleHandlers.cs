@@ -1095,9 +1095,10 @@ namespace GameServer
             }
         }
 
-        // ROOM_OVER_REWARD (room server): the player turns one reward card of its last battle (index 1-8): it gets one
-        // entry of the room's "cardreward" (SEV_ROOM_OVER_REWARD with the change), and the room's players see the card
-        // (SEV_ROOM_OVER_REWARD_NOTICE); one card a battle.
+        // ROOM_OVER_REWARD (room server): the player turns one reward card of its last battle (index 1-8) for config
+        // "battle.over.cost" crystals: it gets one entry of the room's "cardreward" (SEV_ROOM_OVER_REWARD with the
+        // change), and the room's players see the card (SEV_ROOM_OVER_REWARD_NOTICE); one card a battle, none for a
+        // player with too few crystals.
         void OverReward(Session session, byte[] payload)
         {
             RoomOverRewardRequest request = Messages.Read<RoomOverRewardRequest>(payload);
@@ -1122,18 +1123,25 @@ namespace GameServer
                     return;
                 }
                 JsonElement card = entries[random.Next(entries.Count)];
-                fight.Cards[session.AccountId] = request.index;
+                int cost = game.Tables.ConfigInt("battle.over.cost");
                 ChangeData change = new ChangeData();
-                game.State.Change(() =>
+                Account paid = game.State.Change(() =>
                 {
                     Account account = game.State.FindById(session.AccountId);
-                    if (account != null)
+                    if (account == null || account.crystal < cost)
                     {
-                        Given(account, card, new int[3], change);
-                        change.user = LoginHandlers.User(account);
+                        return null;
                     }
+                    account.crystal -= cost;
+                    Given(account, card, new int[4], change);
+                    change.user = LoginHandlers.User(account);
                     return account;
                 });
+                if (paid == null)
+                {
+                    return;
+                }
+                fight.Cards[session.AccountId] = request.index;
                 RoomOverRewardResponse response = new RoomOverRewardResponse();
                 response.change = change;
                 session.Send(Commands.SEV_ROOM_OVER_REWARD, response);

@@ -122,7 +122,8 @@ namespace GameServer
             return null;
         }
 
-        // CREATE_TEAM_REQUEST -> SEV_CREATE_TEAM: a new team of one, ready; the team the player was in is left.
+        // CREATE_TEAM_REQUEST -> SEV_CREATE_TEAM: a new team of one, ready; the team the player was in is left (its
+        // others are told; the player, whose new team replaces it, is not).
         void CreateTeam(Session session, byte[] payload)
         {
             CreateTeamRequest request = Messages.Read<CreateTeamRequest>(payload);
@@ -134,7 +135,7 @@ namespace GameServer
                 int code = game.State.Read(() => CanFight(AccountOf(session), p.type, p.bigtype));
                 if (code == Messages.OK)
                 {
-                    Leave(session.AccountId);
+                    Leave(session.AccountId, false);
                     team = new Team();
                     team.Queue = ++next;
                     team.Id = "team" + team.Queue;
@@ -254,8 +255,8 @@ namespace GameServer
         }
 
         // Takes an account out of its team: a leader who leaves ends the team (guid 0, target 0 to all), a member who
-        // leaves is gone for the others (guid 0, target the member).
-        void Leave(long accountId)
+        // leaves is gone for the others (guid 0, target the member); the one who leaves is told unless tellIt is false.
+        void Leave(long accountId, bool tellIt = true)
         {
             Team team = TeamOf(accountId);
             if (team == null)
@@ -278,6 +279,10 @@ namespace GameServer
                 Log.Write("team", "{0} left {1}", accountId, team.Id);
             }
             team.Matching = false;
+            if (!tellIt)
+            {
+                told.Remove(accountId);
+            }
             told.ForEach(member => game.Push(member, Commands.SEV_BE_KICK_OUT_NOTICES, notice));
         }
 
