@@ -13,10 +13,10 @@
 // free battle, a side's in a team battle), or a side's capture score reaches the point's "score": SEV_ROOM_OVER to all
 // with the MVP (most score, then most damage), the winning side, and each player's reward from the room's rows
 // (`reward` ids): "battlereward" for all, "killreward" for each kill, and for the winners one draw of "winreward"
-// (more are bought with GET_BATTLE_WIN_REWARD, config "battle.win.cost1"/"battle.win.cost2" crystals); each player also
-// draws one reward card of "cardreward" (ROOM_OVER_REWARD). Exp and level, currencies, term score (the result's
-// "tscore", "kscore" of kills), military points and quests ("battle", "victory") change on the account, and the
-// player's client gets the change (SEV_ROOM_USER_DATA_CHANGE).
+// (more are bought with GET_BATTLE_WIN_REWARD, config "battle.win.cost1"/"battle.win.cost2" crystals); each player may
+// also turn one reward card of "cardreward" for "battle.over.cost" crystals (ROOM_OVER_REWARD). Exp and level,
+// currencies, term score (the result's "tscore", "kscore" of kills), military points and quests ("battle", "victory")
+// change on the account, and the player's client gets the change (SEV_ROOM_USER_DATA_CHANGE).
 using System;
 using System.Collections.Generic;
 using System.Linq;
