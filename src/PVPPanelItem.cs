@@ -340,7 +340,7 @@ public class PVPPanelItem : MonoBehaviour
             }
             else
             {
-                fcd = DataAccessor.instance.itmGetData().datGetItemCD(this.shopno);
+                fcd = DataAccessor.instance.itmGetData().datGetItemCD(this.itemNo);
             }
             
             

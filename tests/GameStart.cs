@@ -84,7 +84,7 @@ public sealed class GameStart : IDisposable
     public void PressFight(string mode, int tab = 0)
     {
         const string Windows = "UIRoot/Canvas/WT_WINDOW/";
-        Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Fighting", 2f);
+        Click("UIRoot/Canvas/WT_PANEL/GaragePanel/battleBtnTrans", 2f);
         Click(Windows + "ModMaxWindow/" + mode);
         if (mode == "TeamBtn")
         {
