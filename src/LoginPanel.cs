@@ -209,6 +209,8 @@ public class LoginPanel : Window
 	void OnStart()
 	{
 		Debug.Log("LoginPanel::OnStart");
+		// A sign-in the SDK reports while one is under way starts over from it, not beside it.
+		StopAllCoroutines();
 
 		loadingPart.SetActive(true);
 		serverPart.SetActive(false);

@@ -1,57 +1,93 @@
 // The other ways to sign in (job 1) through the game's own code: the login screen's register and account login, which
-// go through the SDK stand-in to the stand-in login server, and the check endpoint's forced update.
+// go through the SDK stand-in to the stand-in login server, the quick game, and the check endpoint's forced update.
 using UnityEngine;
 using Xunit;
 
 public class LoginTests
 {
     const string Login = "UIRoot/Canvas/WT_PANEL/LoginPanel";
+    const string Ok = "UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn";
 
+    // The login screen, its sign-in under way (the SDK's account, or a guest): a press replaces it.
     static void OnLoginScreen(GameStart game)
     {
-        Assert.True(game.RunUntil(() => GameObject.Find(Login) != null), game.Screen());
+        Assert.True(game.RunUntil(() => GameObject.Find(Login) != null && game.Screen().Contains("loadingDesc \"")), game.Screen());
+    }
+
+    static void Register(GameStart game, string name, string password, string confirm)
+    {
+        game.Type(Login + "/registerUserObj", name);
+        game.Type(Login + "/registerPwdObj", password);
+        game.Type(Login + "/registerConfirmPwdObj", confirm);
+        game.Click(Login + "/confirmRegisterBtn", 0f);
     }
 
     static void SignIn(GameStart game, string name, string password)
     {
-        UIManager.UIMCloseWindow("InformWindow", false);
         game.Type(Login + "/loginUserObj", name);
         game.Type(Login + "/loginPwdObj", password);
-        game.Call(Login, "LoginBtn", 0f);
+        game.Click(Login + "/loginBtn", 0f);
+    }
+
+    static void InGarageAs(GameStart game, string name)
+    {
+        Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+        game.Run(1f);
+        Assert.Contains("UserNameLabel \"" + name, game.Screen());
     }
 
     [Fact]
-    public void AnAccountRegisteredOnTheLoginScreenSignsInWithItsNameAndPasswordAndAWrongPasswordIsRefused()
+    public void ARegisterWithoutAnEmailMakesTheAccountWhichSignsInAgainByItselfAndATakenNameIsRefused()
     {
         using (GameStart game = GameStart.Begin())
         {
             OnLoginScreen(game);
-            game.Type(Login + "/registerUserObj", "tanker");
-            game.Type(Login + "/registerPwdObj", "secret1");
-            game.Type(Login + "/registerConfirmPwdObj", "secret2");
-            game.Type(Login + "/registerEmailObj", "tanker@example.com");
-            game.Call(Login, "ConfirmRegister", 0f);
-            Assert.Contains("InformText \"The two passwords differ.\"", game.Screen());
-            UIManager.UIMCloseWindow("InformWindow", false);
-            game.Type(Login + "/registerConfirmPwdObj", "secret1");
-            game.Call(Login, "ConfirmRegister", 0f);
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            game.Run(1f);
-            Assert.Contains("UserNameLabel \"tanker\"", game.Screen());
+            Register(game, "tanker", "secret1", "secret2");
+            game.Shows("InformText \"The two passwords differ.\"");
+            game.Click(Ok, 0f);
+            Register(game, "tanker", "secret1", "secret1");
+            InGarageAs(game, "tanker");
 
-            // On the next start the player signs in: an empty field and a wrong password are refused, the right one
-            // brings the same account back.
+            // On the next start the name is taken; the quick game signs in a new guest instead of the account the SDK
+            // keeps.
             GameManager.gmmRestartGame();
             OnLoginScreen(game);
-            SignIn(game, "tanker", "");
-            Assert.Contains("InformText \"Please enter your account name and password.\"", game.Screen());
+            Register(game, "tanker", "other", "other");
+            game.Shows("InformText \"That name is taken.\"");
+            game.Click(Ok, 0f);
+            game.Click(Login + "/quickGameBtn", 0f);
+            InGarageAs(game, "guest1000");
+        }
+    }
+
+    [Fact]
+    public void AWrongPasswordIsRefusedAndNotKeptAndTheLockoutCountsEachAttemptOnce()
+    {
+        using (GameStart game = GameStart.Begin())
+        {
+            OnLoginScreen(game);
+            Register(game, "tanker", "secret1", "secret1");
+            InGarageAs(game, "tanker");
+
+            // Each wrong password is one login the server refuses; the third locks the account name for a while.
+            GameManager.gmmRestartGame();
+            OnLoginScreen(game);
+            for (int i = 0; i < 3; i++)
+            {
+                SignIn(game, "tanker", "wrong");
+                game.Shows("InformText \"Wrong account name or password.\"");
+                game.Click(Ok);
+            }
             SignIn(game, "tanker", "wrong");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"Wrong account name or password.\"")), game.Screen());
+            game.Shows("InformText \"Too many failed logins.");
+            game.Click(Ok);
             Assert.False(GameStart.GarageOpen());
-            SignIn(game, "tanker", "secret1");
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            game.Run(1f);
-            Assert.Contains("UserNameLabel \"tanker\"", game.Screen());
+
+            // An empty field is refused, and the game signs in again as the SDK does at a start: with the right password,
+            // the wrong one was not kept.
+            SignIn(game, "tanker", "");
+            game.Shows("InformText \"Please enter your account name and password.\"");
+            InGarageAs(game, "tanker");
         }
     }
 

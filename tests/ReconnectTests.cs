@@ -1,12 +1,15 @@
-// Reconnecting (job 2) through the game's own code: the logic connection dropped by the stand-in server as a lost
-// network would, the game's reconnect (RECONNECTUSERDATA) and the garage going on; a connection the server closes for
-// good shows the game's lost-connection window; a sign-in of the same account elsewhere stops the game's net.
+// Reconnecting (job 2) through the game's own code: the connections dropped by the stand-in server as a lost network
+// would, the game's reconnect (RECONNECTUSERDATA; in battle the room's too, which asks for the room's info) and the
+// garage or the battle going on; a drop just after the sign-in, before the garage; a connection the server closes for
+// good shows the game's lost-connection window, whose button starts the game again; a sign-in of the same account
+// elsewhere stops the game's net.
 using System;
 using System.Buffers.Binary;
 using System.IO;
 using System.Net.Sockets;
 using com.yd.server.app.crazytank.protocol;
 using Host;
+using UnityEngine;
 using Xunit;
 
 public class ReconnectTests
@@ -32,6 +35,45 @@ public class ReconnectTests
             game.Server.Stop();
             game.Server = GameHost.StartServer(game.Port, null);
             Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"The connection to the server was lost.\"")), game.Screen());
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn", 0f);
+            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null), game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ADropInBattleConnectsToTheRoomAgainWhoseInfoTheServerAnswersAndTheBattleGoesOn()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            BattleTests.ToFreeBattle(game);
+            int health = Player.instance.roomHandle.tanks[2].curHealthpoint;
+            bool answered = false;
+            Callback reset = () => answered = true;
+            Messenger.AddListener(GameEvents.EVT_BATTLE_INFO_RESET.ToString(), reset);
+            game.Server.Drop();
+            Assert.True(game.RunUntil(() => answered && GameNet.instance.isRoomServerConnect()), game.Screen());
+            Messenger.RemoveListener(GameEvents.EVT_BATTLE_INFO_RESET.ToString(), reset);
+            // The room takes the player's shots again: a hit on AI 2 comes back from it.
+            BattleTests.DriveOnAI2(game);
+            Assert.True(game.RunUntil(() => Player.instance.roomHandle.tanks[2].curHealthpoint < health, 30f), game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ADropJustAfterTheSignInIsTakenUpAgainAndTheGarageIsAnswered()
+    {
+        using (GameStart game = GameStart.Begin())
+        {
+            Assert.True(game.RunUntil(() => Account.instance.loginHandle.loginState == LoginCaster.LoginState.LS_SUCCESS, 60f), game.Screen());
+            game.Server.Drop();
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            game.Run(2f);
+            UIManager.UIMCloseWindow("ShowSysNoticeContent");
+            UIManager.UIMCloseWindow("SignInMixWindow");
+            UIManager.UIMCloseWindow("InformWindow");
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/turntableobj");
+            game.Click("UIRoot/Canvas/WT_WINDOW/TurntableWindow/CanPlayBtn");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
         }
     }
 

@@ -1,6 +1,8 @@
-// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in, or the account it keeps (registered or signed in through it); it pays for nothing, unless a test pays (Pay).
+// Stand-in for the Java side of the Android app: the activity with the channel SDK (com.unity3d.player.UnityPlayer.currentActivity), com.yd.client.AppControl and the telephony service, as the game calls them through AndroidJavaObject/AndroidJavaClass; the SDK answers through UnitySendMessage. It signs a guest in, or the account it keeps (registered or signed in through it, once the game server took it); it registers accounts on the platform (the game's check host); it pays for nothing, unless a test pays (Pay).
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
 using UnityEngine;
 
 namespace Host
@@ -50,6 +52,8 @@ namespace Host
             readonly Telephony telephony;
             string target = "YDSDKGameObject";
             string lang = "en";
+            // The account of the sign-in under way (SDKLoginData; null: a guest), kept once the game server took it.
+            string signingIn;
             // The account the SDK keeps signed in (SDKLoginData), in its own file on the device; none: a guest.
             static string AccountFile
             {
@@ -91,14 +95,13 @@ namespace Host
             }
 
             // The SDK's sign-in: the account the game gives (ext, SDKLoginData), which the game server checks, and which
-            // the SDK then keeps; with none given, the account it keeps, or a guest, who has no channel account or token,
-            // so the game signs in with its own guest account.
+            // the SDK keeps once the server took it (ydServerLoginSuccess); with none given, the account it keeps, or a
+            // guest, who has no channel account or token, so the game signs in with its own guest account.
             public void loginRequest(string ext)
             {
-                if (!string.IsNullOrEmpty(ext))
-                    KeptAccount = ext;
-                Log(KeptAccount == null ? "sign in as a guest" : "sign in " + KeptAccount);
-                Reply("onLoginResult", KeptAccount ?? JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
+                signingIn = string.IsNullOrEmpty(ext) ? KeptAccount : ext;
+                Log(signingIn == null ? "sign in as a guest" : "sign in " + signingIn);
+                Reply("onLoginResult", signingIn ?? JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = "", loginToken = "", ptName = Channel, loginPtName = "guest", email = "" }));
             }
 
             // The quick game: a guest; the SDK no longer keeps an account.
@@ -113,16 +116,19 @@ namespace Host
                 loginRequest("");
             }
 
-            // The SDK's register: it takes a name and a password (and an e-mail address, if given, that has an @); the
-            // account is made when the game signs in with it.
+            // The SDK's register: the platform's account service (the game's check host) makes the account of a name, a
+            // password and an e-mail address, if given, or says why not; the game then signs in with it, and the SDK
+            // keeps it once the server took it.
             public void ydRegister(string name, string pw, string email)
             {
-                string message = string.IsNullOrEmpty(name) || string.IsNullOrEmpty(pw) ? "Enter a name and a password."
-                    : !string.IsNullOrEmpty(email) && !email.Contains("@") ? "The e-mail address is not valid." : null;
-                Log("register " + name + ": " + (message ?? "ok"));
-                if (message == null)
-                    KeptAccount = JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = name, loginToken = pw, ptName = Channel, loginPtName = Channel, email = email });
-                Reply("sdkRegisterRespond", "{\"status_code\":\"" + (message == null ? "0" : "1") + "\",\"status_message\":\"" + (message ?? "") + "\",\"user_id\":\"" + name + "\"}");
+                Dictionary<string, string> form = new Dictionary<string, string> { { "name", name }, { "password", pw }, { "email", email }, { "channel", Channel } };
+                string answer;
+                using (HttpClient http = new HttpClient())
+                    answer = http.PostAsync(Environment.GetEnvironmentVariable("TANK_CHECK_HOST") + "/sdk/register", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+                Log("register " + name + ": " + answer);
+                if (System.Text.Json.JsonDocument.Parse(answer).RootElement.GetProperty("status_code").GetString() == "0")
+                    signingIn = JsonUtility.ToJson(new LorbeTro.SDKLoginData { userId = name, loginToken = pw, ptName = Channel, loginPtName = Channel, email = email });
+                Reply("sdkRegisterRespond", answer);
             }
 
             public void requestExternalStorage()
@@ -154,6 +160,8 @@ namespace Host
             public void ydServerLoginSuccess(string loginInfoJson)
             {
                 Log("signed in to the game server: " + loginInfoJson);
+                if (signingIn != null)
+                    KeptAccount = signingIn;
             }
 
             public void ydTrackEvent(string eventName)

@@ -47,8 +47,27 @@ namespace GameServer
             new LegionHandlers(game).Register(logicTable); new RankHandlers(game).Register(logicTable);
             new TutorialHandlers(game).Register(logicTable);
             new SettingsHandlers(game).Register(logicTable);
+            // A connection that has entered no account (it connected again and did not sign in) is closed at its first
+            // other request, as a lost link: the client connects again and takes its account up (RECONNECTUSERDATA).
+            foreach (Commands cmd in new List<Commands>(logicTable.Keys))
+            {
+                Handler handler = logicTable[cmd];
+                if (cmd != Commands.ENTER_GAME && cmd != Commands.RECONNECTUSERDATA)
+                {
+                    logicTable[cmd] = (session, payload) =>
+                    {
+                        if (session.AccountId != 0)
+                        {
+                            handler(session, payload);
+                            return;
+                        }
+                        Log.Write(session.Server.Name, "#{0} has entered no account: closed", session.Id);
+                        session.Drop();
+                    };
+                }
+            }
 
-            http = new CheckEndpoint(settings);
+            http = new CheckEndpoint(settings, loginHandlers);
             login = new PeerServer("login", PeerServer.PEER_TYPE_LOGIN, settings.LoginPort, loginTable);
             logic = new PeerServer("logic", PeerServer.PEER_TYPE_LOGIC, settings.LogicPort, logicTable);
             game.Logic = logic;
@@ -68,11 +87,12 @@ namespace GameServer
             return server;
         }
 
-        // Drops the game's connections (login and logic) as a lost network would; the client connects again.
+        // Drops the game's connections (login, logic and room) as a lost network would; the client connects again.
         public void Drop()
         {
             login.Drop();
             logic.Drop();
+            room.Drop();
         }
 
         public void Stop()

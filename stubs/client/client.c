@@ -294,14 +294,21 @@ static void record_ping(peer *p, int32_t rtt)
 static void connect_peer(peer *p, struct addrinfo *res);
 
 /* Resolves the host of each peer that connectTo asked for (without the lock, so the exports never wait on a name
- * lookup) and starts its non-blocking connect. Called by the I/O thread with the lock held; returns with it held. */
+ * lookup) and starts its non-blocking connect: one at a time, in the order asked, so connections open (onNewConnection)
+ * in that order (the game's logic connection again before its room connection, whose reconnect asks the logic server
+ * for the room). Called by the I/O thread with the lock held; returns with it held. */
 static void start_connects(void)
 {
     for (;;)
     {
-        peer *p = g_peers;
-        while (p && p->state != P_RESOLVE)
-            p = p->next;
+        peer *p = NULL;
+        for (peer *q = g_peers; q; q = q->next)
+        {
+            if (!q->probe && (q->state == P_CONNECTING || q->state == P_HELLO))
+                return;
+            if (q->state == P_RESOLVE && (!p || q->id < p->id))
+                p = q;
+        }
         if (!p)
             return;
         int64_t id = p->id;

@@ -1,9 +1,10 @@
 // Stand-in for the game server: the login flow. LOGIN on the login server (a guest account is made on the first login,
-// with an empty name, and found again by its name and password; an account of the SDK, registered with a name, a
-// password and an e-mail address, is signed in with the name and password the SDK hands on), then ENTER_GAME on the
-// logic server with the token the login gave.
+// with an empty name, and found again by its name and password; an account of the SDK, made by the SDK's register on
+// the platform (Register: a name, a password and, if given, an e-mail address), is signed in with the name and
+// password the SDK hands on), then ENTER_GAME on the logic server with the token the login gave.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using com.yd.server.app.crazytank.protocol;
 
 namespace GameServer
@@ -42,21 +43,13 @@ namespace GameServer
                 bool created = false;
                 if (!string.IsNullOrEmpty(p.accesstoken))
                 {
-                    // The SDK's account: accountid is its name, accesstoken its password. A name no account has yet
-                    // is registered when the sign-in brings an e-mail address (the SDK's register hands one on).
+                    // The SDK's account: accountid is its name, accesstoken its password; new at its first login.
                     account = state.FindByName(p.accountid);
-                    if (account == null && !string.IsNullOrEmpty(p.accountid) && !string.IsNullOrEmpty(p.email))
-                    {
-                        account = state.CreateGuest(p.accesstoken, settings);
-                        account.name = p.accountid;
-                        account.loginpt = p.loginpt ?? string.Empty;
-                        account.email = p.email;
-                        created = true;
-                    }
-                    else if (account == null || string.IsNullOrEmpty(account.loginpt) || account.passwd != p.accesstoken)
+                    if (account == null || string.IsNullOrEmpty(account.loginpt) || account.passwd != p.accesstoken)
                     {
                         return Messages.VERIFY_FAILED;
                     }
+                    created = account.lastlogin == 0;
                 }
                 else if (string.IsNullOrEmpty(p.username))
                 {
@@ -94,6 +87,31 @@ namespace GameServer
             });
             response.responseBase = Messages.Base(request.requestBase, code);
             session.Send(Commands.ACS_LOGIN, response);
+        }
+
+        // The SDK's register on the platform (the form's name, password, e-mail and the SDK's channel): the account of
+        // the SDK, made at once; the e-mail address may be left out (the login screen asks none). Null, or the SDK's
+        // message why it is refused.
+        public string Register(NameValueCollection form)
+        {
+            string name = form["name"], passwd = form["password"];
+            return state.Change(() =>
+            {
+                if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(passwd))
+                {
+                    return "Enter a name and a password.";
+                }
+                if (state.FindByName(name) != null)
+                {
+                    return "That name is taken.";
+                }
+                Account account = state.CreateGuest(passwd, settings);
+                account.name = name;
+                account.loginpt = form["channel"] ?? string.Empty;
+                account.email = form["email"] ?? string.Empty;
+                Log.Write("login", "account {0} '{1}' registered", account.id, account.name);
+                return null;
+            });
         }
 
         // ENTER_GAME -> ACS_ENTER_GAME: the data of the account the token belongs to. Another logic connection of the
