@@ -437,6 +437,7 @@ public class GameManager : MonoBehaviour
 
     void OnApplicationQuit()
     {
+        SettingUtil.Fini();
         PlayerPrefs.Save();
     }
 

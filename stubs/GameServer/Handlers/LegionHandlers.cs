@@ -113,6 +113,7 @@ namespace GameServer
         public LegionHandlers(Game game)
         {
             this.game = game;
+            game.Operator.Add("legion", (actor, member) => Apply(actor, member));
         }
 
         public void Register(Dictionary<Commands, Handler> logic)
@@ -256,44 +257,61 @@ namespace GameServer
         }
 
         // legionJoin -> SEV_LEGION_JOIN: into a legion anyone may join (with the legion as data), or an application to one
-        // whose host examines applicants (a "joinapply" event).
+        // whose host examines applicants (a "joinapply" event; data without a legion, which the client reads).
         void Join(Session session, byte[] payload)
         {
             LegionJoinRequest request = Messages.Read<LegionJoinRequest>(payload);
             LegionJoinResponse response = new LegionJoinResponse();
+            response.data = new LegionJoinResponse.Data();
             Answer(session, request.requestBase, Commands.SEV_LEGION_JOIN, response, (me, outbox) =>
+                JoinLegion(me, Find(game.State, request.@params != null ? request.@params.id : 0), outbox, response.data));
+        }
+
+        // The operator's "<name> legion <player>": that account applies to the legion of the player named (or joins it,
+        // where anyone may), as its legionJoin would.
+        string Apply(long actorId, string member)
+        {
+            Outbox outbox = new Outbox();
+            int code = game.State.Change(() =>
             {
-                LegionRecord l = Find(game.State, request.@params != null ? request.@params.id : 0);
-                if (l == null)
-                {
-                    return NO_LEGION;
-                }
-                int refusal = MayEnter(me, l);
-                if (refusal != Messages.OK)
-                {
-                    return refusal;
-                }
-                if (me.lv < Config("legion.join.lvlimit"))
-                {
-                    return LEVEL_LOW;
-                }
-                if (l.jointype == 0)
-                {
-                    return NOT_ALLOWED;
-                }
-                if (l.jointype == 2)
-                {
-                    if (!l.events.Exists(e => e.etype == "joinapply" && e.guid == me.id))
-                    {
-                        Tell(outbox, l, Commands.SEV_LEGION_EVENT_BROADCAST, Event(l, "joinapply", me.id, Nickname(me)));
-                    }
-                    return Messages.OK;
-                }
-                Admit(outbox, l, me, "join", Nickname(me));
-                response.data = new LegionJoinResponse.Data();
-                response.data.legion = Full(l, true);
-                return Messages.OK;
+                Account other = game.State.FindByNickname(member) ?? game.State.FindByName(member);
+                LegionRecord l = other != null ? Find(game.State, other.ulegion.legionid) : null;
+                return JoinLegion(game.State.FindById(actorId), l, outbox, new LegionJoinResponse.Data());
             });
+            outbox.Send(game);
+            return code == Messages.OK ? "done" : "refused (code " + code + ")";
+        }
+
+        int JoinLegion(Account me, LegionRecord l, Outbox outbox, LegionJoinResponse.Data data)
+        {
+            if (l == null)
+            {
+                return NO_LEGION;
+            }
+            int refusal = MayEnter(me, l);
+            if (refusal != Messages.OK)
+            {
+                return refusal;
+            }
+            if (me.lv < Config("legion.join.lvlimit"))
+            {
+                return LEVEL_LOW;
+            }
+            if (l.jointype == 0)
+            {
+                return NOT_ALLOWED;
+            }
+            if (l.jointype == 2)
+            {
+                if (!l.events.Exists(e => e.etype == "joinapply" && e.guid == me.id))
+                {
+                    Tell(outbox, l, Commands.SEV_LEGION_EVENT_BROADCAST, Event(l, "joinapply", me.id, Nickname(me)));
+                }
+                return Messages.OK;
+            }
+            Admit(outbox, l, me, "join", Nickname(me));
+            data.legion = Full(l, true);
+            return Messages.OK;
         }
 
         // legionJoinExamine -> SEV_LEGION_JOIN_EXAMINE: the host takes in (type 1) or turns away (0) an applicant.

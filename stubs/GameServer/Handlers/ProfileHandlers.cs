@@ -56,8 +56,9 @@ namespace GameServer
         }
 
         // changeName -> SEV_CHANGE_NAME: the nickname and the country. A nickname no other player has, within the length
-        // limit (a character that takes three bytes in UTF-8 counts two, as the client counts); the first one is free,
-        // a change of it costs the config's crystal.
+        // limit (a character that takes three bytes in UTF-8 counts two, as the client counts); free at the tutorial's
+        // name step or for an account without a name (the client's rule, ChangeNameWindow.open), else it costs the
+        // config's crystal.
         void ChangeName(Session session, byte[] payload)
         {
             ChangeNameRequest request = Messages.Read<ChangeNameRequest>(payload);
@@ -77,7 +78,9 @@ namespace GameServer
                 {
                     return TAKEN;
                 }
-                int cost = me.nickname.Length > 0 && me.nickname != name ? game.Tables.ConfigInt("user.changename.cost") : 0;
+                JsonElement step;
+                bool free = game.Tables.TryRow("tutorial", "tutorial_changename", out step) && me.guide == Tables.Int(step, "idx") || me.name.Length == 0;
+                int cost = free ? 0 : game.Tables.ConfigInt("user.changename.cost");
                 if (me.crystal < cost)
                 {
                     return NO_CRYSTAL;

@@ -81,10 +81,11 @@ namespace UnityEngine
             return cam.WorldToScreenPoint(worldPoint);
         }
 
+        // No rectangle (a legion member row rebuilt without its list's viewport) contains no point.
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             Vector2 local;
-            if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local))
+            if (rect == null || !ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local))
             {
                 return false;
             }

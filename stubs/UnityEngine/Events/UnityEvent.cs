@@ -30,7 +30,20 @@ namespace UnityEngine.Events
 
         // Calls each persistent call's method on its target: with its own argument when it has one (a method of one
         // int, float, bool or string parameter), else with the event's arguments when it takes them, else with none.
+        // What a method throws goes on as it was thrown (not wrapped by the reflection call), as a listener's does.
         protected void InvokePersistent(params object[] args)
+        {
+            try
+            {
+                InvokePersistentCalls(args);
+            }
+            catch (TargetInvocationException e) when (e.InnerException != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
+        }
+
+        void InvokePersistentCalls(object[] args)
         {
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
             {
