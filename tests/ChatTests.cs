@@ -1,5 +1,6 @@
 // Chat (job 14) from the start: the garage's chat window, a world message the server sends back to every signed-in
-// player with the sender's name, what is not sent, and a reported line kept by the server.
+// player with the sender's name, what is not sent (and why, on the private and legion tabs), and a reported line kept
+// by the server with the rule the player picked.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -12,9 +13,9 @@ public class ChatTests
 
     static void Say(GameStart game, string text)
     {
-        game.Call(Garage, "openChatWindow");
+        game.Click(Garage + "/chatBtn");
         game.Type(Chat + "/ipf", text);
-        game.Call(Chat, "SendWorldMessage");
+        game.Click(Chat + "/sendBtn");
     }
 
     static int Lines()
@@ -44,9 +45,27 @@ public class ChatTests
             Say(game, "");
             Assert.Contains("sendBtn [button]", game.Screen());
             game.Type(Chat + "/ipf", "   ");
-            game.Call(Chat, "SendWorldMessage");
+            game.Click(Chat + "/sendBtn");
             game.Shows("InformText \"The message was not sent.\"");
             Assert.Equal(lines, Lines());
+        }
+    }
+
+    // The private tab sends nowhere before a player is chosen, the legion tab nowhere outside a legion: each says so.
+    [Fact]
+    public void PrivateAndLegionTabsSayWhyNothingIsSent()
+    {
+        using (GameStart game = GameStart.PastEntry())
+        {
+            game.Click(Garage + "/chatBtn");
+            game.Click(Chat + "/tabObj2");
+            game.Type(Chat + "/ipf2", "Hi");
+            game.Click(Chat + "/sendBtn", 0.5f);
+            game.Shows("msgLabel \"Choose a player to write to first.\"");
+            game.Click(Chat + "/tabObj3");
+            game.Type(Chat + "/ipf", "Hello legion");
+            game.Click(Chat + "/sendBtn");
+            game.Shows("InformText \"You are not in a legion yet.\"");
         }
     }
 
@@ -60,14 +79,17 @@ public class ChatTests
             {
                 Say(game, "Buy gold here");
                 game.Shows("contentTx \"Buy gold here\"");
-                game.Call(Line, "TriggerTranslate");
-                game.Call(Line + "/translateRoot/translateBarObj(Clone)", "ReportContent", 2f);
-                game.Call("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow/itp/chatExampleItem&0", "SelectItem", 0f);
-                game.Call("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow", "reportBtn");
-                Assert.Contains("InformText \"Thank you, your report was sent.\"", game.Screen());
+                // The line's menu: translate, copy, report.
+                game.Click(Line);
+                game.Shows("PopMenuItem&2 [button]\n                      itemNameTx \"Report\"");
+                game.Click(Line + "/translateRoot/translateBarObj(Clone)/itemPanel/PopMenuItem&2", 2f);
+                game.Click("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow/itp/chatExampleItem&1/tog", 0f);
+                game.Click("UIRoot/Canvas/WT_WINDOW/ChatExampleWindow/ReportBtn");
+                game.Shows("InformText \"Thank you, your report was sent.\"");
+                Assert.Null(GameStart.Window("ChatExampleWindow"));
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => File.ReadAllText(Path.Combine(data, "accounts.json")).Contains("Buy gold here"), 5000));
                 string state = File.ReadAllText(Path.Combine(data, "accounts.json"));
-                Assert.Contains("\"type\": 1,\n        \"content\": \"Buy gold here\"", state.Replace("\r", ""));
+                Assert.Contains("\"type\": 2,\n        \"content\": \"Buy gold here\"", state.Replace("\r", ""));
             }
         }
         finally

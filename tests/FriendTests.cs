@@ -18,7 +18,7 @@ public class FriendTests
     {
         using (GameStart game = GameStart.PastEntry("--others", "ann"))
         {
-            game.Call(Garage, "OpenFriendWindow", 2f);
+            game.Click(Garage + "/friendBtn", 2f);
             Tab(game, 3);
             game.Shows("FriendApplyItem&0");
             game.Click(Friends + "/Panel3Obj/ecommendItems/FriendApplyItem&0/sendapplybtn");
@@ -38,7 +38,7 @@ public class FriendTests
     {
         using (GameStart game = GameStart.PastEntry("--others", "ann,bob"))
         {
-            game.Call(Garage, "OpenFriendWindow", 2f);
+            game.Click(Garage + "/friendBtn", 2f);
             Tab(game, 3);
             // An application made while the player is signed in reaches him at once.
             Assert.Equal("done", game.Server.Operator.Run("ann apply " + Player.instance.user.name));
@@ -73,7 +73,7 @@ public class FriendTests
     {
         using (GameStart game = GameStart.PastEntry("--others", "ann"))
         {
-            game.Call(Garage, "OpenFriendWindow", 2f);
+            game.Click(Garage + "/friendBtn", 2f);
             game.Type(Friends + "/SerchFriendInput", "10001");
             game.Click(Friends + "/SerchBtn", 2f);
             game.Shows("VisitMaxWindow");

@@ -19,14 +19,13 @@ public class MailTests
             // The quest-time reply (asked once the entry popups are closed) carries no mail change: the mail stays.
             Player.instance.questHandle.qstGetQuestTimeRequest();
             game.Run(2f);
-            game.Call(Garage, "OpenMsgWindow");
+            game.Click(Garage + "/mailBtnTrans");
             game.Shows("mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
 
             // A double tap: two takes reach the server; the second finds nothing left.
-            GameObject mail = GameObject.Find(Mails + "/mailitemPanel/MailItem&0");
-            mail.SendMessage("OnClickGetReward");
-            mail.SendMessage("OnClickGetReward");
+            game.Click(Mails + "/mailitemPanel/MailItem&0", 0f);
+            game.Click(Mails + "/mailitemPanel/MailItem&0", 0f);
             game.Shows("InformText \"This mail has no attachment to take.\"");
             game.Shows("itemNameCount \"x30\"");
             game.Shows("DDLabel \"130\"");
@@ -41,25 +40,29 @@ public class MailTests
     {
         using (GameStart game = GameStart.PastEntry())
         {
-            game.Call(Garage, "OpenMsgWindow");
-            GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
+            game.Click(Garage + "/mailBtnTrans");
+            game.Click(Mails + "/sysNoticeTipIcon");
             game.Shows("mailTypeLabel \"Welcome, commander!\"");
-            game.Call(Mails + "/noticepanel/SysNoticeItem&0", "OnClickItem");
+            game.Click(Mails + "/noticepanel/SysNoticeItem&0");
             game.Shows("title \"Welcome, commander!\"");
             game.Shows("Contenttext \"Take the gift below.\"");
             game.Shows("value \"x300\"");
 
-            game.Call(Notice, "GetReward");
+            // A double tap: the second take finds the reward taken.
+            game.Click(Notice + "/rewardbtnpart/getrewardbtn", 0f);
+            game.Click(Notice + "/rewardbtnpart/getrewardbtn", 0f);
             game.Shows("itemNameCount \"x300\"");
-            game.Shows("DollorLabel \"1300\"");
-            game.Call(Notice, "GetReward");
             game.Shows("InformText \"This reward is already taken.\"");
             game.Shows("DollorLabel \"1300\"");
+            Assert.DoesNotContain("getrewardbtn", game.Screen());
+            game.Click(Notice + "/CloseBtn");
+            Assert.Null(GameStart.Window("ShowSysNoticeContent"));
         }
     }
 
-    // An operator's mail without attachment lights the new-mail dot; it opens to be read, has nothing to take and is
-    // cleared. An operator's notice comes into the notice list; a platform notice is a system line of the world chat.
+    // An operator's mail without attachment lights the new-mail dot; it opens to be read, is left by take-all (which
+    // takes the welcome mail's gift) and cleared by tidying. An operator's notice comes into the notice list; a platform
+    // notice is a system line of the world chat.
     [Fact]
     public void OperatorPushesAMailWithoutAttachmentANoticeAndAPlatformNotice()
     {
@@ -74,21 +77,22 @@ public class MailTests
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
             game.Shows("contentTx \"" + Maintenance + "\"");
 
-            game.Call(Garage, "OpenMsgWindow");
+            game.Click(Garage + "/mailBtnTrans");
             game.Shows("mailTypeLabel \"" + Maintenance + "\"");
             MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
-            mail.SendMessage("OnClickItem");
-            game.Shows("MailContentWindow\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
-            game.Call("UIRoot/Canvas/WT_WINDOW/MailContentWindow", "CloseWindow");
-            mail.SendMessage("OnClickGetReward");
-            game.Shows("InformText \"This mail has no attachment to take.\"");
-            game.Shows("DollorLabel \"1000\"");
-            game.Call("UIRoot/Canvas/WT_TIP/InformWindow", "InformBtnDown");
-            game.Call(Mails, "TidyMails");
+            game.Click(Mails + "/mailitemPanel/" + mail.name);
+            game.Shows("MailContentWindow\n        CloseBtn [button]\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
+            game.Click("UIRoot/Canvas/WT_WINDOW/MailContentWindow/CloseBtn");
+            game.Click(Mails + "/mailpart/systemgetallbtnobj");
+            game.Shows("InformText \"Attachments received.\"");
+            game.Shows("DDLabel \"130\"");
             game.Shows("sysmailcanLeaveCount \"Mails 1/50\"");
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+            game.Click(Mails + "/mailpart/TidyBtn");
+            game.Shows("sysmailcanLeaveCount \"Mails 0/50\"");
             Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
 
-            GameObject.Find(Mails).SendMessage("ChangeTip", "SysNotice");
+            game.Click(Mails + "/sysNoticeTipIcon");
             game.Shows("mailTypeLabel \"Weekend battles\"");
         }
     }

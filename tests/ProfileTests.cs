@@ -16,13 +16,15 @@ public class ProfileTests
         game.Click(window + "/mainPanelObj/confirmBtnObj");
     }
 
+    // Past the tutorial's name step a player with a name pays for each change, as the window shows.
     [Fact]
-    public void ANameIsChangedFreeThenForCrystalAndATakenOrEmptyNameIsRefused()
+    public void ANameIsChangedForTheCrystalShownAndATakenOrEmptyNameIsRefused()
     {
         using (GameStart game = GameStart.PastEntry("--others", "ann"))
         {
-            game.Call(Garage, "OpenUserInforWindow");
+            game.Click(Garage + "/userInfoBtn");
             game.Click(Profile + "/ChangeNameBtn");
+            Assert.Contains("CostText \"50\"", game.Screen());
             Rename(game, "ANN");
             game.Shows("InformText \"That name is taken.\"");
             game.Click(Inform + "/defaultBtn");
@@ -33,43 +35,48 @@ public class ProfileTests
             Rename(game, "Tanker");
             game.Shows("userNameLabel \"Tanker\"");
             game.Shows("UserNameLabel \"Tanker\"");
-            Assert.Contains("DDLabel \"100\"", game.Screen());
+            game.Shows("DDLabel \"50\"");
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_WINDOW/ChangNameWindow") == null, 60f), game.Screen());
 
             game.Click(Profile + "/ChangeNameBtn");
             Assert.Contains("CostText \"50\"", game.Screen());
             Rename(game, "Tanker Two");
             game.Shows("userNameLabel \"Tanker Two\"");
-            game.Shows("DDLabel \"50\"");
+            game.Shows("DDLabel \"0\"");
         }
     }
 
+    // The profile's other changes, and its way to the skins.
     [Fact]
     public void ASignatureAPhotoAndACountryChangedAreKeptForTheNextSignIn()
     {
         using (GameStart game = GameStart.PastEntry())
         {
-            game.Call(Garage, "OpenUserInforWindow");
+            game.Click(Garage + "/userInfoBtn");
             game.Type(Profile + "/SignTxt", "Hello there");
             game.Click(Profile + "/ChangePhotoBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/UserIconWindow/Items/UserIconItem&0/ItemToggle");
-            game.Call("UIRoot/Canvas/WT_WINDOW/UserIconWindow", "MakeSureChose");
+            game.Click("UIRoot/Canvas/WT_WINDOW/UserIconWindow/MakeSureBtn");
             game.Click(Profile + "/ChangeCountryBtn");
             const string country = "UIRoot/Canvas/WT_WINDOW/ChangeCountryWindow";
             game.Click(country + "/mainPanelObj/selectBtn");
-            game.Call(country + "/selectCountryObj/itemPanel/selectCountryItem&1", "Select");
-            game.Shows("contentTx \"United Kingdom\"");
-            game.Call(country + "/selectCountryObj/itemPanel/SelectCountryItem&2", "Select");
+            // An area, then one of its countries.
+            game.Click(country + "/selectCountryObj/itemPanel/selectCountryItem&1");
+            game.Shows("selectCountryItem&2 [button]\n              contentTx \"United Kingdom\"");
+            game.Click(country + "/selectCountryObj/itemPanel/selectCountryItem&2");
+            game.Shows("curCountryTx \"United Kingdom\"");
             game.Click(country + "/mainPanelObj/confirmBtnObj");
             Assert.True(game.RunUntil(() => GameObject.Find(country) == null, 60f), game.Screen());
 
             GameManager.gmmRestartGame();
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
             Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            game.Call(Garage, "OpenUserInforWindow");
+            game.Click(Garage + "/userInfoBtn");
             Assert.Contains("SignTxt [input \"Hello there\"]", game.Screen());
             Assert.Equal("head_1", Player.instance.user.photo);
             Assert.Equal("gb", Player.instance.user.country);
+            game.Click(Profile + "/SkinBtn", 2f);
+            Assert.NotNull(GameStart.Window("SkinWindow"));
         }
     }
 
@@ -78,7 +85,7 @@ public class ProfileTests
     {
         using (GameStart game = GameStart.PastEntry())
         {
-            game.Call(Garage, "LinkFB");
+            game.Click(Garage + "/LinkFBPart");
             Assert.Contains("InformText \"Link your Facebook account to keep your progress and play with your friends?\"", game.Screen());
             game.Click(Inform + "/defaultBtn", 2f);
             Assert.False(SocialManager.instance.isLogin());
@@ -92,7 +99,7 @@ public class ProfileTests
         using (GameStart game = GameStart.PastEntry())
         {
             const string bug = "UIRoot/Canvas/WT_WINDOW/SendBugWindow";
-            game.Call(Garage, "OpenSendBug");
+            game.Click(Garage + "/sendBugBtn");
             Assert.Contains("window2RewardText \"30\"", game.Screen());
             game.Click(bug + "/SendBtn", 2f);
             Assert.NotNull(GameObject.Find(bug));

@@ -34,7 +34,7 @@ public class RankTests
         string data = Accounts(accounts.ToArray());
         using (GameStart game = GameStart.ToGarage("--data", data))
         {
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenRankPanel");
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/rankBtnTrans");
             string screen = game.Shows("rankIdTx \"13\"");
             // A page of "rank.list.pagesize" (10): p12 down to p03; the player, with no score, is 13th.
             int at = 0;

@@ -1,5 +1,6 @@
 // Settings (job 27) through the game's own code: the garage's settings window and its language list, kept in the
-// PlayerPrefs file; write-off.
+// PlayerPrefs file; write-off and quit.
+using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 using UnityEngine;
@@ -15,13 +16,13 @@ public class SettingsTests
         using (GameStart game = GameStart.ToGarage())
         {
             Assert.Contains("UserLvLabel \"Private\"", game.Screen());
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Set");
-            game.Call(Windows + "SetMaxWindow", "ShowlangWindow", 2f);
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/setBtnTrans");
+            game.Click(Windows + "SetMaxWindow/LangBtn", 2f);
             string screen = game.Screen();
-            Assert.Contains("LangItem&0\n            CityText \"English\"", screen);
-            Assert.Contains("LangItem&1\n            CityText \"Français\"", screen);
-            game.Call(Windows + "SetChangLangMaxWindow/LangItems/LangItem&1", "ChoseCity");
-            game.Call(Windows + "SetChangLangMaxWindow", "Makesure", 0f);
+            Assert.Contains("LangItem&0 [button]\n            CityText \"English\"", screen);
+            Assert.Contains("LangItem&1 [button]\n            CityText \"Français\"", screen);
+            game.Click(Windows + "SetChangLangMaxWindow/LangItems/LangItem&1");
+            game.Click(Windows + "SetChangLangMaxWindow/MakesureBtn", 0f);
 
             // The game restarts, and the garage comes back in French; the choice is in the device's PlayerPrefs file.
             Assert.True(game.RunUntil(() => !GameStart.GarageOpen()));
@@ -35,22 +36,45 @@ public class SettingsTests
         }
     }
 
+    // Write-off, then quit: the Lua modules' settings are dropped at the quit and the player's equipment and items at the
+    // logout of the next start (each a Lua function the C# calls), which is a new player's.
     [Fact]
     public void WriteOffWipesTheSettingsAndTheSavedAccountSoTheNextStartIsANewPlayer()
     {
+        List<string> missing = new List<string>();
+        Application.LogCallback log = (text, stack, type) =>
+        {
+            if (text.Contains("no Lua function"))
+            {
+                missing.Add(text);
+            }
+        };
         using (GameStart game = GameStart.ToGarage())
         {
             Assert.Contains("UserNameLabel \"guest10001\"", game.Screen());
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "Set");
-            game.Call(Windows + "SetMaxWindow", "WriteOff");
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/setBtnTrans");
+            game.Click(Windows + "SetMaxWindow/WriteOffBtn");
             Assert.False(PlayerPrefs.HasKey("Lang"));
             Assert.False(File.Exists(HelperUtils.hlpGetPersistentPath("crazybaby.acc")));
+            game.Click(Windows + "SetMaxWindow/QuitGamePart");
+            game.Shows("InformText \"Quit the game?\"");
 
-            GameManager.gmmRestartGame();
-            Assert.True(game.RunUntil(() => !GameStart.GarageOpen()));
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            // Its OK quits (Application.Quit: what the engine sends then), and the app is started again.
+            Application.logMessageReceived += log;
+            try
+            {
+                EngineHost.SendToAll("OnApplicationQuit");
+                GameManager.gmmRestartGame();
+                Assert.True(game.RunUntil(() => !GameStart.GarageOpen()));
+                Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
+            }
             game.Run(1f);
             Assert.Contains("UserNameLabel \"guest10002\"", game.Screen());
+            Assert.Empty(missing);
         }
     }
 }
