@@ -282,6 +282,7 @@ namespace GameServer
             return code == Messages.OK ? "done" : "refused (code " + code + ")";
         }
 
+        // The account joins the legion (the legion then in data) or, where the host examines applicants, applies to it.
         int JoinLegion(Account me, LegionRecord l, Outbox outbox, LegionJoinResponse.Data data)
         {
             if (l == null)

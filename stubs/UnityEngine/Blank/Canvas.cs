@@ -81,7 +81,7 @@ namespace UnityEngine
             return cam.WorldToScreenPoint(worldPoint);
         }
 
-        // No rectangle (a legion member row rebuilt without its list's viewport) contains no point.
+        // A missing rectangle (a legion member row rebuilt without its list's viewport) contains no point.
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             Vector2 local;
