@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: assets. Resources.Load reads the folder EngineHost.ResourcesPath; an AssetBundle is a
 // folder whose files are its assets (or that folder zipped into one file / one byte array); TextAsset.
-// An asset is found by its path without extension (bundles also take the bare file name, any case):
+// An asset is found by its path without extension, its file name in any case (bundles also take the bare file name):
 //   asked as TextAsset, or asked untyped with any other extension   -> TextAsset of the file's bytes (none: null)
 //   .prefab, or a GameObject/component with no file         -> a GameObject built by PrefabReader (file or placeholder)
 //   any other asked type (Sprite, Texture2D, AudioClip, Font, Material...), or untyped .png/.jpg/.tga/.psd, .wav/.mp3/
@@ -274,16 +274,16 @@ namespace UnityEngine
             name = name.Replace('\\', '/').TrimStart('/');
             if (m_Probe)
             {
-                // Resources: "dir/file" names a file dir/file.<ext>.
+                // Resources: "dir/file" names a file dir/file.<ext>, the file's name in any case (as Unity's).
                 string full = Path.Combine(m_Root, name);
                 string dir = Path.GetDirectoryName(full);
                 if (!Directory.Exists(dir))
                     return null;
                 string baseName = Path.GetFileName(full);
                 string best = null;
-                foreach (string f in Directory.GetFiles(dir, baseName + ".*"))
+                foreach (string f in Directory.GetFiles(dir))
                 {
-                    if (Path.GetFileNameWithoutExtension(f) != baseName || f.EndsWith(".meta"))
+                    if (!string.Equals(Path.GetFileNameWithoutExtension(f), baseName, StringComparison.OrdinalIgnoreCase) || f.EndsWith(".meta"))
                         continue;
                     if (best == null || string.CompareOrdinal(f, best) < 0)
                         best = f;
