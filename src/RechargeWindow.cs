@@ -79,6 +79,8 @@ public class RechargeWindow : Window
         {
             if (windowParams.Contains("tip"))
                 ChangeTip((string)windowParams["tip"]);
+            else if (windowParams.Contains("tabKey"))
+                ChangeTip((string)windowParams["tabKey"] == "dd" ? "Recharge" : "Recharge2");
             else
                 ChangeTip("Recharge2");
         }
@@ -133,6 +135,8 @@ public class RechargeWindow : Window
     {
         if (windowParams.Contains("tip"))
             ChangeTip((string)windowParams["tip"]);
+        else if (windowParams.Contains("tabKey"))
+            ChangeTip((string)windowParams["tabKey"] == "dd" ? "Recharge" : "Recharge2");
         else
             ChangeTip("Recharge");
 
