@@ -85,6 +85,15 @@ namespace GameServer
                 }
                 equip.lefttime = EndTime(equip.lefttime, validTime);
                 change.equip.Add(LoginHandlers.Equip(equip));
+                // The tank's other half (the client's pairing, HelperUtils.GetEquipNoByOrder) comes with it, for as long.
+                string pairno = Pair(game, equipno);
+                if (pairno != null && !account.equips.Exists(e => e.equipno == pairno))
+                {
+                    OwnedEquip pair = Rewards.AddEquip(account, pairno, 1);
+                    AddParts(game, pair);
+                    pair.lefttime = equip.lefttime;
+                    change.equip.Add(LoginHandlers.Equip(pair));
+                }
                 Quests.Count(game, account, "buy", 1, change);
                 return Messages.OK;
             });
@@ -108,12 +117,21 @@ namespace GameServer
                 }
                 else
                 {
-                    foreach (OwnedEquip other in account.equips.FindAll(e => e.used == 1 && e != equip && Slot(e.equipno) == Slot(equip.equipno)))
+                    // A tank's half is worn with its other half, where the player holds it.
+                    string pairno = Pair(game, equip.equipno);
+                    foreach (OwnedEquip worn in account.equips.FindAll(e => e == equip || (e.equipno == pairno && (e.lefttime == -1 || e.lefttime > Now()))))
                     {
-                        other.used = 0;
-                        change.equip.Add(LoginHandlers.Equip(other));
+                        foreach (OwnedEquip other in account.equips.FindAll(e => e.used == 1 && e != worn && Slot(e.equipno) == Slot(worn.equipno)))
+                        {
+                            other.used = 0;
+                            change.equip.Add(LoginHandlers.Equip(other));
+                        }
+                        worn.used = 1;
+                        if (worn != equip)
+                        {
+                            change.equip.Add(LoginHandlers.Equip(worn));
+                        }
                     }
-                    equip.used = 1;
                 }
                 change.equip.Add(LoginHandlers.Equip(equip));
                 return Messages.OK;
@@ -204,6 +222,19 @@ namespace GameServer
                 change.equip.Add(LoginHandlers.Equip(equip));
                 return Messages.OK;
             });
+        }
+
+        // The other half of a tank as the client pairs them (chassis 1xxx, turret 2xxx = chassis + 1000), where the equip
+        // table has it; null for any other equip.
+        static string Pair(Game game, string equipno)
+        {
+            int no;
+            if (!int.TryParse(equipno, out no) || (no / 1000 != 1 && no / 1000 != 2))
+            {
+                return null;
+            }
+            string pairno = (no / 1000 == 1 ? no + 1000 : no - 1000).ToString();
+            return game.Tables.TryRow("equip", pairno, out _) ? pairno : null;
         }
 
         // Reads the request, runs logic on its account under the state's lock and answers with its code; a change is
