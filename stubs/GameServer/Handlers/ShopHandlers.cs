@@ -1,9 +1,9 @@
 // Stand-in for the game server: the shop. BUY_ITEM sells a `shop` row (its first price: [validTime, price, priceType],
 // priceType 1 dollar, 2 crystal, each item of the num asked); BUY_LIMIT_ITEM sells a `buylimit` row (its cost
 // in its costtype at its sale percent, at most num times until a refresh) and gives its item's reward, or the item;
-// BUY_LIMIT_ITEM_REFRESH starts the limits again for the config's `active.buylimit.newcost` crystal. A buy counts for
-// the "buy" quests. The limits the account has bought go to the client as the "buylimit" active: {limitid: bought} of
-// each row on sale.
+// BUY_LIMIT_ITEM_REFRESH starts the limits again for the config's `active.buylimit.newcost` crystal (a VIP: free the
+// level's `vip.buylimit.free` times a day). A buy counts for the "buy" quests. The limits the account has bought go to
+// the client as the "buylimit" active: {limitid: bought} of each row on sale.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -15,6 +15,9 @@ namespace GameServer
     {
         // Bought count of each limited item since the last refresh, by limitid.
         public Dictionary<string, int> buylimit = new Dictionary<string, int>();
+        // The free refreshes a VIP took on the day (since 1970, UTC) refreshday.
+        public int freerefresh;
+        public int refreshday;
     }
 
     public class ShopHandlers
@@ -121,7 +124,17 @@ namespace GameServer
             {
                 int cost;
                 int.TryParse(game.Tables.Config("active.buylimit.newcost"), out cost);
-                if (!Rewards.Take(game, account, "crystal", cost, change))
+                int today = (int)(Session.Now() / 86400000);
+                if (account.refreshday != today)
+                {
+                    account.refreshday = today;
+                    account.freerefresh = 0;
+                }
+                if (account.freerefresh < PowerHandlers.VipValue(game, "vip.buylimit.free", account.vip))
+                {
+                    account.freerefresh++;
+                }
+                else if (!Rewards.Take(game, account, "crystal", cost, change))
                 {
                     return TOO_LITTLE_CURRENCY;
                 }
