@@ -1,30 +1,65 @@
-// Drivers and skins from the garage: a driver hired and seated, a skin bought from the profile and used.
+// Drivers and skins from the garage: a driver hired, seated and levelled, with the garage's notice of its seat; a skin
+// bought from the profile and used, and one the player cannot pay.
+using UnityEngine;
 using Xunit;
 
 public class DriverSkinTests
 {
-    [Fact]
-    public void ADriverHiredIsPaidForAndTakesASeat()
+    const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
+
+    // The garage's notice of the first seat's driver of that kind (CanLvUp, LvUping, LvUped) shows.
+    static bool Notice(string kind)
     {
-        using (GameStart game = GameStart.ToGarage())
+        return GameObject.Find(Garage + "/driverBtnTrans/Seat1/" + kind) != null;
+    }
+
+    [Fact]
+    public void ADriverHiredIsPaidForTakesASeatAndLevelsUpWithTheGarageNoticeOfIt()
+    {
+        using (GameStart game = GameStart.PastEntry())
         {
             const string Drivers = "UIRoot/Canvas/WT_WINDOW/DriverMaxWindow";
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenDrivers", 2f);
+            game.Click(Garage + "/driverBtnTrans", 2f);
             Assert.Contains("GetDriverName \"Jack\"", game.Screen());
             Assert.Contains("GetBtn [button]", game.Screen());
 
-            game.Call(Drivers, "GetDrvier", 2f);
+            game.Click(Drivers + "/GetPartBtn/GetBtn", 2f);
             string screen = game.Screen();
             Assert.Contains("DollorLabel \"700\"", screen);
             Assert.Contains("DriverName \"Jack\"", screen);
             Assert.Contains("_DriverLv \"LV 1\"", screen);
             Assert.Contains("TurnUpBtn [button]", screen);
 
-            game.Call(Drivers, "UpDriver", 2f);
+            game.Click(Drivers + "/TurnUpBtn", 2f);
             screen = game.Screen();
             Assert.Contains("TurnDownBtn [button]", screen);
             Assert.DoesNotContain("TurnUpBtn", screen);
+            game.Click(Drivers + "/returnBtn", 2f);
+            Assert.True(Notice("CanLvUp") && !Notice("LvUping"), game.Screen());
+
+            game.Click(Garage + "/driverBtnTrans", 2f);
+            game.Click(Drivers + "/LvUpPartBtn/DriverLvUpBtn", 2f);
+            Assert.Contains("DriverLvupTimeText \"00:0", game.Screen());
+            game.Click(Drivers + "/returnBtn", 2f);
+            Assert.True(Notice("LvUping") && !Notice("CanLvUp"), game.Screen());
+
+            // The speed-up gives the level now, for a diamond.
+            game.Click(Garage + "/driverBtnTrans", 2f);
+            game.Click(Drivers + "/LvUpPartBtn/DriverLvUpIngBtn", 2f);
+            Assert.Contains("_DriverLv \"LV 2\"", game.Screen());
+            Assert.Contains("DDLabel \"99\"", game.Screen());
         }
+    }
+
+    const string Skin = "UIRoot/Canvas/WT_WINDOW/SkinWindow/itemPanel/SkinItem&1/buyBtnImg";
+
+    // The profile's skins.
+    static void OpenSkins(GameStart game)
+    {
+        game.Click(Garage + "/userInfoBtn", 2f);
+        game.Click("UIRoot/Canvas/WT_WINDOW/UserInfoMaxWindow/SkinBtn", 2f);
+        Assert.Contains("itemNameTx \"Camo Frame\"", game.Screen());
+        Assert.Contains("conditionObj1Txt \"200\"", game.Screen());
     }
 
     [Fact]
@@ -32,19 +67,26 @@ public class DriverSkinTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            const string Skin = "UIRoot/Canvas/WT_WINDOW/SkinWindow/itemPanel/SkinItem&1";
-            game.Call("UIRoot/Canvas/WT_PANEL/GaragePanel", "OpenUserInforWindow", 2f);
-            game.Call("UIRoot/Canvas/WT_WINDOW/UserInfoMaxWindow", "OpenSkinWindow", 2f);
-            Assert.Contains("itemNameTx \"Camo Frame\"", game.Screen());
-            Assert.Contains("conditionObj1Txt \"200\"", game.Screen());
-
-            game.Call(Skin, "ButtonEvent", 2f);
+            OpenSkins(game);
+            game.Click(Skin, 2f);
             string screen = game.Screen();
             Assert.Contains("DollorLabel \"800\"", screen);
             Assert.Contains("conditionObj1Txt \"Equip\"", screen);
 
-            game.Call(Skin, "ButtonEvent", 2f);
+            game.Click(Skin, 2f);
             Assert.Contains("conditionObj1Txt \"Equipped\"", game.Screen());
+        }
+    }
+
+    [Fact]
+    public void ASkinThePlayerCannotPayForShowsTheNotice()
+    {
+        using (GameStart game = GameStart.ToGarage("--dollar", "100"))
+        {
+            OpenSkins(game);
+            game.Click(Skin, 2f);
+            Assert.Contains("InformText \"Not enough dollars\"", game.Screen());
+            Assert.Contains("DollorLabel \"100\"", game.Screen());
         }
     }
 }

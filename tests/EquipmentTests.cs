@@ -1,40 +1,52 @@
-// Equipment from the garage: a tank bought from the tank tree and worn, a part levelled up with its timer and the
-// speed-up that finishes it, and a buy the player cannot pay.
+// Equipment from the garage: a tank bought from the tank tree and worn, then levelled up; a part levelled up with its
+// timer and the speed-up that finishes it; a paint bought; and a buy the player cannot pay.
 using Xunit;
 
 public class EquipmentTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
     const string Body = "UIRoot/Canvas/WT_WINDOW/DeviceBodyWindow";
+    const string Buy = Body + "/BuyPart/BuyLvLimitBtnobj/BuyLvLimitBtn";
+    const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
 
     // The equipment window, its tank tree, and the tank of the tree's second node in the equip window.
     static void OpenSecondTank(GameStart game)
     {
-        game.Call(Garage, "OpenEquipWindow", 2f);
-        game.Call("UIRoot/Canvas/WT_WINDOW/DeviceWindow", "OpenTankTreeWindow", 2f);
+        game.Click(Garage + "/deviceBtnTrans", 2f);
+        game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/tanktreeBtn", 2f);
         Assert.Contains("Tank2 \"Medium Turret - Tier II - 800 dollars\"", game.Screen());
-        game.Call("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", "OnSelectItem", 2f);
+        game.Click("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", 2f);
         Assert.Contains("equipName \"Medium Turret\"", game.Screen());
         Assert.Contains("BuyMoneyCount \"800\"", game.Screen());
     }
 
     [Fact]
-    public void ATankBoughtFromTheTreeIsPaidForAndWorn()
+    public void ATankBoughtFromTheTreeIsPaidForWornAndLevelledUp()
     {
         using (GameStart game = GameStart.ToGarage())
         {
             OpenSecondTank(game);
-            game.Call(Body, "BuyEquip", 2f);
+            game.Click(Buy, 2f);
             string screen = game.Screen();
             Assert.Contains("DollorLabel \"200\"", screen);
             Assert.Contains("UseButton [button]", screen);
             Assert.Contains("UseButtonText \"Equip\"", screen);
             Assert.DoesNotContain("BuyMoneyCount", screen);
 
-            game.Call(Body, "UseDevice", 2f);
+            game.Click(Body + "/UseButtonPart/UseButton", 2f);
             screen = game.Screen();
             Assert.Contains("UseButton [button, disabled]", screen);
             Assert.Contains("UseButtonText \"Equipped\"", screen);
+
+            // Back in the garage, the tank's parts (its turret's and its chassis's) level up: the barrel for 200 dollars.
+            UIManager.UIMCloseWindow("GetItemWindow");
+            UIManager.UIMCloseWindow("GarageTankTree");
+            game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/returnBtn");
+            game.Click(Garage + "/technologyBtnTrans", 2f);
+            Assert.Contains("LevelPartItem&1", game.Screen());
+            game.Click(LevelUp + "/LvUpPartBtn/lvupButton", 2f);
+            Assert.Contains("DollorLabel \"0\"", game.Screen());
+            Assert.Contains("LvUpIngTimeText \"00:0", game.Screen());
         }
     }
 
@@ -43,17 +55,16 @@ public class EquipmentTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            const string LevelUp = "UIRoot/Canvas/WT_WINDOW/LevelUpMaxWindow";
-            game.Call(Garage, "OpenLvUpWindow", 2f);
+            game.Click(Garage + "/technologyBtnTrans", 2f);
             Assert.Contains("lvupLv \"LV.1/3\"", game.Screen());
 
-            game.Call(LevelUp, "ClickLvUpBtn", 2f);
+            game.Click(LevelUp + "/LvUpPartBtn/lvupButton", 2f);
             string screen = game.Screen();
             Assert.Contains("DollorLabel \"900\"", screen);
             Assert.Contains("LvUpIngTimeText \"00:0", screen);
             Assert.Contains("lvupLv \"LV.1/3\"", screen);
 
-            game.Call(LevelUp, "QuickLvUp", 2f);
+            game.Click(LevelUp + "/LvUpIngBtn/lvupingButton", 2f);
             screen = game.Screen();
             Assert.Contains("DDLabel \"99\"", screen);
             Assert.Contains("lvupLv \"LV.2/3\"", screen);
@@ -63,12 +74,30 @@ public class EquipmentTests
     }
 
     [Fact]
+    public void APaintOfThePaintTabIsBoughtForItsPrice()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Click(Garage + "/deviceBtnTrans", 2f);
+            game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/TopTipIcon3", 2f);
+            Assert.Contains("equipNameLabel \"Night camouflage for 7 days.\"", game.Screen());
+            game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/itempanel/DeviceItem&1", 2f);
+            Assert.Contains("equipName \"Forest Paint\"", game.Screen());
+            Assert.Contains("BuyMoneyCount \"300\"", game.Screen());
+
+            game.Click(Buy, 2f);
+            Assert.Contains("DollorLabel \"700\"", game.Screen());
+            Assert.Contains("UseButtonText \"Equip\"", game.Screen());
+        }
+    }
+
+    [Fact]
     public void ABuyWithTooFewDollarsShowsTheNoticeAndChangesNothing()
     {
         using (GameStart game = GameStart.ToGarage("--dollar", "500"))
         {
             OpenSecondTank(game);
-            game.Call(Body, "BuyEquip", 2f);
+            game.Click(Buy, 2f);
             string screen = game.Screen();
             Assert.Contains("InformText \"Not enough dollars\"", screen);
             Assert.Contains("DollorLabel \"500\"", screen);

@@ -9,6 +9,7 @@ public class ShopTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
     const string Windows = "UIRoot/Canvas/WT_WINDOW/";
+    const string Vip = "UIRoot/Canvas/WT_WINDOW/OpenVipMaxWindow";
 
     static bool Shows(string text)
     {
@@ -35,17 +36,17 @@ public class ShopTests
     {
         using (GameStart game = GameStart.ToGarage("--crystal", "10"))
         {
-            game.Call(Garage, "OpenShopPanel");
+            game.Click(Garage + "/shopBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/TopTipIcon3");
             Assert.Contains("itemName \"Repair Kit\"", game.Screen());
 
-            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0", "buyButton");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton");
             Assert.True(game.RunUntil(() => Shows("DollorLabel \"500\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"×1\"", game.Screen());
 
             // 20 diamonds for the smoke screen, with 10: the game offers to get more instead of asking the server.
             Dismiss(game);
-            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&1", "buyButton");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&1/buybutton");
             Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
             // Asked all the same, the server refuses and nothing changes.
             Dismiss(game);
@@ -68,15 +69,15 @@ public class ShopTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            const string Crate = "UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0";
+            const string Crate = "UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton";
             Dismiss(game);
-            game.Call(Garage, "OpenShopPanel");
+            game.Click(Garage + "/shopBtn");
             Assert.Contains("itemName \"Supply Crate\"", game.Screen());
             Assert.Contains("limitTx \"0/2\"", game.Screen());
             // The supply crate: 2 at most, 50 diamonds at 80%; its reward is 1000 coins and 2 repair kits.
             for (int bought = 1; bought <= 2; bought++)
             {
-                game.Call(Crate, "buyButton");
+                game.Click(Crate);
                 string diamonds = "DDLabel \"" + (100 - 40 * bought) + "\"";
                 Assert.True(game.RunUntil(() => Shows(diamonds) && Shows("limitTx \"" + bought + "/2\"")), game.Screen());
             }
@@ -84,14 +85,14 @@ public class ShopTests
             Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
 
             // Sold out: the card says so, and the server refuses a buy all the same.
-            game.Call(Crate, "buyButton");
+            game.Click(Crate);
             Assert.Contains("InformText \"This offer is sold out.\"", game.Screen());
             Dismiss(game);
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
             Assert.True(game.RunUntil(() => Shows("This offer is sold out.")), game.Screen());
             Dismiss(game);
 
-            game.Call("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow", "refreshLimitItem");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/refreshBtn");
             Assert.Contains("Refresh the limited offers for 20 diamonds?", game.Screen());
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"") && Shows("limitTx \"0/2\"")), game.Screen());
@@ -108,7 +109,7 @@ public class ShopTests
             try
             {
                 Assert.Contains("MorePowersText \"5/10\"", game.Screen());
-                game.Call(Garage, "OpenBuyPowerWindow");
+                game.Click(Garage + "/powerBtn");
                 Assert.Matches("TimeText \"0[45]:[0-9][0-9]\"", game.Screen());
 
                 // Five minutes pass (on the server's clock and the device's): a point comes back.
@@ -117,7 +118,7 @@ public class ShopTests
                 Assert.True(game.RunUntil(() => Shows("MorePowersText \"6/10\""), 10f), game.Screen());
 
                 Assert.Contains("UseMoneyCount \"60\"", game.Screen());
-                game.Call("UIRoot/Canvas/WT_WINDOW/BuyPowerMaxWindow", "BuyPower");
+                game.Click("UIRoot/Canvas/WT_WINDOW/BuyPowerMaxWindow/buyBtnTrans");
                 Assert.True(game.RunUntil(() => Shows("MorePowersText \"16/10\"")), game.Screen());
                 Assert.Contains("DDLabel \"40\"", game.Screen());
                 Assert.Contains("canButCount \"Bought today: 1/5\"", game.Screen());
@@ -140,20 +141,24 @@ public class ShopTests
     {
         using (GameStart game = GameStart.ToGarage())
         {
-            game.Call(Garage, "OnClickBuyDD");
-            game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
-            RechargeWindow recharge = GameStart.Window("RechargeWindow").GetComponent<RechargeWindow>();
+            // A coin button opens the coin packs, a diamond button the diamond packs.
+            game.Click(Garage + "/UITop/CoinPartTrans");
+            Assert.Contains("DesText \"5000\"", game.Screen());
+            UIManager.UIMCloseWindow("RechargeWindow");
+            game.Run(1f);
+            game.Click(Garage + "/buyDDBtn");
+            Assert.Contains("DesText \"300\"", game.Screen());
+            Assert.DoesNotContain("DesText \"5000\"", game.Screen());
             Assert.Contains("Price \"$4.99\"", game.Screen());
-            RechargeItem pack = recharge.GetComponentsInChildren<RechargeItem>()[1];
+            const string Pack = "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&1/buyBtn";
 
             // The store stand-in's pay screen: the player pays nothing.
-            pack.BuyMethod();
-            game.Run(2f);
+            game.Click(Pack, 2f);
             Assert.Contains("DDLabel \"100\"", game.Screen());
             try
             {
                 AndroidSdk.Pay = PayOrder;
-                pack.BuyMethod();
+                game.Click(Pack);
                 Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             }
             finally
@@ -173,12 +178,12 @@ public class ShopTests
         {
             try
             {
-                game.Call(Garage, "ShowOpenVipMaxWindow");
+                game.Click(Garage + "/vipBtn");
                 Assert.Contains("HasOpenTex \"You are not a VIP yet\"", game.Screen());
-                game.Call("UIRoot/Canvas/WT_WINDOW/OpenVipMaxWindow", "OpenVip");
+                game.Click(Vip + "/openVipBtn");
                 game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/TopTipIcon2");
                 AndroidSdk.Pay = PayOrder;
-                game.Call("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0", "BuyMethod");
+                game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0/buyBtn");
                 Assert.True(game.RunUntil(() => Shows("DDLabel \"160\"")), game.Screen());
             }
             finally
@@ -191,10 +196,9 @@ public class ShopTests
             UIManager.UIMCloseWindow("GetItemWindow");
             UIManager.UIMCloseWindow("RechargeMaxWindow");
             UIManager.UIMCloseWindow("OpenVipMaxWindow");
-            game.Call(Garage, "ShowOpenVipMaxWindow");
+            game.Click(Garage + "/vipBtn");
             Assert.Contains("HasOpenTex \"You are a VIP\"", game.Screen());
-            OpenVipDesItem level1 = GameStart.Window("OpenVipMaxWindow").GetComponentInChildren<OpenVipDesItem>();
-            level1.GetVipGag();
+            game.Click(Vip + "/vipDesItems/OpenVipDesItem&0/VipBagUnGetObj");
             Assert.True(game.RunUntil(() => Shows("DDLabel \"210\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Equal(3, Player.instance.itmHandle.itmGetItem("4002").total);
 
@@ -203,6 +207,28 @@ public class ShopTests
             Player.instance.socHandle.sevGetVipRewardRequest(1);
             Assert.True(game.RunUntil(() => Shows("This gift was taken already.")), game.Screen());
             Assert.Contains("DDLabel \"210\"", game.Screen());
+
+            // The gift of a level not reached shows what it holds.
+            Dismiss(game);
+            game.Click(Vip + "/vipDesItems/OpenVipDesItem&1/VipBagLockObj");
+            Assert.Contains("titleTxt \"VIP 2 gift\"", game.Screen());
+            Assert.Contains("value \"x150\"", game.Screen());
+
+            // A VIP 1 refreshes the limited offers once a day for free (vip.buylimit.free), then for 20 diamonds.
+            UIManager.UIMCloseWindow("ShowContentWindow");
+            UIManager.UIMCloseWindow("OpenVipMaxWindow");
+            game.Click(Garage + "/shopBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton");
+            Assert.True(game.RunUntil(() => Shows("DDLabel \"170\"") && Shows("limitTx \"1/2\"")), game.Screen());
+            Dismiss(game);
+            UIManager.UIMCloseWindow("GetItemWindow");
+            for (int paid = 0; paid <= 20; paid += 20)
+            {
+                game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/refreshBtn");
+                game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+                string diamonds = "DDLabel \"" + (170 - paid) + "\"";
+                Assert.True(game.RunUntil(() => Shows(diamonds) && Shows("limitTx \"0/2\"")), game.Screen());
+            }
         }
     }
 
