@@ -73,8 +73,8 @@ public class RechargeWindow : Window
         // Set to false here and not read anywhere else in this class.
         isplaysoundtip = false;
 
-        // Opening with no params or no "tip" key defaults to "Recharge2", while update defaults to
-        // "Recharge".
+        // Opening with no params or neither a "tip" nor a "tabKey" key defaults to "Recharge2", while
+        // update defaults to "Recharge".
         if (windowParams != null)
         {
             if (windowParams.Contains("tip"))
