@@ -85,7 +85,7 @@ public class LegionMemberItem : ObjectCache, IPanelItem
     protected override void OnEnable()
     {
         base.OnEnable();
-        if (Player.instance.user != null && legionMemberData != null && legionMemberData.id == Player.instance.user.id)
+        if (Player.instance.user != null && legionMemberData != null && legionMaxWindow != null && legionMemberData.id == Player.instance.user.id)
         {
             checkRankPlayerRect();
         }

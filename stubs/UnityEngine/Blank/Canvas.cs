@@ -81,11 +81,10 @@ namespace UnityEngine
             return cam.WorldToScreenPoint(worldPoint);
         }
 
-        // A missing rectangle (a legion member row rebuilt without its list's viewport) contains no point.
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             Vector2 local;
-            if (rect == null || !ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local))
+            if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local))
             {
                 return false;
             }
