@@ -21,7 +21,7 @@ public class WelfareTests
         game.RunUntil(() => GameStart.Window("SignInMixWindow") != null || GameStart.Window("ShowSysNoticeContent") != null);
         if (GameStart.Window("ShowSysNoticeContent") != null)
         {
-            game.Call("UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent", "CloseWindow");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShowSysNoticeContent/CloseBtn");
             game.Click(Garage + "signInBtn");
         }
         Assert.True(game.RunUntil(() => GameStart.Window("SignInMixWindow") != null), game.Screen());
@@ -240,7 +240,7 @@ public class WelfareTests
             try
             {
                 AndroidSdk.Pay = ShopTests.PayOrder;
-                game.Call(pack, "BuyMethod");
+                game.Click(pack + "/buyBtn");
                 Assert.True(game.RunUntil(() => active.getCardIson("weekcard")), game.Screen());
                 TakeReward(game);
             }
