@@ -299,9 +299,12 @@ namespace UnityEngine
             s_Objects.Add(go);
         }
 
+        // By reference: a destroyed object equals no object (Unity's destroyed-equals-null), so List.Remove would keep it.
         internal static void Remove(GameObject go)
         {
-            s_Objects.Remove(go);
+            int i = s_Objects.FindIndex(g => ReferenceEquals(g, go));
+            if (i >= 0)
+                s_Objects.RemoveAt(i);
         }
 
         // Every live object of the scene, as a copy that may be walked while objects come and go.
