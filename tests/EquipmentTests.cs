@@ -43,7 +43,7 @@ public class EquipmentTests
             UIManager.UIMCloseWindow("GarageTankTree");
             game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/returnBtn");
             game.Click(Garage + "/technologyBtnTrans", 2f);
-            Assert.Contains("LevelPartItem&1", game.Screen());
+            game.Shows("LevelPartItem&1");
             game.Click(LevelUp + "/LvUpPartBtn/lvupButton", 2f);
             Assert.Contains("DollorLabel \"0\"", game.Screen());
             Assert.Contains("LvUpIngTimeText \"00:0", game.Screen());
@@ -56,7 +56,7 @@ public class EquipmentTests
         using (GameStart game = GameStart.ToGarage())
         {
             game.Click(Garage + "/technologyBtnTrans", 2f);
-            Assert.Contains("lvupLv \"LV.1/3\"", game.Screen());
+            game.Shows("lvupLv \"LV.1/3\"");
 
             game.Click(LevelUp + "/LvUpPartBtn/lvupButton", 2f);
             string screen = game.Screen();
