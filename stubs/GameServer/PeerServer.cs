@@ -67,6 +67,8 @@ namespace GameServer
             {
                 open = new List<Session>(sessions);
                 open.FindAll(s => s.AccountId != 0).ForEach(s => lost[s.Address] = s.AccountId);
+                // Gone at once: a connection made again before their close is seen finds none of them open.
+                sessions.Clear();
             }
             open.ForEach(s => s.Drop());
             Log.Write(Name, "dropped {0} connections", open.Count);

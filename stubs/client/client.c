@@ -807,8 +807,12 @@ static void open_peer(const char *host, int32_t port, int probe)
         p->port = port;
         p->deadline_ms = now_ms() + CONNECT_TIMEOUT_MS;
         p->last_ping = p->lowest_ping = -1;
-        p->next = g_peers;
-        g_peers = p;
+        /* kept in the order made, so that what happens to several peers at once (a lost network) is told oldest
+         * first: the logic connection's loss before the room's, whose reconnect asks the logic server for the room */
+        peer **tail = &g_peers;
+        while (*tail)
+            tail = &(*tail)->next;
+        *tail = p;
         wake();
     }
     pthread_mutex_unlock(&g_lock);
