@@ -7,37 +7,39 @@ public class GarageHubTests
 {
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
 
-    // The buttons of GaragePanel and of its top bar UITop: the button, the window it opens, the class that serves it.
+    // The buttons of GaragePanel and of its top bar UITop: the button, the window it opens, the class that serves it,
+    // and the window's close button (the Lua windows have none; the sign-in's and the wheel's, which close only the
+    // window on top, are left out).
     static readonly string[][] Buttons =
     {
         new[] { "/questBtn", "QuestMaxWindow", "QuestMaxWindow" },
         new[] { "/achieveBtn", "AchievementMaxWindow", "AchievementMaxWindow" },
-        new[] { "/chatBtn", "ChatWindow", "ChatWindow" },
-        new[] { "/chat1Obj", "ChatWindow", "ChatWindow" },
-        new[] { "/friendBtn", "FriendWindow", "FriendWindow" },
-        new[] { "/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow" },
+        new[] { "/chatBtn", "ChatWindow", "ChatWindow", "CloseBtn" },
+        new[] { "/chat1Obj", "ChatWindow", "ChatWindow", "CloseBtn" },
+        new[] { "/friendBtn", "FriendWindow", "FriendWindow", "ReturnBtn" },
+        new[] { "/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow", "returnTrans" },
         new[] { "/highLadderBtn", "HighLadderWindow", "HighLadderWindow" },
-        new[] { "/setBtnTrans", "SetMaxWindow", "SetWindow" },
-        new[] { "/battleBtnTrans", "ModMaxWindow", "ModMaxWindow" },
-        new[] { "/shopBtn", "ShopMaxWindow", "ShopPanel" },
-        new[] { "/legionBtn", "LegionMaxWindow", "LegionMaxWindow" },
-        new[] { "/userInfoBtn", "UserInfoMaxWindow", "UserinfoWindow" },
-        new[] { "/buyDDBtn", "RechargeWindow", "RechargeWindow" },
-        new[] { "/buyCoinBtn", "RechargeWindow", "RechargeWindow" },
-        new[] { "/sendBugBtn", "SendBugWindow", "SendBugWindow" },
-        new[] { "/technologyBtnTrans", "LevelUpMaxWindow", "LevelUpWindow" },
-        new[] { "/mailBtnTrans", "MailMaxWindow", "MessageOrMailWindow" },
-        new[] { "/deviceBtnTrans", "DeviceWindow", "DeviceWindow" },
+        new[] { "/setBtnTrans", "SetMaxWindow", "SetWindow", "CloseBtn" },
+        new[] { "/battleBtnTrans", "ModMaxWindow", "ModMaxWindow", "returnBtn" },
+        new[] { "/shopBtn", "ShopMaxWindow", "ShopPanel", "returnBtn" },
+        new[] { "/legionBtn", "LegionMaxWindow", "LegionMaxWindow", "returnBtn" },
+        new[] { "/userInfoBtn", "UserInfoMaxWindow", "UserinfoWindow", "CloseBtn" },
+        new[] { "/buyDDBtn", "RechargeWindow", "RechargeWindow", "returnBtn" },
+        new[] { "/buyCoinBtn", "RechargeWindow", "RechargeWindow", "returnBtn" },
+        new[] { "/sendBugBtn", "SendBugWindow", "SendBugWindow", "CloseBtn" },
+        new[] { "/technologyBtnTrans", "LevelUpMaxWindow", "LevelUpWindow", "returnBtnTrans" },
+        new[] { "/mailBtnTrans", "MailMaxWindow", "MessageOrMailWindow", "returnBtnTrans" },
+        new[] { "/deviceBtnTrans", "DeviceWindow", "DeviceWindow", "returnBtn" },
         new[] { "/signInBtn", "SignInMixWindow", "SignInMixWindow" },
-        new[] { "/rankBtnTrans", "RankMaxWindow", "RankPanel" },
+        new[] { "/rankBtnTrans", "RankMaxWindow", "RankPanel", "returnBtn" },
         new[] { "/turntableobj", "TurntableWindow", "TurntableWindow" },
-        new[] { "/vipBtn", "OpenVipMaxWindow", "OpenVipMaxWindow" },
-        new[] { "/LinkFBPart", "InformWindow", "InformWindow" },
-        new[] { "/UITop/vipBtn", "OpenVipMaxWindow", "OpenVipMaxWindow" },
-        new[] { "/UITop/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow" },
-        new[] { "/UITop/DDPartTrans", "RechargeWindow", "RechargeWindow" },
-        new[] { "/UITop/CoinPartTrans", "RechargeWindow", "RechargeWindow" },
-        new[] { "/UITop/userInfoBtn", "UserInfoWindow", "UserinfoWindow" },
+        new[] { "/vipBtn", "OpenVipMaxWindow", "OpenVipMaxWindow", "returnBtn" },
+        new[] { "/LinkFBPart", "InformWindow", "InformWindow", "defaultBtn" },
+        new[] { "/UITop/vipBtn", "OpenVipMaxWindow", "OpenVipMaxWindow", "returnBtn" },
+        new[] { "/UITop/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow", "returnTrans" },
+        new[] { "/UITop/DDPartTrans", "RechargeWindow", "RechargeWindow", "returnBtn" },
+        new[] { "/UITop/CoinPartTrans", "RechargeWindow", "RechargeWindow", "returnBtn" },
+        new[] { "/UITop/userInfoBtn", "UserInfoWindow", "UserinfoWindow", "CloseBtn" },
     };
 
     [Fact]
@@ -56,9 +58,12 @@ public class GarageHubTests
                 game.Click(Garage + button[0], 2f);
                 GameObject window = GameStart.Window(button[1]);
                 Assert.True(window != null && window.GetComponent(typeof(Window).Assembly.GetType(button[2])) != null, button[0] + " -> " + button[1] + "\n" + game.Screen());
-                UIManager.UIMCloseWindow(button[1]);
+                if (button.Length > 3)
+                    game.Click("UIRoot/Canvas/" + window.transform.parent.name + "/" + button[1] + "/" + button[3]);
+                else
+                    UIManager.UIMCloseWindow(button[1]);
                 game.Run(1f);
-                Assert.True(GameStart.Window(button[1]) == null, button[1] + " stays open");
+                Assert.True(GameStart.Window(button[1]) == null, button[1] + " stays open\n" + game.Screen());
             }
 
             // The driver button passes its place.

@@ -57,7 +57,7 @@ public class ShopTests
 
             // The kit is in the battle items of the team window, before a fight.
             Dismiss(game);
-            UIManager.UIMCloseWindow("ShopMaxWindow");
+            game.Click(Windows + "ShopMaxWindow/returnBtn");
             game.PressFight("FreeBtn");
             Assert.Contains("itemName \"Repair Kit×1\"", game.Screen());
             Assert.Equal("1", GameStart.Window("FormTeamWindow").GetComponentsInChildren<formTeamItem2>()[0].curCountTx.text);
@@ -144,8 +144,7 @@ public class ShopTests
             // A coin button opens the coin packs, a diamond button the diamond packs.
             game.Click(Garage + "/UITop/CoinPartTrans");
             Assert.Contains("DesText \"5000\"", game.Screen());
-            UIManager.UIMCloseWindow("RechargeWindow");
-            game.Run(1f);
+            game.Click(Windows + "RechargeWindow/returnBtn");
             game.Click(Garage + "/buyDDBtn");
             Assert.Contains("DesText \"300\"", game.Screen());
             Assert.DoesNotContain("DesText \"5000\"", game.Screen());
@@ -194,8 +193,8 @@ public class ShopTests
             Assert.Equal(12, Player.instance.user.powerlimit);
 
             UIManager.UIMCloseWindow("GetItemWindow");
-            UIManager.UIMCloseWindow("RechargeMaxWindow");
-            UIManager.UIMCloseWindow("OpenVipMaxWindow");
+            game.Click(Windows + "RechargeMaxWindow/returnBtn");
+            game.Click(Vip + "/returnBtn");
             game.Click(Garage + "/vipBtn");
             Assert.Contains("HasOpenTex \"You are a VIP\"", game.Screen());
             game.Click(Vip + "/vipDesItems/OpenVipDesItem&0/VipBagUnGetObj");
@@ -216,7 +215,7 @@ public class ShopTests
 
             // A VIP 1 refreshes the limited offers once a day for free (vip.buylimit.free), then for 20 diamonds.
             UIManager.UIMCloseWindow("ShowContentWindow");
-            UIManager.UIMCloseWindow("OpenVipMaxWindow");
+            game.Click(Vip + "/returnBtn");
             game.Click(Garage + "/shopBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton");
             Assert.True(game.RunUntil(() => Shows("DDLabel \"170\"") && Shows("limitTx \"1/2\"")), game.Screen());
