@@ -61,18 +61,20 @@ public sealed class GameStart : IDisposable
     public static GameStart ToGarage(params string[] serverArgs)
     {
         GameStart game = new GameStart(serverArgs);
-        Assert.True(EngineHost.RunUntil(GarageOpen, 120f), GameHost.Screen());
+        // Open, and entered: its entry popups (the welcome notice, the sign-in) are shown by then.
+        Assert.True(EngineHost.RunUntil(() => GarageOpen() && GaragePanel.windowReady, 120f), GameHost.Screen());
         EngineHost.RunFor(1f);
         return game;
     }
 
-    // A new player in the garage, past its entry popups (the welcome notice, the sign-in window, a message such as the
-    // season's end).
+    // A new player in the garage, past its entry popups (the welcome notice, the sign-in window that signs the day as
+    // it opens, and its reward, a message such as the season's end).
     public static GameStart PastEntry(params string[] serverArgs)
     {
         GameStart game = ToGarage(serverArgs);
-        game.Run(2f);
         UIManager.UIMCloseWindow("ShowSysNoticeContent");
+        game.Run(2f);
+        UIManager.UIMCloseWindow("GetItemWindow");
         UIManager.UIMCloseWindow("SignInMixWindow");
         UIManager.UIMCloseWindow("InformWindow");
         game.Run(1f);

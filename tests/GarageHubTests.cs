@@ -63,7 +63,7 @@ public class GarageHubTests
                 else
                     UIManager.UIMCloseWindow(button[1]);
                 game.Run(1f);
-                Assert.True(GameStart.Window(button[1]) == null, button[1] + " stays open\n" + game.Screen());
+                Assert.True(GameStart.Window(button[1]) == null, button[0] + ": " + button[1] + " stays open\n" + game.Screen());
             }
 
             // The driver button passes its place.
