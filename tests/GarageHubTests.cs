@@ -45,14 +45,8 @@ public class GarageHubTests
     [Fact]
     public void EachGarageButtonOpensItsWindowWhichThenCloses()
     {
-        using (GameStart game = GameStart.ToGarage())
+        using (GameStart game = GameStart.PastEntry())
         {
-            // The entry popups, each closed as the next follows it.
-            for (int i = 0; i < 5 && UIManager.getCurWindowCount() > 0; i++)
-            {
-                UIManager.UIMCloseWindow();
-                game.Run(1f);
-            }
             foreach (string[] button in Buttons)
             {
                 game.Click(Garage + button[0], 2f);
