@@ -1,7 +1,7 @@
 // Battles, part 1: from the garage's fight button through the mode and team windows, matching and the room server into
 // a battle with the player's tank, the AI tanks that fill the room and the HUD; a team with an invited member, ready,
-// and a member kicked out; matching cancelled; the battle frame of each battle type; a fight stopped by too little
-// power; a player whose room still runs going back into it at sign-in.
+// and a member kicked out; matching cancelled; the battle frame of each battle type; a player whose room still runs
+// going back into it at sign-in.
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using Xunit;
@@ -23,9 +23,9 @@ public class BattleEntryTests
     {
         game.Click(Windows + "FormTeamWindow/GotoInviteWindow");
         game.Click(Windows + "FormTeamWindow/inviteWindow/tabPlayer");
-        Assert.True(game.RunUntil(() => game.Screen().Contains("playerName \"ann\"")), game.Screen());
+        game.Shows("playerName \"ann\"");
         game.Click(Windows + "FormTeamWindow/playerListPanel/PlayerItem&0/inviteBtnObj");
-        Assert.True(game.RunUntil(() => game.Screen().Contains("ButtonText \"Invited\"")), game.Screen());
+        game.Shows("ButtonText \"Invited\"");
         Assert.Equal("joined team1", game.Server.Operator.Run("ann join " + Player.instance.user.name));
         Assert.True(game.RunUntil(() => Player.instance.teamHandle.teamGetMembers().Length == 2), game.Screen());
     }

@@ -98,7 +98,7 @@ public class BattleTests
             Assert.True(game.RunUntil(() => Health(2) < 3000, 30f), game.Screen());
             Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.\\d+\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
 
-            Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"AI 2\""), 120f), game.Screen());
+            game.Shows("killed \"AI 2\"", 120f);
             Assert.Equal(0, Health(2));
             Assert.Contains("killer \"You\"", game.Screen());
             Assert.Contains("userScore \"1\"", game.Screen());
@@ -123,7 +123,7 @@ public class BattleTests
             game.Click(Result + "resultObj/continueBtn");
             Assert.True(game.RunUntil(() => GameObject.Find(Result + "recordObj/continueObj") != null, 60f), game.Screen());
             // The battle's 60 exp and 100 dollars, a kill's 10 and 20, the win's 200 dollars.
-            Assert.True(game.RunUntil(() => game.Screen().Contains("coinTx \"+320\""), 10f), game.Screen());
+            game.Shows("coinTx \"+320\"", 10f);
             Assert.Contains("gettedExpTx \"+70\"", game.Screen());
             // A reward card, turned for its cost of 5 crystals, shows whose it is and what it gave.
             Assert.Contains("CardCostText \"5\"", game.Screen());
@@ -233,8 +233,7 @@ public class BattleTests
             Assert.Contains("Login Days", game.Screen());
             Assert.Contains("MorePowersText \"9/10\"", game.Screen());
             // The server holds the player in no room: a sign-in goes to the garage, not back into the battle.
-            GameManager.gmmRestartGame();
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            game.Restart();
             game.Run(5f);
             Assert.Equal("gf_garage", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
         }
@@ -290,7 +289,7 @@ public class BattleTests
             DriveTo(game, 0f, 0f);
 
             Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
-            Assert.True(game.RunUntil(() => game.Screen().Contains("blueCapturePercentObj \"1 %\""), 20f), game.Screen());
+            game.Shows("blueCapturePercentObj \"1 %\"", 20f);
             Assert.True(game.RunUntil(() => GameStart.Window("WinLostNotice") != null, 60f), game.Screen());
             Assert.Contains("winEffectObj \"Victory\"", game.Screen());
             Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 60f), game.Screen());
@@ -299,11 +298,11 @@ public class BattleTests
             Assert.True(game.RunUntil(() => GameStart.Window("WinRewardWindow") != null, 60f), game.Screen());
             Assert.Single(Player.instance.roomHandle.curReceRewardList);
             // Once the free draw's spin stops, one more is bought.
-            Assert.True(game.RunUntil(() => game.Screen().Contains("againBtnObj [button]"), 30f), game.Screen());
+            game.Shows("againBtnObj [button]", 30f);
             game.Click("UIRoot/Canvas/WT_WINDOW/WinRewardWindow/againBtnObj");
             Assert.True(game.RunUntil(() => Player.instance.roomHandle.curReceRewardList.Count == 2, 20f), game.Screen());
             Assert.Equal(90, Player.instance.user.crystal - (Player.instance.roomHandle.curReceRewardList.Exists(r => r.type == "crystal") ? 5 : 0));
-            Assert.True(game.RunUntil(() => game.Screen().Contains("continueBtn [button]"), 30f), game.Screen());
+            game.Shows("continueBtn [button]", 30f);
             game.Click("UIRoot/Canvas/WT_WINDOW/WinRewardWindow/continueBtn");
             Assert.True(game.RunUntil(() => GameObject.Find(Result + "recordObj/continueObj") != null, 60f), game.Screen());
             game.Click(Result + "recordObj/continueObj");

@@ -81,6 +81,24 @@ public sealed class GameStart : IDisposable
         return game;
     }
 
+    // The app started again (also after it quit): the login screen, then the garage.
+    public void Restart()
+    {
+        EngineHost.QuitRequested = false;
+        GameManager.gmmRestartGame();
+        Assert.True(RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
+        Assert.True(RunUntil(GarageOpen, 120f), Screen());
+    }
+
+    // Closes the message popups on the screen (the garage's entry notices, an earlier message) with their button.
+    public void Dismiss()
+    {
+        while (Window("InformWindow") != null)
+        {
+            Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+        }
+    }
+
     // From the garage to a room's card in a mode (FreeBtn, TeamBtn with a room's tab, EventBtn's duels), whose fight is
     // pressed.
     public void PressFight(string mode, int tab = 0)

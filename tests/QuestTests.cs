@@ -26,7 +26,7 @@ public class QuestTests
             game.Click("UIRoot/Canvas/WT_TIP/GetItemWindow/confirmBtnTrans");
             Assert.Contains("HasGetBtn \"Claimed\"", game.Screen());
             Player.instance.questHandle.qstGetQuestRewardRequest("q_daily_sign");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed this quest.\"")), game.Screen());
+            game.Shows("InformText \"You have already claimed this quest.\"");
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             Assert.Equal(1200, Player.instance.eccHandle.eccGetValue("dollar"));
 

@@ -86,7 +86,7 @@ public class RankTests
             Assert.Equal(2, Player.instance.user.termlv);
             Assert.True(game.RunUntil(() => GameStart.Window("RankLvupWindow") != null, 30f), game.Screen());
             game.Click("UIRoot/Canvas/WT_WINDOW/RankLvupWindow/closeBtn");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("Promoted to Silver I!"), 30f), game.Screen());
+            game.Shows("Promoted to Silver I!", 30f);
         }
     }
 }

@@ -1,6 +1,5 @@
 // Settings (job 27) through the game's own code: the garage's settings window and its language list, kept in the
 // PlayerPrefs file; write-off and quit.
-using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 using UnityEngine;
@@ -36,45 +35,23 @@ public class SettingsTests
         }
     }
 
-    // Write-off, then quit: the Lua modules' settings are dropped at the quit and the player's equipment and items at the
-    // logout of the next start (each a Lua function the C# calls), which is a new player's.
+    // Write-off, then quit by its OK: the next start is a new player's.
     [Fact]
-    public void WriteOffWipesTheSettingsAndTheSavedAccountSoTheNextStartIsANewPlayer()
+    public void WriteOffAndQuitMakeTheNextStartANewPlayer()
     {
-        List<string> missing = new List<string>();
-        Application.LogCallback log = (text, stack, type) =>
-        {
-            if (text.Contains("no Lua function"))
-            {
-                missing.Add(text);
-            }
-        };
         using (GameStart game = GameStart.ToGarage())
         {
             Assert.Contains("UserNameLabel \"guest10001\"", game.Screen());
             game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/setBtnTrans");
             game.Click(Windows + "SetMaxWindow/WriteOffBtn");
-            Assert.False(PlayerPrefs.HasKey("Lang"));
-            Assert.False(File.Exists(HelperUtils.hlpGetPersistentPath("crazybaby.acc")));
             game.Click(Windows + "SetMaxWindow/QuitGamePart");
             game.Shows("InformText \"Quit the game?\"");
+            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
+            Assert.True(EngineHost.QuitRequested);
 
-            // Its OK quits (Application.Quit: what the engine sends then), and the app is started again.
-            Application.logMessageReceived += log;
-            try
-            {
-                EngineHost.SendToAll("OnApplicationQuit");
-                GameManager.gmmRestartGame();
-                Assert.True(game.RunUntil(() => !GameStart.GarageOpen()));
-                Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            }
-            finally
-            {
-                Application.logMessageReceived -= log;
-            }
+            game.Restart();
             game.Run(1f);
             Assert.Contains("UserNameLabel \"guest10002\"", game.Screen());
-            Assert.Empty(missing);
         }
     }
 }

@@ -1,7 +1,6 @@
 // The start path through the game's own code: the first scene of examples/Host, a guest signed in by the SDK stand-in
 // through the stand-in game server (in this process), and the garage showing what the server sent.
 using Host;
-using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -20,9 +19,7 @@ public class StartTests
             Assert.Contains("DollorLabel \"6543\"", screen);
 
             // A restart (as a change of language makes) signs in with the account the game saved: the same guest.
-            GameManager.gmmRestartGame();
-            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            game.Restart();
             game.Run(1f);
             Assert.Contains("UserNameLabel \"guest10001\"", game.Screen());
 

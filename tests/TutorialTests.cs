@@ -33,13 +33,6 @@ public class TutorialTests
         game.Run(0.5f);
     }
 
-    static void Restart(GameStart game)
-    {
-        GameManager.gmmRestartGame();
-        Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
-        Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-    }
-
     [Fact]
     public void TheFirstGarageStepsAreShownAndEachDoneStepIsKeptByTheServerForTheNextStart()
     {
@@ -55,7 +48,7 @@ public class TutorialTests
             Assert.True(game.RunUntil(() => GameStart.Window("ChangNameWindow") == null && KeptStep(data) == 3), game.Screen());
 
             // A restart goes on from step 3: the talk, then the battle button pointed at; its sub-steps keep step 3.
-            Restart(game);
+            game.Restart();
             Assert.Null(GameStart.Window("ChangNameWindow"));
             Reads(game, "Well fought, commander! Now take your tank into a real battle.");
             game.Click(Tutorial);
@@ -110,7 +103,7 @@ public class TutorialTests
             Host.GameHost.Press(GameObject.Find(Panel + "joyStick"), 0, 100);
             Assert.True(game.RunUntil(() => !TutorialScene.instance.pointWayObj.activeSelf, 20f), game.Screen());
             Host.GameHost.Release();
-            Assert.True(game.RunUntil(() => game.Screen().Contains("Text \"An enemy tank!\"")), game.Screen());
+            game.Shows("Text \"An enemy tank!\"");
             EngineHost.Speed = 1f;
             Assert.True(game.RunUntil(() => GameStart.Window("TutorialWindow") != null, 20f), game.Screen());
             EngineHost.Speed = 10f;
@@ -122,7 +115,7 @@ public class TutorialTests
             // Fire held until the enemy is killed: the battle is won, and the player is back in the garage with the
             // finish's experience (a level up), at the garage's first step, which the server keeps.
             Host.GameHost.Press(GameObject.Find(Panel + "attackBtnObj"), 0, 0);
-            Assert.True(game.RunUntil(() => game.Screen().Contains("killed \"Training Bot\""), 30f), game.Screen());
+            game.Shows("killed \"Training Bot\"", 30f);
             Host.GameHost.Release();
             Assert.Contains("killer \"You\"", game.Screen());
             Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());

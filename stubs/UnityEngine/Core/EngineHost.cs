@@ -15,7 +15,8 @@
 //     RealTime (default true)         RunFor/RunUntil sleep so game time does not run ahead of the wall clock
 //                                     (network replies and WWW arrive in real time); false runs frames flat out.
 //     Post(Action action)             queues work for the main loop from any thread (run at the start of the next frame).
-//     QuitRequested                   true after Application.Quit (OnApplicationPause(true) and OnApplicationQuit have then been sent).
+//     QuitRequested                   true after Application.Quit (OnApplicationPause(true) and OnApplicationQuit have then been sent);
+//                                     set false, the app is started again: the player loop runs again.
 //   Scene:
 //     RegisterLevel(string name, Action build)   the builder Application.LoadLevel(name) runs after it has destroyed
 //                                     the roots not marked DontDestroyOnLoad; levels are numbered in registration order.
@@ -68,6 +69,7 @@ namespace UnityEngine
         public static bool QuitRequested
         {
             get { return PlayerLoop.QuitDone; }
+            set { PlayerLoop.QuitDone = value; }
         }
 
         public static void Step(float dt)
