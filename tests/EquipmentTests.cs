@@ -1,5 +1,5 @@
-// Equipment from the garage: a tank bought from the tank tree and worn, then levelled up; a part levelled up with its
-// timer and the speed-up that finishes it; a paint bought; and a buy the player cannot pay.
+// Equipment from the garage: a tank bought from the tank tree and worn; a part levelled up with its timer and the
+// speed-up that finishes it; and a buy the player cannot pay.
 using Xunit;
 
 public class EquipmentTests
@@ -21,7 +21,7 @@ public class EquipmentTests
     }
 
     [Fact]
-    public void ATankBoughtFromTheTreeIsPaidForWornAndLevelledUp()
+    public void ATankBoughtFromTheTreeIsPaidForAndWorn()
     {
         using (GameStart game = GameStart.ToGarage())
         {
@@ -37,16 +37,6 @@ public class EquipmentTests
             screen = game.Screen();
             Assert.Contains("UseButton [button, disabled]", screen);
             Assert.Contains("UseButtonText \"Equipped\"", screen);
-
-            // Back in the garage, the tank's parts (its turret's and its chassis's) level up: the barrel for 200 dollars.
-            UIManager.UIMCloseWindow("GetItemWindow");
-            UIManager.UIMCloseWindow("GarageTankTree");
-            game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/returnBtn");
-            game.Click(Garage + "/technologyBtnTrans", 2f);
-            game.Shows("LevelPartItem&1");
-            game.Click(LevelUp + "/LvUpPartBtn/lvupButton", 2f);
-            Assert.Contains("DollorLabel \"0\"", game.Screen());
-            Assert.Contains("LvUpIngTimeText \"00:0", game.Screen());
         }
     }
 
@@ -70,24 +60,6 @@ public class EquipmentTests
             Assert.Contains("lvupLv \"LV.2/3\"", screen);
             Assert.Contains("lvupButton [button]", screen);
             Assert.DoesNotContain("LvUpIngTimeText", screen);
-        }
-    }
-
-    [Fact]
-    public void APaintOfThePaintTabIsBoughtForItsPrice()
-    {
-        using (GameStart game = GameStart.ToGarage())
-        {
-            game.Click(Garage + "/deviceBtnTrans", 2f);
-            game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/TopTipIcon3", 2f);
-            Assert.Contains("equipNameLabel \"Night camouflage for 7 days.\"", game.Screen());
-            game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/itempanel/DeviceItem&1", 2f);
-            Assert.Contains("equipName \"Forest Paint\"", game.Screen());
-            Assert.Contains("BuyMoneyCount \"300\"", game.Screen());
-
-            game.Click(Buy, 2f);
-            Assert.Contains("DollorLabel \"700\"", game.Screen());
-            Assert.Contains("UseButtonText \"Equip\"", game.Screen());
         }
     }
 

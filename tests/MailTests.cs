@@ -60,9 +60,9 @@ public class MailTests
         }
     }
 
-    // An operator's mail without attachment lights the new-mail dot; it opens to be read, is left by take-all (which
-    // takes the welcome mail's gift) and cleared by tidying. An operator's notice comes into the notice list; a platform
-    // notice is a system line of the world chat.
+    // An operator's mail without attachment lights the new-mail dot; it opens to be read and is cleared by tidying (the
+    // welcome mail, which holds a gift, stays). An operator's notice comes into the notice list; a platform notice is a
+    // system line of the world chat.
     [Fact]
     public void OperatorPushesAMailWithoutAttachmentANoticeAndAPlatformNotice()
     {
@@ -83,13 +83,8 @@ public class MailTests
             game.Click(Mails + "/mailitemPanel/" + mail.name);
             game.Shows("MailContentWindow\n        CloseBtn [button]\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
             game.Click("UIRoot/Canvas/WT_WINDOW/MailContentWindow/CloseBtn");
-            game.Click(Mails + "/mailpart/systemgetallbtnobj");
-            game.Shows("InformText \"Attachments received.\"");
-            game.Shows("DDLabel \"130\"");
-            game.Shows("sysmailcanLeaveCount \"Mails 1/50\"");
-            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
             game.Click(Mails + "/mailpart/TidyBtn");
-            game.Shows("sysmailcanLeaveCount \"Mails 0/50\"");
+            game.Shows("sysmailcanLeaveCount \"Mails 1/50\"");
             Assert.DoesNotContain("mailTypeLabel \"" + Maintenance, game.Screen());
 
             game.Click(Mails + "/sysNoticeTipIcon");

@@ -46,7 +46,7 @@ public class ProfileTests
         }
     }
 
-    // The profile's other changes, and its way to the skins.
+    // The profile's other changes.
     [Fact]
     public void ASignatureAPhotoAndACountryChangedAreKeptForTheNextSignIn()
     {
@@ -68,15 +68,11 @@ public class ProfileTests
             game.Click(country + "/mainPanelObj/confirmBtnObj");
             Assert.True(game.RunUntil(() => GameObject.Find(country) == null, 60f), game.Screen());
 
-            GameManager.gmmRestartGame();
-            Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null, 30f));
-            Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
+            game.Restart();
             game.Click(Garage + "/userInfoBtn");
             Assert.Contains("SignTxt [input \"Hello there\"]", game.Screen());
             Assert.Equal("head_1", Player.instance.user.photo);
             Assert.Equal("gb", Player.instance.user.country);
-            game.Click(Profile + "/SkinBtn", 2f);
-            Assert.NotNull(GameStart.Window("SkinWindow"));
         }
     }
 

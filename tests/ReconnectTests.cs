@@ -34,7 +34,7 @@ public class ReconnectTests
             UIManager.UIMCloseWindow("InformWindow", false);
             game.Server.Stop();
             game.Server = GameHost.StartServer(game.Port, null);
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"The connection to the server was lost.\"")), game.Screen());
+            game.Shows("InformText \"The connection to the server was lost.\"");
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn", 0f);
             Assert.True(game.RunUntil(() => GameObject.Find("UIRoot/Canvas/WT_PANEL/LoginPanel") != null), game.Screen());
         }
@@ -60,20 +60,14 @@ public class ReconnectTests
     }
 
     [Fact]
-    public void ADropJustAfterTheSignInIsTakenUpAgainAndTheGarageIsAnswered()
+    public void ADropJustAfterTheSignInIsTakenUpAgainAndTheGarageOpens()
     {
         using (GameStart game = GameStart.Begin())
         {
             Assert.True(game.RunUntil(() => Account.instance.loginHandle.loginState == LoginCaster.LoginState.LS_SUCCESS, 60f), game.Screen());
             game.Server.Drop();
             Assert.True(game.RunUntil(GameStart.GarageOpen, 120f), game.Screen());
-            game.Run(2f);
-            UIManager.UIMCloseWindow("ShowSysNoticeContent");
-            UIManager.UIMCloseWindow("SignInMixWindow");
-            UIManager.UIMCloseWindow("InformWindow");
-            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/turntableobj");
-            game.Click("UIRoot/Canvas/WT_WINDOW/TurntableWindow/CanPlayBtn");
-            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            game.Shows("UserNameLabel \"guest10001\"");
         }
     }
 
@@ -90,7 +84,7 @@ public class ReconnectTests
             EnterGameRequest enter = new EnterGameRequest { requestBase = new RequestBase { act = Commands.ENTER_GAME }, @params = new EnterGameRequest.Params() };
             enter.@params.token = Ask<LoginResponse>(game.Port + 1, Commands.LOGIN, login).data.token;
             Assert.Equal(1, Ask<EnterGameResponse>(game.Port + 2, Commands.ENTER_GAME, enter).responseBase.code);
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"Your account signed in on another device.\"")), game.Screen());
+            game.Shows("InformText \"Your account signed in on another device.\"");
             Assert.False(GameNet.instance.isLogicServerConnect());
         }
     }

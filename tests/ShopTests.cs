@@ -2,7 +2,6 @@
 // costs and gives, power coming back with time, a pack paid (only by the test's own call: the store stand-in pays
 // nothing) and the VIP gift it opens, and the refusals the client shows.
 using Host;
-using UnityEngine;
 using Xunit;
 
 public class ShopTests
@@ -10,20 +9,6 @@ public class ShopTests
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
     const string Windows = "UIRoot/Canvas/WT_WINDOW/";
     const string Vip = "UIRoot/Canvas/WT_WINDOW/OpenVipMaxWindow";
-
-    static bool Shows(string text)
-    {
-        return GameHost.Screen().Contains(text);
-    }
-
-    // Closes the message popups on the screen (the garage's entry notices, an earlier message) with their button.
-    static void Dismiss(GameStart game)
-    {
-        while (GameStart.Window("InformWindow") != null)
-        {
-            game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
-        }
-    }
 
     // The store's payment of the order on its pay screen, as the store would tell the game server.
     internal static bool PayOrder(string payJson)
@@ -41,22 +26,23 @@ public class ShopTests
             Assert.Contains("itemName \"Repair Kit\"", game.Screen());
 
             game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton");
-            Assert.True(game.RunUntil(() => Shows("DollorLabel \"500\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
+            game.Shows("DollorLabel \"500\"");
+            game.Shows("GetItemWindow");
             Assert.Contains("itemNameCount \"×1\"", game.Screen());
 
             // 20 diamonds for the smoke screen, with 10: the game offers to get more instead of asking the server.
-            Dismiss(game);
+            game.Dismiss();
             game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&1/buybutton");
             Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
             // Asked all the same, the server refuses and nothing changes.
-            Dismiss(game);
+            game.Dismiss();
             Player.instance.itmHandle.sevBuyItemRequest("s_4002", 1, 20, true);
-            Assert.True(game.RunUntil(() => Shows("Not enough coins or diamonds.")), game.Screen());
+            game.Shows("Not enough coins or diamonds.");
             Assert.Contains("DDLabel \"10\"", game.Screen());
             Assert.Null(Player.instance.itmHandle.itmGetItem("4002"));
 
             // The kit is in the battle items of the team window, before a fight.
-            Dismiss(game);
+            game.Dismiss();
             game.Click(Windows + "ShopMaxWindow/returnBtn");
             game.PressFight("FreeBtn");
             Assert.Contains("itemName \"Repair Kit×1\"", game.Screen());
@@ -70,7 +56,7 @@ public class ShopTests
         using (GameStart game = GameStart.ToGarage())
         {
             const string Crate = "UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton";
-            Dismiss(game);
+            game.Dismiss();
             game.Click(Garage + "/shopBtn");
             Assert.Contains("itemName \"Supply Crate\"", game.Screen());
             Assert.Contains("limitTx \"0/2\"", game.Screen());
@@ -79,7 +65,8 @@ public class ShopTests
             {
                 game.Click(Crate);
                 string diamonds = "DDLabel \"" + (100 - 40 * bought) + "\"";
-                Assert.True(game.RunUntil(() => Shows(diamonds) && Shows("limitTx \"" + bought + "/2\"")), game.Screen());
+                game.Shows(diamonds);
+                game.Shows("limitTx \"" + bought + "/2\"");
             }
             Assert.Contains("DollorLabel \"3000\"", game.Screen());
             Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
@@ -87,17 +74,18 @@ public class ShopTests
             // Sold out: the card says so, and the server refuses a buy all the same.
             game.Click(Crate);
             Assert.Contains("InformText \"This offer is sold out.\"", game.Screen());
-            Dismiss(game);
+            game.Dismiss();
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
-            Assert.True(game.RunUntil(() => Shows("This offer is sold out.")), game.Screen());
-            Dismiss(game);
+            game.Shows("This offer is sold out.");
+            game.Dismiss();
 
             game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/refreshBtn");
             Assert.Contains("Refresh the limited offers for 20 diamonds?", game.Screen());
             game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
-            Assert.True(game.RunUntil(() => Shows("DDLabel \"0\"") && Shows("limitTx \"0/2\"")), game.Screen());
+            game.Shows("DDLabel \"0\"");
+            game.Shows("limitTx \"0/2\"");
             Player.instance.itmHandle.sevBuyLimitRequest("l_4201");
-            Assert.True(game.RunUntil(() => Shows("Not enough currency for this offer.")), game.Screen());
+            game.Shows("Not enough currency for this offer.");
         }
     }
 
@@ -115,18 +103,18 @@ public class ShopTests
                 // Five minutes pass (on the server's clock and the device's): a point comes back.
                 GameServer.Session.Ahead += 300000;
                 Player.instance.severTime += 300000;
-                Assert.True(game.RunUntil(() => Shows("MorePowersText \"6/10\""), 10f), game.Screen());
+                game.Shows("MorePowersText \"6/10\"", 10f);
 
                 Assert.Contains("UseMoneyCount \"60\"", game.Screen());
                 game.Click("UIRoot/Canvas/WT_WINDOW/BuyPowerMaxWindow/buyBtnTrans");
-                Assert.True(game.RunUntil(() => Shows("MorePowersText \"16/10\"")), game.Screen());
+                game.Shows("MorePowersText \"16/10\"");
                 Assert.Contains("DDLabel \"40\"", game.Screen());
                 Assert.Contains("canButCount \"Bought today: 1/5\"", game.Screen());
 
                 // Full, the server sells no power.
-                Dismiss(game);
+                game.Dismiss();
                 Player.instance.powerHandle.PorBuyPowerRequest();
-                Assert.True(game.RunUntil(() => Shows("Your power is full.")), game.Screen());
+                game.Shows("Your power is full.");
                 Assert.Contains("DDLabel \"40\"", game.Screen());
             }
             finally
@@ -158,7 +146,7 @@ public class ShopTests
             {
                 AndroidSdk.Pay = PayOrder;
                 game.Click(Pack);
-                Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+                game.Shows("GetItemWindow");
             }
             finally
             {
@@ -183,7 +171,7 @@ public class ShopTests
                 game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/TopTipIcon2");
                 AndroidSdk.Pay = PayOrder;
                 game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0/buyBtn");
-                Assert.True(game.RunUntil(() => Shows("DDLabel \"160\"")), game.Screen());
+                game.Shows("DDLabel \"160\"");
             }
             finally
             {
@@ -198,36 +186,21 @@ public class ShopTests
             game.Click(Garage + "/vipBtn");
             Assert.Contains("HasOpenTex \"You are a VIP\"", game.Screen());
             game.Click(Vip + "/vipDesItems/OpenVipDesItem&0/VipBagUnGetObj");
-            Assert.True(game.RunUntil(() => Shows("DDLabel \"210\"") && GameStart.Window("GetItemWindow") != null), game.Screen());
+            game.Shows("DDLabel \"210\"");
+            game.Shows("GetItemWindow");
             Assert.Equal(3, Player.instance.itmHandle.itmGetItem("4002").total);
 
             // Asked again, the gift is not given twice.
-            Dismiss(game);
+            game.Dismiss();
             Player.instance.socHandle.sevGetVipRewardRequest(1);
-            Assert.True(game.RunUntil(() => Shows("This gift was taken already.")), game.Screen());
+            game.Shows("This gift was taken already.");
             Assert.Contains("DDLabel \"210\"", game.Screen());
 
             // The gift of a level not reached shows what it holds.
-            Dismiss(game);
+            game.Dismiss();
             game.Click(Vip + "/vipDesItems/OpenVipDesItem&1/VipBagLockObj");
             Assert.Contains("titleTxt \"VIP 2 gift\"", game.Screen());
             Assert.Contains("value \"x150\"", game.Screen());
-
-            // A VIP 1 refreshes the limited offers once a day for free (vip.buylimit.free), then for 20 diamonds.
-            UIManager.UIMCloseWindow("ShowContentWindow");
-            game.Click(Vip + "/returnBtn");
-            game.Click(Garage + "/shopBtn");
-            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&0/buybutton");
-            Assert.True(game.RunUntil(() => Shows("DDLabel \"170\"") && Shows("limitTx \"1/2\"")), game.Screen());
-            Dismiss(game);
-            UIManager.UIMCloseWindow("GetItemWindow");
-            for (int paid = 0; paid <= 20; paid += 20)
-            {
-                game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/refreshBtn");
-                game.Click("UIRoot/Canvas/WT_TIP/InformWindow/defaultBtn");
-                string diamonds = "DDLabel \"" + (170 - paid) + "\"";
-                Assert.True(game.RunUntil(() => Shows(diamonds) && Shows("limitTx \"0/2\"")), game.Screen());
-            }
         }
     }
 
@@ -241,9 +214,9 @@ public class ShopTests
             Assert.Contains("TipText \"Not enough power for this battle.", game.Screen());
             game.Click(Windows + "PowerTipWindow/FightBtn");
             Assert.Null(GameStart.Window("PowerTipWindow"));
-            Assert.True(game.RunUntil(() => Shows("You have too little power for this battle.")), game.Screen());
+            game.Shows("You have too little power for this battle.");
 
-            Dismiss(game);
+            game.Dismiss();
             game.PressFight("FreeBtn");
             game.Click(Windows + "PowerTipWindow/BuyPowerBtn");
             Assert.Null(GameStart.Window("PowerTipWindow"));

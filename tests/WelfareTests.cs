@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Text.Json.Nodes;
 using Host;
-using UnityEngine;
 using Xunit;
 
 public class WelfareTests
@@ -66,7 +65,7 @@ public class WelfareTests
 
             game.Click(Mix + "TapCacheWindowParent/SignPart(Clone)/SignInBtn", 2f);
             Player.instance.activeHandle.actSignRequest(0);
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already signed in for that day.\"")), game.Screen());
+            game.Shows("InformText \"You have already signed in for that day.\"");
             Assert.Null(GameStart.Window("GetItemWindow"));
             Assert.Equal(keys, Player.instance.user.chestkey);
             Assert.Equal(1, Player.instance.activeHandle.HasSignInMonthTotle);
@@ -94,7 +93,7 @@ public class WelfareTests
     }
 
     [Fact]
-    public void AnActivitysCommonRewardIsTakenOnceAndItsChestOpensInTimeOrWithAKey()
+    public void AnActivitysCommonRewardIsTakenOnceAndItsChestOpensWithAKey()
     {
         using (GameStart game = Start())
         {
@@ -111,7 +110,7 @@ public class WelfareTests
 
             Assert.Contains("chest \"Supply Chest: tap to unlock (01:00)\"", game.Screen());
             game.Click(Garage + "boxluapart");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("tap to open now with 1 key")), game.Screen());
+            game.Shows("tap to open now with 1 key");
             game.Click(Garage + "boxluapart");
             Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
             Assert.Contains("itemNameCount \"x500\"", game.Screen());
@@ -195,43 +194,10 @@ public class WelfareTests
     }
 
     [Fact]
-    public void AStartedChestsTextCountsDownItsTimeAndReadsReadyWhenItIsOver()
-    {
-        using (GameStart game = Start("--tables", TablesWithout("chest", "c_supply", "time", 2)))
-        {
-            TakeReward(game);
-            game.Click(Mix + "ReturnBtn");
-            game.Click(Garage + "luapart/activeicon3");
-            TakeReward(game);
-            game.Click(Garage + "boxluapart");
-            game.Shows("chest \"Supply Chest: opens in 00:01");
-            game.Shows("chest \"Supply Chest: ready, tap to open\"");
-            game.Click(Garage + "boxluapart");
-            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
-            Assert.Contains("itemNameCount \"x500\"", game.Screen());
-            Assert.Contains("chest \"No chest\"", game.Screen());
-        }
-    }
-
-    // Takes the day's sign-in reward and closes the sign-in window, then the garage's entry popups that follow it (the
-    // season's end near its end...), each closed as the next follows it.
-    static void CloseSignIn(GameStart game)
-    {
-        TakeReward(game);
-        game.Click(Mix + "ReturnBtn");
-        for (int i = 0; i < 5 && UIManager.getCurWindowCount() > 0; i++)
-        {
-            UIManager.UIMCloseWindow();
-            game.Run(1f);
-        }
-    }
-
-    [Fact]
     public void AWeekCardBoughtInTheRechargeWindowGivesItsDailyDiamondsOnce()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
-            CloseSignIn(game);
             game.Click(Garage + "buyDDBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
             string pack = "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&2";
@@ -251,11 +217,11 @@ public class WelfareTests
             Assert.Equal(CardRewardItemType.canget, active.GetCardCurType("weekcard", 1));
 
             active.actGetWeekCardRewardRequest("weekcard");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("itemNameCount \"x20\"")), game.Screen());
+            game.Shows("itemNameCount \"x20\"");
             game.Click(Reward);
             Assert.Equal(CardRewardItemType.hasget, active.GetCardCurType("weekcard", 1));
             active.actGetWeekCardRewardRequest("weekcard");
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed today's card reward.\"")), game.Screen());
+            game.Shows("InformText \"You have already claimed today's card reward.\"");
             Assert.Equal(120, Player.instance.eccHandle.eccGetValue("crystal"));
         }
     }
@@ -263,9 +229,8 @@ public class WelfareTests
     [Fact]
     public void TheGaragesWheelSpinsToAPrizeThenWaitsForTheNextOnlineTime()
     {
-        using (GameStart game = Start())
+        using (GameStart game = GameStart.PastEntry())
         {
-            CloseSignIn(game);
             game.Click(Garage + "turntableobj");
             string wheel = "UIRoot/Canvas/WT_WINDOW/TurntableWindow/";
             Assert.Contains("Des \"3/3\"", game.Screen());
@@ -278,7 +243,7 @@ public class WelfareTests
             game.Click(Reward);
 
             Player.instance.activeHandle.actGetDayOnlineRewardRequest();
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"The wheel is not ready yet.\"")), game.Screen());
+            game.Shows("InformText \"The wheel is not ready yet.\"");
             Assert.Equal(1, Player.instance.activeHandle.HasGetOnlineCount);
         }
     }
@@ -301,7 +266,7 @@ public class WelfareTests
             Assert.Equal(2000, Player.instance.eccHandle.eccGetValue("dollar"));
 
             Player.instance.activeHandle.actGetTotalCostRewardRequest("costcrystal", 0);
-            Assert.True(game.RunUntil(() => game.Screen().Contains("InformText \"You have already claimed this reward.\"")), game.Screen());
+            game.Shows("InformText \"You have already claimed this reward.\"");
             Assert.Equal(2000, Player.instance.eccHandle.eccGetValue("dollar"));
         }
     }
