@@ -135,7 +135,7 @@ namespace Host
         static GameObject pressed;
 
         // Presses the pointer on the object and holds it, moved by (dx, dy) screen pixels from where it went down, as
-        // a finger that pushes a joystick that way or holds a button; a press before goes up first.
+        // a finger that pushes a joystick that way, swipes a card panel or holds a button; a press before goes up first.
         public static void Press(GameObject target, float dx, float dy)
         {
             Release();
@@ -144,7 +144,12 @@ namespace Host
             UIInput.PointerDown(target, at);
             if (dx != 0f || dy != 0f)
             {
-                // The finger moves a moment after it went down (a joystick takes a move 100 ms after the last).
+                // The finger goes from where it went down in steps, as a finger does: a drag begins at the step past
+                // the drag threshold and the steps after it move it (a card panel measures its drag from where it
+                // began). The last step comes a moment after the others (a joystick takes a move 100 ms after the last).
+                const int steps = 4;
+                for (int i = 1; i < steps; i++)
+                    UIInput.PointerMove(at + new Vector2(dx, dy) * ((float)i / steps));
                 System.Threading.Thread.Sleep(120);
                 UIInput.PointerMove(at + new Vector2(dx, dy));
             }

@@ -8,7 +8,7 @@
 //                          with the button's argument if it has one (a whole number, true/false, or text)
 //   type <path> <text>     type <text> into the input field at <path>
 //   press <path> [dx dy]   press the pointer on the object at <path> and hold it, moved by (dx, dy) pixels (a joystick
-//                          pushed that way, a fire button held)
+//                          pushed that way, a card panel swiped, a fire button held)
 //   release                let the held pointer go
 //   wait <seconds>         let the game run that long before reading on
 //   drop                   the server drops the game's connections, as a lost network would
