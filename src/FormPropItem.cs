@@ -124,7 +124,7 @@ public class formPropItem : MonoBehaviour, IPointerClickHandler
 				{
 						if (!isSuper)
 						{
-								Item fightItem = Player.instance.itmHandle.itmGetItem(shopNo);
+								Item fightItem = Player.instance.itmHandle.itmGetItem(DataAccessor.instance.shopGetData().datGetItemno(shopNo));
 								int count =fightItem == null ? 0 : fightItem.total;
 								// Counts above 99 are capped to fit the label, so 150 shows "99+".
 								if (count > 99)
