@@ -171,7 +171,8 @@ namespace GameServer
             session.Send(Commands.SEV_SOME_USER, response);
         }
 
-        // watchUser -> SEV_WETCH_USER: the player of that id (or, with none, that nickname) and the equips it owns.
+        // watchUser -> SEV_WETCH_USER: the player of that id (or, with none, that nickname) and the equips and drivers it
+        // owns.
         void WatchUser(Session session, byte[] payload)
         {
             WatchUserRequest request = Messages.Read<WatchUserRequest>(payload);
@@ -185,6 +186,7 @@ namespace GameServer
                 }
                 response.data = new WatchUserResponse.Data { user = Other(a) };
                 response.data.equip.AddRange(a.equips.Select(LoginHandlers.Equip));
+                response.data.driver.AddRange(a.drivers);
                 return Messages.OK;
             });
             response.responseBase = Messages.Base(request.requestBase, code);
