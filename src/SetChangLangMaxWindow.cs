@@ -90,8 +90,8 @@ public  class SetChangLangMaxWindow:Window
 	}
 
 	public void Makesure(){
-		// If no language has been saved, the default is null and Equals throws here.
-		if (PlayerPrefs.GetString ("Lang", null).Equals (CurLang)) {
+		// With no language saved (a write-off deletes every key) both read as empty, as in UIRefresh.
+		if (PlayerPrefs.GetString ("Lang").Equals (CurLang)) {
 			CloseWindow ();
 			return;
 		}
