@@ -234,6 +234,9 @@ public class SetWindow : Window
 
 		isPlaysoundOn = PlayerPrefs.GetFloat("Audio_UI_Volume", 1.0f) > 0f ? true : false;
 		PlaySoundIsOnIcon.enabled = isPlaysoundOn;
+		// The sliders show the volumes kept, as a switch or a slide last set them.
+		bg_sound.value = PlayerPrefs.GetFloat("Audio_BG_Volume", 1.0f);
+		game_sound.value = PlayerPrefs.GetFloat("Audio_UI_Volume", 1.0f);
 
 		isShowSelf = PlayerPrefs.GetInt("PPF_ADDRESS_USE", 1) == 1 ? true : false;
 		ShowSelfIsonIcon.enabled = isShowSelf;

@@ -25,6 +25,8 @@ namespace GameServer
         public List<string> Langs = new List<string> { "en", "fr" };
         public string ServerId = "1";
         public string ServerName = "stand-in";
+        // The players' contact address the check endpoint announces (the settings' Game Center account button shows it).
+        public string ServiceEmail = "support@localhost";
         // The country the address lookups on the HTTP port answer.
         public string Country = "US";
         // What a new account starts with.

@@ -27,6 +27,8 @@ namespace UnityEngine.EventSystems
     /// - Type(target, text): types text into the InputField on target, one character at a time
     ///   through its onValidateInput (a '\0' answer drops the character), firing onValueChanged for
     ///   each accepted one, then ends the edit (onEndEdit with the final text).
+    /// - Slide(target, value): moves the Slider on target to value, as a drag of its handle there
+    ///   would (clamped to its range; onValueChanged when it changes).
     ///
     /// position is in screen pixels; when left out it is the target's transform position (x, y),
     /// which is its screen position on an overlay canvas.
@@ -228,6 +230,21 @@ namespace UnityEngine.EventSystems
                 return false;
             }
             field.TypeFromHost(text ?? "");
+            return true;
+        }
+
+        public static bool Slide(GameObject target, float value)
+        {
+            if (!CanBeHit(target))
+            {
+                return false;
+            }
+            Slider slider = target.GetComponent<Slider>();
+            if (slider == null || !slider.IsActive() || !slider.IsInteractable())
+            {
+                return false;
+            }
+            slider.value = value;
             return true;
         }
 
