@@ -220,12 +220,8 @@ namespace UnityEngine.EventSystems
 
         public static bool Type(GameObject target, string text)
         {
-            if (!CanBeHit(target))
-            {
-                return false;
-            }
-            InputField field = target.GetComponent<InputField>();
-            if (field == null || !field.IsActive() || !field.IsInteractable())
+            InputField field = Usable<InputField>(target);
+            if (field == null)
             {
                 return false;
             }
@@ -235,17 +231,24 @@ namespace UnityEngine.EventSystems
 
         public static bool Slide(GameObject target, float value)
         {
-            if (!CanBeHit(target))
-            {
-                return false;
-            }
-            Slider slider = target.GetComponent<Slider>();
-            if (slider == null || !slider.IsActive() || !slider.IsInteractable())
+            Slider slider = Usable<Slider>(target);
+            if (slider == null)
             {
                 return false;
             }
             slider.value = value;
             return true;
+        }
+
+        // The T on target when the pointer can hit target and T is active and interactable; else null.
+        private static T Usable<T>(GameObject target) where T : Selectable
+        {
+            if (!CanBeHit(target))
+            {
+                return null;
+            }
+            T control = target.GetComponent<T>();
+            return control != null && control.IsActive() && control.IsInteractable() ? control : null;
         }
 
         // ---- the event system's execution rules ----
