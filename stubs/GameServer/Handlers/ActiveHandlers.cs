@@ -388,13 +388,11 @@ namespace GameServer
                 {
                     return NOT_NOW;
                 }
-                if (account.crystal < cost)
+                if (!Rewards.Take(game, account, "crystal", cost, change))
                 {
                     return NO_CRYSTAL;
                 }
-                account.crystal -= cost;
                 state.resigned++;
-                change.user = LoginHandlers.User(account);
             }
             else
             {
