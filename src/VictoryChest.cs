@@ -110,7 +110,8 @@ public class VictoryChest : MonoBehaviour
 		else
 		{
 			string key = DataAccessor.instance.questGetData().getDescribeKey(text);
-			Messenger.Broadcast<string>(GameEvents.EVT_UI_MESSAGE_POP.ToString(), Localization.Get(key, false), false);
+			// The description takes the quest's target, as the quest window's does.
+			Messenger.Broadcast<string>(GameEvents.EVT_UI_MESSAGE_POP.ToString(), string.Format(Localization.Get(key, false), DataAccessor.instance.questGetData().datGetQuest(text).target), false);
 		}
 	}
 }
