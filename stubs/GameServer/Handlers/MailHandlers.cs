@@ -24,6 +24,9 @@ namespace GameServer
         // Sent, in seconds.
         public long stime;
         public int mtype;
+        // A friend's mail (mtype 2): who sent it.
+        public long senderid;
+        public string sendername = "";
     }
 
     // A GM notice an account holds: the notice row's id, when it was given and whether its reward was taken.
@@ -82,6 +85,8 @@ namespace GameServer
             mail.mtype = held.mtype;
             mail.title.AddRange(held.title);
             mail.stime = held.stime;
+            mail.senderid = held.senderid;
+            mail.sendername = held.sendername;
             mail.extr = held.extr;
             mail.extrstate = extrstate;
             mail.mailstate = extrstate;
@@ -213,7 +218,7 @@ namespace GameServer
                 {
                     if (Tables.Int(row.Value, "welcome") == 1)
                     {
-                        GiveMail(account, row.Value);
+                        GiveMail(game, account, row.Value, null);
                     }
                 }
                 foreach (JsonProperty row in game.Tables.Rows("notice"))
@@ -227,8 +232,9 @@ namespace GameServer
             return account;
         }
 
-        // Adds a mail of that row to the account and tells it, when it is signed in.
-        void GiveMail(Account account, JsonElement row)
+        // Adds a mail of that row to the account, from sender (null: the system), and tells it, when it is signed in
+        // (callers hold the lock).
+        public static void GiveMail(Game game, Account account, JsonElement row, Account sender)
         {
             HeldMail held = new HeldMail();
             held.id = account.id + "_m" + (++account.mailcount);
@@ -241,7 +247,12 @@ namespace GameServer
                 }
             }
             held.reward = Tables.Text(row, "reward");
-            held.extr = Attachment(held.reward);
+            held.extr = Attachment(game, held.reward);
+            if (sender != null)
+            {
+                held.senderid = sender.id;
+                held.sendername = LegionHandlers.Nickname(sender);
+            }
             held.stime = Session.Now() / 1000;
             held.mtype = Tables.Int(row, "mtype");
             account.mails.Add(held);
@@ -275,7 +286,7 @@ namespace GameServer
             notice.id = held.id;
             notice.title = Tables.Text(row, "title");
             notice.content = Tables.Text(row, "content");
-            notice.rewards = Attachment(Tables.Text(row, "reward"));
+            notice.rewards = Attachment(game, Tables.Text(row, "reward"));
             notice.important = Tables.Int(row, "important");
             notice.time = held.time;
             notice.hasdone = held.hasdone;
@@ -283,7 +294,7 @@ namespace GameServer
         }
 
         // A reward row as the client shows an attachment: {"type": "count_star_seconds", ...} ("": none).
-        string Attachment(string rewardId)
+        static string Attachment(Game game, string rewardId)
         {
             List<JsonElement> grants = rewardId != string.Empty ? Rewards.Entries(game, rewardId) : null;
             if (grants == null)
@@ -317,7 +328,7 @@ namespace GameServer
                 }
                 if (verb == "mail")
                 {
-                    GiveMail(account, row);
+                    GiveMail(game, account, row, null);
                 }
                 else
                 {

@@ -2,8 +2,9 @@
 // it sent a gift to today; an application, its answer and a gift change both sides, and the other side hears of an
 // application or its answer at once when it is signed in (MATCH_DEAL_FRIEND_APPLY, MATCH_FRIEND_ADD,
 // MATCH_FRIEND_EXAMINE_NOTICE). Also the players a client is shown (suggestions, some by id, one it visits), their
-// online states, the friend rank and the platform friend lists. The other players act through the operator's verbs
-// apply, accept and refuse (see Operator).
+// online states, the friend rank and the platform friend lists. A gift reaches the friend as a friend's mail (the `mail`
+// row "m_friend_gift", mtype 2), whose attachment they take in the mail window. The other players act through the
+// operator's verbs apply, accept, refuse and gift (see Operator).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,12 +16,11 @@ namespace GameServer
     public partial class Account
     {
         // Friends' ids; applications received: applicant id -> time (seconds); the friends sent a gift on giftday (days
-        // since 1970, UTC); the senders of the gifts received.
+        // since 1970, UTC).
         public List<long> friends = new List<long>();
         public Dictionary<string, long> applies = new Dictionary<string, long>();
         public List<long> gifted = new List<long>();
         public long giftday;
-        public List<long> gifts = new List<long>();
     }
 
     public class SocialHandlers
@@ -42,6 +42,7 @@ namespace GameServer
             game.Operator.Add("apply", (actor, target) => Act(actor, target, (me, other, pushes) => Apply(me, other, pushes)));
             game.Operator.Add("accept", (actor, target) => Act(actor, target, (me, other, pushes) => Examine(me, new List<long> { other.id }, true, pushes)));
             game.Operator.Add("refuse", (actor, target) => Act(actor, target, (me, other, pushes) => Examine(me, new List<long> { other.id }, false, pushes)));
+            game.Operator.Add("gift", (actor, target) => Act(actor, target, (me, other, pushes) => Gift(me, new List<long> { other.id })));
         }
 
         public void Register(Dictionary<Commands, Handler> logic)
@@ -98,35 +99,12 @@ namespace GameServer
             session.Send(Commands.MATCH_FRIEND_REMOVE, response);
         }
 
-        // friendGift -> MATCH_FRIEND_GIFT: a gift to each friend named who has none from the account today, within the
-        // day's limit; the friend keeps it.
+        // friendGift -> MATCH_FRIEND_GIFT: a gift to each friend named who has none from the account today.
         void FriendGift(Session session, byte[] payload)
         {
             FriendGiftRequest request = Messages.Read<FriendGiftRequest>(payload);
             FriendGiftResponse response = new FriendGiftResponse();
-            response.responseBase = Change(session, request.requestBase, (me, pushes) =>
-            {
-                if (me.giftday != Today())
-                {
-                    me.gifted.Clear();
-                    me.giftday = Today();
-                }
-                List<long> to = request.@params.targets.Distinct().Where(id => me.friends.Contains(id) && !me.gifted.Contains(id)).ToList();
-                if (to.Count == 0)
-                {
-                    return ALREADY;
-                }
-                if (me.gifted.Count + to.Count > game.Tables.ConfigInt("friend.gift.send.limit"))
-                {
-                    return FULL;
-                }
-                foreach (long id in to)
-                {
-                    me.gifted.Add(id);
-                    game.State.FindById(id).gifts.Add(me.id);
-                }
-                return Messages.OK;
-            });
+            response.responseBase = Change(session, request.requestBase, (me, pushes) => Gift(me, request.@params.targets));
             session.Send(Commands.MATCH_FRIEND_GIFT, response);
         }
 
@@ -275,6 +253,37 @@ namespace GameServer
             }
             target.applies[from.id.ToString()] = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Push(pushes, target, Commands.MATCH_DEAL_FRIEND_APPLY, rb => new DealFriendApplyResponse { responseBase = rb });
+            return Messages.OK;
+        }
+
+        // me gives a gift to each friend of those ids who has none from it today, within the day's limit: each gets the
+        // friend's mail of the gift (and is told of it when signed in).
+        int Gift(Account me, List<long> targets)
+        {
+            if (me.giftday != Today())
+            {
+                me.gifted.Clear();
+                me.giftday = Today();
+            }
+            List<long> to = targets.Distinct().Where(id => me.friends.Contains(id) && !me.gifted.Contains(id)).ToList();
+            if (to.Count == 0)
+            {
+                return ALREADY;
+            }
+            if (me.gifted.Count + to.Count > game.Tables.ConfigInt("friend.gift.send.limit"))
+            {
+                return FULL;
+            }
+            JsonElement mail;
+            if (!game.Tables.TryRow("mail", "m_friend_gift", out mail))
+            {
+                return Messages.FAILED;
+            }
+            foreach (long id in to)
+            {
+                me.gifted.Add(id);
+                MailHandlers.GiveMail(game, game.State.FindById(id), mail, me);
+            }
             return Messages.OK;
         }
 
