@@ -114,6 +114,7 @@ namespace GameServer
         {
             this.game = game;
             game.Operator.Add("legion", (actor, member) => Apply(actor, member));
+            game.Operator.Add("newlegion", (actor, name) => NewLegion(actor, name));
         }
 
         public void Register(Dictionary<Commands, Handler> logic)
@@ -216,44 +217,61 @@ namespace GameServer
             LegionCreateRequest request = Messages.Read<LegionCreateRequest>(payload);
             LegionCreateRequest.Params p = request.@params ?? new LegionCreateRequest.Params();
             Answer(session, request.requestBase, Commands.SEV_LEGION_CREATE, new LegionCreateResponse(), (me, outbox) =>
+                CreateLegion(me, p.name, p.photo, p.country, p.jointype, p.sign, outbox));
+        }
+
+        // The operator's "<name> newlegion <legion name>": that account creates a legion of that name, which anyone may
+        // join, of its own country, as its legionCreate would.
+        string NewLegion(long actorId, string name)
+        {
+            Outbox outbox = new Outbox();
+            int code = game.State.Change(() =>
             {
-                string name = p.name.Trim();
-                int cost = Config("legion.create.cost");
-                if (me.ulegion.legionid != 0)
-                {
-                    return IN_LEGION;
-                }
-                if (me.lv < Config("legion.create.lvlimit"))
-                {
-                    return LEVEL_LOW;
-                }
-                if (name.Length == 0)
-                {
-                    return Messages.FAILED;
-                }
-                if (NameTaken(name))
-                {
-                    return NAME_TAKEN;
-                }
-                if (me.dollar < cost)
-                {
-                    return TOO_LITTLE;
-                }
-                me.dollar -= cost;
-                LegionRecord l = new LegionRecord();
-                l.id = Math.Max(FirstLegionId - 1, game.State.Accounts.Max(a => Math.Max(a.ulegion.legionid, a.legion != null ? a.legion.id : 0))) + 1;
-                l.name = name;
-                l.photo = string.IsNullOrEmpty(p.photo) ? "1" : p.photo;
-                l.country = p.country;
-                l.sign = p.sign;
-                l.jointype = p.jointype;
-                l.ctime = Now();
-                Roll(l);
-                me.legion = l;
-                Enter(me, l, HOST);
-                TellOwn(outbox, me);
-                return Messages.OK;
+                Account me = game.State.FindById(actorId);
+                return CreateLegion(me, name, "1", me.country, 1, string.Empty, outbox);
             });
+            outbox.Send(game);
+            return code == Messages.OK ? "done" : "refused (code " + code + ")";
+        }
+
+        int CreateLegion(Account me, string name, string photo, string country, int jointype, string sign, Outbox outbox)
+        {
+            name = name.Trim();
+            int cost = Config("legion.create.cost");
+            if (me.ulegion.legionid != 0)
+            {
+                return IN_LEGION;
+            }
+            if (me.lv < Config("legion.create.lvlimit"))
+            {
+                return LEVEL_LOW;
+            }
+            if (name.Length == 0)
+            {
+                return Messages.FAILED;
+            }
+            if (NameTaken(name))
+            {
+                return NAME_TAKEN;
+            }
+            if (me.dollar < cost)
+            {
+                return TOO_LITTLE;
+            }
+            me.dollar -= cost;
+            LegionRecord l = new LegionRecord();
+            l.id = Math.Max(FirstLegionId - 1, game.State.Accounts.Max(a => Math.Max(a.ulegion.legionid, a.legion != null ? a.legion.id : 0))) + 1;
+            l.name = name;
+            l.photo = string.IsNullOrEmpty(photo) ? "1" : photo;
+            l.country = country;
+            l.sign = sign;
+            l.jointype = jointype;
+            l.ctime = Now();
+            Roll(l);
+            me.legion = l;
+            Enter(me, l, HOST);
+            TellOwn(outbox, me);
+            return Messages.OK;
         }
 
         // legionJoin -> SEV_LEGION_JOIN: into a legion anyone may join (with the legion as data), or an application to one
