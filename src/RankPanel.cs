@@ -181,7 +181,7 @@ public class RankPanel : Window
         // defaultTerm and defaultPlace are passed crosswise: the place is set from defaultTerm and
         // the term from defaultPlace, which is what the "ranktype2" parameter fills.
         _TogglePlace(defaultTerm);
-        ToggleTerm(defaultPlace);
+        _ToggleTerm(defaultPlace);
         RefreashLeftRankList();
 
     }
@@ -326,7 +326,12 @@ public class RankPanel : Window
             ToggleRank();
         }
     }
-    public void ToggleTerm(int term, bool update = false)
+    public void ToggleTerm(int term)
+    {
+        _ToggleTerm(term, true);
+    }
+
+    private void _ToggleTerm(int term, bool update = false)
     {
         rankTerm = term;
         if (update)
