@@ -48,8 +48,8 @@ public class BattleEntryTests
 
             string screen = game.Screen();
             Assert.Contains("resultTitleObj \"Free Battle-Crossroads\"", screen);
-            Assert.Contains("nameObj \"AI 3\"", screen);
             RoomCaster room = Player.instance.roomHandle;
+            Assert.Contains("nameObj \"" + room.users[3].name + "\"", screen);
             Assert.Equal("free_normal", room.roomno);
             Assert.Equal("gf_battleFree", GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
             // Four tanks, the scene's head count: the player's at a free spawn point, with its equips' health, and AI

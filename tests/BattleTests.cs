@@ -96,9 +96,10 @@ public class BattleTests
             DriveOnAI2(game);
 
             Assert.True(game.RunUntil(() => Health(2) < 3000, 30f), game.Screen());
-            Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.\\d+\\]\\s+nameObj \"AI 2\""), 5f), game.Screen());
+            string name = Player.instance.roomHandle.users[2].name;
+            Assert.True(game.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(game.Screen(), "hpSlider \\[0\\.\\d+\\]\\s+nameObj \"" + name + "\""), 5f), game.Screen());
 
-            game.Shows("killed \"AI 2\"", 120f);
+            game.Shows("killed \"" + name + "\"", 120f);
             Assert.Equal(0, Health(2));
             Assert.Contains("killer \"You\"", game.Screen());
             Assert.Contains("userScore \"1\"", game.Screen());
