@@ -1,6 +1,7 @@
 // Stand-in for the game server: quests and achievements (see Quests). The quest time (asked on garage entry and when
 // the daily quests end) says when the day ends, with the quests started again for the new day and the actives'
-// daily state; taking a quest's reward needs it open and at its target.
+// daily state; taking a quest's reward needs it open and at its target. Each daily quest taken counts for the day's
+// bonus chest, the "dailyfinish" quest (QuestMaxWindow).
 using System.Collections.Generic;
 using System.Text.Json;
 using com.yd.server.app.crazytank.protocol;
@@ -75,6 +76,10 @@ namespace GameServer
                 account.quests.Remove(id);
                 account.questsTaken.Add(id);
                 Quests.Refresh(game, account);
+                if (Tables.Text(row, "showtype").Contains("daily") && Tables.Text(row, "type") != "dailyfinish")
+                {
+                    Quests.Count(game, account, "dailyfinish", 1, change);
+                }
                 change.quest = Quests.Record(account);
                 Log.Write("quests", "account {0} took quest {1}", account.id, id);
                 return Messages.OK;

@@ -19,17 +19,19 @@ namespace UnityEngine.Events
         [SerializeField]
         private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        internal void AddPersistentCall(Object target, string methodName, string argument)
+        internal void AddPersistentCall(Object target, string methodName, string argument, Object objectArgument = null)
         {
             PersistentCall call = new PersistentCall();
             call.m_Target = target;
             call.m_MethodName = methodName;
             call.m_Argument = argument;
+            call.m_ObjectArgument = objectArgument;
             m_PersistentCalls.Add(call);
         }
 
         // Calls each persistent call's method on its target: with its own argument when it has one (a method of one
-        // int, float, bool or string parameter), else with the event's arguments when it takes them, else with none.
+        // int, float, bool or string parameter, or of one parameter its object argument is), else with the event's
+        // arguments when it takes them, else with none.
         // What a method throws goes on as it was thrown (not wrapped by the reflection call), as a listener's does.
         protected void InvokePersistent(params object[] args)
         {
@@ -53,7 +55,12 @@ namespace UnityEngine.Events
                 }
                 const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
                 MethodInfo m;
-                if (call.m_Argument != null)
+                if (call.m_ObjectArgument != null)
+                {
+                    m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && Takes(x, new object[] { call.m_ObjectArgument }));
+                    m.Invoke(call.m_Target, new object[] { call.m_ObjectArgument });
+                }
+                else if (call.m_Argument != null)
                 {
                     m = Array.Find(call.m_Target.GetType().GetMethods(flags), x => x.Name == call.m_MethodName && x.GetParameters().Length == 1);
                     m.Invoke(call.m_Target, new object[] { Convert.ChangeType(call.m_Argument, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
@@ -181,5 +188,7 @@ namespace UnityEngine.Events
         public string m_MethodName;
         // The call's own argument (null: the event's).
         public string m_Argument;
+        // The call's own argument when it is an object.
+        public Object m_ObjectArgument;
     }
 }
