@@ -7,7 +7,8 @@
 // - "goldfactory" (type "gold") and the cards (type "card": "weekcard", "monthcard"): days of a reward a day, which a
 //   paid recharge of the `iap` pack that the active's "target" names starts (Bought): the factory's days are its extr
 //   list {type: "count_star_seconds"} a day, a card's extr {"days"}, each giving its reward. A "bag" active (the new
-//   player's "newbag") gives its reward once, when its pack is paid.
+//   player's "newbag") gives its reward once, when its pack is paid; a "recharge" active gives its extr {type: count}
+//   with each pay of its pack while it runs.
 // - "dayonline": the turntable; its extr {"time": [seconds online today]} says when the next spin is due, each spin
 //   gives one grant of the active's reward.
 // - "collectletters": letters collected; "cost" actives: the crystal spent, whose extr {"cost","rewards"} give rewards.
@@ -174,15 +175,27 @@ namespace GameServer
         }
 
         // A paid recharge of the pack packId: starts the days of the cards and the gold factory whose target it is (more
-        // days while they run), gives the bag it is the target of; puts their records in the change. For the recharge's
-        // server; callers hold the state lock.
+        // days while they run), gives the bag and the running "recharge" actives it is the target of; puts their records
+        // in the change. For the recharge's server; callers hold the state lock.
         public static void Bought(Game game, Account account, string packId, ChangeData change)
         {
             foreach (JsonProperty row in game.Tables.Rows("active"))
             {
                 string type = Tables.Text(row.Value, "type");
-                if (Tables.Text(row.Value, "target") != packId || (type != "card" && type != "gold" && type != "bag"))
+                if (Tables.Text(row.Value, "target") != packId || (type != "card" && type != "gold" && type != "bag" && type != "recharge"))
                 {
+                    continue;
+                }
+                if (type == "recharge")
+                {
+                    JsonElement rewards = Tables.Json(row.Value, "extr");
+                    if (rewards.ValueKind == JsonValueKind.Object && Running(game).Exists(c => c.id == row.Name))
+                    {
+                        foreach (JsonProperty reward in rewards.EnumerateObject())
+                        {
+                            Rewards.Give(game, account, reward.Name, Tables.Int(rewards, reward.Name), 1, change);
+                        }
+                    }
                     continue;
                 }
                 ActiveState state = State(account, row.Name);

@@ -101,18 +101,19 @@ namespace GameServer
         }
 
         // CLIENTMSG_WARE_EQUIP -> SEV_EQUIP_WEAR: the equip is worn, the one it replaces in its slot taken off; a worn
-        // temporary equip is taken off.
+        // temporary equip is taken off (also once its time is over, as EquipOverTimeWindow asks).
         void Wear(Session session, byte[] payload)
         {
             Answer<WareEquipRequest>(game, session, payload, Commands.SEV_EQUIP_WEAR, r => r.requestBase, rb => new WareEquipResponse { responseBase = rb },
                                      (account, request, change) =>
             {
                 OwnedEquip equip = request.@params != null ? account.equips.Find(e => e.id == request.@params.equipid) : null;
-                if (equip == null || (equip.lefttime != -1 && equip.lefttime <= Now()))
+                bool takeOff = equip != null && equip.used == 1 && Temporary(equip.equipno);
+                if (equip == null || (!takeOff && equip.lefttime != -1 && equip.lefttime <= Now()))
                 {
                     return Messages.FAILED;
                 }
-                if (equip.used == 1 && Temporary(equip.equipno))
+                if (takeOff)
                 {
                     equip.used = 0;
                 }
