@@ -8,17 +8,16 @@ public class GarageHubTests
     const string Garage = "UIRoot/Canvas/WT_PANEL/GaragePanel";
 
     // The buttons of GaragePanel and of its top bar UITop: the button, the window it opens, the class that serves it,
-    // and the window's close button (the Lua windows have none; the sign-in's and the wheel's, which close only the
-    // window on top, are left out).
+    // and the window's close button (the sign-in's and the wheel's, which close only the window on top, are left out).
     static readonly string[][] Buttons =
     {
-        new[] { "/questBtn", "QuestMaxWindow", "QuestMaxWindow" },
-        new[] { "/achieveBtn", "AchievementMaxWindow", "AchievementMaxWindow" },
+        new[] { "/questBtn", "QuestMaxWindow", "QuestMaxWindow", "returnBtn" },
+        new[] { "/achieveBtn", "AchievementMaxWindow", "AchievementMaxWindow", "returnBtn" },
         new[] { "/chatBtn", "ChatWindow", "ChatWindow", "CloseBtn" },
         new[] { "/chat1Obj", "ChatWindow", "ChatWindow", "CloseBtn" },
         new[] { "/friendBtn", "FriendWindow", "FriendWindow", "ReturnBtn" },
         new[] { "/powerBtn", "BuyPowerMaxWindow", "BuyPowerWindow", "returnTrans" },
-        new[] { "/highLadderBtn", "HighLadderWindow", "HighLadderWindow" },
+        new[] { "/highLadderBtn", "HighLadderWindow", "HighLadderWindow", "returnBtn" },
         new[] { "/setBtnTrans", "SetMaxWindow", "SetWindow", "CloseBtn" },
         new[] { "/battleBtnTrans", "ModMaxWindow", "ModMaxWindow", "returnBtn" },
         new[] { "/shopBtn", "ShopMaxWindow", "ShopPanel", "returnBtn" },
