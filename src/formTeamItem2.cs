@@ -425,9 +425,9 @@ public class formTeamItem2 : ObjectCache, IPanelItem
                     break;
 
                 case 2:
-                    // Without a super equip, a jewel purchase goes straight to an equip request
-                    // and skips the jewel limit check, whatever the item type.
-                    if (Player.instance.eqcHandle.eqcHasSuperEquip())
+                    // Without a super equip, a super weapon's jewel purchase (the first, free) goes
+                    // straight to an equip request and skips the jewel limit check.
+                    if (itemType != "SUPERWEAPON" || Player.instance.eqcHandle.eqcHasSuperEquip())
                     {
                         HelperUtils.hlpBuyDDLimit(shopPrice.price, delegate ()
                         {

@@ -96,11 +96,12 @@ namespace GameServer
             return value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText();
         }
 
-        // A field of a row that holds JSON, as JSON: a JSON text is parsed, anything else is taken as it is.
+        // A field of a row that holds JSON, as JSON: a JSON text is parsed, anything else is taken as it is; an empty
+        // text (a row with none, as an item without buffs) is none.
         public static JsonElement Json(JsonElement row, string field)
         {
             JsonElement value;
-            if (!row.TryGetProperty(field, out value))
+            if (!row.TryGetProperty(field, out value) || (value.ValueKind == JsonValueKind.String && value.GetString().Length == 0))
             {
                 return default(JsonElement);
             }

@@ -1,22 +1,23 @@
-// Stand-in for the game server: the battle in a room, once it runs. The room server relays each tank's moves and shots
-// to the other players of the room (a player's client also sends those of the AI tanks it drives: their move's
-// moveid, their shot's fireid, their hit's hitid); a hit's damage is the shooter's tank's attack, times the hit part's
-// share (config "tank.hit.percent", by the request's harmindex), less the target's armor, at least 1; the targets are
-// those the request names, or (target 0, "the server decides") the tanks whose place is within "room.hit.radius"
-// metres of the shot's point. A tank whose health reaches 0 is killed: the kill scores one for its killer (and its
-// side in a team battle), the last other tank that hurt it within ten seconds assists; the tank is born again at a
-// spawn point of its side after the room's "reborntime" (ms), or at once when its player pays "reborn.cost" crystals.
-// Items from the account's stock (USE_ITEM) and the battle's super weapon (USE_WEAPON) give their buffs (item "buffs"
-// -> `buff` rows: "mode" a tank value, "value" added to it, "last" ms; "hp" heals at once). In a capture battle a
-// side alone within a capture point's radius (`capture` row) takes it, and each second a point held adds one to its
-// side's score there. The battle ends when its time is over, or its "overCondition" score is reached (a player's in a
-// free battle, a side's in a team battle), or a side's capture score reaches the point's "score": SEV_ROOM_OVER to all
-// with the MVP (most score, then most damage), the winning side, and each player's reward from the room's rows
-// (`reward` ids): "battlereward" for all, "killreward" for each kill, and for the winners one draw of "winreward"
-// (more are bought with GET_BATTLE_WIN_REWARD, config "battle.win.cost1"/"battle.win.cost2" crystals); each player may
-// also turn one reward card of "cardreward" for "battle.over.cost" crystals (ROOM_OVER_REWARD). Exp and level,
-// currencies, term score (the result's "tscore", "kscore" of kills), military points and quests ("battle", "victory")
-// change on the account, and the player's client gets the change (SEV_ROOM_USER_DATA_CHANGE).
+// Stand-in for the game server: the battle in a room, once it runs. The room server relays each tank's moves to the
+// other players of the room and its shots to all of them (a player's client also sends those of the AI tanks it drives:
+// their move's moveid, their shot's fireid, their hit's hitid); a hit's damage is the shooter's tank's attack (its
+// super weapon's for the weapon's shots), times the hit part's share (config "tank.hit.percent", by the request's
+// harmindex), less the target's armor, at least 1; the targets are those the request names, or (target 0, "the server
+// decides") the tanks whose place is within "room.hit.radius" metres of the shot's point. A tank whose health reaches 0
+// is killed: the kill scores one for its killer (and its side in a team battle), the last other tank that hurt it
+// within ten seconds assists; the tank is born again at a spawn point of its side after the room's "reborntime" (ms),
+// or at once when its player pays "reborn.cost" crystals. Items from the account's stock (USE_ITEM) give their buffs
+// (item "buffs" -> `buff` rows: "mode" a tank value, "value" added to it, "last" ms; "hp" heals at once); the super
+// weapon the player took into the battle (USE_WEAPON) is its tank's turret until the weapon's bullets are shot. In a
+// capture battle a side alone within a capture point's radius (`capture` row) takes it, and each second a point held
+// adds one to its side's score there. The battle ends when its time is over, or its "overCondition" score is reached (a
+// player's in a free battle, a side's in a team battle), or a side's capture score reaches the point's "score":
+// SEV_ROOM_OVER to all with the MVP (most score, then most damage), the winning side, and each player's reward from the
+// room's rows (`reward` ids): "battlereward" for all, "killreward" for each kill, and for the winners one draw of
+// "winreward" (more are bought with GET_BATTLE_WIN_REWARD, config "battle.win.cost1"/"battle.win.cost2" crystals); each
+// player may also turn one reward card of "cardreward" for "battle.over.cost" crystals (ROOM_OVER_REWARD). Exp and
+// level, currencies, term score (the result's "tscore", "kscore" of kills), military points and quests ("battle",
+// "victory") change on the account, and the player's client gets the change (SEV_ROOM_USER_DATA_CHANGE).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +47,8 @@ namespace GameServer
             public readonly Dictionary<long, Dictionary<long, long>> Hurt = new Dictionary<long, Dictionary<long, long>>();
             public readonly List<KeyValuePair<long, RoomTank.RoomBuff>> Buffs = new List<KeyValuePair<long, RoomTank.RoomBuff>>();
             public readonly Dictionary<long, int> Cards = new Dictionary<long, int>();
+            // When each player's super weapon may be used again (its "cd" after its last shot or its tank's death).
+            public readonly Dictionary<long, long> WeaponReady = new Dictionary<long, long>();
             // Where each tank was when its move was last written to the log.
             public readonly Dictionary<long, RoomTank.RoomMovePoint> Logged = new Dictionary<long, RoomTank.RoomMovePoint>();
             public RoomOverBroadcast Result;
@@ -179,7 +182,8 @@ namespace GameServer
             }
         }
 
-        // SEV_ACTION_ROOM_FIRE (room server): the shot goes to the other players (SEV_ROOM_FIRE), who play it.
+        // SEV_ACTION_ROOM_FIRE (room server): the shot goes to the players (SEV_ROOM_FIRE): the others play it, its own
+        // client sees its super weapon's last shot come back (and skips the rest of its own).
         void Fire(Session session, byte[] payload)
         {
             RoomFireRequest request = Messages.Read<RoomFireRequest>(payload);
@@ -194,8 +198,19 @@ namespace GameServer
                 RoomFireBroadcast fired = new RoomFireBroadcast();
                 fired.guid = member.Id;
                 fired.bullets.AddRange(request.bullets);
-                room.Broadcast(Commands.SEV_ROOM_FIRE, fired, session.AccountId);
+                room.Broadcast(Commands.SEV_ROOM_FIRE, fired);
                 Log.Write("battle", "{0}: {1} fires {2}", room.Id, member.Id, request.bullets.Count);
+                // The super weapon's last bullet shot, the tank has its own turret again.
+                if (member.Weapon != null && member.Tank.turretEquipno == member.Weapon)
+                {
+                    member.Tank.bullet -= request.bullets.FindAll(b => b.equipno == member.Weapon).Count;
+                    if (member.Tank.bullet <= 0)
+                    {
+                        Disarm(room, member);
+                        Arm(room, member, member.User.turretno, member.Tank.turretLv);
+                        Log.Write("battle", "{0}: {1} has shot the weapon {2}", room.Id, member.Id, member.Weapon);
+                    }
+                }
             }
         }
 
@@ -240,7 +255,7 @@ namespace GameServer
                 List<RoomMember> killed = new List<RoomMember>();
                 foreach (RoomMember target in targets)
                 {
-                    int harm = Harm(shooter.Tank, target.Tank, request.harmindex);
+                    int harm = Harm(Attack(shooter, request.equipno), target.Tank, request.harmindex);
                     harm = Math.Min(harm, target.Tank.curHealthpoint);
                     target.Tank.curHealthpoint -= harm;
                     shooter.User.harm += harm;
@@ -308,8 +323,16 @@ namespace GameServer
             return targets;
         }
 
-        // The shooter's attack times the hit part's share, less the target's armor; at least 1.
-        int Harm(RoomTank shooter, RoomTank target, int harmIndex)
+        // The attack of a shot of that equip: its super weapon's (the equip row's "attack" at level 1), else its tank's.
+        float Attack(RoomMember shooter, string equipno)
+        {
+            JsonElement row;
+            return shooter.Weapon != null && equipno == shooter.Weapon && game.Tables.TryRow("equip", equipno, out row)
+                 ? Tanks.At(Tables.Json(row, "attack"), 1) : shooter.Tank.attack;
+        }
+
+        // The shot's attack times the hit part's share, less the target's armor; at least 1.
+        int Harm(float attack, RoomTank target, int harmIndex)
         {
             float share = 1f;
             JsonElement shares;
@@ -327,7 +350,7 @@ namespace GameServer
             catch (JsonException)
             {
             }
-            return Math.Max(1, (int)Math.Round(shooter.attack * share - target.armor));
+            return Math.Max(1, (int)Math.Round(attack * share - target.armor));
         }
 
         // A tank is killed: the scores, the kill to all (SEV_ROOM_KILLED), and its rebirth after the room's time.
@@ -384,17 +407,25 @@ namespace GameServer
             }
             kill.killeds.Add(param);
             room.Broadcast(Commands.SEV_ROOM_KILLED, kill);
+            if (target.Weapon != null && target.Tank.turretEquipno == target.Weapon)
+            {
+                Disarm(room, target);
+            }
             fight.BornAt[target.Id] = Session.Now() + Tables.Int(RoomRow(room), "reborntime");
             Log.Write("battle", "{0}: {1} kills {2}", room.Id, killer.Id, target.Id);
         }
 
-        // The tank is born again, with its full health, at a spawn point of its side (SEV_ROOM_BORN to all).
+        // The tank is born again, with its full health and its own turret, at a spawn point of its side (SEV_ROOM_BORN to
+        // all).
         void Born(BattleRoom room, Fight fight, RoomMember member)
         {
             fight.BornAt.Remove(member.Id);
             member.Tank.curHealthpoint = (int)member.Tank.healthpoint;
             member.Tank.buffs.Clear();
             fight.Buffs.RemoveAll(b => b.Key == member.Id);
+            // A super weapon carried is lost with the tank: it is born with its own turret.
+            member.Tank.turretEquipno = member.User.turretno;
+            member.Tank.bullet = Tanks.Bullets(game, member.User.turretno, member.Tank.turretLv);
             long side = room.HasSides ? member.User.teamid : 0;
             member.Tank.movePoint.Clear();
             member.Tank.movePoint.Add(room.SpawnPoint(side, random.Next(room.Members.FindAll(m => !room.HasSides || m.User.teamid == side).Count)));
@@ -489,8 +520,10 @@ namespace GameServer
             }
         }
 
-        // SEV_ACTION_ROOM_USE_WEAPON (room server): the super weapon (an item of the account of that number) is used
-        // and the tank carries it (its turret, with the weapon's bullets) until they are shot; none left: refused.
+        // SEV_ACTION_ROOM_USE_WEAPON (room server): the super weapon the player took into the battle (its equip row) is
+        // used, and the tank carries it (its turret, with the weapon's "initbullet" bullets) until they are shot; a
+        // weapon not taken, a dead tank, one carrying it already, or one whose weapon is not ready (config
+        // "room.init.super.cd" seconds after the battle's start, the weapon's "cd" ms after its last shot): refused.
         void UseWeapon(Session session, byte[] payload)
         {
             RoomUseWeaponRequest request = Messages.Read<RoomUseWeaponRequest>(payload);
@@ -499,39 +532,47 @@ namespace GameServer
                 BattleRoom room = game.Rooms.Of(session);
                 RoomMember member = room != null ? room.Member(session.AccountId) : null;
                 JsonElement row;
-                if (member == null || !game.Tables.TryRow("equip", request.equipno, out row))
+                if (member == null || room.EndTime == 0 || !game.Tables.TryRow("equip", request.equipno, out row))
                 {
                     return;
                 }
-                OwnedItem used = Dead(member) ? null : Take(session.AccountId, i => i.itemno == request.equipno);
-                if (used == null)
+                long ready;
+                if (!FightOf(room).WeaponReady.TryGetValue(member.Id, out ready))
+                {
+                    ready = room.EndTime - Tables.Int(RoomRow(room), "time") * 1000L + game.Tables.ConfigInt("room.init.super.cd") * 1000L;
+                }
+                if (Dead(member) || request.equipno != member.Weapon || member.Tank.turretEquipno == member.Weapon || Session.Now() < ready)
                 {
                     Refuse(session, member);
                     return;
                 }
                 session.Send(Commands.SEV_ROOM_USE_WEAPON, new RoomUseItemResponse());
-                SendChangeItem(room, member.Id, used);
-                RoomTank tank = new RoomTank();
-                tank.id = member.Id;
-                tank.turretEquipno = request.equipno;
-                tank.turretLv = 1;
-                JsonElement bullets = Tables.Json(row, "initbullet");
-                tank.bullet = bullets.ValueKind == JsonValueKind.Array && bullets.GetArrayLength() > 0 ? (int)bullets[0].GetSingle() : 1;
-                tank.turretdrop = 0;
-                member.Tank.turretEquipno = tank.turretEquipno;
-                member.Tank.bullet = tank.bullet;
-                RoomEquipBroadcast equip = new RoomEquipBroadcast();
-                equip.tank = tank;
-                room.Broadcast(Commands.SEV_ROOM_EQUIP, equip);
+                Arm(room, member, request.equipno, 1);
                 Log.Write("battle", "{0}: {1} uses the weapon {2}", room.Id, member.Id, request.equipno);
             }
         }
 
-        void SendChangeItem(BattleRoom room, long accountId, OwnedItem item)
+        // The super weapon is put down (shot, or lost with its tank): it is ready again after its "cd".
+        void Disarm(BattleRoom room, RoomMember member)
         {
-            ChangeData change = new ChangeData();
-            change.item.Add(LoginHandlers.Item(item));
-            SendChange(room, accountId, change);
+            JsonElement row;
+            FightOf(room).WeaponReady[member.Id] = Session.Now() + (game.Tables.TryRow("equip", member.Weapon, out row) ? Tables.Int(row, "cd") : 0);
+        }
+
+        // The tank's turret becomes that equip, loaded with its bullets (all see it: SEV_ROOM_EQUIP).
+        void Arm(BattleRoom room, RoomMember member, string equipno, int lv)
+        {
+            member.Tank.turretEquipno = equipno;
+            member.Tank.bullet = Tanks.Bullets(game, equipno, lv);
+            RoomTank tank = new RoomTank();
+            tank.id = member.Id;
+            tank.turretEquipno = equipno;
+            tank.turretLv = lv;
+            tank.bullet = member.Tank.bullet;
+            tank.turretdrop = 0;
+            RoomEquipBroadcast equip = new RoomEquipBroadcast();
+            equip.tank = tank;
+            room.Broadcast(Commands.SEV_ROOM_EQUIP, equip);
         }
 
         // Takes one of the account's items that match; null when it has none left.

@@ -29,6 +29,8 @@ namespace GameServer
         public bool Finished;
         public RoomUser User;
         public RoomTank Tank;
+        // The super weapon the player took into the battle: the temporary equip it wore then, not run out (null: none).
+        public string Weapon;
     }
 
     public class BattleRoom
@@ -107,6 +109,9 @@ namespace GameServer
                 member.User.termlv = account.termlv;
             }
             member.Tank = Tanks.Make(game, account, id);
+            OwnedEquip weapon = human && account != null ? account.equips.Find(e => e.used == 1 && EquipHandlers.Temporary(e.equipno)
+                                                                                    && (e.lefttime == -1 || e.lefttime > EquipHandlers.Now())) : null;
+            member.Weapon = weapon != null ? weapon.equipno : null;
             member.User.chassisno = member.Tank.chassisEquipno;
             member.User.turretno = member.Tank.turretEquipno;
             int index = HasSides ? Members.FindAll(m => m.User.teamid == side).Count : Members.Count;
@@ -408,11 +413,7 @@ namespace GameServer
                 tank.turretEquipno = turret.equipno;
                 tank.turretLv = turret.lv;
                 AddEquip(game, turret, true, sum);
-                JsonElement row;
-                if (game.Tables.TryRow("equip", turret.equipno, out row))
-                {
-                    tank.bullet = (int)At(Tables.Json(row, "initbullet"), turret.lv);
-                }
+                tank.bullet = Bullets(game, turret.equipno, turret.lv);
             }
             if (paint != null)
             {
@@ -434,6 +435,13 @@ namespace GameServer
             tank.lockoptime = (int)sum["lockoptime"];
             tank.view = sum["view"];
             return tank;
+        }
+
+        // The bullets a turret (or a super weapon) is loaded with at that level: its row's "initbullet"; 0 when none.
+        public static int Bullets(Game game, string equipno, int lv)
+        {
+            JsonElement row;
+            return game.Tables.TryRow("equip", equipno, out row) ? (int)At(Tables.Json(row, "initbullet"), lv) : 0;
         }
 
         // Adds an equip's values (its own only for the chassis and turret) and those of its parts.
@@ -471,7 +479,7 @@ namespace GameServer
         }
 
         // The value at a level (1-based) of a list of values by level, the last one past its end; 0 when empty.
-        static float At(JsonElement values, int lv)
+        internal static float At(JsonElement values, int lv)
         {
             if (values.ValueKind != JsonValueKind.Array || values.GetArrayLength() == 0)
             {
