@@ -416,9 +416,8 @@ public class ItemCaster : ICaster
         }
         LuaFramework.Util.CallMethodP("ItemCaster.ItemUpdate", items, null, null, null, null, null);
         // On the first fill the incoming list is stored itself, not copied, so later merges change
-        // the caller's list as well. A player holding no item gets the first one it buys merged, so
-        // the auto-buy event tells the team window's rows.
-        if (items_ == null)
+        // the caller's list as well.
+        if (items_ == null || items_.Count == 0)
         {
             items_ = items;
         }
