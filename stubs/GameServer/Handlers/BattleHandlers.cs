@@ -415,8 +415,8 @@ namespace GameServer
             Log.Write("battle", "{0}: {1} kills {2}", room.Id, killer.Id, target.Id);
         }
 
-        // The tank is born again, with its full health and its own turret, at a spawn point of its side (SEV_ROOM_BORN to
-        // all).
+        // The tank is born again, with its full health and its own turret, at the spawn point of its side farthest from
+        // the other living tanks (SEV_ROOM_BORN to all).
         void Born(BattleRoom room, Fight fight, RoomMember member)
         {
             fight.BornAt.Remove(member.Id);
@@ -428,7 +428,7 @@ namespace GameServer
             member.Tank.bullet = Tanks.Bullets(game, member.User.turretno, member.Tank.turretLv);
             long side = room.HasSides ? member.User.teamid : 0;
             member.Tank.movePoint.Clear();
-            member.Tank.movePoint.Add(room.SpawnPoint(side, random.Next(room.Members.FindAll(m => !room.HasSides || m.User.teamid == side).Count)));
+            member.Tank.movePoint.Add(room.RebirthPoint(side, member));
             RoomBornBroadcast born = new RoomBornBroadcast();
             born.tank.Add(member.Tank);
             room.Broadcast(Commands.SEV_ROOM_BORN, born);

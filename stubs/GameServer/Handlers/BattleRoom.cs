@@ -123,11 +123,7 @@ namespace GameServer
         // The spawn point of a side: red (1) and blue (2) points in team battles, else the free points; index wraps.
         public RoomTank.RoomMovePoint SpawnPoint(long side, int index)
         {
-            List<float[]> points = ScenePositions(side == 1 ? "redpoints" : side == 2 ? "bluepoints" : "freepoints");
-            if (points.Count == 0)
-            {
-                points = ScenePositions("bluepoints");
-            }
+            List<float[]> points = SidePoints(side);
             RoomTank.RoomMovePoint point = new RoomTank.RoomMovePoint();
             point.lastMoveTime = Session.Now();
             if (points.Count > 0)
@@ -139,6 +135,36 @@ namespace GameServer
                 point.chassisAngle = p.Length > 4 ? p[4] : 0f;
             }
             return point;
+        }
+
+        // The spawn point of a side where a tank born again stands farthest from the other living tanks (none is born
+        // into another).
+        public RoomTank.RoomMovePoint RebirthPoint(long side, RoomMember member)
+        {
+            List<float[]> points = SidePoints(side);
+            int best = 0;
+            float bestDistance = -1f;
+            for (int i = 0; i < points.Count; i++)
+            {
+                float nearest = float.MaxValue;
+                foreach (RoomMember other in Members.FindAll(m => m != member && m.Tank.curHealthpoint > 0 && m.Tank.movePoint.Count > 0))
+                {
+                    RoomTank.RoomMovePoint at = other.Tank.movePoint[other.Tank.movePoint.Count - 1];
+                    nearest = Math.Min(nearest, (at.x - points[i][0]) * (at.x - points[i][0]) + (at.z - points[i][2]) * (at.z - points[i][2]));
+                }
+                if (nearest > bestDistance)
+                {
+                    best = i;
+                    bestDistance = nearest;
+                }
+            }
+            return SpawnPoint(side, best);
+        }
+
+        List<float[]> SidePoints(long side)
+        {
+            List<float[]> points = ScenePositions(side == 1 ? "redpoints" : side == 2 ? "bluepoints" : "freepoints");
+            return points.Count > 0 ? points : ScenePositions("bluepoints");
         }
 
         // A list of the scene's "positions": spawn points as [x, y, z, rx, ry, rz].

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: NavMeshAgent and NavMeshObstacle (the 5.x names in UnityEngine). With no navmesh
 // baked, an agent steers in a straight line toward its destination at its speed, on the level it stands on (as a
-// navmesh keeps it on the ground).
+// navmesh keeps it on the ground), and keeps out of the other agents' ground, as Unity's avoidance and the bodies'
+// physics keep them apart: a step into another agent's footprint (the reach of its solid colliders, at least its
+// radius) goes along that agent's edge instead, or is not taken.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -153,8 +155,63 @@ namespace UnityEngine
             {
                 move = move.normalized * left;
             }
+            NavMeshAgent blocker = Blocker(t.position + move);
+            if (blocker != null)
+            {
+                // Along the blocker's edge, on the side the move leans to.
+                Vector3 away = t.position - blocker.transform.position;
+                away.y = 0f;
+                Vector3 edge = new Vector3(-away.z, 0f, away.x).normalized;
+                move = edge * (Vector3.Dot(edge, move) >= 0f ? move.magnitude : -move.magnitude);
+                if (Blocker(t.position + move) != null)
+                {
+                    m_Velocity = Vector3.zero;
+                    return;
+                }
+            }
             t.position += move;
             m_Velocity = move / deltaTime;
+        }
+
+        // The other live agent whose footprint the point would come into (nearer than before), or null.
+        private NavMeshAgent Blocker(Vector3 point)
+        {
+            float own = Footprint();
+            foreach (NavMeshAgent other in s_Agents)
+            {
+                if (other == this || other.m_Destroyed || other.m_GameObject == null || !other.isActiveAndEnabled)
+                {
+                    continue;
+                }
+                Vector3 at = other.transform.position;
+                Vector3 now = transform.position - at;
+                Vector3 then = point - at;
+                now.y = 0f;
+                then.y = 0f;
+                if (then.magnitude < own + other.Footprint() && then.magnitude < now.magnitude)
+                {
+                    return other;
+                }
+            }
+            return null;
+        }
+
+        // How far the agent's solid colliders reach from it on the ground; at least its radius.
+        private float Footprint()
+        {
+            float reach = m_Radius;
+            foreach (Collider c in m_GameObject.GetComponentsInChildren<Collider>())
+            {
+                if (!c.enabled || c.isTrigger)
+                {
+                    continue;
+                }
+                Vector3 scale = c.transform.lossyScale;
+                Vector3 center = c.LocalCenter;
+                Vector3 half = c.LocalHalfSize;
+                reach = Mathf.Max(reach, Mathf.Max((Mathf.Abs(center.x) + half.x) * Mathf.Abs(scale.x), (Mathf.Abs(center.z) + half.z) * Mathf.Abs(scale.z)));
+            }
+            return reach;
         }
     }
 
