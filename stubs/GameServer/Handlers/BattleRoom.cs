@@ -29,6 +29,8 @@ namespace GameServer
         public bool Finished;
         public RoomUser User;
         public RoomTank Tank;
+        // The super weapon the player took into the battle: the temporary equip it wore then, not run out (null: none).
+        public string Weapon;
     }
 
     public class BattleRoom
@@ -107,6 +109,9 @@ namespace GameServer
                 member.User.termlv = account.termlv;
             }
             member.Tank = Tanks.Make(game, account, id);
+            OwnedEquip weapon = human && account != null ? account.equips.Find(e => e.used == 1 && EquipHandlers.Temporary(e.equipno)
+                                                                                    && (e.lefttime == -1 || e.lefttime > EquipHandlers.Now())) : null;
+            member.Weapon = weapon != null ? weapon.equipno : null;
             member.User.chassisno = member.Tank.chassisEquipno;
             member.User.turretno = member.Tank.turretEquipno;
             int index = HasSides ? Members.FindAll(m => m.User.teamid == side).Count : Members.Count;
@@ -118,11 +123,7 @@ namespace GameServer
         // The spawn point of a side: red (1) and blue (2) points in team battles, else the free points; index wraps.
         public RoomTank.RoomMovePoint SpawnPoint(long side, int index)
         {
-            List<float[]> points = ScenePositions(side == 1 ? "redpoints" : side == 2 ? "bluepoints" : "freepoints");
-            if (points.Count == 0)
-            {
-                points = ScenePositions("bluepoints");
-            }
+            List<float[]> points = SidePoints(side);
             RoomTank.RoomMovePoint point = new RoomTank.RoomMovePoint();
             point.lastMoveTime = Session.Now();
             if (points.Count > 0)
@@ -134,6 +135,36 @@ namespace GameServer
                 point.chassisAngle = p.Length > 4 ? p[4] : 0f;
             }
             return point;
+        }
+
+        // The spawn point of a side where a tank born again stands farthest from the other living tanks (none is born
+        // into another).
+        public RoomTank.RoomMovePoint RebirthPoint(long side, RoomMember member)
+        {
+            List<float[]> points = SidePoints(side);
+            int best = 0;
+            float bestDistance = -1f;
+            for (int i = 0; i < points.Count; i++)
+            {
+                float nearest = float.MaxValue;
+                foreach (RoomMember other in Members.FindAll(m => m != member && m.Tank.curHealthpoint > 0 && m.Tank.movePoint.Count > 0))
+                {
+                    RoomTank.RoomMovePoint at = other.Tank.movePoint[other.Tank.movePoint.Count - 1];
+                    nearest = Math.Min(nearest, (at.x - points[i][0]) * (at.x - points[i][0]) + (at.z - points[i][2]) * (at.z - points[i][2]));
+                }
+                if (nearest > bestDistance)
+                {
+                    best = i;
+                    bestDistance = nearest;
+                }
+            }
+            return SpawnPoint(side, best);
+        }
+
+        List<float[]> SidePoints(long side)
+        {
+            List<float[]> points = ScenePositions(side == 1 ? "redpoints" : side == 2 ? "bluepoints" : "freepoints");
+            return points.Count > 0 ? points : ScenePositions("bluepoints");
         }
 
         // A list of the scene's "positions": spawn points as [x, y, z, rx, ry, rz].
@@ -408,11 +439,7 @@ namespace GameServer
                 tank.turretEquipno = turret.equipno;
                 tank.turretLv = turret.lv;
                 AddEquip(game, turret, true, sum);
-                JsonElement row;
-                if (game.Tables.TryRow("equip", turret.equipno, out row))
-                {
-                    tank.bullet = (int)At(Tables.Json(row, "initbullet"), turret.lv);
-                }
+                tank.bullet = Bullets(game, turret.equipno, turret.lv);
             }
             if (paint != null)
             {
@@ -434,6 +461,13 @@ namespace GameServer
             tank.lockoptime = (int)sum["lockoptime"];
             tank.view = sum["view"];
             return tank;
+        }
+
+        // The bullets a turret (or a super weapon) is loaded with at that level: its row's "initbullet"; 0 when none.
+        public static int Bullets(Game game, string equipno, int lv)
+        {
+            JsonElement row;
+            return game.Tables.TryRow("equip", equipno, out row) ? (int)At(Tables.Json(row, "initbullet"), lv) : 0;
         }
 
         // Adds an equip's values (its own only for the chassis and turret) and those of its parts.
@@ -471,7 +505,7 @@ namespace GameServer
         }
 
         // The value at a level (1-based) of a list of values by level, the last one past its end; 0 when empty.
-        static float At(JsonElement values, int lv)
+        internal static float At(JsonElement values, int lv)
         {
             if (values.ValueKind != JsonValueKind.Array || values.GetArrayLength() == 0)
             {
