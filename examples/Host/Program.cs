@@ -7,9 +7,8 @@
 //                          call <method> on the scripts of the object at <path> (what its prefab wires to a button),
 //                          with the button's argument if it has one (a whole number, true/false, or text)
 //   type <path> <text>     type <text> into the input field at <path>
-//   slide <path> <value>   move the slider at <path> to <value> (as its handle dragged there)
 //   press <path> [dx dy]   press the pointer on the object at <path> and hold it, moved by (dx, dy) pixels (a joystick
-//                          pushed that way, a card panel swiped, a fire button held)
+//                          pushed that way, a card panel swiped, a slider moved, a fire button held)
 //   release                let the held pointer go
 //   wait <seconds>         let the game run that long before reading on
 //   drop                   the server drops the game's connections, as a lost network would
@@ -108,12 +107,6 @@ namespace Host
                     if (field != null && !UIInput.Type(field, pathText.Length > 1 ? pathText[1] : ""))
                         Console.WriteLine("no input field at " + pathText[0]);
                     break;
-                case "slide":
-                    string[] pathValue = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                    GameObject slider = pathValue.Length > 1 ? Find(pathValue[0]) : null;
-                    if (slider != null && !UIInput.Slide(slider, Number(pathValue[1])))
-                        Console.WriteLine("no slider at " + pathValue[0]);
-                    break;
                 case "press":
                     string[] press = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                     GameObject held = press.Length > 0 ? Find(press[0]) : null;
@@ -135,7 +128,7 @@ namespace Host
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | slide <path> <value> | press <path> [dx dy] | release | wait <seconds> | drop | server <line> | quit");
+                    Console.WriteLine("commands: screen | click <path> | call <path> <method> [argument] | type <path> <text> | press <path> [dx dy] | release | wait <seconds> | drop | server <line> | quit");
                     break;
             }
             return true;

@@ -27,8 +27,6 @@ namespace UnityEngine.EventSystems
     /// - Type(target, text): types text into the InputField on target, one character at a time
     ///   through its onValidateInput (a '\0' answer drops the character), firing onValueChanged for
     ///   each accepted one, then ends the edit (onEndEdit with the final text).
-    /// - Slide(target, value): moves the Slider on target to value, as a drag of its handle there
-    ///   would (clamped to its range; onValueChanged when it changes).
     ///
     /// position is in screen pixels; when left out it is the target's transform position (x, y),
     /// which is its screen position on an overlay canvas.
@@ -220,35 +218,17 @@ namespace UnityEngine.EventSystems
 
         public static bool Type(GameObject target, string text)
         {
-            InputField field = Usable<InputField>(target);
-            if (field == null)
+            if (!CanBeHit(target))
+            {
+                return false;
+            }
+            InputField field = target.GetComponent<InputField>();
+            if (field == null || !field.IsActive() || !field.IsInteractable())
             {
                 return false;
             }
             field.TypeFromHost(text ?? "");
             return true;
-        }
-
-        public static bool Slide(GameObject target, float value)
-        {
-            Slider slider = Usable<Slider>(target);
-            if (slider == null)
-            {
-                return false;
-            }
-            slider.value = value;
-            return true;
-        }
-
-        // The T on target when the pointer can hit target and T is active and interactable; else null.
-        private static T Usable<T>(GameObject target) where T : Selectable
-        {
-            if (!CanBeHit(target))
-            {
-                return null;
-            }
-            T control = target.GetComponent<T>();
-            return control != null && control.IsActive() && control.IsInteractable() ? control : null;
         }
 
         // ---- the event system's execution rules ----
