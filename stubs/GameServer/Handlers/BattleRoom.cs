@@ -142,12 +142,13 @@ namespace GameServer
         public RoomTank.RoomMovePoint RebirthPoint(long side, RoomMember member)
         {
             List<float[]> points = SidePoints(side);
+            List<RoomMember> living = Members.FindAll(m => m != member && m.Tank.curHealthpoint > 0 && m.Tank.movePoint.Count > 0);
             int best = 0;
             float bestDistance = -1f;
             for (int i = 0; i < points.Count; i++)
             {
                 float nearest = float.MaxValue;
-                foreach (RoomMember other in Members.FindAll(m => m != member && m.Tank.curHealthpoint > 0 && m.Tank.movePoint.Count > 0))
+                foreach (RoomMember other in living)
                 {
                     RoomTank.RoomMovePoint at = other.Tank.movePoint[other.Tank.movePoint.Count - 1];
                     nearest = Math.Min(nearest, (at.x - points[i][0]) * (at.x - points[i][0]) + (at.z - points[i][2]) * (at.z - points[i][2]));
