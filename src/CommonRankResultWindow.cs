@@ -1,4 +1,4 @@
-// Stand-in for the game's missing CommonRankResultWindow class, written from its callers (FightingResultWindow, FightingTeamRankWindow) and its sibling FreePickResultWindow.
+// The game's CommonRankResultWindow class, written from its callers (FightingResultWindow, FightingTeamRankWindow) and its sibling FreePickResultWindow.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

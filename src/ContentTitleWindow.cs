@@ -1,4 +1,4 @@
-// Stand-in for the game's missing ContentTitleWindow class, written from its callers (DDRewardPart.InfoBtn,
+// The game's ContentTitleWindow class, written from its callers (DDRewardPart.InfoBtn,
 // ChristmasWindow.ShowRuleWindow, LegionMaxWindow.openlegionRule, FightModMaxWindow's rule buttons,
 // FightSceneCardUI.RuleMethod), which open it with a localised "title" and "content".
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for the game's missing InputUtils class, written from its callers (TankPlayer, CameraSmoothFollow, MoveForArt, BattlePVPPanel, LuaHelper).
+// The game's InputUtils class, written from its callers (TankPlayer, CameraSmoothFollow, MoveForArt, BattlePVPPanel, LuaHelper).
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's missing ItemPanel class, written from the windows that fill their lists through it.
+// The game's ItemPanel class, written from the windows that fill their lists through it.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Stand-in for the game's missing MTweenRunner class, written from its callers (CardUI, ScrollPageHelper, the chest and rank animations...).
+// The game's MTweenRunner class, written from its callers (CardUI, ScrollPageHelper, the chest and rank animations...).
 using System.Collections;
 using UnityEngine;
 

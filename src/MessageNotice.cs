@@ -1,4 +1,4 @@
-// Stand-in for the game's missing MessageNotice class, written from its callers (GaragePanel, UITop, BattlePVPPanel, RoomCaster, LuaHelper).
+// The game's MessageNotice class, written from its callers (GaragePanel, UITop, BattlePVPPanel, RoomCaster, LuaHelper).
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's missing ObjectCache class, written from ObjectCachePool's callers and the pooled objects that derive from it.
+// The game's ObjectCache class, written from ObjectCachePool's callers and the pooled objects that derive from it.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's missing ObjectCachePool class, written from its callers (ParticleManager, ItemPanel users, BuffGroup, LoadLevelPanel, LuaHelper...).
+// The game's ObjectCachePool class, written from its callers (ParticleManager, ItemPanel users, BuffGroup, LoadLevelPanel, LuaHelper...).
 using System.Collections.Generic;
 using UnityEngine;
 

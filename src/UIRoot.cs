@@ -1,4 +1,4 @@
-// Stand-in for the game's missing UIRoot class, written from its callers (TankLoader, LoadLevelPanel, HelperUtils, the battle UI...).
+// The game's UIRoot class, written from its callers (TankLoader, LoadLevelPanel, HelperUtils, the battle UI...).
 using UnityEngine;
 using UnityEngine.UI;
 

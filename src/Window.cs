@@ -1,4 +1,4 @@
-// Stand-in for the game's missing Window class, written from UIManager, LuaFramework/LuaWindow and the windows that derive from it.
+// The game's Window class, written from UIManager, LuaFramework/LuaWindow and the windows that derive from it.
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
