@@ -1,7 +1,7 @@
 // Stand-in for the game server: the ranks. ScoreRank lists the accounts by their term score (term 0: this term; term 1:
 // the last one, as each score stood when that term ended), legionRank the legions by their activity of the term
 // ("termactive") or their battle score of the week ("legionweek"). Place 0 is everyone, place 1 those of the player's
-// country, place 2 the player's friends (the server keeps none yet: the player alone). Higher values first, the older
+// country, place 2 the player and the player's friends (SocialHandlers keeps them). Higher values first, the older
 // account or legion first among equals; pages of "rank.list.pagesize". A term is a week (LoginHandlers.TermEnd).
 // A term score that reaches the next row of the `score` table raises the term level, pushed as SEV_TERM_LV.
 using System;
@@ -126,7 +126,7 @@ namespace GameServer
             {
                 case 0: return true;
                 case 1: return country == me.country;
-                default: return id == me.id;
+                default: return id == me.id || me.friends.Contains(id);
             }
         }
 
