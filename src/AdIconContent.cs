@@ -187,27 +187,27 @@ public class AdIconContent : MonoBehaviour {
             tempbtn.transform.localScale = Vector3.one;
             tempbtn.transform.localPosition = infos22[i].localposition;
             tempbtn.GetComponent<RectTransform>().sizeDelta = new Vector2(infos22[i].buttonwidth, infos22[i].buttonhigh);
-            Text text22 = tempbtn.GetComponentInChildren<Text>();
+            Text text22 = tempbtn.GetComponentInChildren<Text>(true);
             text22.color = infos22[i].textcolor;
             text22.text = Localization.Get(infos22[i].buttontextkey);
             text22.fontSize = infos22[i].btntextsize;
 
             if (infos22[i].shadow != Color.clear)
             {
-                Shadow btnshadow = tempbtn.GetComponentInChildren<Text>().GetComponent<Shadow>();
+                Shadow btnshadow = tempbtn.GetComponentInChildren<Text>(true).GetComponent<Shadow>();
                 if (btnshadow == null)
                 {
-                    btnshadow = tempbtn.GetComponentInChildren<Text>().gameObject.AddComponent<Shadow>();
+                    btnshadow = tempbtn.GetComponentInChildren<Text>(true).gameObject.AddComponent<Shadow>();
                 }
                 btnshadow.effectColor = infos22[i].shadow;
             }
             if (infos22[i].outline != Color.clear)
             {
-                Outline btnoutline = tempbtn.GetComponentInChildren<Text>().GetComponent<Outline>();
+                Outline btnoutline = tempbtn.GetComponentInChildren<Text>(true).GetComponent<Outline>();
 
                 if (btnoutline == null)
                 {
-                    btnoutline = tempbtn.GetComponentInChildren<Text>().gameObject.AddComponent<Outline>();
+                    btnoutline = tempbtn.GetComponentInChildren<Text>(true).gameObject.AddComponent<Outline>();
                 }
                 btnoutline.effectColor = infos22[i].outline;
             }

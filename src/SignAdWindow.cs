@@ -121,6 +121,8 @@ public class SignAdWindow : Window
         if (DataAccessor.instance.activeGetData().actGetActiveInfo(parameter) != null)
         {
             curacitveno = parameter;
+            // Its picture shows the ad of the event's id: its texts and buttons, whose click buys or opens.
+            iconcontent.uiRefresh(parameter);
         }        
     }
 }
