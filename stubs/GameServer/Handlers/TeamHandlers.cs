@@ -508,8 +508,9 @@ namespace GameServer
         }
 
         // Puts the teams in the room (in team battles each team on the side with fewer tanks), pays each player's
-        // cost, and fills the room with AI tanks up to people, driven by the first player. A member who is not signed
-        // in (a player the server holds) is such an AI tank too.
+        // cost, and fills the room with AI tanks up to people, driven by the first player, each with a name of the list
+        // not yet taken while the list lasts. A member who is not signed in (a player the server holds) is such an AI
+        // tank too.
         void Fill(BattleRoom room, List<Team> taken, int people)
         {
             game.State.Change(() =>
@@ -538,7 +539,13 @@ namespace GameServer
                 {
                     long side = room.HasSides ? Side(room) : 0;
                     nextAI++;
-                    string name = names.Count > 0 ? names[random.Next(names.Count)] : "AI " + nextAI;
+                    string name = "AI " + nextAI;
+                    if (names.Count > 0)
+                    {
+                        int drawn = random.Next(names.Count);
+                        name = names[drawn];
+                        names.RemoveAt(drawn);
+                    }
                     RoomMember ai = room.Add(null, false, nextAI, name, side);
                     ai.ControlBy = driver;
                 }
