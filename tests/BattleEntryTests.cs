@@ -46,6 +46,7 @@ public class BattleEntryTests
             Assert.Contains("playerName \"guest10001\"", game.Screen());
             ToBattle(game);
 
+            game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/rankBtn");
             string screen = game.Screen();
             Assert.Contains("resultTitleObj \"Free Battle-Crossroads\"", screen);
             RoomCaster room = Player.instance.roomHandle;
@@ -131,9 +132,9 @@ public class BattleEntryTests
     }
 
     [Theory]
-    [InlineData("TeamBtn", 2, "team_capture", "gf_battleTeamCapture", "Capture-Outpost")]
-    [InlineData("EventBtn", 0, "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"")]
-    public void EachBattleTypeLoadsItsFrame(string mode, int tab, string room, string frame, string shown)
+    [InlineData("TeamBtn", 2, "team_capture", "gf_battleTeamCapture", "Capture-Outpost", true)]
+    [InlineData("EventBtn", 0, "pvp_normal", "gf_battlePVP", "battleMode1 \"Duel\"", false)]
+    public void EachBattleTypeLoadsItsFrame(string mode, int tab, string room, string frame, string shown, bool onRankBoard)
     {
         using (GameStart game = GameStart.ToGarage())
         {
@@ -141,6 +142,8 @@ public class BattleEntryTests
             ToBattle(game);
             Assert.Equal(room, Player.instance.roomHandle.roomno);
             Assert.Equal(frame, GameManager.instance.gmmGetGameFrameMgr().gfmGetCurFrameKey());
+            if (onRankBoard)
+                game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/rankBtn");
             Assert.Contains(shown, game.Screen());
         }
     }
