@@ -178,7 +178,7 @@ public class BattleTests
         // A repair kit gives back 100 health.
         using (GameStart game = GameStart.ToGarage("--tables", Tables(("buff/buff_item_4001/value", "100"))))
         {
-            Player.instance.itmHandle.sevBuyItemRequest("s_4001", 2, 1000, false);
+            Player.instance.itmHandle.sevBuyItemRequest("4001", 2, 1000, false);
             Assert.True(game.RunUntil(() => Player.instance.itmHandle.itmGetItem("4001") != null), game.Screen());
             UIManager.UIMCloseWindow(true, false, false);
             game.PressFight("FreeBtn");

@@ -36,7 +36,7 @@ public class ShopTests
             Assert.Contains("InformText \"Not enough diamonds. Get more?\"", game.Screen());
             // Asked all the same, the server refuses and nothing changes.
             game.Dismiss();
-            Player.instance.itmHandle.sevBuyItemRequest("s_4002", 1, 20, true);
+            Player.instance.itmHandle.sevBuyItemRequest("4002", 1, 20, true);
             game.Shows("Not enough coins or diamonds.");
             Assert.Contains("DDLabel \"10\"", game.Screen());
             Assert.Null(Player.instance.itmHandle.itmGetItem("4002"));

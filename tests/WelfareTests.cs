@@ -254,7 +254,7 @@ public class WelfareTests
         using (GameStart game = Start())
         {
             TakeReward(game);
-            Player.instance.itmHandle.sevBuyItemRequest("s_4002", 3, 20, true);
+            Player.instance.itmHandle.sevBuyItemRequest("4002", 3, 20, true);
             Assert.True(game.RunUntil(() => Player.instance.eccHandle.eccGetValue("crystal") == 40), game.Screen());
             game.Click(Mix + "tappanel/SignInMixTapItem&5");
             string tier = Mix + "TapCacheWindowParent/DDRewardPart(Clone)/scroll/itemPanel/DDRewardItem&";
