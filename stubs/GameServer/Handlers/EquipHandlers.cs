@@ -1,12 +1,13 @@
 // Stand-in for the game server: the equipment requests (EquipCaster). An equip is bought from its `shop` row (productid
 // = shop id; buytype = the validTime of the price [validTime, price, priceType] paid: 1 dollar, 2 crystal; validTime 0
-// never ends, else it adds that many seconds; the first temporary equip is free for a while), worn in its slot
-// (chassis, turret, paint; a temporary equip 2500-2999 in a slot of its own; a tank's chassis 1xxx and turret 2xxx =
-// chassis + 1000, as the client pairs them, are bought and worn together), raised a star (the equip row's
-// starup[star-1] {currency: amount}, up to maxstar), and its parts (the equip row's "parts", rows of `equippart`) level
-// up: lvup[lv-1] dollars while lv < maxlv[star-1] and the user's level reaches lvupsl[lv-1], with a timer (uptime = now +
-// lvuptime[lv-1]; -1 when idle); the speed-up ends it now for crystal by the config's time.acceler.formula over the
-// seconds left (free when they are over, or at a level the config's equip.free.speedup names), and raises the level.
+// never ends, else it adds that many seconds; the first temporary equip is free for a while, and one bought while none
+// is worn is worn), worn in its slot (chassis, turret, paint; a temporary equip 2500-2999 in a slot of its own; a
+// tank's chassis 1xxx and turret 2xxx = chassis + 1000, as the client pairs them, are bought and worn together), raised
+// a star (the equip row's starup[star-1] {currency: amount}, up to maxstar), and its parts (the equip row's "parts",
+// rows of `equippart`) level up: lvup[lv-1] dollars while lv < maxlv[star-1] and the user's level reaches lvupsl[lv-1],
+// with a timer (uptime = now + lvuptime[lv-1]; -1 when idle); the speed-up ends it now for crystal by the config's
+// time.acceler.formula over the seconds left (free when they are over, or at a level the config's equip.free.speedup
+// names), and raises the level.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -85,6 +86,11 @@ namespace GameServer
                     AddParts(game, equip);
                 }
                 equip.lefttime = EndTime(equip.lefttime, validTime);
+                // A super weapon bought while none is worn is worn (formTeamItem2 takes it into the battle).
+                if (Temporary(equipno) && !account.equips.Exists(e => e.used == 1 && Temporary(e.equipno)))
+                {
+                    equip.used = 1;
+                }
                 change.equip.Add(LoginHandlers.Equip(equip));
                 // The tank's other half (the client's pairing, HelperUtils.GetEquipNoByOrder) comes with it, for as long.
                 string pairno = Pair(game, equipno);
