@@ -59,6 +59,22 @@ public class ItemPanel : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A list destroyed (with its window) switches off the rows that go with it, as storing them would
+    /// (objDisable), so that a row stops listening to what it listened to since objEnable.
+    /// </summary>
+    void OnDestroy()
+    {
+        for (int i = 0; i < items_.Count; ++i)
+        {
+            if (items_[i] != null && items_[i].mTrans.parent == transform)
+            {
+                items_[i].objDisable();
+            }
+        }
+        items_.Clear();
+    }
+
     public void itpRefreshItem<T>(IEnumerable<T> datas, string prefabPath, Callback finishCallback = null, int selectIdx = -1, bool resetScroll = true, bool isUpdate = false)
     {
         itpRefreshItem((IEnumerable)datas, prefabPath, finishCallback, selectIdx, resetScroll, isUpdate);

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// A pooled object. ObjectCachePool calls objInit once when it creates the object, objEnable each time
-/// it hands the object out (the first time included) and objDisable each time the object is stored.
+/// it hands the object out (the first time included) and objDisable each time the object is stored (an
+/// ItemPanel's rows also when the list is destroyed with them).
 /// objKey is the pool key it was created under; isUsing is true while it is handed out.
 /// </summary>
 public class ObjectCache : MonoBehaviour, IObjectCache
