@@ -217,6 +217,10 @@ public class BattleTests
             Player.instance.roomHandle.sevRoomUseItemRequest(id, "4001", false, Vector3.zero);
             game.Run(3f);
             Assert.Equal(hurt + 200, Health(me));
+            // Left, the items taken, kept on the device, are read back at the next sign-in.
+            game.Click(Panel + "quitBtn");
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+            game.Restart();
         }
     }
 
