@@ -420,6 +420,10 @@ public class ItemCaster : ICaster
         if (items_ == null || items_.Count == 0)
         {
             items_ = items;
+            for (int i = 0; i < items.Count; ++i)
+            {
+                Messenger.Broadcast<string>(GameEvents.EVT_ITM_AUTO_BUY.ToString(), items[i].itemno);
+            }
         }
         else
         {

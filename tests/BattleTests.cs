@@ -178,14 +178,17 @@ public class BattleTests
         // A repair kit gives back 100 health.
         using (GameStart game = GameStart.ToGarage("--tables", Tables(("buff/buff_item_4001/value", "100"))))
         {
-            Player.instance.itmHandle.sevBuyItemRequest("4001", 2, 1000, false);
-            Assert.True(game.RunUntil(() => Player.instance.itmHandle.itmGetItem("4001") != null), game.Screen());
-            UIManager.UIMCloseWindow(true, false, false);
             game.PressFight("FreeBtn");
             // Fight pressed again with the team window still open under the shop: a new team, in the same window.
             game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/shopBtn");
             game.PressFight("FreeBtn");
-            game.Click("UIRoot/Canvas/WT_WINDOW/FormTeamWindow/itempanel/FormTeamItem2&0");
+            // Two kits bought there: the player's first item is counted and taken at once, as a later one.
+            const string Kit = "UIRoot/Canvas/WT_WINDOW/FormTeamWindow/itempanel/FormTeamItem2&0/buyBtnTrans";
+            game.Click(Kit);
+            game.Shows("curCountTx \"1\"");
+            Assert.Contains("takeCountTx \"1\"", game.Screen());
+            game.Click(Kit);
+            game.Shows("curCountTx \"2\"");
             BattleEntryTests.ToBattle(game);
             Assert.Contains("count \"2\"", game.Screen());
             string id = Player.instance.itmHandle.itmGetItem("4001").id;
