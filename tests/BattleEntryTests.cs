@@ -45,6 +45,10 @@ public class BattleEntryTests
             Assert.Contains("friendTitle \"Free Battle\"", game.Screen());
             Assert.Contains("playerName \"guest10001\"", game.Screen());
             ToBattle(game);
+            // The start's countdown, then its "Fight!", which goes with it.
+            game.Shows("reducetime \"1\"");
+            game.Shows("ReduceTimeDes \"Fight!\"");
+            Assert.True(game.RunUntil(() => !game.Screen().Contains("ReduceTimeDes"), 3f), game.Screen());
 
             game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/rankBtn");
             string screen = game.Screen();
