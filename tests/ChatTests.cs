@@ -32,6 +32,9 @@ public class ChatTests
             string screen = game.Shows("ChatItem2&0 [button]\n              nameTx \"guest10001:\"\n              contentTx \"Hello tankers\"");
             Assert.True(screen.Contains("showChat2Tx [button]\n          nameTx \"guest10001:\"\n          contentTx \"Hello tankers\""), screen);
             Assert.True(screen.Contains("sendBtn [button, disabled]"), screen);
+            game.Click(Line);
+            game.Click(Line + "/translateRoot/translateBarObj(Clone)/itemPanel/PopMenuItem&1");
+            game.Shows("msgLabel \"Copied.\"");
         }
     }
 

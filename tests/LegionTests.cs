@@ -44,6 +44,7 @@ public class LegionTests
                 string screen = game.Shows("legionNameTx \"Tigers\"");
                 Assert.Contains("legionM_NameTx \"guest10001\"", screen);
                 Assert.Contains("legionM_jobTx \"Leader\"", screen);
+                Assert.Contains("tx \"Legion\"\n        tog1 [button]\n          tx \"Search\"", screen);
                 Assert.Contains("DollorLabel \"500\"", screen);
 
                 // Three steps of 100 dollars, each a point of activity toward the 1000 of level 2.

@@ -21,6 +21,8 @@ public class MailTests
             game.Run(2f);
             game.Click(Garage + "/mailBtnTrans");
             game.Shows("mailTypeLabel \"Welcome to the front, commander! Here is a gift to start with.\"");
+            Assert.Contains("mailTipText \"Mails \"\n        friendTipIcon [button]\n          friendTipText \"Friends\"\n" +
+                            "        sysNoticeTipIcon [button]\n          sysNoticeTipText \"Notices\"", game.Screen());
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
 
             // A double tap: two takes reach the server; the second finds nothing left.
