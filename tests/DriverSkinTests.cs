@@ -1,5 +1,5 @@
-// Drivers and skins from the garage: a driver hired, seated and levelled, with the garage's notice of its seat; a skin
-// bought from the profile and used, and one the player cannot pay.
+// Drivers and skins from the garage: a driver hired, seated and levelled, with the garage's notice of its seat, and the
+// cards turned both ways; a skin bought from the profile and used, and one the player cannot pay.
 using UnityEngine;
 using Xunit;
 
@@ -48,6 +48,19 @@ public class DriverSkinTests
             game.Click(Drivers + "/LvUpPartBtn/DriverLvUpIngBtn", 2f);
             Assert.Contains("_DriverLv \"LV 2\"", game.Screen());
             Assert.Contains("DDLabel \"99\"", game.Screen());
+
+            // The cards turn both ways, by the buttons and by a swipe: to the next driver and back.
+            game.Click(Drivers + "/RightBtn", 2f);
+            Assert.Contains("GetDriverName \"Mia\"", game.Screen());
+            game.Click(Drivers + "/LeftBtn", 2f);
+            Assert.Contains(" DriverName \"Jack\"", game.Screen());
+            foreach ((int dx, string shown) in new[] { (-100, "GetDriverName \"Mia\""), (100, " DriverName \"Jack\"") })
+            {
+                Host.GameHost.Press(GameObject.Find(Drivers + "/cardpanel"), dx, 0);
+                Host.GameHost.Release();
+                game.Run(2f);
+                Assert.Contains(shown, game.Screen());
+            }
         }
     }
 
