@@ -3,6 +3,7 @@
 using System.IO;
 using System.Text.Json;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TutorialTests
@@ -73,6 +74,9 @@ public class TutorialTests
         game.Click(Tutorial);
         Reads(game, "First, learn to drive it.");
         game.Click(Tutorial);
+        // The picture shows (its bundle is there), marked as what to press.
+        Assert.Contains("TurImage(Clone) [button]", game.Screen());
+        Assert.NotNull(GameObject.Find(Panel + "centerTrans/TurImage(Clone)").GetComponent<Image>().sprite);
         game.Click(Panel + "centerTrans/TurImage(Clone)");
         Assert.Contains("Text \"Drag the joystick to drive to the marker\"", game.Screen());
         Assert.NotNull(GameObject.Find(Panel + "joyStick/TurNoticeHand(Clone)"));

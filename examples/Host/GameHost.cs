@@ -88,7 +88,8 @@ namespace Host
         }
 
         // The active UI under UIRoot as a tree: each object that shows something, or has such an object below it, with
-        // its text in quotes (rich-text tags left out), [button], [input "..."], [on]/[off] for a toggle, [value] for a slider.
+        // its text in quotes (rich-text tags left out), [button] (also for what takes a press through an EventTrigger),
+        // [input "..."], [on]/[off] for a toggle, [value] for a slider.
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
@@ -129,7 +130,16 @@ namespace Host
             Button button = go.GetComponent<Button>();
             if (button != null && button.enabled)
                 sb.Append(button.interactable ? " [button]" : " [button, disabled]");
+            else if (TakesPress(go.GetComponent<EventTrigger>()))
+                sb.Append(" [button]");
             return sb.ToString();
+        }
+
+        // An EventTrigger with an entry for a press (down, up or click), as the tutorial's pictures have.
+        static bool TakesPress(EventTrigger trigger)
+        {
+            return trigger != null && trigger.enabled && trigger.triggers.Exists(e => e.eventID == EventTriggerType.PointerDown
+                || e.eventID == EventTriggerType.PointerUp || e.eventID == EventTriggerType.PointerClick);
         }
 
         static GameObject pressed;
