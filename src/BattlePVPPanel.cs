@@ -661,7 +661,7 @@ public class BattlePVPPanel : Window
                     joyStickObj.GetComponent<UIJoystick>().isTutorial = true;
                     TurManger.instance.CreateTurNotice(transform, new Vector3(-300, 150, 0), null, false, true, 0, 0,
                         0, 200);
-                    GameObject maskObj = TurManger.instance.maskCanvas.GetComponentInChildren<Image>().gameObject;
+                    GameObject maskObj = TurManger.instance.maskCanvas.GetComponentInChildren<Image>(true).gameObject;
                     // Removing the mask's EventTrigger stops the mask from intercepting taps once
                     // the image step is done.
                     UnityEngine.EventSystems.EventTrigger trigger =
@@ -3017,7 +3017,7 @@ public class BattlePVPPanel : Window
                 {
                     destoryTurImag();
                     TurManger.instance.SmallStep(TurManger.instance.GetCurTutorialID(), 8);
-                    GameObject maskObj = TurManger.instance.maskCanvas.GetComponentInChildren<Image>().gameObject;
+                    GameObject maskObj = TurManger.instance.maskCanvas.GetComponentInChildren<Image>(true).gameObject;
                     UnityEngine.EventSystems.EventTrigger trigger =
                         maskObj.GetComponent<UnityEngine.EventSystems.EventTrigger>();
                     if (trigger != null)

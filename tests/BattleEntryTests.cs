@@ -44,6 +44,7 @@ public class BattleEntryTests
             game.PressFight("FreeBtn");
             Assert.Contains("friendTitle \"Free Battle\"", game.Screen());
             Assert.Contains("playerName \"guest10001\"", game.Screen());
+            Assert.Contains("weaponTx \"Items\"", game.Screen());
             ToBattle(game);
             // The start's countdown, then its "Fight!", which goes with it.
             game.Shows("reducetime \"1\"");
