@@ -203,6 +203,10 @@ public class WelfareTests
             string pack = "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&2";
             Assert.Contains("NameText \"Week Card\"", game.Screen());
             ActiveCaster active = Player.instance.activeHandle;
+            // The top bar's keys against the server's limit, which grows with the VIP level the card's VIP points reach
+            // (2: the table's 2 more keys), seen at the next sign-in.
+            string keys = "ChestKeyText \"" + Player.instance.eccHandle.eccGetValue("chestkey") + "/";
+            Assert.Contains(keys + "5\"", game.Screen());
             try
             {
                 AndroidSdk.Pay = ShopTests.PayOrder;
@@ -223,6 +227,8 @@ public class WelfareTests
             active.actGetWeekCardRewardRequest("weekcard");
             game.Shows("InformText \"You have already claimed today's card reward.\"");
             Assert.Equal(120, Player.instance.eccHandle.eccGetValue("crystal"));
+            game.Restart();
+            game.Shows(keys + "7\"");
         }
     }
 

@@ -34,6 +34,8 @@ namespace GameServer
         public long StartDollar = 1000;
         public long StartMedal = 10;
         public int StartPower = 10;
+        // The chest keys' limit of a player with no VIP (each VIP level adds its config "vip.chestkey.num").
+        public int ChestKeyLimit = 5;
         // The equips (equipno) a new account owns and uses: a chassis, a turret, a paint.
         public List<string> StartEquips = new List<string> { "1001", "2001", "3001" };
         // The tutorial step a new account starts at (its guide; 0: the tutorial done). Step 2 is the tutorial battle:
@@ -45,9 +47,10 @@ namespace GameServer
         public const string Usage =
             "usage: GameServer [--http PORT] [--login PORT] [--logic PORT] [--room PORT] [--data FOLDER] [--tables data.json]\n" +
             "                  [--minversion X.Y.Z] [--crystal N] [--dollar N] [--power N] [--others name,name,...] [--guide N]\n" +
+            "                  [--keylimit N]\n" +
             "  defaults: --http 7100 --login 7101 --logic 7102 --room 7103, state in memory, no --minversion, the repository's data.json,\n" +
             "            a new account starts with --crystal 100 --dollar 1000 --power 10, no other players,\n" +
-            "            a new account at tutorial step --guide 2 (0: the tutorial done)";
+            "            a new account at tutorial step --guide 2 (0: the tutorial done), a chest key limit of --keylimit 5 before VIP";
 
         public static Settings Parse(string[] args)
         {
@@ -77,6 +80,7 @@ namespace GameServer
                     case "--dollar": s.StartDollar = long.Parse(value); break;
                     case "--guide": s.StartGuide = int.Parse(value); break;
                     case "--power": s.StartPower = int.Parse(value); break;
+                    case "--keylimit": s.ChestKeyLimit = int.Parse(value); break;
                     case "--others": s.Others = new List<string>(value.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); break;
                     default: throw new ArgumentException("unknown option " + name);
                 }

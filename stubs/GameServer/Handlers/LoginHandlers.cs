@@ -13,6 +13,8 @@ namespace GameServer
     {
         // The e-mail address an account of the SDK was registered with.
         public string email = "";
+        // The chest keys' limit: the setting's, and the VIP level's more (at each sign-in and VIP change).
+        public int chestkeylimit;
     }
 
     public class LoginHandlers
@@ -126,6 +128,7 @@ namespace GameServer
                 Account found = state.FindByToken(token);
                 if (found != null)
                 {
+                    found.chestkeylimit = ChestKeyLimit(game, found);
                     response.data = EnterGameData(found);
                     response.data.ulegion = LegionHandlers.Ulegion(state, found);
                     game.Enter(found, response.data);
@@ -192,6 +195,7 @@ namespace GameServer
             user.dollar = account.dollar;
             user.medal = account.medal;
             user.chestkey = account.chestkey;
+            user.chestkeylimit = account.chestkeylimit;
             user.power = account.power;
             user.powerlimit = account.powerlimit;
             user.powertime = account.powertime;
@@ -213,6 +217,12 @@ namespace GameServer
             user.userposition = 0;
             user.online = 1;
             return user;
+        }
+
+        // The server's base limit of chest keys and what the account's VIP level adds (config "vip.chestkey.num").
+        public static int ChestKeyLimit(Game game, Account account)
+        {
+            return game.Settings.ChestKeyLimit + PowerHandlers.VipValue(game, "vip.chestkey.num", account.vip);
         }
 
         public static Equip Equip(OwnedEquip owned)

@@ -129,6 +129,7 @@ namespace GameServer
                 int baseLimit;
                 int.TryParse(game.Tables.Config("power.base.limit"), out baseLimit);
                 account.powerlimit = baseLimit + PowerHandlers.VipValue(game, "vip.power.addlimit", account.vip);
+                account.chestkeylimit = LoginHandlers.ChestKeyLimit(game, account);
                 change.user = LoginHandlers.User(account);
                 response.data = new RechargeResponse.Data();
                 response.data.productId = order.productid;
