@@ -1,6 +1,6 @@
 // Chat (job 14) from the start: the garage's chat window, a world message the server sends back to every signed-in
-// player with the sender's name, what is not sent (and why, on the private and legion tabs), and a reported line kept
-// by the server with the rule the player picked.
+// player with the sender's name (and translated), what is not sent (and why, on the private and legion tabs), and a
+// reported line kept by the server with the rule the player picked.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -35,6 +35,14 @@ public class ChatTests
             game.Click(Line);
             game.Click(Line + "/translateRoot/translateBarObj(Clone)/itemPanel/PopMenuItem&1");
             game.Shows("msgLabel \"Copied.\"");
+
+            // The line's Translate (the stand-in service sends the text back as it is) closes the menu; the line, now
+            // translated, then offers its original.
+            game.Click(Line);
+            game.Click(Line + "/translateRoot/translateBarObj(Clone)/itemPanel/PopMenuItem&0", 2f);
+            Assert.DoesNotContain("PopMenuItem", game.Screen());
+            game.Click(Line);
+            game.Shows("itemNameTx \"Original\"");
         }
     }
 
