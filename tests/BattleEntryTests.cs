@@ -1,7 +1,7 @@
 // Battles, part 1: from the garage's fight button through the mode and team windows, matching and the room server into
 // a battle with the player's tank, the AI tanks that fill the room and the HUD; a team with an invited member, ready,
-// and a member kicked out; matching cancelled; the battle frame of each battle type; a player whose room still runs
-// going back into it at sign-in.
+// and a member kicked out; matching cancelled; a duel after one left at once; the battle frame of each battle type; a
+// player whose room still runs going back into it at sign-in.
 using com.yd.server.app.crazytank.protocol;
 using UnityEngine;
 using Xunit;
@@ -133,6 +133,25 @@ public class BattleEntryTests
             game.Run(5f);
             Assert.False(Player.instance.roomHandle.hasRoomServer());
             Assert.Null(GameStart.Window("LoadLevelPanel"));
+        }
+    }
+
+    // A duel left at once leaves its room-in finish repeating (every 5 s, until a start); one sent while the next duel's
+    // room waits for the player (made during the 9 s of matching) does not start it: the player comes in to the countdown.
+    [Fact]
+    public void ADuelAfterOneLeftAtOnceStillCountsDown()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.PressFight("EventBtn");
+            ToBattle(game);
+            game.Click("UIRoot/Canvas/WT_PANEL/BattlePanel_Free/quitBtn");
+            Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+            game.PressFight("EventBtn");
+            game.Click(Windows + "FormTeamWindow/battleBtn", 0.5f);
+            // The game held while the room is made: the first duel's finish is due when it runs again.
+            System.Threading.Thread.Sleep(10000);
+            game.Shows("reducetime \"3\"");
         }
     }
 

@@ -115,13 +115,14 @@ namespace GameServer
         }
 
         // SEV_ACTION_ROOM_IN_FINISH: the player's battle is loaded; the battle starts when all the room's players' are.
+        // One that has not come in yet (a finish its client still repeats from an earlier room) is not counted.
         void RoomInFinish(Session session, byte[] payload)
         {
             lock (game.Rooms)
             {
                 BattleRoom room = game.Rooms.Of(session);
                 RoomMember member = room != null ? room.Member(session.AccountId) : null;
-                if (member == null)
+                if (member == null || !member.Entered)
                 {
                     return;
                 }
