@@ -24,10 +24,14 @@ public class MailTests
             Assert.Contains("mailTipText \"Mails \"\n        friendTipIcon [button]\n          friendTipText \"Friends\"\n" +
                             "        sysNoticeTipIcon [button]\n          sysNoticeTipText \"Notices\"", game.Screen());
             Assert.True(UINoticePoint.GetNoticeState(UINoticeConfig.MailNotice));
+            // The friends' tab lists none of the system mail.
+            game.Click(Mails + "/friendTipIcon");
+            Assert.DoesNotContain(" MailItem&", game.Screen());
+            game.Click(Mails + "/mailTipIcon");
 
             // A double tap: two takes reach the server; the second finds nothing left.
-            game.Click(Mails + "/mailitemPanel/MailItem&0", 0f);
-            game.Click(Mails + "/mailitemPanel/MailItem&0", 0f);
+            game.Click(Mails + "/mailpart/mailitemPanel/MailItem&0", 0f);
+            game.Click(Mails + "/mailpart/mailitemPanel/MailItem&0", 0f);
             game.Shows("InformText \"This mail has no attachment to take.\"");
             game.Shows("itemNameCount \"x30\"");
             game.Shows("DDLabel \"130\"");
@@ -45,7 +49,8 @@ public class MailTests
             game.Click(Garage + "/mailBtnTrans");
             game.Click(Mails + "/sysNoticeTipIcon");
             game.Shows("mailTypeLabel \"Welcome, commander!\"");
-            game.Click(Mails + "/noticepanel/SysNoticeItem&0");
+            Assert.DoesNotContain(" MailItem&", game.Screen());
+            game.Click(Mails + "/noticepart/noticepanel/SysNoticeItem&0");
             game.Shows("title \"Welcome, commander!\"");
             game.Shows("Contenttext \"Take the gift below.\"");
             game.Shows("value \"x300\"");
@@ -82,7 +87,7 @@ public class MailTests
             game.Click(Garage + "/mailBtnTrans");
             game.Shows("mailTypeLabel \"" + Maintenance + "\"");
             MailItem mail = System.Array.Find(GameObject.Find(Mails).GetComponentsInChildren<MailItem>(), m => m.mailTypeLabel.text == Maintenance);
-            game.Click(Mails + "/mailitemPanel/" + mail.name);
+            game.Click(Mails + "/mailpart/mailitemPanel/" + mail.name);
             game.Shows("MailContentWindow\n        CloseBtn [button]\n        senderTx \"System\"\n        contentTx \"" + Maintenance + "\"");
             game.Click("UIRoot/Canvas/WT_WINDOW/MailContentWindow/CloseBtn");
             game.Click(Mails + "/mailpart/TidyBtn");
@@ -91,6 +96,9 @@ public class MailTests
 
             game.Click(Mails + "/sysNoticeTipIcon");
             game.Shows("mailTypeLabel \"Weekend battles\"");
+            // Back on the mails, no notice.
+            game.Click(Mails + "/mailTipIcon");
+            Assert.DoesNotContain("SysNoticeItem", game.Screen());
         }
     }
 
