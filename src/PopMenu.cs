@@ -250,10 +250,10 @@ public class PopMenu : ObjectCache
 				StartCoroutine (HostPost ());
 				switch (m_Type) {
 				case "chat":
-					Messenger.Broadcast (GameEvents.EVT_TRANSLATE_LOADING.ToString (), m_ChatData.chatId.ToString (), true);
+					Messenger.Broadcast<string, bool> (GameEvents.EVT_TRANSLATE_LOADING.ToString (), m_ChatData.chatId.ToString (), true, false);
 					break;
 				case "chatlegion":
-					Messenger.Broadcast (GameEvents.EVT_TRANSLATE_LOADING_LEGION.ToString (), m_ChatLegionItemData.eventId, true);
+					Messenger.Broadcast<string, bool> (GameEvents.EVT_TRANSLATE_LOADING_LEGION.ToString (), m_ChatLegionItemData.eventId, true, false);
 					break;
 				}
 			}
@@ -262,10 +262,10 @@ public class PopMenu : ObjectCache
 			StartCoroutine (HostPost ());
 			switch (m_Type) {
 			case "chat":
-				Messenger.Broadcast (GameEvents.EVT_TRANSLATE_LOADING.ToString (), m_ChatData.chatId.ToString (), true);
+				Messenger.Broadcast<string, bool> (GameEvents.EVT_TRANSLATE_LOADING.ToString (), m_ChatData.chatId.ToString (), true, false);
 				break;
 			case "chatlegion":
-				Messenger.Broadcast (GameEvents.EVT_TRANSLATE_LOADING_LEGION.ToString (), m_ChatLegionItemData.eventId, true);
+				Messenger.Broadcast<string, bool> (GameEvents.EVT_TRANSLATE_LOADING_LEGION.ToString (), m_ChatLegionItemData.eventId, true, false);
 				break;
 			}
 		}
@@ -363,10 +363,10 @@ public class PopMenu : ObjectCache
 		}
 		switch (m_Type) {
 		case "chat":
-			Messenger.Broadcast (GameEvents.EVT_TRANSLATE_LOADING.ToString (), m_ChatData.chatId.ToString (), false);
+			Messenger.Broadcast<string, bool> (GameEvents.EVT_TRANSLATE_LOADING.ToString (), m_ChatData.chatId.ToString (), false, false);
 			break;
 		case "chatlegion":
-			Messenger.Broadcast (GameEvents.EVT_TRANSLATE_LOADING_LEGION.ToString (), m_ChatLegionItemData.eventId, false);
+			Messenger.Broadcast<string, bool> (GameEvents.EVT_TRANSLATE_LOADING_LEGION.ToString (), m_ChatLegionItemData.eventId, false, false);
 			break;
 		}
 

@@ -39,7 +39,10 @@ public class ChatTests
             // The line's Translate (the stand-in service sends the text back as it is) closes the menu; the line, now
             // translated, then offers its original.
             game.Click(Line);
-            game.Click(Line + "/translateRoot/translateBarObj(Clone)/itemPanel/PopMenuItem&0", 2f);
+            game.Click(Line + "/translateRoot/translateBarObj(Clone)/itemPanel/PopMenuItem&0", 0f);
+            // While the request is out, the line shows its loading marker (the Copy above hid it).
+            Assert.NotNull(GameObject.Find(Line + "/loadObj"));
+            game.Run(2f);
             Assert.DoesNotContain("PopMenuItem", game.Screen());
             game.Click(Line);
             game.Shows("itemNameTx \"Original\"");
