@@ -206,6 +206,6 @@ public class OpenVipMaxWindow : MaxWindow
     public void OpenVip()
     {
         HelperUtils.hlpPlyButtonSound();
-        UIManager.UIMShowWindow("RechargeMaxWindow", new Dictionary<string, string>() { { "tip", "RechargeVip" } }, WindowType.WT_WINDOW, TweenType.ZOOM);
+        UIManager.UIMShowWindow("RechargeMaxWindow", new Dictionary<string, string>() { { "tip", "Recharge" } }, WindowType.WT_WINDOW, TweenType.ZOOM);
     }
 }

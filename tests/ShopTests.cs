@@ -167,8 +167,8 @@ public class ShopTests
             {
                 game.Click(Garage + "/vipBtn");
                 Assert.Contains("HasOpenTex \"You are not a VIP yet\"", game.Screen());
+                // The recharge opens on the diamond packs.
                 game.Click(Vip + "/openVipBtn");
-                game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/TopTipIcon2");
                 AndroidSdk.Pay = PayOrder;
                 game.Click("UIRoot/Canvas/WT_WINDOW/RechargeMaxWindow/ItemPanelObj/RechargeItemShop&0/buyBtn");
                 game.Shows("DDLabel \"160\"");
