@@ -13,6 +13,7 @@ public class EquipmentTests
     static void OpenSecondTank(GameStart game)
     {
         game.Click(Garage + "/deviceBtnTrans", 2f);
+        Assert.Contains("TopTipIcon1 [button]\n          TopTipText1 \"Turrets\"", game.Screen());
         game.Click("UIRoot/Canvas/WT_WINDOW/DeviceWindow/tanktreeBtn", 2f);
         Assert.Contains("Tank2 \"Medium Turret - Tier II - 800 dollars\"", game.Screen());
         game.Click("UIRoot/Canvas/WT_WINDOW/GarageTankTree/Tank2", 2f);
