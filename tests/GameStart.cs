@@ -32,8 +32,10 @@ public sealed class GameStart : IDisposable
         Server = GameHost.StartServer(Port, null, ["--guide", "0", .. serverArgs]);
         GameHost.SetUp(GameHost.FindAssets(), Path.Combine(Persistent, "device"));
         EngineHost.Speed = 10f;
-        // A new start of the app on a new device: the static that the last player's term level-up set is unset.
+        // A new start of the app on a new device: the static that the last player's term level-up set is unset, and no
+        // language table is loaded yet (the loader's language step loads the device's own).
         Player.canTurRankUp = false;
+        Localization.Set(null, new System.Collections.Generic.Dictionary<string, string>());
         if (!sceneLoaded)
         {
             sceneLoaded = true;
