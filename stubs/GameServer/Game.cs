@@ -19,6 +19,8 @@ namespace GameServer
         public readonly BattleRooms Rooms;
         // What each part adds to the login data of an account entering the game (LoginHandlers.EnterGame).
         public event Action<Account, EnterGameResponse.Data> Entering;
+        // What each part adds to the answer about a watched player (SocialHandlers.WatchUser).
+        public event Action<Account, WatchUserResponse.Data> Watching;
         // What each part stops when the servers stop (e.g. the timer of the running battles).
         public event Action Stopped;
 
@@ -44,6 +46,14 @@ namespace GameServer
             if (Entering != null)
             {
                 Entering(account, data);
+            }
+        }
+
+        public void Watch(Account account, WatchUserResponse.Data data)
+        {
+            if (Watching != null)
+            {
+                Watching(account, data);
             }
         }
 

@@ -518,7 +518,7 @@ namespace GameServer
         }
 
         // 1 chassis, 2 turret, 3 paint (HelperUtils.hlpGetItemType's ranges); 0 anything else.
-        static int Kind(string equipno)
+        internal static int Kind(string equipno)
         {
             int n = Number(equipno);
             return n >= 1000 && n < 4000 ? n / 1000 : 0;

@@ -115,6 +115,13 @@ namespace GameServer
             this.game = game;
             game.Operator.Add("legion", (actor, member) => Apply(actor, member));
             game.Operator.Add("newlegion", (actor, name) => NewLegion(actor, name));
+            // A watched player's legion, as the lists show it, and its place in it; none when it is in no legion.
+            game.Watching += (a, data) =>
+            {
+                LegionRecord l = Find(game.State, a.ulegion.legionid);
+                data.legion = l != null ? Summary(l) : null;
+                data.ulegion = l != null ? Ulegion(game.State, a) : null;
+            };
         }
 
         public void Register(Dictionary<Commands, Handler> logic)

@@ -149,8 +149,9 @@ namespace GameServer
             session.Send(Commands.SEV_SOME_USER, response);
         }
 
-        // watchUser -> SEV_WETCH_USER: the player of that id (or, with none, that nickname) and the equips and drivers it
-        // owns.
+        // watchUser -> SEV_WETCH_USER: the player of that id (or, with none, that nickname), the equips and drivers it
+        // owns, the skin it wears, its tanks and their fight as its own profile counts them (a chassis and a turret each,
+        // no temporary one; the fight of each at its first star), and its legion (LegionHandlers).
         void WatchUser(Session session, byte[] payload)
         {
             WatchUserRequest request = Messages.Read<WatchUserRequest>(payload);
@@ -165,6 +166,12 @@ namespace GameServer
                 response.data = new WatchUserResponse.Data { user = Other(a) };
                 response.data.equip.AddRange(a.equips.Select(LoginHandlers.Equip));
                 response.data.driver.AddRange(a.drivers);
+                Skin skin = a.skins.Find(s => s.used == 1 && (s.lefttime == -1 || s.lefttime > EquipHandlers.Now()));
+                response.data.skin = skin != null ? skin.skinno : string.Empty;
+                List<OwnedEquip> tanks = a.equips.FindAll(e => (Tanks.Kind(e.equipno) == 1 || Tanks.Kind(e.equipno) == 2) && !EquipHandlers.Temporary(e.equipno));
+                response.data.equipnum = tanks.Count / 2;
+                response.data.totalfight = tanks.Sum(e => { JsonElement row; return game.Tables.TryRow("equip", e.equipno, out row) ? EquipHandlers.Step(row, "fight", 0) : 0; });
+                game.Watch(a, response.data);
                 return Messages.OK;
             });
             response.responseBase = Messages.Base(request.requestBase, code);
