@@ -102,6 +102,28 @@ public class MailTests
         }
     }
 
+    // Two friends' gifts: the first row's own button takes its power, the other row stays.
+    [Fact]
+    public void AFriendsGiftIsTakenFromItsOwnRow()
+    {
+        using (GameStart game = GameStart.PastEntry("--others", "ann,bob"))
+        {
+            string me = Player.instance.user.name;
+            foreach (string friend in new[] { "ann", "bob" })
+            {
+                game.Server.Operator.Run(friend + " apply " + me);
+                game.Server.Operator.Run(me + " accept " + friend);
+                Assert.Equal("done", game.Server.Operator.Run(friend + " gift " + me));
+            }
+            game.Click(Garage + "/mailBtnTrans");
+            game.Click(Mails + "/friendTipIcon");
+            game.Click(Mails + "/friendmailpart/friendmailitemPanel/FriendMailItem&0/GetRewardBtn");
+            game.Shows("MorePowersText \"11/10\"");
+            Assert.Contains("mailSenderNameLabel \"bob\"", game.Screen());
+            Assert.DoesNotContain("mailSenderNameLabel \"ann\"", game.Screen());
+        }
+    }
+
     [Fact]
     public void QuitSetsTheLocalNotifications()
     {
