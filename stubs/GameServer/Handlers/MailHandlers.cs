@@ -1,8 +1,9 @@
 // Stand-in for the game server: mails and GM notices, held per account. The data tables give them: a `mail` row has a
 // title (a language key and its arguments) and a reward row (its attachment, or none); a `notice` row has an int id, a
-// language, a title, a content (rows of a section title and its lines), a reward row (or none) and `important`. Rows
-// marked `welcome` are given to each new account on its first request of this part (the notice list it asks for at
-// sign-in) and announced with SEV_NEW_MAIL. The operator's console (Operator) pushes more:
+// language, a title, a content (rows of a section title and its lines), a reward row (or none) and `important`; a
+// notice's rows in other languages keep its id, each under a key of its own. Rows marked `welcome` are given to each
+// new account on its first request of this part (the notice list it asks for at sign-in) and announced with
+// SEV_NEW_MAIL. The operator's console (Operator) pushes more:
 //   <player> mail <mail row>       adds the mail to the account and tells it (SEV_NEW_MAIL) when it is signed in
 //   <player> notice <notice row>   adds the notice to the account and tells it (SEV_GM_NEW_NOTICE) when it is signed in
 //   <player> platform <language key>  a system line in the world chat of every signed-in player (SEV_PLATFORM_NOTICE)
@@ -166,10 +167,12 @@ namespace GameServer
                 string language = request.@params != null ? request.@params.language : string.Empty;
                 foreach (HeldNotice held in Welcomed(session).notices)
                 {
-                    JsonElement row;
-                    if (game.Tables.TryRow("notice", held.id.ToString(), out row) && Tables.Text(row, "lang") == language)
+                    foreach (JsonProperty row in game.Tables.Rows("notice"))
                     {
-                        response.data.notice.Add(Notice(row, held));
+                        if (Tables.Int(row.Value, "id") == held.id && Tables.Text(row.Value, "lang") == language)
+                        {
+                            response.data.notice.Add(Notice(row.Value, held));
+                        }
                     }
                 }
                 return true;
