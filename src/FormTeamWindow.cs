@@ -1023,7 +1023,7 @@ public class FormTeamWindow : Window
                     }
 
                     //发送请求
-                    Player.instance.socHandle.sevSomeUserRequest(needRequestId, (int)SocialPlayerType.Friend);
+                    Player.instance.socHandle.sevSomeUserRequest(needRequestId, 2);
                 }
                 else
                 {
@@ -1367,7 +1367,7 @@ public class FormTeamWindow : Window
                 needRequestId.Add(HelperUtils.hlpObjectToLong(focusFriendIds[i]));
             }
         }
-        Player.instance.socHandle.sevSomeUserRequest(needRequestId, (int)SocialPlayerType.Friend);
+        Player.instance.socHandle.sevSomeUserRequest(needRequestId, 2);
         return true;
     }
 

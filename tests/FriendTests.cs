@@ -30,6 +30,13 @@ public class FriendTests
             game.Shows("FriendNewItem&0");
             game.Shows("name \"ann\"");
             game.Shows("FriendLimitCountDes \"Friends: 1/50\"");
+
+            // Signed in again, the team window's invite list shows him under its Friends tab.
+            game.Restart();
+            game.PressFight("TeamBtn", 1);
+            game.Click("UIRoot/Canvas/WT_WINDOW/FormTeamWindow/GotoInviteWindow");
+            game.Click("UIRoot/Canvas/WT_WINDOW/FormTeamWindow/inviteWindow/tabFriend");
+            game.Shows("playerName \"ann\"");
         }
     }
 
