@@ -262,7 +262,10 @@ public class WelfareTests
             TakeReward(game);
             Player.instance.itmHandle.sevBuyItemRequest("4002", 3, 20, true);
             Assert.True(game.RunUntil(() => Player.instance.eccHandle.eccGetValue("crystal") == 40), game.Screen());
+            game.Click(Mix + "tappanel/SignInMixTapItem&2");
+            Assert.Contains("rewarddes \"x2000\"", game.Screen());
             game.Click(Mix + "tappanel/SignInMixTapItem&5");
+            Assert.Contains("rewarddes \"x1000\"", game.Screen());
             string tier = Mix + "TapCacheWindowParent/DDRewardPart(Clone)/scroll/itemPanel/DDRewardItem&";
             Assert.Contains("sliderTxL \"60\"", game.Screen());
             Assert.Contains("notgetBtnObj \"Spend more\"", game.Screen());
