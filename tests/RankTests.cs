@@ -87,6 +87,19 @@ public class RankTests
             Assert.True(game.RunUntil(() => GameStart.Window("RankLvupWindow") != null, 30f), game.Screen());
             game.Click("UIRoot/Canvas/WT_WINDOW/RankLvupWindow/closeBtn");
             game.Shows("Promoted to Silver I!", 30f);
+
+            // The team mode's box: the tiers after Bronze I with their rewards (Silver I x50, Gold I x100), the goal over
+            // the one above the player's; return closes it, and a tier row's box opens it again.
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/battleBtnTrans", 2f);
+            game.Click("UIRoot/Canvas/WT_WINDOW/ModMaxWindow/TeamBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/FightModMaxWindow/TeamPart/BoxBtn");
+            string rows = game.Shows("itemNameTx \"x100\"");
+            Assert.Matches("RankRewardParentItem&0\n( .*\n)*? +itemNameTx \"x50\"\n +RankRewardParentItem&1\n +itemDesTx \"Goal\"\n", rows);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(rows, "\"Goal\""));
+            game.Click("UIRoot/Canvas/WT_WINDOW/RankRewardWindow/ReturnBtn");
+            Assert.Null(GameStart.Window("RankRewardWindow"));
+            game.Click("UIRoot/Canvas/WT_WINDOW/FightModMaxWindow/RankModItems/RankModItem&1/BoxBtn");
+            game.Shows("itemNameTx \"x100\"");
         }
     }
 }
