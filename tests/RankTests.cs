@@ -70,6 +70,11 @@ public class RankTests
         while (shown != parts[2])
         {
             Assert.True(game.RunUntil(() => (shown = Array.Find(parts, p => GameObject.Find(result + p) != null)) != null, 60f), game.Screen());
+            // The new level's part lists the level's rewards (data.json "rb_lvup": 10 crystals, 300 dollars).
+            if (shown == parts[1])
+            {
+                Assert.Matches("lvrewardItp\\s+resultrwItem&0\\s+rewardCount \"10\"\\s+resultrwItem&1\\s+rewardCount \"300\"", game.Screen());
+            }
             game.Click(result + shown);
         }
         Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
