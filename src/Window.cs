@@ -323,6 +323,11 @@ public class Window : MonoBehaviour
     private void finishClose()
     {
         CloseAnimationFinished();
+        // A part a tab took from the pool goes back to it, switched off as storing does, before the window goes.
+        foreach (WindowCache part in GetComponentsInChildren<WindowCache>())
+        {
+            ObjectCachePool.instance.Store(part);
+        }
         Destroy(gameObject);
     }
 }

@@ -266,6 +266,10 @@ public class WelfareTests
             Assert.Contains("rewarddes \"x2000\"", game.Screen());
             game.Click(Mix + "tappanel/SignInMixTapItem&5");
             Assert.Contains("rewarddes \"x1000\"", game.Screen());
+            TakeReward(game);
+            game.Click(Mix + "ReturnBtn");
+            game.Click(Garage + "signInBtn");
+            game.Click(Mix + "tappanel/SignInMixTapItem&5");
             string tier = Mix + "TapCacheWindowParent/DDRewardPart(Clone)/scroll/itemPanel/DDRewardItem&";
             Assert.Contains("sliderTxL \"60\"", game.Screen());
             Assert.Contains("notgetBtnObj \"Spend more\"", game.Screen());
