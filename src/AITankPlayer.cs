@@ -543,7 +543,7 @@ public class AITankPlayer : TankAvatar, CFSM.ICFSM {
 		bool lastPickState = lastIsPickItem;
 
 		// Rechecked at most once every 3 seconds; between checks the previous pick decision in
-		// lastIsPickItem is returned unchanged.
+		// lastIsPickItem is returned unchanged while items remain.
 		if (dropItemMap.Count > 0 && Time.time > checkPickTime) {
 			checkPickTime = Time.time + 3f;
 			// The comparer returns 1 when left is closer, so the list ends up ordered from
@@ -577,7 +577,7 @@ public class AITankPlayer : TankAvatar, CFSM.ICFSM {
 			}
 
 			//小于5m，停止目标搜索，优先拾取道具
-			if (itemDistance < 5f) {
+			if (dropItemMap.Count > 0 && itemDistance < 5f) {
 				if (showSeeTrack) {
 					UnityEngine.Debug.Log("go to pick item");
 				}
@@ -589,6 +589,9 @@ public class AITankPlayer : TankAvatar, CFSM.ICFSM {
 			}
 		}
 
+		if (dropItemMap.Count == 0) {
+			lastPickState = false;
+		}
 		lastIsPickItem = lastPickState;
 		return lastPickState;
 	}
