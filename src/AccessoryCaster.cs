@@ -182,8 +182,11 @@ public class AccessoryCaster
 
             if (rdu.responseBase.code == 1)
             {
-                // change is dereferenced here without a null check, while the quest check below
-                // tests it.
+                // A response without a change block has nothing to apply.
+                if (rdu.responseBase.change == null)
+                {
+                    return;
+                }
                 if (rdu.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(rdu.responseBase.change.equip);
@@ -253,6 +256,10 @@ public class AccessoryCaster
 
             if (rdu.responseBase.code == 1)
             {
+                if (rdu.responseBase.change == null)
+                {
+                    return;
+                }
                 if (rdu.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(rdu.responseBase.change.equip);
