@@ -1281,7 +1281,7 @@ public class ActiveCaster
             if (CurAllActives[i].start * 1000 - Player.instance.plyGetCurSeverTime() > 0)
             {
                 string namestr = DataAccessor.instance.activeGetData().getActName(CurAllActives[i].id);
-                activeNextstarttimeMap[namestr] = (int)(CurAllActives[i].start * 1000 - Player.instance.plyGetCurSeverTime()) / 1000;
+                activeNextstarttimeMap[namestr] = (int)((CurAllActives[i].start * 1000 - Player.instance.plyGetCurSeverTime()) / 1000);
             }
 
         }
@@ -1298,7 +1298,7 @@ public class ActiveCaster
             if (CurAllActives[i].endtime * 1000 - Player.instance.plyGetCurSeverTime() > 0)
             {
                 string namestr = DataAccessor.instance.activeGetData().getActName(CurAllActives[i].id);
-                activeNextfinishtimeMap[namestr] = (int)(CurAllActives[i].endtime * 1000 - Player.instance.plyGetCurSeverTime()) / 1000;
+                activeNextfinishtimeMap[namestr] = (int)((CurAllActives[i].endtime * 1000 - Player.instance.plyGetCurSeverTime()) / 1000);
             }
 
         }
