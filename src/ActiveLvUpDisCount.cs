@@ -35,12 +35,14 @@ public class ActiveLvUpDisCount : GameActiveBase
     /// </summary>
     public override void onInit()
     {
-        // The two part maps are not cleared here, so part discounts from an earlier push stay in
-        // place.
+        // The two part maps are cleared here too, so no part discount from an earlier push stays
+        // in place.
         driverupdiscount.Clear();
         equipupdiscount.Clear();	
         driverspeeddiscount.Clear();
         equipspeeddiscount.Clear();
+        equippartupdiscount.Clear();
+        equippartspeeddiscount.Clear();
     }
     /// <summary>
     /// 活动结束
