@@ -98,10 +98,11 @@ public class AddressTool
             
             float fLon = 0;
             float fLat = 0;
-            if (!bTimeout&&w.isDone)
+            if (!bTimeout&&w.isDone&&string.IsNullOrEmpty(w.error))
             {
                 string jsonData = w.text;
                 if (!string.IsNullOrEmpty(jsonData))
+                try
                 {
                     var jsObj = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(jsonData);
                     int statusCode = HelperUtils.hlpObjectToInt(jsObj["status"]);
@@ -114,6 +115,13 @@ public class AddressTool
                         fLon = HelperUtils.hlpObjectToFloat(((JsonObject)jsContent["point"])["x"]);
                         fLat = HelperUtils.hlpObjectToFloat(((JsonObject)jsContent["point"])["y"]);
                     }
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError("GetAddressFromIP parse error: " + e.Message);
+                    isSuccess = false;
+                    fLon = 0;
+                    fLat = 0;
                 }
             }
             Debug.LogError("GetAddressFromIP::: lon = " + fLon + " lat = " + fLat);
