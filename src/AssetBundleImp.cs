@@ -4,6 +4,7 @@ public class AssetBundleImp : MonoBehaviour
 {
     public string bundleName;
     public string resName;
+    private bool refReleased;
 
     void Start()
     {
@@ -17,23 +18,28 @@ public class AssetBundleImp : MonoBehaviour
 
     void OnDestroy()
     {
+        if (refReleased)
+        {
+            return;
+        }
         // Looks up by bundleName. If that bundle is not loaded, no count changes.
         string mainAssetBundleName;
         bool isMonoBehaviourPath = false;
         LoadedAssetBundle assetBundle = AssetBundleManager.GetLoadedAssetBundle(bundleName, out mainAssetBundleName, out isMonoBehaviourPath);
         if (assetBundle != null)
         {
-            // A relative step of -1. The count is clamped at zero, so extra releases are harmless.
+            // A relative step of -1. The count is clamped at zero.
             assetBundle.setRef(-1, false);
         }
     }
 
     /// <summary>
-    /// Adds one reference to the owning bundle. Each of OnDestroy and onReleaseRef takes one back.
+    /// Adds one reference to the owning bundle. onReleaseRef takes it back, or OnDestroy if it was not released.
     /// </summary>
     public void onInit(string abName, string rName)
     {
         bundleName = abName;
+        refReleased = false;
         resName = rName;
         string mainAssetBundleName;
         bool isMonoBehaviourPath = false;
@@ -46,6 +52,7 @@ public class AssetBundleImp : MonoBehaviour
 
     public void onReleaseRef()
     {
+        refReleased = true;
         string mainAssetBundleName;
         bool isMonoBehaviourPath = false;
         LoadedAssetBundle assetBundle = AssetBundleManager.GetLoadedAssetBundle(bundleName, out mainAssetBundleName, out isMonoBehaviourPath);
