@@ -264,9 +264,15 @@ public class AudioManager:MonoBehaviour {
                 source.clip = targetClip;
                 result = true;
                 break;
-            // A playing different clip is left running on its old source; the key is repointed to
-            // a new source.
+            // A playing different clip is stopped and its old source destroyed; the key is
+            // repointed to a new source.
             case 3:
+                if (source != null)
+                {
+                    source.Stop();
+                    GameObject.Destroy(source);
+                    sourcesList_.Remove(sourceId);
+                }
                 source = admCreateSource(audioKey);
                 source.clip = targetClip;
                 result = true;
@@ -332,13 +338,18 @@ public class AudioManager:MonoBehaviour {
     {
         uint sourceId;
         AudioSource audioUISource = null;
-        // If no UI key is registered the source stays null; admInit at Start registers it.
+        // If no UI key is registered a new UI source is created with the saved UI volume.
         if(audioSources_.TryGetValue(AUDIO_KEY_UI, out sourceId))
         {
             if (!sourcesList_.TryGetValue(sourceId, out audioUISource) || audioUISource == null)
             {
                 audioUISource = admCreateSource(AUDIO_KEY_UI);
             }
+        }
+        if (audioUISource == null)
+        {
+            audioUISource = admCreateSource(AUDIO_KEY_UI);
+            audioUISource.volume = PlayerPrefs.GetFloat(AUDIO_VOLUME_UI_KEY, 1.0f);
         }
 
         audioUISource.PlayOneShot(clip);
@@ -368,7 +379,18 @@ public class AudioManager:MonoBehaviour {
 
     public bool admIsPlaying()
     {
-        return audioSrc != null && audioSrc.isPlaying;
+        if (audioSrc != null && audioSrc.isPlaying)
+        {
+            return true;
+        }
+        foreach (AudioSource src in sourcesList_.Values)
+        {
+            if (src != null && src.isPlaying)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public void admStop(string sourceKey)
