@@ -58,8 +58,9 @@ public class AutoPanelWidth : MonoBehaviour,
 		{
 			spaceBtw = 0;
 		}
-		// Stops are appended to the list without clearing it, and locPos keeps its last value, so
-		// each call adds further stops.
+		// The list and locPos are reset first, so each call rebuilds the stops from 0.
+		locPosList.Clear();
+		locPos = 0;
 		for (int i = 0; i < count; i++)
 		{
 			locPosList.Add(locPos);
@@ -204,9 +205,9 @@ public class AutoPanelWidth : MonoBehaviour,
 	IEnumerator LaterAuto()
 	{
 		int time = 0;
-		// Polls every half second until the snap lands exactly on the stop, then resumes auto
-		// play; the exact compare relies on the final assignment in the easing coroutines.
-		while (this.gameObject.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition != locPosList[curShow])
+		// Polls every half second until the snap lands within movemis of the stop, then resumes auto
+		// play; the final assignment in the easing coroutines brings it there.
+		while (Mathf.Abs(this.gameObject.GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition - locPosList[curShow]) > movemis)
 		{
 			yield return new WaitForSeconds(0.5f);
 			time++;
