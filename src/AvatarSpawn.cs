@@ -143,6 +143,9 @@ public class AvatarSpawn : MonoBehaviour {
             TankAvatar tavatar = (TankAvatar)EntityManager.instance.getEntity( uid );
             tavatar.activeAI(false);
         });
+		if ( fsmNodes != null && fsmNodes.Length > 0 ) {
+			s_fsmNodes[ spawnAvatarId ] = fsmNodes;
+		}
 	}
 	
 	public void FSM_TRIGGER_SPAWN(){
