@@ -127,8 +127,10 @@ public class BeKillWindow : Window
 			ScoreInfo cur_score_info = DataAccessor.instance.scoGetData().ScoreGet(cur_score_id);
 			// Sprites load asynchronously, so the callback checks the image still exists in case
 			// the window was destroyed first.
+			int scorecalllv = killer.calllv;
 			TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", cur_score_info.scoreIcon, (Sprite arg1) => {
-				if(RankIconImg != null)
+				// A late score icon leaves the king cup of a non-zero calllv in place.
+				if(RankIconImg != null && scorecalllv == 0)
 				{
 					RankIconImg.sprite = arg1;
 					RankIconImg.enabled = true;
@@ -183,6 +185,10 @@ public class BeKillWindow : Window
 	{
 		// Uses the killer field, which starts as an empty RoomUser, so this runs even before any
 		// killer is resolved.
+		if(killer == null)
+		{
+			return;
+		}
 		SkinInfo skin = DataAccessor.instance.skinGetData().skinGet(killer.skin);
 		Player.instance.skinHandle.skinImageUpdate(skinBg, skin, true);
 	}
