@@ -17,9 +17,11 @@ public class BulletAOE : BulletBase
     private float lastX_;
     private List<long> hitEntities_ = new List<long>();
     private RoomHitRequest hitRequestParam = new RoomHitRequest();
+    private bool hitSent_;
 
     public override void Fly()
     {
+        hitSent_ = false;
         base.Fly();
     }
 
@@ -37,6 +39,12 @@ public class BulletAOE : BulletBase
         {
             return;
         }
+
+        if (hitSent_)
+        {
+            return;
+        }
+        hitSent_ = true;
 
         TankAvatar temp = (TankAvatar)EntityManager.instance.getEntity(shooterId);
 
@@ -90,7 +98,8 @@ public class BulletAOE : BulletBase
             }
             else
             {
-                RoomUser user = Player.instance.roomHandle.users[entity.entityId];
+                RoomUser user;
+                Player.instance.roomHandle.users.TryGetValue(entity.entityId, out user);
                 if (user == null)
                 {
                     continue;
