@@ -254,8 +254,9 @@ public class BulletFly : MonoBehaviour {
 
             mTrans_.LookAt(target);
 
-            // currentDist is never updated inside the loop, so the cap keeps the start distance
-            // and impact comes from the 0.6-unit ray check.
+            // currentDist is refreshed each step, so the cap stops the bullet at the target and
+            // impact comes from the distance check or the 0.6-unit ray check.
+            currentDist = Vector3.Distance(mTrans_.position, target.position);
             mTrans_.Translate(Vector3.forward * Mathf.Min(newSpeed * Time.deltaTime, currentDist));
 
             //检测下是否能穿透
