@@ -110,7 +110,8 @@ public class BulletGuns : BulletBase
             }
             else
             {
-                RoomUser diffUser = Player.instance.roomHandle.users[entity.entityId];
+                RoomUser diffUser;
+                Player.instance.roomHandle.users.TryGetValue(entity.entityId, out diffUser);
                 if (diffUser == null) {
                     continue;
                 }
@@ -126,9 +127,11 @@ public class BulletGuns : BulletBase
 
             Player.instance.roomHandle.sevRoomHitRequest(serverParam);	
         }
+        // The hits are reported here, so the HitFinished that Hit sends makes no further request.
+        isHitRequest = true;
 
         //3D
-        Invoke("Hit", 2f);
+        Invoke("HitAfterDelay", 2f);
     }
 
     /// <summary>
@@ -142,5 +145,10 @@ public class BulletGuns : BulletBase
 		gameObject.SendMessage("HitFinished");
 
         manualDestroy();
+    }
+
+    private void HitAfterDelay()
+    {
+        Hit();
     }
 }
