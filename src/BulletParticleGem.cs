@@ -152,6 +152,7 @@ public class BulletParticleGem : MonoBehaviour {
             // never attached.
             if (this != null && !isReady && success)
             {
+                bool hasFlyAudio = flyAudioObjs_ != null && flyAudioObjs_.Count > 0;
                 for (int i = 0; i < prefabRes.Count; i++)
                 {
                     GameObject tempObj;
@@ -173,7 +174,7 @@ public class BulletParticleGem : MonoBehaviour {
 
                     //包含parent静态音频cache，
                     //播放原有trl 飞行时音频
-                    if (flyAudioObjs_ != null && flyAudioObjs_.Count > 0)
+                    if (hasFlyAudio)
                     {
                         // An audio source that already exists is played again instead of a new one
                         // being made, which avoids popping sounds. Its index assumes it lines up
