@@ -368,7 +368,7 @@ public class BulletProjectile : BulletBase
             for (int i = 0; i < hitInfos.Length; ++i)
             {
                 Avatar avatar = hitInfos[i].collider.gameObject.GetComponentInParent<Avatar>();
-                if (avatar == null || shooter.canLockByPlayer(avatar) == false)
+                if (avatar == null || shooter == null || shooter.canLockByPlayer(avatar) == false)
                     continue;
 
                 if (avatar.chrGetType() == "npc")
@@ -379,8 +379,8 @@ public class BulletProjectile : BulletBase
                 else
                 {
                     RoomUser user = null;
-                    Player.instance.roomHandle.users.TryGetValue(avatar.entityId, out user);
-                    param.targetid.Add(user.id);
+                    if (Player.instance.roomHandle.users.TryGetValue(avatar.entityId, out user) == true)
+                        param.targetid.Add(user.id);
                 }
             }
             param.hittime = Player.instance.roomHandle.rmGetCurSevRmTime();
