@@ -93,7 +93,7 @@ public class BulletXLine : BulletBase
 
             // Beams from other players also test layer 512, which the local player's beam leaves
             // out.
-            if (Player.instance.user != null && shooterId != Player.instance.user.id)
+            if (beam != null && Player.instance.user != null && shooterId != Player.instance.user.id)
             {
                 beam.layerMask.value = beam.layerMask.value | 512;
             }
@@ -188,9 +188,9 @@ public class BulletXLine : BulletBase
                     }
                     else
                     {
-                        // The users lookup uses the indexer, so it throws rather than returning
-                        // null if the id is missing.
-                        RoomUser user = Player.instance.roomHandle.users[avatar.entityId];
+                        // The users lookup leaves user null if the id is missing.
+                        RoomUser user;
+                        Player.instance.roomHandle.users.TryGetValue(avatar.entityId, out user);
                         if (user == null)
                         {
                             return;
