@@ -62,7 +62,7 @@ public class CDComponent : Image
         }
 
         reverse_ = reverse;
-        playRealTime = Time.time;
+        playRealTime = Time.time - passTime;
         totleTime_ = totalTime;
         passTime_ = passTime;
         finishCallback_ = finishCB;
@@ -106,10 +106,11 @@ public class CDComponent : Image
         }
 
         reverse_ = reverse;
-        playRealTime = Time.time;
+        playRealTime = Time.time - passTime;
         totleTime_ = totalTime;
         passTime_ = passTime;
         finishLuafunc_ = func;
+        finishCallback_ = null;
 
         if (reverse_)
         {
@@ -143,6 +144,11 @@ public class CDComponent : Image
     public void cdStop(bool isSet = false, float value = 1)
     {
         isRunning = false;
+        if (finishLuafunc_ != null)
+        {
+            finishLuafunc_.Dispose();
+            finishLuafunc_ = null;
+        }
         if (isSet)
         {
             this.fillAmount = value;
