@@ -149,6 +149,7 @@ namespace CFSM
 						owner.FSMOnEnter(stateId);
 						//trigger enter fsm-trigger
 						fsmTrigger(fsmNodes[curStateIdx].enterFSMTriggerId);
+						break;
 					}
 				}
 			}
