@@ -84,9 +84,8 @@ public class CameraFollow : MonoBehaviour {
                 // Set the height of the camera
                 wantedPosition = new Vector3(wantedPosition.x, currentHeight, wantedPosition.z);
 
-                // The blend factor grows with time since start, so after about 100 seconds it
-                // reaches 1 and the camera snaps to the wanted spot.
-                cameraTrans_.position = Vector3.Lerp(cameraTrans_.position, wantedPosition, Time.time * 0.01f);
+                // The blend factor scales with frame time, so the camera eases toward the wanted spot.
+                cameraTrans_.position = Vector3.Lerp(cameraTrans_.position, wantedPosition, rotationDamping * Time.deltaTime);
             }
             else
             {
