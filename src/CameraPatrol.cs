@@ -113,7 +113,7 @@ public class CameraPatrol : MonoBehaviour
             var f = Vector3.Distance(targetTransform_.position, Camera.main.transform.position);
             // The lerp factor is scaled by the inverse of the remaining fraction of the distance,
             // so the step per frame grows as the camera nears the target.
-            var fMoveValue = f / maxDistance_;
+            var fMoveValue = maxDistance_ > 0 ? f / maxDistance_ : 1f;
 
             Vector3 newerr = new Vector3(0, startTransform_.eulerAngles.y, startTransform_.eulerAngles.z);
             // When the camera started tilted down, it first levels its pitch and only moves after
@@ -137,7 +137,7 @@ public class CameraPatrol : MonoBehaviour
             }
 
             Camera.main.transform.position = Vector3.Lerp(startTransform_.position, targetTransform_.position, Time.deltaTime * (switchSpeed / fMoveValue));
-            Camera.main.transform.eulerAngles = Vector3.Lerp(newerr, targetTransform_.eulerAngles, Time.deltaTime * (switchSpeed / fMoveValue) * 0.8f);
+            Camera.main.transform.rotation = Quaternion.Lerp(Quaternion.Euler(newerr), targetTransform_.rotation, Time.deltaTime * (switchSpeed / fMoveValue) * 0.8f);
         }
 
     }
@@ -214,7 +214,7 @@ public class CameraPatrol : MonoBehaviour
 
             isFirstStep = isAutoUp;
             // Only a pitch above 5 degrees triggers the level-first step.
-            isNeedUpCamera = Camera.main.transform.eulerAngles.x > 5;
+            isNeedUpCamera = Mathf.DeltaAngle(0, Camera.main.transform.eulerAngles.x) > 5;
             //摄像机当前和最终位置连线作为基数
             maxDistance_ = Vector3.Distance(targetTransform_.position, Camera.main.transform.position);
 

@@ -112,7 +112,7 @@ namespace UnityEngine
             return MoveTowards(current, current + delta, maxDelta);
         }
 
-        private static float DeltaAngle(float current, float target)
+        public static float DeltaAngle(float current, float target)
         {
             float delta = Repeat(target - current, 360f);
             if (delta > 180f)
