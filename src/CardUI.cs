@@ -68,6 +68,7 @@ public class CardUI : ObjectCache
     public virtual void cardDisable()
     {
         stopAnimation();
+        mIsMoving = false;
     }
 
     //novice refactor patten
