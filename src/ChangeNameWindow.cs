@@ -345,6 +345,7 @@ public class ChangeNameWindow : Window
 			mainPanelObj.SetActive(true);
 			countryType = null;
 			countryString = Player.instance.user.country;
+			SelectCountry("country", countryString);
 		}
 	}
 
