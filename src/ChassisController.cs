@@ -172,7 +172,8 @@ public class TankRender
                 }
 
                 if (newChassisRenders[i].sharedMaterials[j].HasProperty("_UseSticker") && 
-                    newChassisRenders[i].sharedMaterials[j].GetInt("_UseSticker") != 0)
+                    newChassisRenders[i].sharedMaterials[j].GetInt("_UseSticker") != 0 &&
+                    !stickerRenderKeys.Contains(curChassisName))
                 {
                     stickerRenderKeys.Add(curChassisName);
                 }
