@@ -28,6 +28,7 @@ public class LegionInfo
         this.equipadd = int.Parse( jsd["equipadd"].ToString() );
         this.expadd = int.Parse(jsd["expadd"].ToString() );
         this.dollaradd = int.Parse(jsd["dollaradd"].ToString());
+        this.scoreadd = int.Parse(jsd["scoreadd"].ToString());
         this.legionlvicon = jsd["legionlvicon"].ToString();
     }
 }
