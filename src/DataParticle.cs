@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// One particle effect; offset is the text "x,y,z", e.g. "0,1.5,0" gives Vector3(0, 1.5, 0), and
@@ -16,10 +17,10 @@ public class ParticleInfo
     {
         this.hp = ptcData["hp"].ToString();
         var tmp = ptcData["offset"].ToString().Split(',');
-        // float.Parse uses the current culture, so a locale with a comma decimal mark would read
-        // these values differently.
-        this.offset = new Vector3(float.Parse(tmp[0].ToString()), float.Parse(tmp[1].ToString()), float.Parse(tmp[2].ToString()));
-        this.destroyTime = float.Parse(ptcData["destroytime"].ToString().Trim());
+        // float.Parse uses the invariant culture, so a locale with a comma decimal mark reads
+        // these values the same way.
+        this.offset = new Vector3(float.Parse(tmp[0].ToString(), CultureInfo.InvariantCulture), float.Parse(tmp[1].ToString(), CultureInfo.InvariantCulture), float.Parse(tmp[2].ToString(), CultureInfo.InvariantCulture));
+        this.destroyTime = float.Parse(ptcData["destroytime"].ToString().Trim(), CultureInfo.InvariantCulture);
         this.resId = ptcData["resId"].ToString();
     }
 }
