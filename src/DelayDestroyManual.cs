@@ -33,8 +33,11 @@ public class DelayDestroyManual : MonoBehaviour
     void OnDestroy()
     {
         CancelInvoke();
-        // Destruction runs the release path immediately, so a particle id still gets popped.
-        impDestroy();
+        // Destruction pops a pending particle id immediately; a destroyed object is never stored in the cache.
+        if (particleId != 0)
+        {
+            impDestroy();
+        }
     }
 
     void impDestroy()
