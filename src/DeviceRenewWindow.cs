@@ -74,11 +74,15 @@ public class DeviceRenewWindow : Window
         itemparent.itpRefreshItem(mtprice, "Prefab/UI/Panel/DeviceRenewItem", null, 0, false, false);
         if (!isown_)
         {
-            // The buy button is disabled when the player's level is below the required level, but
-            // never re-enabled on this path, so it keeps whatever state it had.
+            // The buy button is disabled when the player's level is below the required level, and
+            // enabled otherwise.
             if (Player.instance.user.lv < limituserlv_)
             {
                 buyBtn.interactable = false;
+            }
+            else
+            {
+                buyBtn.interactable = true;
             }
         }
         else
