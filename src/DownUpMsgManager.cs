@@ -15,10 +15,25 @@ public class DownUpMsgManager : MonoBehaviour
     public Transform ParentObj;
     public RectTransform PivotPoint;
     /// <summary>
-    /// Popups are pushed when their asset load finishes and popped on pointer up, so each press
-    /// must produce exactly one push before its release.
+    /// Popups are pushed when their asset load finishes and popped on pointer up. A release that
+    /// comes before its load finishes is counted, and that popup is stored as soon as it loads.
     /// </summary>
     public Stack<DownUpShowMod> popList = new Stack<DownUpShowMod>();
+    private int loadsInFlight = 0;
+    private int earlyReleases = 0;
+    private void OnPopLoaded(DownUpShowMod newGameobj)
+    {
+        loadsInFlight--;
+        if (earlyReleases > 0)
+        {
+            earlyReleases--;
+            ObjectCachePool.instance.Store(newGameobj, false);
+        }
+        else
+        {
+            popList.Push(newGameobj);
+        }
+    }
     void Awake()
     {
         if (instance == null)
@@ -48,31 +63,34 @@ public class DownUpMsgManager : MonoBehaviour
     private void ResouseMsgOnlyMod(DownUpMsgInfo curinfo)
     {
         // Unlike the two loaders below, this path is passed without hlpGetResourcesPath.
+        loadsInFlight++;
         ResourceManager.Instance().GetSignleAsset("Prefab/UI/Panel/MsgOnlyMod", (string bundleName, UnityEngine.Object prefabObj) =>
         {
             // The push happens inside the load callback. If the pointer is released before loading
-            // finishes, Pop runs on a stack that has not been filled yet.
+            // finishes, the popup is stored here instead of being pushed.
             var newGameobj = ObjectCachePool.instance.ocpNew<DownUpShowMod>(prefabObj.name, prefabObj as GameObject, ParentObj, Vector3.zero);
             newGameobj.ReFreshData(curinfo);
-            popList.Push(newGameobj);
+            OnPopLoaded(newGameobj);
         });
     }
     private void ResouseMsgAndImgMod(DownUpMsgInfo curinfo)
     {
+        loadsInFlight++;
         ResourceManager.Instance().GetSignleAsset(HelperUtils.hlpGetResourcesPath("Prefab/UI/Panel/MsgAndImgMod", null), (string bundleName, UnityEngine.Object prefabObj) =>
         {
             var newGameobj = ObjectCachePool.instance.ocpNew<DownUpShowMod>(prefabObj.name, prefabObj as GameObject, ParentObj, Vector3.zero);
             newGameobj.ReFreshData(curinfo);
-            popList.Push(newGameobj);
+            OnPopLoaded(newGameobj);
         });
     }
     private void ResouseMsgAndImportantMsgMod(DownUpMsgInfo curinfo)
     {
+        loadsInFlight++;
         ResourceManager.Instance().GetSignleAsset(HelperUtils.hlpGetResourcesPath("Prefab/UI/Panel/MsgAndImportantMsgMod", null), (string bundleName, UnityEngine.Object prefabObj) =>
         {
             var newGameobj = ObjectCachePool.instance.ocpNew<DownUpShowMod>(prefabObj.name, prefabObj as GameObject, ParentObj, Vector3.zero);
             newGameobj.ReFreshData(curinfo);
-            popList.Push(newGameobj);
+            OnPopLoaded(newGameobj);
         });
     }
 
@@ -197,7 +215,10 @@ public class DownUpMsgManager : MonoBehaviour
         EntryPointExit.eventID = EventTriggerType.PointerUp;
         EntryPointExit.callback.AddListener(delegate
         {
-            ObjectCachePool.instance.Store(popList.Pop(), false);
+            if (popList.Count > 0)
+                ObjectCachePool.instance.Store(popList.Pop(), false);
+            else if (earlyReleases < loadsInFlight)
+                earlyReleases++;
         });
 
         // Any other entries already on this trigger are discarded here.
