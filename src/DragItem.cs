@@ -46,12 +46,11 @@ public class DragItem : MonoBehaviour
     /// </summary>
     protected Vector3 dgiFitNewWordPos(Vector3 newWorldPos)
     {
-        // The position is clamped to a 50-pixel margin inside the screen resolution and mapped
+        // The position is clamped to a 50-pixel margin inside the game window and mapped
         // back to world space only when clamping changed it.
         var ssPos = Camera.main.WorldToScreenPoint(newWorldPos);
-        var reoSlt = Screen.currentResolution;
-        var posX = Mathf.Max(50, Mathf.Min(reoSlt.width - 50, ssPos.x));
-        var posY = Mathf.Max(50, Mathf.Min(reoSlt.height - 50, ssPos.y));
+        var posX = Mathf.Max(50, Mathf.Min(Screen.width - 50, ssPos.x));
+        var posY = Mathf.Max(50, Mathf.Min(Screen.height - 50, ssPos.y));
         var posZ = ssPos.z;
         var fitSSPos = new Vector3(posX, posY, posZ);
         if (fitSSPos != ssPos)
