@@ -818,7 +818,7 @@ public class DriverMaxWindow : Window
                             {
                                 int _cost = HelperUtils.hlpGetDriverSpeedCost(DirverNo, curLeftTime);
 
-                                if (driverspeedupfreelua > 0 && curLeftTime <= driverspeedupfreelua && _cost > 0)
+                                if ((curdriver.lv <= freeLv || (driverspeedupfreelua > 0 && curLeftTime <= driverspeedupfreelua)) && _cost > 0)
                                 {
                                     _cost = 0;
                                 }
@@ -1246,6 +1246,11 @@ public class DriverMaxWindow : Window
                 {
                     DirverNo = useDirverNo;
                     Dirverid = DriverNoToId(DirverNo);
+                    if (this.TimerId != 0)
+                    {
+                        TimerManager.tmmPopTimer(this.TimerId);
+                        this.TimerId = 0;
+                    }
                     refreshDriverInfoPart();
                     refreshcards();
                 }
@@ -1416,7 +1421,7 @@ public class DriverMaxWindow : Window
             }
             if (isp)
             {
-                if (Player.instance.drcHandle.drcGetDriverByPlace(CurChoseDriverPlace) == null)
+                if (Player.instance.drcHandle.drcGetDriverByPlace(CurChoseDriverPlace) == null && HelperUtils.GetPlaceSignByIndex(CurChoseDriverPlace - 1) != "Lock")
                 {
                     Player.instance.drcHandle.drcChangeDriverRequest(Dirverid, "", CurChoseDriverPlace);
                 }
