@@ -45,8 +45,8 @@ public class DriverStarUpCardItem : ObjectCache, IPanelItem
 
          _CurUseCount = 0;
          _isChoosed = false;
-        // Pooled cards start unable to choose until a broadcast sets _CanChoose again.
-        _CanChoose = false;
+        // Pooled cards start able to choose, like a newly created card.
+        _CanChoose = true;
         _CurExpUsedCount = 0;
 
         ChooseSign.SetActive(false);
