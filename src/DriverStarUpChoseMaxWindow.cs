@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.yd.server.app.crazytank.protocol;
 /// <summary>
-/// Pick window for star-up cards; edits ChoosedDatas, which is passed in by the caller under
-/// "OldData".
+/// Pick window for star-up cards; edits ChoosedDatas, a copy of the dictionary the caller passes
+/// under "OldData".
 /// </summary>
 public class DriverStarUpChoseMaxWindow : Window
 {
@@ -40,9 +40,9 @@ public class DriverStarUpChoseMaxWindow : Window
 
 
        base.open(windowParams);
-       // Holds the caller's dictionary itself, so edits here also change the caller's curData
-       // before confirming.
-       this.ChoosedDatas = ((Dictionary<string, int>)windowParams["OldData"]);
+       // Holds a copy of the caller's dictionary, so edits here reach the caller's curData
+       // only when confirmed.
+       this.ChoosedDatas = new Dictionary<string, int>((Dictionary<string, int>)windowParams["OldData"]);
        this.driverId = ((string)windowParams["DriverId"]);
        this.ChoosedCardCount = this.ChoosedDatas.Count;
        if (this.ChoosedDatas.Count > 0)
