@@ -44,6 +44,7 @@ public class DriverStarupMaxWindowCard : MonoBehaviour
             // The count text is shown only for counts above 1.
             if (Count > 1)
             {
+                this.DriverCardCount.text = Count.ToString();
                 this.DriverCardCount.enabled = true;
             }
             else
