@@ -125,11 +125,11 @@ public class Entity : MonoBehaviour, IEntity
 
     public string chrGetModelPath(int partId)
     {
-        // The indexer throws for a partId never added; only equip parts are pre-filled in
-        // chmOnAwake.
-        if (padPaths[partId] != null)
+        // A partId with no entry, or a null entry, returns an empty path.
+        ModelInfo mi = null;
+        if (padPaths.TryGetValue(partId, out mi) && mi != null)
         {
-            return padPaths[partId].modelPath;
+            return mi.modelPath;
         }
         return string.Empty;
     }
