@@ -39,6 +39,8 @@ public class EquipCaster
     {
         this.eqcUpdate(new List<Equip>());
 
+        if (null == this.equips_)
+            this.equips_ = new List<Equip>();
         if (this.equips_.Count == 0)
             eqcDebug();
     }
@@ -389,14 +391,13 @@ public class EquipCaster
             NetResponseBase.nrbResponseBase(response.responseBase.time);
             if (response.responseBase.code == 1)
             {
-                // change is dereferenced before its null checks further down, so those later
-                // checks never guard anything.
-                if (response.responseBase.change.user != null)
+                // change may be missing, so every access to it checks it first.
+                if (response.responseBase.change != null && response.responseBase.change.user != null)
                 {
                     Player.instance.plyUpdateUser(response.responseBase.change.user);
                 }
 
-                if (response.responseBase.change.equip != null)
+                if (response.responseBase.change != null && response.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(response.responseBase.change.equip);
                 }
@@ -447,22 +448,22 @@ public class EquipCaster
 
             if (response.responseBase.code == 1)
             {
-                if (response.responseBase.change.user != null)
+                if (response.responseBase.change != null && response.responseBase.change.user != null)
                 {
                     Player.instance.plyUpdateUser(response.responseBase.change.user);
                 }
 
-                if (response.responseBase.change.equip != null)
+                if (response.responseBase.change != null && response.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(response.responseBase.change.equip);
                 }
 
-                if (response.responseBase.change.skin != null)
+                if (response.responseBase.change != null && response.responseBase.change.skin != null)
                 {
                     Player.instance.skinHandle.skinlUpdate(response.responseBase.change.skin);
                 }
 
-                if (response.responseBase.change.item != null)
+                if (response.responseBase.change != null && response.responseBase.change.item != null)
                 {
                     Player.instance.itmHandle.itmUpdate(response.responseBase.change.item);
                 }
@@ -521,17 +522,17 @@ public class EquipCaster
                     requestLvupQuickFinishMap.Remove(response.responseBase.seq);
                 }
 
-                if (response.responseBase.change.user != null)
+                if (response.responseBase.change != null && response.responseBase.change.user != null)
                 {
                     Player.instance.plyUpdateUser(response.responseBase.change.user);
                 }
 
-                if (response.responseBase.change.equip != null)
+                if (response.responseBase.change != null && response.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(response.responseBase.change.equip);
                 }
 
-                if (response.responseBase.change.skin != null)
+                if (response.responseBase.change != null && response.responseBase.change.skin != null)
                 {
                     Player.instance.skinHandle.skinlUpdate(response.responseBase.change.skin);
                 }
@@ -604,22 +605,22 @@ public class EquipCaster
                     requestLvupQuickFinishMap.Remove(response.responseBase.seq);
                 }
 
-                if (response.responseBase.change.user != null)
+                if (response.responseBase.change != null && response.responseBase.change.user != null)
                 {
                     Player.instance.plyUpdateUser(response.responseBase.change.user);
                 }
 
-                if (response.responseBase.change.item != null)
+                if (response.responseBase.change != null && response.responseBase.change.item != null)
                 {
                     Player.instance.itmHandle.itmUpdate(response.responseBase.change.item);
                 }
 
-                if (response.responseBase.change.equip != null)
+                if (response.responseBase.change != null && response.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(response.responseBase.change.equip);
                 }
 
-                if (response.responseBase.change.skin != null)
+                if (response.responseBase.change != null && response.responseBase.change.skin != null)
                 {
                     Player.instance.skinHandle.skinlUpdate(response.responseBase.change.skin);
                 }
@@ -675,17 +676,17 @@ public class EquipCaster
 
             if (response.responseBase.code == 1)
             {
-                if (response.responseBase.change.user != null)
+                if (response.responseBase.change != null && response.responseBase.change.user != null)
                 {
                     Player.instance.plyUpdateUser(response.responseBase.change.user);
                 }
 
-                if (response.responseBase.change.equip != null)
+                if (response.responseBase.change != null && response.responseBase.change.equip != null)
                 {
                     Player.instance.eqcHandle.eqcUpdate(response.responseBase.change.equip);
                 }
 
-                if (response.responseBase.change.skin != null)
+                if (response.responseBase.change != null && response.responseBase.change.skin != null)
                 {
                     Player.instance.skinHandle.skinlUpdate(response.responseBase.change.skin);
                 }
@@ -856,7 +857,7 @@ public class EquipCaster
             NetResponseBase.nrbResponseBase(response.responseBase.time);
             if (response.responseBase.code == 1)
             {
-                if (response.responseBase.change.user != null)
+                if (response.responseBase.change != null && response.responseBase.change.user != null)
                 {
                     Player.instance.plyUpdateUser(response.responseBase.change.user);
                 }
@@ -866,7 +867,7 @@ public class EquipCaster
                     Player.instance.activeHandle.ActiveUpdate(response.responseBase.change.active,null);
                 }
                 
-                if (response.responseBase.change.equip != null)
+                if (response.responseBase.change != null && response.responseBase.change.equip != null)
                 {
                     // The cache is merged before the expiry check, so expiry listeners see the new
                     // equipment.
