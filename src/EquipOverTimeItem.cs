@@ -285,9 +285,11 @@ public class EquipOverTimeItem : ObjectCache, IPanelItem
                     }
                 }
             }
-            // Random.Range with ints excludes the upper bound, so the index is always below Count.
+            // Random.Range with ints excludes the upper bound, so for a non-empty list the index is
+            // always below Count.
             int randomIdx = UnityEngine.Random.Range(0, equipIdList.Count);
-            Player.instance.eqcHandle.eqphWareEquipRequest(equipIdList[randomIdx], false);
+            if (equipIdList.Count > 0)
+                Player.instance.eqcHandle.eqphWareEquipRequest(equipIdList[randomIdx], false);
         }
     }
 }
