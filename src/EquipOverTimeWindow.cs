@@ -146,8 +146,11 @@ public class EquipOverTimeWindow : Window
                             }
                         }
                     }
-                    int randomIdx = UnityEngine.Random.Range(0, equipIdList.Count);
-                    Player.instance.eqcHandle.eqphWareEquipRequest(equipIdList[randomIdx], true);
+                    if (equipIdList.Count > 0)
+                    {
+                        int randomIdx = UnityEngine.Random.Range(0, equipIdList.Count);
+                        Player.instance.eqcHandle.eqphWareEquipRequest(equipIdList[randomIdx], true);
+                    }
                 }
             }
         }
