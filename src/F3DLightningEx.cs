@@ -103,6 +103,7 @@ public class F3DLightningEx : MonoBehaviour
 
 
             // 过滤
+            hitPoint = new RaycastHit();
             for (int i=0; i<cacheHitInfos.Count; i++)
             {
                 if (_checkRayResult == null || _checkRayResult(mTrans, cacheHitInfos[i]))
@@ -114,7 +115,7 @@ public class F3DLightningEx : MonoBehaviour
 
             // Distance is measured in local space, so the object's scale changes it; rayOffset.z
             // is then added.
-            beamLength = (mTrans.InverseTransformPoint(hitPoint.point).magnitude + rayOffset.z);
+            beamLength = hitPoint.collider != null ? (mTrans.InverseTransformPoint(hitPoint.point).magnitude + rayOffset.z) : MaxBeamLength;
             for (int i = 0; i < f3dLightInfos.Length; i++)
             {
                 f3dLightInfos[i].beamLength = beamLength;
@@ -143,8 +144,8 @@ public class F3DLightningEx : MonoBehaviour
         }
         else
         {
-            // hitPoint is not reset here, so the message below still reports the last accepted
-            // hit.
+            // hitPoint is reset here, so the message below is not sent without a hit.
+            hitPoint = new RaycastHit();
             beamLength = MaxBeamLength;
             for (int i = 0; i < f3dLightInfos.Length; i++)
             {
