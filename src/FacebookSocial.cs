@@ -97,6 +97,9 @@ public class FacebookSocial : BaseSocialFriend {
                     callback(result);
             });
         }
+        else if (callback != null) {
+            callback(false);
+        }
     }
 
     public override void sfLogout() {
