@@ -612,7 +612,7 @@ public class FightModMaxWindow : Window
             // The first room decides whether a leading random card is added, so roomIds must not
             // be empty.
             RoomInfo firstRoomInfo = DataAccessor.instance.roomGetData().GetRoomInfo(roomIds[0]);
-            if (DataAccessor.instance.configGetData().dtcGetRoomRandomShow().Contains(firstRoomInfo.RoomType))
+            if (firstRoomInfo != null && DataAccessor.instance.configGetData().dtcGetRoomRandomShow().Contains(firstRoomInfo.RoomType))
             {
                 // Index -1 keeps this card first when the list is sorted by idx.
                 datas.Add(new FightSceneCardUI.SceneMapInfo("random", "bigrandom", 0, 0, -1, firstRoomInfo.RoomType));
