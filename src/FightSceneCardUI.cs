@@ -170,6 +170,7 @@ public class FightSceneCardUI : ObjectCache,IPanelItem
 		// again below.
 		StopAllCoroutines ();
 		MoreRewardObj.SetActive (false);
+		addObj.SetActive (false);
 		titleObj.SetActive (true);	//把标题看成 bigtype 文字处理
 
 
