@@ -67,7 +67,7 @@ public class FightingBossResultItem : ObjectCache,IPanelItem {
 		SelfBg.enabled = rudata.id == Player.instance.user.id ? true : false;
 		// mvpImage is only switched on here; objDisable switches it off when the row goes back to
 		// the pool.
-		if (rudata.id == 1)
+		if (rankNum == 1)
 		{
 			mvpImage.enabled = true;
 		}
