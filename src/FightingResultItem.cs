@@ -115,8 +115,8 @@ public class FightingResultItem : ObjectCache,IPanelItem
             UserNameText.text = rudata.name;
             UserKillText.text = rudata.kill.ToString();
             UserBekillText.text = rudata.killed.ToString();
-            // Throws when reward is null; FightingRankItem falls back to "0" in that case.
-            UserScoreText.text = rudata.reward.tscore.ToString();
+            // Falls back to "0" when reward is null, as FightingRankItem does.
+            UserScoreText.text = rudata.reward != null ? rudata.reward.tscore.ToString() : "0";
             // Without a contribute value sent, the DPS column shows "0" instead of the default.
             if(rudata.contributeSpecified)
             {
