@@ -168,7 +168,7 @@ public class FightingResultRankCommon : ObjectCache, IPanelItem
             this.userName.text = info.userInfo.name;
             this.killObj.text = info.userInfo.kill.ToString();
             this.killedObj.text = info.userInfo.killed.ToString();
-            this.scoreObj.text = info.userInfo.reward.tscore.ToString();
+            this.scoreObj.text = info.userInfo.reward != null ? info.userInfo.reward.tscore.ToString() : "0";
             if (info.userInfo.killbloodSpecified)
             {
                 this.dpsObj.text = info.userInfo.killblood.ToString();
