@@ -208,9 +208,9 @@ public class FightingTeamRankWindow : MonoBehaviour
                 this.baseRankWindow.refreshResult(-1, false, 0);
                 break;
             case "TEAM_CAPTURE_BATLE":
-                // Returning here skips the Invoke at the end, so the refresh loop stops while the
-                // room state is invalid.
-                if (!RoomCaster.isValidRoomState()) { return; }
+                // While the room state is invalid this pass draws nothing, but the next refresh is
+                // still scheduled at the end.
+                if (!RoomCaster.isValidRoomState()) { break; }
                 long team_mid = Player.instance.roomHandle.RumGetPlayerTeamId();
 
                 List<RoomCapture> capture1 = Player.instance.roomHandle.roomTeamCaptureBattle.capture;
