@@ -131,7 +131,7 @@ public class FireControl : MonoBehaviour {
 	  	Logger.Log("><><><><>< newLeftBulletCount = "+newLeftBulletCount,"white");
 		// Taken before the counts change so a weapon sitting fully empty with no reload pending
 		// starts loading at once.
-		bool needLoad = reloadTimerId_ == 0 && curClipsBulletNum_ == 0 && leftBulletCount == 0;
+		bool needLoad = isWaittingBullet || (reloadTimerId_ == 0 && curClipsBulletNum_ == 0 && leftBulletCount == 0);
 		int bulletCount = newLeftBulletCount - getCurLeftBullet();
 		if (bulletCount <= 0) { return; }
 		leftBulletCount += bulletCount;
@@ -294,8 +294,13 @@ public class FireControl : MonoBehaviour {
 			if (curClipsBulletNum_ > 0 && curClipsBulletNum_ % firePoints.Length == 0)
 			{
 				fsLoadBullet ();
-			}else
+			}else {
+				if (curClipsBulletNum_ > 0) {
+					leftBulletCount += curClipsBulletNum_;
+					curClipsBulletNum_ = 0;
+				}
 				fdReloadStart ();
+			}
 		}
 		yield return null;
 
