@@ -853,8 +853,8 @@ public class FireControlEx : MonoBehaviour
                     loadedBullets[curFirePointIdx] = null;
                     curReadyBulletCount--;
                     curFirePointIdx = (++curFirePointIdx) % firePoints.Length;
-                    // Player.instance.user is not null-checked here, unlike in the checks above.
-                    if (m_fireData.ownerEntityId == Player.instance.user.id)
+                    // Player.instance.user is null-checked here, as in the checks above.
+                    if (Player.instance.user != null && m_fireData.ownerEntityId == Player.instance.user.id)
                     {
                         float reloadTime = 0;
                         // The UI cooldown for a fill weapon is 0. Other weapons show the reload
