@@ -27,6 +27,7 @@ public class FriendInviteItem : ObjectCache, IPanelItem {
 		facebookname = data.name;
 		
 		BtnText.text = Localization.Get ("ui_friendinvite_button_invite");
+		InviteBtn.interactable = true;
 		
 		// The portrait is loaded only when there is an account id, so a row without one keeps its
 		// old picture.
