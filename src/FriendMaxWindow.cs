@@ -371,7 +371,7 @@ public class FriendMaxWindow : Window
     {
      
         // This only queries online states. The list itself is drawn by RefreshFaceBook, which runs
-        // when the state reply raises the state-update event.
+        // when the state reply raises the state-update event, or at once when there is nothing to query.
         SocialManager.instance.isRequestFriend();
 
         List<SocialUserData> friendData = new List<SocialUserData>();
@@ -407,6 +407,9 @@ public class FriendMaxWindow : Window
             if (onLineStateQuery != null && onLineStateQuery.Count > 0)
             {
                 Player.instance.teamHandle.sevOnLineStateRequest(onLineStateQuery);
+            }
+            else {
+                RefreshFaceBook();
             }
 
         }
@@ -632,7 +635,7 @@ public class FriendMaxWindow : Window
     {
         // The reply may be null (the default parameter); the stored list is replaced even when tab
         // 1 is not showing, so the next visit to that tab draws it.
-        arounddata = plData;
+        arounddata = plData ?? new List<User>();
         if (CurTip == 1)
         {
             RefreshAround();
