@@ -178,6 +178,12 @@ public class FriendPlayerItem : ObjectCache, IPanelItem
                 UIFocusBtn.image.color = Color.gray;
                 UIFocusBtnText.text = Localization.Get("ui_friend_button_hasadd");
             }
+            else
+            {
+                UIFocusBtn.image.sprite = this.DefalutIconSprite;
+                UIFocusBtn.image.color = Color.white;
+                UIFocusBtnText.text = Localization.Get("ui_friend_item_button_focus");
+            }
 
         }
     }
