@@ -60,7 +60,7 @@ public class ActiveCostGetReward : GameActiveBase
         bool _flushTimelyBol = GameActiveBase.isActivePlaying(clientActive.start, clientActive.endtime);
         if (_flushTimelyBol == false)
         {
-            _actCostGetRewardMap.Clear();
+            _actCostGetRewardMap.Remove(activeInfo.id);
         }
     }
 
