@@ -54,9 +54,9 @@ namespace GameAtlas
         private void getSpriteColors(Sprite sprite, out Color[] colours, out int width, out int height)
         {
             // Packed sprites sit at an offset inside their source texture; unpacked ones start at
-            // the origin. The source texture must be readable or GetPixels fails.
-            int x = sprite.packed ? (int)sprite.textureRect.x : 0;
-            int y = sprite.packed ? (int)sprite.textureRect.y : 0;
+            // their own rect. The source texture must be readable or GetPixels fails.
+            int x = sprite.packed ? (int)sprite.textureRect.x : (int)sprite.rect.x;
+            int y = sprite.packed ? (int)sprite.textureRect.y : (int)sprite.rect.y;
 
             width = (int)sprite.rect.width;
             height = (int)sprite.rect.height;
@@ -111,9 +111,8 @@ namespace GameAtlas
         /// </summary>
         public void atlRebuild()
         {
-            // Textures pushed alone never trigger a build; at least one pending sprite is
-            // required.
-            if (sourceSprites.Count == 0)
+            // A build needs at least one pending sprite or one pushed texture not yet packed.
+            if (sourceSprites.Count == 0 && spriteInfos_.All(s => s.rect.width > 0))
             {
                 return;
             }
