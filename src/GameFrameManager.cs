@@ -32,6 +32,7 @@ public class GameFrameManager
 	
 	public void gmfPopAll()
 	{
+		gfmReset();
 		gameFrameMaps_.Clear();
 	}
 	
