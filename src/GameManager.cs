@@ -50,6 +50,7 @@ public class GameManager : MonoBehaviour
         // set instance, do not destory
         if (instance) {
             Destroy(this.gameObject);
+            return;
         } else {
             instance = this;
 			// DontDestroyOnLoad only works on root objects, so a child instance is not kept alive
@@ -152,6 +153,9 @@ public class GameManager : MonoBehaviour
         // Destory ugui font info cache
         FontUpdateTracker.s_RedirectFontMap.Clear();
         FontUpdateTracker.s_CacheFontMap.Clear();
+
+        if (instance != this)
+            return;
 
         // current active net connect quit.
         NotifyManager.beforeQuit();
