@@ -45,8 +45,8 @@ public class GarageAvatar : Avatar
 
 	/// <summary>
 	/// Rebuilds the chassis and turret models asynchronously and then assembles them.
-	/// bUpdatePapderdoll_ works as the busy flag and is cleared only on a finished or superseded
-	/// rebuild. The early returns for a missing chassis or turret leave it set.
+	/// bUpdatePapderdoll_ works as the busy flag and is cleared on a finished or superseded
+	/// rebuild. The early return for a missing chassis or turret also clears it.
 	/// </summary>
 	public override void chrUpdatePaperdoll()
 	{
@@ -77,6 +77,14 @@ public class GarageAvatar : Avatar
 			GameObject turret_ = chmGetPaperdollHandle().spdGetModel(1);
 			if(chassis_ == null || turret_ == null)
 			{
+				bUpdatePapderdoll_ = false;
+				lastTryEquipno = null;
+				if(isFirstEnter_)
+				{
+					isFirstEnter_ = false;
+					UIManager.UIMShowPanel("GaragePanel");
+				}
+				Messenger.Broadcast(GameEvents.EVT_PLAYER_PD_UPDATE_FINISH.ToString(), true);
 				return;
 			}
 			
@@ -320,6 +328,7 @@ public class GarageAvatar : Avatar
                 // An empty string, not null, marks that nothing is being tried, though the rebuild
                 // logic reads null as a cancelled try.
                 tryEquipno = string.Empty;
+                lastTryEquipno = null;
             }            
         }
 	}
