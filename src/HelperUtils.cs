@@ -321,7 +321,7 @@ public static class HelperUtils
         // a config value of 60, 120000 ms gives 2 before any extra unit is added. A config value
         // of 0 makes the divisor zero and the long division throws.
         long cout = Mseconds / (1000 * long.Parse(DataAccessor.instance.configGetData().GetConfigInfo("time.buy.cost").configValue));
-        if (Mseconds % 1000 * long.Parse(DataAccessor.instance.configGetData().GetConfigInfo("time.buy.cost").configValue) > 0)
+        if (Mseconds % (1000 * long.Parse(DataAccessor.instance.configGetData().GetConfigInfo("time.buy.cost").configValue)) > 0)
         {
             cout = ++cout;
         }
@@ -694,7 +694,7 @@ public static class HelperUtils
             }
             else
             {
-                leftHours = leftDays * 24 + leftHours;
+                leftHours = leftDays * 24 + Hours;
             }
         }
         else if (timeFormat.Contains(TimeFormat_Day) && leftDays == 0 && zeroValid && timeFormat.Contains(TimeFormat_Day))
@@ -718,18 +718,19 @@ public static class HelperUtils
                 if(useOriginal)
                 {
 
-                    formatString += rmFlag + string.Format("{0}", leftHours);
+                    formatString += rmFlag + string.Format("{0}", validCount > 0 ? Hours : leftHours);
                     rmFlag = ":";
                 }
                 else
                 {
-                    formatString += string.Format(Localization.Get("ui_time_format_h"), leftHours);
+                    formatString += string.Format(Localization.Get("ui_time_format_h"), validCount > 0 ? Hours : leftHours);
                 }
                 validCount += 1;
+                leftMins = Mins;
             }
             else
             {
-                leftMins = leftHours * 60 + leftMins;
+                leftMins = leftHours * 60 + Mins;
             }
         }
         else if (validCount < validFormatMaxCount && leftHours == 0 && zeroValid && timeFormat.Contains(TimeFormat_Hour))
@@ -1129,14 +1130,14 @@ public static class HelperUtils
         string errorMsg = null;
         errorMsg = Localization.Get(responseBase.code.ToString());
 
-        // This assignment overwrites the code-key lookup above. When the function key has no text,
-        // errorMsg holds that empty result, so the else branch below only runs with the
-        // function-key value.
-        if (!string.IsNullOrEmpty(errorMsg = Localization.Get(lanKey)))
+        // The function-key text replaces the code-key text only when it is not empty; otherwise
+        // the else branch below formats the code-key text.
+        string functionMsg = Localization.Get(lanKey);
+        if (!string.IsNullOrEmpty(functionMsg))
         {
             // The server's params fill the {n} placeholders in the text. Text with more
             // placeholders than params throws a FormatException.
-            errorMsg = string.Format( errorMsg, responseBase.@params.ToArray() );
+            errorMsg = string.Format( functionMsg, responseBase.@params.ToArray() );
         }
         else if (!string.IsNullOrEmpty(errorMsg))
         {
@@ -2564,11 +2565,11 @@ public static class HelperUtils
     public static long hlpGetVipMaxValue(string ConfigKey,int VIPCount)
     {
         long maxCount=0;
-        if(DataAccessor.instance.configGetData().GetConfigInfo(ConfigKey)!=null)
+        if(DataAccessor.instance.configGetData().GetConfigInfo(ConfigKey)!=null && VIPCount > 0)
         {
             int vipCount;
-            // VIP level n reads element n − 1, clamped to the last entry. For VIP 0 the index is
-            // −1 and the lookup throws.
+            // VIP level n reads element n − 1, clamped to the last entry. VIP 0 reads no entry
+            // and gets 0.
             vipCount = Mathf.Min(MiniJsonExtensions.arrayListFromJson(DataAccessor.instance.configGetData().GetConfigInfo(ConfigKey).configValue).Count - 1, VIPCount - 1);
             maxCount = hlpObjectToLong(MiniJsonExtensions.arrayListFromJson(DataAccessor.instance.configGetData().GetConfigInfo(ConfigKey).configValue)[vipCount]);
         }
