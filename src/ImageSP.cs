@@ -11,6 +11,7 @@ public class ImageSP : Image
     private double mStartVal;
     private double mEndVal;
     private float mRunTime;
+    private Coroutine mRunRoutine;
 
     //added for mvp medal effect
     public Image effectObj = null;
@@ -38,7 +39,11 @@ public class ImageSP : Image
             defaultEular = effectObj.transform.localEulerAngles.z;
         }
         
-        StartCoroutine(_Run());
+        if (mRunRoutine != null)
+        {
+            StopCoroutine(mRunRoutine);
+        }
+        mRunRoutine = StartCoroutine(_Run());
     }
 
     IEnumerator _Run()
