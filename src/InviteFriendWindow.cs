@@ -18,11 +18,11 @@ public class InviteFriendWindow : Window
     public void uirefresh() {
         SocialUserData[] sudlist = SocialCaster.getfriendlist();
         List<SocialUserData> data = new List<SocialUserData>();
-        // The filter needs online == 1 and a null roomid, but Split on a null roomid throws first,
-        // so an online friend with a null roomid raises an exception.
+        // The filter needs online == 1 and an empty roomid,
+        // so only online friends outside a room are listed.
         for (int i = 0; i < sudlist.Length; i++) {
             if (sudlist[i].user.online == 1 &&
-              sudlist[i].user.roomid.Split('_')[0] == null && sudlist[i].user.roomid == null
+              string.IsNullOrEmpty(sudlist[i].user.roomid)
                 ) {
                 data.Add(sudlist[i]);
             }
@@ -32,7 +32,7 @@ public class InviteFriendWindow : Window
         for (int i = 0; i < data.Count; i++) {
             Dictionary<int, SocialUserData> curdic = new Dictionary<int, SocialUserData>();
             // Keys start at 1 and follow the filtered count.
-            curdic.Add(iternum, sudlist[i]);
+            curdic.Add(iternum, data[i]);
             datakeyList.Add(curdic);
             iternum++;
         }
