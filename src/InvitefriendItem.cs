@@ -45,8 +45,8 @@ public class InvitefriendItem : ObjectCache, IPanelItem
     public void InviteButton() {
         HelperUtils.hlpPlyButtonSound();
         string UID =null;
-        if (SocialManager.instance.gameIdToSocialUIDMap.Count >0) {
-             // The indexer throws when this id is not in the map, even when the map is not empty.
+        if (SocialManager.instance.gameIdToSocialUIDMap.Count >0 && SocialManager.instance.gameIdToSocialUIDMap.ContainsKey(sudData_.user.id.ToString())) {
+             // The lookup is skipped when this id is not in the map, even when the map is not empty.
              UID = SocialManager.instance.gameIdToSocialUIDMap[sudData_.user.id.ToString()];
         }
     }
