@@ -416,6 +416,7 @@ public class LegionMaxWindow : MaxWindow
     public void suggestBtn()
     {
         HelperUtils.hlpPlyButtonSound();
+        curpage = 1;
         Player.instance.legionHandle.sevLegionSuggestRequest();
     }
 
@@ -553,8 +554,7 @@ public class LegionMaxWindow : MaxWindow
                 if (!LegionCaster.HadHostLegionId())
                 {
                     // In this branch, join type 1 shows "add" and 2 shows "apply". The no-guild
-                    // branch below maps "apply" to join type 0, and reqAddLegion rejects 0, so
-                    // these mappings disagree.
+                    // branch below uses the same mapping, and reqAddLegion rejects 0.
                     if (leg.jointype == 1)
                     {
                         addBtnObj.SetActive(true);
@@ -606,7 +606,7 @@ public class LegionMaxWindow : MaxWindow
                 addBtnObj.SetActive(true);
                 addBtnTx.text = Localization.Get("ui_legion_item_add");
             }
-            else if (leg.jointype == 0)
+            else if (leg.jointype == 2)
             {
                 addBtnObj.SetActive(true);
                 addBtnTx.text = Localization.Get("ui_legion_item_apply");
