@@ -139,7 +139,7 @@ public class LoadLevelPanel : Window {
             loadingAnimationHandle = StartCoroutine(playLoadingAnimation());
         }
             
-        showProcess = true.ToString() == windowParams["showProcess"];
+        showProcess = true.ToString().Equals(windowParams["showProcess"]);
         isshowprocess = showProcess;
         // A non-empty sceneId loads a battle scene. Empty loads Login.
         sceneId = windowParams["sceneId"].ToString();
