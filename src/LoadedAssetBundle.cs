@@ -77,9 +77,10 @@ public class LoadedAssetBundle
         // An unchanged count leaves the manager and the timer untouched.
         if (m_ReferencedCount == resultCount)
             return m_ReferencedCount;
+        int appliedDelta = resultCount - m_ReferencedCount;
         m_ReferencedCount = resultCount;
-        // Passes the argument as given, not the applied difference.
-        AssetBundleManager.DependenceAssetsRefChanged(m_BundleKey, refCount);
+        // Passes the applied difference, not the argument as given.
+        AssetBundleManager.DependenceAssetsRefChanged(m_BundleKey, appliedDelta);
         resetReleaseTime();
         return m_ReferencedCount;
     }
