@@ -470,9 +470,10 @@ public abstract class LocalRoomBase
 			return;
 
 		NpcCreate.tankCreate(id, null, rt);
-		// The tank is rebuilt from its own data and then set to full health before buffs are
-		// applied again.
+		// The tank is rebuilt from its own data and then set to full health; its own buffs are
+		// dropped before its stats are reset.
 		rt.curHealthpoint = (int)rt.healthpoint;
+		allBuffs.RemoveAll(b => b.guid == id);
 		offlineResetTankProperty(rt);
 
 
@@ -529,10 +530,6 @@ public abstract class LocalRoomBase
 				rt.movePoint.Add(rmp1);
 				break;
 		}
-
-		// Clears the buffs of every tank, not only the one being respawned, and it happens after
-		// offlineResetTankProperty, so that call still saw the old buffs.
-		allBuffs.Clear();
 
 		RoomBornBroadcast rebb = new RoomBornBroadcast();
 		rebb.tank.Add(rt);
@@ -774,11 +771,9 @@ public abstract class LocalRoomBase
 			RoomTank killedRt = getRoomTank(id);
 			RoomUser killerRu = getRoomUser(guid);
 			RoomUser killedRu = getRoomUser(id);
-			// The recorded damage is taken out of the map inside the loop, so with several targets
-			// the second lookup of the same bullet id throws.
+			// The recorded damage is read for every target and taken out of the map after the loop.
 			int hitdec = bs.bulletsHits[rhr.bulletid];
 			int leftHealth = calcLeftHealthDamage(killedRt, hitdec);
-			bs.bulletsHits.Remove(rhr.bulletid);
 			RoomHitBroadcast.HitBroadcastParam hbp = new RoomHitBroadcast.HitBroadcastParam();
 			hbp.targetid = id;
 			hbp.harm = hitdec;
@@ -835,6 +830,7 @@ public abstract class LocalRoomBase
 			}
 
 		}
+		bs.bulletsHits.Remove(rhr.bulletid);
 		// Struct copy written back after the loop so the hit counts and removed bullet entries
 		// stay.
 		battleStatisticsMap[guid] = bs;
