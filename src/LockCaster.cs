@@ -212,7 +212,7 @@ public class LockCaster
     /// </summary>
     public void lkcUpdate(Avatar owner, Vector3 lookForward, bool useLockRoot = false)
     {
-        if (useLockRoot)
+        if (useLockRoot && mTrans_ != null)
         {
             lookForward = mTrans_.forward;
         }
