@@ -123,7 +123,7 @@ public class LoginCaster
 		// password.
 		if(string.IsNullOrEmpty(focusLoginUserName))
 		{
-			localLoginInfo = lgcGetLoginData();
+			localLoginInfo = useNewAccount ? null : lgcGetLoginData();
 			if(localLoginInfo != null && !useNewAccount)
 			{
 				userName = localLoginInfo.userName;
@@ -158,21 +158,20 @@ public class LoginCaster
 		if(isLogin)
 			return;
 		
-		// Cleared before the duplicate-request check, so a second call made while logging discards
-		// the cached request that the enter-game response reads.
-		cacheLoginInfo = null;
-
 		if (loginState == LoginState.LS_LOGGING)
 		{
 			return;
 		}
+		// Cleared after the duplicate-request check, so a second call made while logging keeps
+		// the cached request that the enter-game response reads.
+		cacheLoginInfo = null;
 		loginState = LoginState.LS_LOGGING;
 
-		// This returns while the state is still LS_LOGGING, so later login calls are ignored until
-		// something else resets the state.
+		// A missing password ends the attempt as failed, so later login calls are accepted.
 		if(localLoginInfo == null && string.IsNullOrEmpty(passwd))
 		{
 			Logger.LogError("Miss password.","red");
+			loginState = LoginState.LS_FAILED;
 			return;
 		}
 
