@@ -203,6 +203,9 @@ public class LoginPanel : Window
 		}
 		else
 		{
+			loginBtn.interactable = true;
+			UIManager.UIMShowInformWindow(Localization.Get(LoginPhase.LOGIN_FAILURE.ToString(), true),
+				Localization.Get("ui_makesure", true), null, true, false, null, false, false, 0L, null, -1);
 		}
 	}
 
@@ -671,7 +674,14 @@ public class LoginPanel : Window
 		if (!string.IsNullOrEmpty(strCD))
 		{
 			LoginCDMap allMap = JsonUtility.FromJson<LoginCDMap>(strCD);
-			loginCDMap.AddRange(allMap.loginCDs);
+			foreach (LoginCD cd in allMap.loginCDs)
+			{
+				LoginCD existing = null;
+				if (!getLoginCD(cd.userName, ref existing))
+				{
+					loginCDMap.Add(cd);
+				}
+			}
 		}
 	}
 
