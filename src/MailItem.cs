@@ -105,6 +105,10 @@ public class MailItem : ObjectCache, IPanelItem
                 
                 Rewards.itpRefreshItem<KeyValuePair<string, HelperUtils.AsMailExtrRewardCountInfo>>(tmprewardlist,"Prefab/UI/Panel/MailRewardItem");
             }
+            else
+            {
+                Rewards.itmClean();
+            }
         }
         else
         {
