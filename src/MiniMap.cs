@@ -415,6 +415,7 @@ public class MiniMap : MonoBehaviour, IPointerClickHandler
             if (triggerId == miniPoints[i].uId)
             {
                 // point exist
+                miniPoints[i].pointTrans.gameObject.SetActive(true);
                 return;
             }
             if (!miniPoints[i].isTank)
@@ -626,7 +627,7 @@ public class MiniMap : MonoBehaviour, IPointerClickHandler
         if (tmpEntity.isDead)
             return;
 
-        if (AreaViewHelper.userInDetection.Contains(mp.target.entityId))
+        if (!mp.isHide && AreaViewHelper.userInDetection.Contains(mp.target.entityId))
         {
             if (!mp.img.enabled)
             {
@@ -722,6 +723,7 @@ public class MiniMap : MonoBehaviour, IPointerClickHandler
                         y = -(mp.target.lastPosition.z - origOffset.z) * miniMapScaleRatio,
                         z = 0
                     };
+                    mmCheckInView(mp);
                 }
                 else if (mp.target != null)
                 {
