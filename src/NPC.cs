@@ -160,11 +160,14 @@ public class NPCBoss : NPC<RoomBuilding>, IFire
     {
         if (rmBoss != null && killMsg.killedId == rmBoss.id)
         {
-            // Assumes the model has loaded, since animation and both triggers are set in
-            // cbModelLoadFinished.
-            this.animation.SetTrigger("die");
-            this.particleTrigger.Play("die");
-            this.audioTrigger.atrPlay("die");
+            // Animation and both triggers are set in cbModelLoadFinished, so each may still be
+            // missing.
+            if (this.animation != null)
+                this.animation.SetTrigger("die");
+            if (this.particleTrigger != null)
+                this.particleTrigger.Play("die");
+            if (this.audioTrigger != null)
+                this.audioTrigger.atrPlay("die");
         }
     }
 
@@ -295,6 +298,7 @@ public class NPCBoss : NPC<RoomBuilding>, IFire
         {
             yield return new WaitForSeconds(lelfWaitTime);
         }
+        this.animation.SetBool(spellId, false);
         // The bullets argument must be a List<RoomBullet>, or the cast throws.
         List<RoomBullet> rmBullets = (List<RoomBullet>)bullets;
         if (rmBullets.Count > 0)
@@ -337,7 +341,7 @@ public class NPCBoss : NPC<RoomBuilding>, IFire
         {
             // With no bullets, the effect is spawned at every hardpoint the skill lists.
             string[] hardpoints = DataAccessor.instance.skillGetData().skillGetHP(spellId);
-            for (int i = 0; i < hardpoints.Length; i++)
+            for (int i = 0; prefabObj != null && i < hardpoints.Length; i++)
             {
                 ObjectCachePool.instance.ocpNew(prefabObj.name, prefabObj,
                     getLockData(hardpoints[i]).target, Vector3.zero);
