@@ -305,15 +305,16 @@ public class NPCBuilding : NPC<com.yd.server.app.crazytank.protocol.RoomBuilding
         {
             yield return new WaitForSeconds(lelfWaitTime);
         }
+        animation.SetBool(spellId, false);
         var rmBullets = (List<RoomBullet>)bullets;
-        if (rmBullets.Count > 0 && fireHandle_ != null)
+        if (rmBullets.Count > 0 && npcControl != null && npcControl.fireControl != null)
         {
-            fireHandle_.fire(rmBullets, isPlayerFire);
+            npcControl.fireControl.fire(rmBullets, isPlayerFire);
         }
         else
         {
             var hardpoints = DataAccessor.instance.skillGetData().skillGetHP(spellId);
-            for (int index = 0; index < hardpoints.Length; index++)
+            for (int index = 0; prefabObj != null && index < hardpoints.Length; index++)
             {
                 // One effect instance is spawned at the lock target of each hardpoint named by the
                 // skill.
