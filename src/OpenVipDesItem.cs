@@ -57,6 +57,7 @@ public class OpenVipDesItem : ObjectCache, IPanelItem
     /// </summary>
     MTweenRunner<TweenVector3> chestBoxAnimation = new MTweenRunner<TweenVector3>();
     bool iscangetvipbag = true;
+    float getvipbagtime;
     /// <summary>
     /// The tween is set up once per pooled object. Scale goes from 1 to 1.3 over one second, and
     /// onScaleChanged restarts it at the end so it keeps pulsing.
@@ -195,9 +196,9 @@ public class OpenVipDesItem : ObjectCache, IPanelItem
     public void GetVipGag()
     {
         HelperUtils.hlpPlyButtonSound();
-        // After a request, further taps are ignored until canResendGetvipBag clears the flag three
-        // seconds later.
-        if (!iscangetvipbag)
+        // After a request, further taps are ignored for three seconds, until canResendGetvipBag
+        // clears the flag or the recorded request time has passed.
+        if (!iscangetvipbag && Time.time - getvipbagtime < 3f)
         {
             return;
         }
@@ -206,6 +207,7 @@ public class OpenVipDesItem : ObjectCache, IPanelItem
 
             Player.instance.socHandle.sevGetVipRewardRequest(curvipcount);
             iscangetvipbag = false;
+            getvipbagtime = Time.time;
             // Any running timer is stopped first so only one is pending. Unity cannot start a
             // coroutine on an inactive object.
             StopCoroutine("canResendGetvipBag");
