@@ -151,6 +151,7 @@ namespace PaperdollSpace
             ModelPartData partData = null;
             bool isNeedLoad = true;
             List<string> waitLoadPaths = new List<string>();
+            List<int> waitLoadPartIds = new List<int>();
             // Keys are copied first because the loop reads the dictionary and the later steps can
             // change it.
             string[] modelPathKeys = new string[modelPathToPartId_.Count];
@@ -172,6 +173,7 @@ namespace PaperdollSpace
                 if (isNeedLoad)
                 {
                     waitLoadPaths.Add(modelPath);
+                    waitLoadPartIds.Add(partId);
                     loadingPart_.Add(partId);
                 }
             }
@@ -180,6 +182,7 @@ namespace PaperdollSpace
             if (activePPdObj == null)
             {
                 Logger.Log(string.Format("chmGetPaperdollActiveObj is null"), "red");
+                loadingPart_.Clear();
                 yield break;
             }
 
@@ -207,8 +210,8 @@ namespace PaperdollSpace
 
                 while (assetBundle == null)
                 {
-                    // Gives up after 20 seconds of game time; a model missing after that throws
-                    // below.
+                    // Gives up after 20 seconds of game time; a model missing after that is
+                    // skipped below.
                     isLoadTimeout = Time.time - loadTime > 20;
                     if (isLoadTimeout) break;
                     yield return null;
@@ -222,14 +225,16 @@ namespace PaperdollSpace
                 
                 if (tmpModel == null)
                 {
-                    throw new ArgumentException(string.Format("Miss Load Model: {0}, isLoadTimeout = {1}", waitLoadPaths[i], isLoadTimeout));
+                    Logger.Log(string.Format("Miss Load Model: {0}, isLoadTimeout = {1}", waitLoadPaths[i], isLoadTimeout), "red");
+                    continue;
                 }
 
-                // The path may have been replaced by padSetModel while waiting; the whole refresh
-                // then stops without calling finishedCB.
+                // The path may have been replaced by padSetModel while waiting; that part is then
+                // skipped and its new path is left for a later refresh.
                 if (!modelPathToPartId_.ContainsKey(waitLoadPaths[i]))
                 {
-                    yield break;
+                    loadingPart_.Remove(waitLoadPartIds[i]);
+                    continue;
                 }
 
                 // Instantiate
