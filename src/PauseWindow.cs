@@ -143,7 +143,7 @@ public class PauseWindow : Window
         var _equipList = new List<SocialUserData>();
         for (int i = 0; i != equipListArray.Length; ++i) 
         {
-            if (equipListArray[i].user.online == 1 && equipListArray[i].user.roomid.Split('_')[0] == null && equipListArray[i].user.roomid == null)
+            if (equipListArray[i].user.online == 1 && string.IsNullOrEmpty(equipListArray[i].user.roomid))
             {
                 _equipList.Add(equipListArray[i]);
             }
@@ -154,7 +154,7 @@ public class PauseWindow : Window
         int indexs = 1;
         for (int i = 0; i != _equipList.Count; ++i) {
             var dic = new Dictionary<int,SocialUserData>();
-            dic.Add(indexs, equipListArray[i]);
+            dic.Add(indexs, _equipList[i]);
             indexs++;
             _equipLists.Add(dic);
         }
