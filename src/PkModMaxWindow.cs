@@ -129,6 +129,8 @@ public class PkModMaxWindow: Window
 
 	public void ActiveRefresh()
 	{
+		this.pkdatas.Clear ();
+		this.pkdatas.AddRange (Player.instance.roomHandle.pkdatas);
 		// Ascending by idx; equal idx values compare as 0, and List.Sort is not stable, so their
 		// order may change between refreshes.
 		pkdatas.Sort (new Comparison<FightSceneCardUI.SceneMapInfo>((FightSceneCardUI.SceneMapInfo left, FightSceneCardUI.SceneMapInfo right) => {
