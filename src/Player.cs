@@ -205,7 +205,7 @@ public class Player
         // Starts from the login values so later unlock and zone-level refreshes have something to
         // compare against.
         lastUnlockLevel = user.lv;
-        lastStageLv = user.termscore;
+        lastStageLv = user.termlv;
         termend = loginData.termend;
         myinviteid = loginData.invitecode;
 
