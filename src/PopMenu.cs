@@ -56,7 +56,7 @@ public class PopMenu : ObjectCache
 
 	/// <summary>
 	/// Sets m_Chat before anything reads it; ReportContent reads m_Chat, which only this method
-	/// assigns, so that action relies on the menu last having been filled for a world chat message.
+	/// assigns, only when the menu was last filled for a world chat message.
 	/// </summary>
 	public void itemRefresh_Chat (ChatData chatData, bool isUp, PopMenuCallBack pmcb)
 	{
@@ -327,8 +327,8 @@ public class PopMenu : ObjectCache
 		float t3 = DataAccessor.instance.configGetData ().dtcGetChatRule ();
 		if (t == 0f || ((t2 - t) >= t3)) {
 			Dictionary<string,object> chatExampleParams = new Dictionary<string, object> ();
-			chatExampleParams ["id"] = m_Chat.guid;
-			chatExampleParams ["content"] = m_Chat.message;
+			chatExampleParams ["id"] = m_Type == "chatlegion" ? (object)m_ChatLegionItemData.guid : m_Chat.guid;
+			chatExampleParams ["content"] = translateContent;
 			UIManager.UIMShowWindow ("ChatExampleWindow", chatExampleParams);
 		} else {
 			UIManager.UIMShowInformWindow (string.Format (Localization.Get ("ui_chatrule_report_time"), (int)(t3 / 60f)), Localization.Get ("ui_makesure"), null, true, false, null, false, false, 0L, null, -1);
