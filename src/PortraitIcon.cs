@@ -12,6 +12,7 @@ public class PortraitIcon : MonoBehaviour
     public bool isPlayer;
     public GameAtlas.ImageDynamic image;
     private string url_ = string.Empty;
+    private Sprite createdSprite_ = null;
     private static bool isInitCacheFolder = false;
 
     void Awake()
@@ -32,7 +33,17 @@ public class PortraitIcon : MonoBehaviour
 
     void OnDestroy()
     {
+        this.releaseCreatedSprite();
+    }
 
+    private void releaseCreatedSprite()
+    {
+        if (this.createdSprite_ != null)
+        {
+            Destroy(this.createdSprite_.texture);
+            Destroy(this.createdSprite_);
+            this.createdSprite_ = null;
+        }
     }
 
     public static void CleanPortraitFile()
@@ -97,12 +108,21 @@ public class PortraitIcon : MonoBehaviour
 
             yield return www;
 
+            if (this.url_ != url)
+            {
+                yield break;
+            }
+
             bool success = string.IsNullOrEmpty(www.error);
             if (success && www.isDone)
             {
                  // The sprite covers the whole texture with its pivot at the bottom-left corner
                  // (Vector2.zero).
-                 this.image.sprite = UnityEngine.Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+                 Texture2D tex = www.texture;
+                 Sprite sprite = UnityEngine.Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
+                 this.releaseCreatedSprite();
+                 this.createdSprite_ = sprite;
+                 this.image.sprite = sprite;
             }
             else
             {
