@@ -28,9 +28,9 @@ public class PrtXLine : MonoBehaviour {
 			// 250 units after half a second.
 			float distance = maxDisantace * totalTime_;
 			if (Physics.Raycast (startPositio_, transform.forward, out hit, distance)) {
-				// The line is scaled by ten times the hit distance, while the no-hit branch uses
+				// The line is scaled by the hit distance, as the no-hit branch uses
 				// the raw distance.
-				scale.y = hit.distance * 10; 
+				scale.y = hit.distance; 
 				FXef.transform.position = hit.point;
 				FXef.SetActive(true);
 				SendMessageUpwards("xHitTarget", hit, SendMessageOptions.DontRequireReceiver);
