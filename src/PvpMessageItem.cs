@@ -87,10 +87,11 @@ public class PvpMessageItem : ObjectCache {
 
     void NewMsg()
     {
-        // A move already under way is not restarted, so a burst of messages moves an item by one
-        // step only.
+        // A move already under way is not restarted; its target is pushed one more step down
+        // instead.
         if (isrun)
         {
+            LastY -= moveDistance;
             return;
         }
         LastY = transform.localPosition.y;
