@@ -357,7 +357,7 @@ public class QuestMaxWindow : Window {
         {
             string type = DataAccessor.instance.questGetData().getQuestShowType(data.Key);
             QuestInfo info = DataAccessor.instance.questGetData().datGetQuest(data.Key);
-            if (!string.IsNullOrEmpty(type) && type.Contains("daily") && info.questType == "dailyfinish")
+            if (info != null && !string.IsNullOrEmpty(type) && type.Contains("daily") && info.questType == "dailyfinish")
             {
                 morerewordquestid = data.Key;
                 MoreRewardSlider.value = (float)data.Value / (float)info.target;
