@@ -17,6 +17,7 @@ public class RankLvupWindow : Window {
     private MTweenRunner<TweenVector3> rankLvupPosAnimation = new MTweenRunner<TweenVector3>();
     private MTweenRunner<TweenVector3> rankLvupScaleAnimation = new MTweenRunner<TweenVector3>();
     private bool isRankLvupFinished;
+    private Coroutine rankLvupRoutine;
 
     /// <summary>
     /// Image starts fully transparent. The sound plays at 1s, fade-in starts at 1.5s, the 0.15s
@@ -27,8 +28,7 @@ public class RankLvupWindow : Window {
         rankLvupPosAnimation.Init(this);
         rankLvupScaleAnimation.Init(this);
 
-        // This callback is added on every run, and the coroutine can run from both Start and open,
-        // so the handler can be registered more than once.
+        // This callback is added on every run; open and Start start only one run between them.
         scaleTw.AddOnChangedCallback(onScaleChanged);
 
         yield return new WaitForSeconds(1);
@@ -74,17 +74,25 @@ public class RankLvupWindow : Window {
 
     public override void open(IDictionary windowParams) {
         base.open(windowParams);
+        if (rankLvupRoutine != null) {
+            StopCoroutine(rankLvupRoutine);
+            rankLvupRoutine = null;
+        }
         String rankId = windowParams["rankId"].ToString();
         ScoreInfo info = DataAccessor.instance.scoGetData().ScoreGet(rankId);
         TankUtils.tkuGetObjectHolderRes("icon_score", info.scoreIcon, (Sprite arg1) => {
             if (rankLvupImg != null) {
                 rankLvupImg.sprite = arg1;
-                StartCoroutine(onPlayRankLvupMove());
+                if (rankLvupRoutine == null) {
+                    rankLvupRoutine = StartCoroutine(onPlayRankLvupMove());
+                }
             }
         },false);
     }
 
     void Start() {
-        StartCoroutine(onPlayRankLvupMove());
+        if (rankLvupRoutine == null) {
+            rankLvupRoutine = StartCoroutine(onPlayRankLvupMove());
+        }
     }
 }
