@@ -142,13 +142,16 @@ public class RankMyTopItem : ObjectCache, IPanelItem {
             base.StartCoroutine("runtime");
         }
         Sprite rewardiconsprite = null;
-        // Reward icons can be set only if this callback runs before the loop below. If the load
-        // finishes later, the icons stay null.
+        // If this callback runs before the loop below, the loop sets the reward icons. If the load
+        // finishes later, the callback sets them.
         TankUtils.tkuGetObjectHolderRes("icon_item", "ui_coin_more", (Sprite arg1) => {
             if (this == null) {
                 return;
             }
              rewardiconsprite = arg1;
+            for (int j = 0; j < rewardIcons.Length; j++) {
+                rewardIcons[j].sprite = arg1;
+            }
             return;
         });
         // One reward slot per stage, in id order. Extra slots are hidden, and stages beyond the
