@@ -56,8 +56,8 @@ public class RechargeRewardItem : ObjectCache,IPanelItem
 			});
 			NameDes.gameObject.SetActive(true);
 			NameDes.text = Localization.Get("ui_coin");
-			// For dollar the name text comes from the item name, not the count.
-			NameText.text = Localization.Get(DataAccessor.instance.itmGetData().datGetItemName(rd.type));
+			// For dollar the name text shows the count.
+			NameText.text = rd.count.ToString();
 			NameBgColor.color = new Color(1,0,1);
 			break;
 		default:
