@@ -586,8 +586,15 @@ public class ResourceManager : MonoBehaviour {
             }
 
            
-            // Spins until every requested name has reported. A name that never loads leaves this
-            // coroutine waiting forever, and duplicate names in the input never reach the count.
+            // Each single-asset load above finishes without yielding, so a name that has not
+            // reported by now failed to load and is recorded as null.
+            foreach (string bundle in bundleNames) {
+                if (!result.ContainsKey(bundle)) {
+                    result[bundle] = null;
+                }
+            }
+            // Spins until every requested name has reported. Duplicate names in the input never
+            // reach the count.
             while (result.Count != bundleNames.Length) {
                 yield return 15;
             }
@@ -635,18 +642,18 @@ public class ResourceManager : MonoBehaviour {
         
     }
 
-    private void UnloadAssetBundle(string bundleName) {
+    private void UnloadAssetBundle(string bundleName, bool withDependence = true) {
         object bundleObj = null;
         
         if (LoadedResouces.TryGetValue(bundleName, out bundleObj)) {
             if (bundleObj is AssetBundleWapper) {
                 AssetBundleWapper bundleWrapper = bundleObj as AssetBundleWapper;
-                if (bundleWrapper.dependence != null && bundleWrapper.dependence.Count > 0) {
+                if (withDependence && bundleWrapper.dependence != null && bundleWrapper.dependence.Count > 0) {
                     foreach (var dep in bundleWrapper.dependence) {
                         // Skips its own name, which is in the closure, so the root is decremented
                         // only once, below.
                         if (!dep.Equals(bundleName)) {
-                            UnloadAssetBundle(dep);
+                            UnloadAssetBundle(dep, false);
                         }
                     }
                 }
