@@ -123,6 +123,11 @@ public class ResourceLoad : MonoBehaviour
 
             cbFunc(bundle);
         }
+        else
+        {
+            Logger.Log(string.Format("load {0} error: {1}", url, loadedFile.error), "red");
+            cbFunc(null);
+        }
     }
 
     private byte[] _rslDecrytionData(byte[] cipherText, string strKey)
