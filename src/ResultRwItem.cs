@@ -110,7 +110,7 @@ public class ResultRwItem : ObjectCache, IPanelItem
                 {
                     string[] shoptypes = DataAccessor.instance.shopGetData().datGetShopInfo(setting.rbd.type).getShopTypes();
                     if (shoptypes[0].Equals("COATING"))
-                        iconString = DataAccessor.instance.eqpGetData().eqpGetEquip(setting.rbd.type).icon;
+                        iconString = DataAccessor.instance.eqpGetData().eqpGetEquip(DataAccessor.instance.shopGetData().datGetShopInfo(setting.rbd.type).itemNo).icon;
                     else if (shoptypes[0].Equals("CONSUME"))
                         iconString = DataAccessor.instance.itmGetData().datGetItemIcon(DataAccessor.instance.shopGetData().datGetShopInfo(setting.rbd.type).itemNo);
                 }
