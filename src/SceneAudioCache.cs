@@ -13,6 +13,7 @@ public class SceneAudioCache : ObjectCache {
 	
 	protected override void Awake() {
 		base.Awake();
+		mScale = transform.localScale;
 	}
 	
 	public override void objEnable() {
