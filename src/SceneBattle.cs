@@ -314,7 +314,7 @@ public class SceneBattle : MonoBehaviour {
             Player.instance.plyEnterBattle(rmTank);
         } else {
 			// A positive controlBy marks an AI tank; the Lua or C# AI is chosen by config, and AI
-			// stays inactive when this client is the controller.
+			// is active only when this client is the controller.
 			if (controlBy > 0) {
 				System.Type tankType = LuaFramework.Util.CallMethodPRet<bool>("LuaConfig.GetConfigStatus", "useLuaAI") ? typeof(LuaTankAvatar) : typeof(AITankPlayer);
 
