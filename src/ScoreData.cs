@@ -125,9 +125,8 @@ public class DataScore : JsonDataObjBase
         {
             tmpScoreIdList.Add(tmpList[i].scoreId);
         }
-        // Ids are sorted as strings, so "10" sorts before "2"; ordering is numeric only while ids
-        // have equal length.
-        tmpScoreIdList.Sort();
+        // Ids are sorted by length first, then as strings, so "2" sorts before "10".
+        tmpScoreIdList.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b));
 
         for (int i = 0; i < tmpScoreIdList.Count; i++)
         {
@@ -173,8 +172,8 @@ public class DataScore : JsonDataObjBase
         {
             tmpIdList.Add(tmpScoreInfoList[i].scoreId);
         }
-        // Same string ordering as ScoreStage, e.g. "10" comes before "9".
-        tmpIdList.Sort();
+        // Same ordering as ScoreStage, e.g. "9" comes before "10".
+        tmpIdList.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b));
 
         for (int i = 0; i < tmpIdList.Count; i++)
         {
