@@ -120,7 +120,7 @@ public class ScrollPageHelper : MonoBehaviour {
 
         tweenRunner.StopTween();
         //scroll global normalize
-        float unitL = 1 / (float)(cnt - 1); //move unitLength
+        float unitL = cnt > 1 ? 1 / (float)(cnt - 1) : 0f; //move unitLength
 
         if (isAnimation)
         {
