@@ -34,7 +34,7 @@ public class ShopPanel : Window {
 		base.open(windowParams);
 		// Every listener added here is removed in close; adding one without its matching removal
 		// would leave a handler on a closed panel.
-		Messenger.AddListener (GameEvents.EVT_ACTIVE_UPDATE.ToString (), toggleLimitItem);
+		Messenger.AddListener (GameEvents.EVT_ACTIVE_UPDATE.ToString (), onActiveUpdate);
 		Messenger.AddListener (GameEvents.EVT_ACTIVE_UPDATE_DISCOUNTOVER.ToString (), UpdateDisCount);
 		Messenger.AddListener (GameEvents.EVT_ACTIVE_UPDATE_START.ToString (), UpdateDisCount);
 		// Without a "shoptype" parameter the panel keeps the previous value, which starts as
@@ -43,6 +43,12 @@ public class ShopPanel : Window {
 			shoptype = windowParams["shoptype"].ToString();
 		}
 		uirefreash(shoptype);
+	}
+
+	private void onActiveUpdate(){
+		if (lasttype == "LIMIT") {
+			toggleLimitItem ();
+		}
 	}
 
 	public override void OpenAnimationFinished(){
@@ -142,7 +148,7 @@ public class ShopPanel : Window {
 
 	public override void close (bool playTween)
 	{
-		Messenger.RemoveListener (GameEvents.EVT_ACTIVE_UPDATE.ToString (), toggleLimitItem);
+		Messenger.RemoveListener (GameEvents.EVT_ACTIVE_UPDATE.ToString (), onActiveUpdate);
 		Messenger.RemoveListener (GameEvents.EVT_ACTIVE_UPDATE_DISCOUNTOVER.ToString (), UpdateDisCount);
 		Messenger.RemoveListener (GameEvents.EVT_ACTIVE_UPDATE_START.ToString (), UpdateDisCount);
 		base.close (playTween);
