@@ -86,14 +86,16 @@ public class ShowADActiveIconItem : CardUI {
 				(curPosIdx == 2 && lastidx == -1 && isright == false && Mathf.Abs(starmovemtrans_x) <= 5) )) {
 				AdActiveIcon.color = new Color (AdActiveIcon.color.r, AdActiveIcon.color.g, AdActiveIcon.color.b, 1);
 				mTrans.SetAsFirstSibling();
-				for (int i = 0; i < InitComponentParent.GetComponentsInChildren<Button>().Length; i++) {
-					InitComponentParent.GetComponentsInChildren<Button>()[i].gameObject.SetActive(true);
+				Button[] showBtns = InitComponentParent.GetComponentsInChildren<Button>(true);
+				for (int i = 0; i < showBtns.Length; i++) {
+					showBtns[i].gameObject.SetActive(true);
 				}
 			} else {
 				AdActiveIcon.color = new Color (AdActiveIcon.color.r, AdActiveIcon.color.g, AdActiveIcon.color.b, 0);
 				mTrans.SetAsLastSibling();
-				for (int i = 0; i < InitComponentParent.GetComponentsInChildren<Button>().Length; i++) {
-					InitComponentParent.GetComponentsInChildren<Button>()[i].gameObject.SetActive(false);
+				Button[] hideBtns = InitComponentParent.GetComponentsInChildren<Button>();
+				for (int i = 0; i < hideBtns.Length; i++) {
+					hideBtns[i].gameObject.SetActive(false);
 				}
 			}
 		}
