@@ -101,8 +101,8 @@ public class ShowADActiveWindow:Window {
         }
         if (Icondatas.Count > 0) {
             int curExistChildCount = curcardpanel.childCount;
-            for (int i = 0; i < curExistChildCount; i++) {
-                if (Icondatas.Count < i) {
+            for (int i = curExistChildCount - 1; i >= 0; i--) {
+                if (Icondatas.Count <= i) {
                     ObjectCachePool.instance.Store(curcardpanel.GetChild(i).GetComponent<ObjectCache>());
                 }
             }
