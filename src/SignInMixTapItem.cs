@@ -83,10 +83,11 @@ public class SignInMixTapItem : ObjectCache ,IPanelItem{
 		tapicon.sprite = iconoff;
 		taptext.color = Color.white;
 
-		// _window is not set to null here, so a later SelectTap on this item may refresh a window
-		// already stored in the pool.
-		if(_window != null)
+		// _window is set to null after it is stored, so the window goes back to the pool only once.
+		if(_window != null) {
 			ObjectCachePool.instance.Store<WindowCache>(_window);
+			_window = null;
+		}
 	}
 
 	public void PlyBtnSound () {
