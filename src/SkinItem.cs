@@ -201,6 +201,7 @@ public class SkinItem : ObjectCache,IPanelItem
         else
         {
             equipImg.enabled = false;
+            usefulObj.SetActive(false);
             eventString = "Buy";
 
             // Requirement checks only apply to skins the player does not own; owned skins go
