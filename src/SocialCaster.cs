@@ -113,11 +113,11 @@ public class SocialCaster
         SocialManager.instance.onLogin(rewardonceCanCallback);
 
         SocialManager.instance.focusIdsChanged(relation != null ? relation.friend : null, true);
-        SocialManager.instance.sendRewardUpdate(relation.hassend, relation.sendnum);
+        SocialManager.instance.sendRewardUpdate(relation != null ? relation.hassend : new List<string>(), relation != null ? relation.sendnum : 0);
 		List<SocialManager.SocialAcceptInfo> acceptIds = new List<SocialManager.SocialAcceptInfo>();
 		// relation.apply is a JSON object of applicant id to application time. Its keys are copied
 		// to an array first, because the loop also reads the object by key.
-		JsonObject apply = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(relation.apply);
+		JsonObject apply = relation != null ? SimpleJson.SimpleJson.DeserializeObject<JsonObject>(relation.apply) : new JsonObject();
 		var keyss = new string[apply.Count];
 		apply.Keys.CopyTo(keyss, 0);
 		for (int i = 0; i < keyss.Length; i++)
@@ -529,7 +529,7 @@ public class SocialCaster
         {
             if (rankDic != null && rankDic.ContainsKey(rankKey))
             {
-                rankDic[rankType] = null;
+                rankDic.Remove(rankKey);
             }
             rankClearTimeMap[rankKey] = curClearTime;
         }
