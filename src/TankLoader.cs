@@ -719,7 +719,7 @@ public class TankLoader : BaseLoader {
 			{
 				FileInfo ized = new FileInfo(file);
 				if(ized!=null && ized.Exists) {
-					isNeedUpdate = (HelperUtils.hlpObjectToLong(((Hashtable)enumItem.Value)["rb"]) != ized.Length);
+					isNeedUpdate = isNeedUpdate || (HelperUtils.hlpObjectToLong(((Hashtable)enumItem.Value)["rb"]) != ized.Length);
 				}
 			}
 			if(isNeedUpdate && assetDatas_raw.ContainsKey(enumItem.Key)) {
