@@ -419,7 +419,7 @@ public class TankPlayer:TankAvatar {
             return false;
         }
         RaycastHit hit;
-        Vector3 leftStartP = leftTrackRayCaster.position + offset;
+        Vector3 leftStartP = leftTrackRayCaster.position + getTransform.rotation * offset;
         Vector3 leftEndP = leftStartP + (isBackMove ? -1 : 1) * bodySize * leftTrackRayCaster.forward;
 
         // Each ray runs from the caster, past the planned offset, one bodySize further along the
@@ -430,7 +430,7 @@ public class TankPlayer:TankAvatar {
             && !hit.collider.gameObject.GetComponentInParent<TankPlayer>()) {
             return false;
         }
-        Vector3 midStartP = midTrackRayCaster.position + offset;
+        Vector3 midStartP = midTrackRayCaster.position + getTransform.rotation * offset;
         Vector3 midEndP = midStartP + (isBackMove ? -1 : 1) * bodySize * midTrackRayCaster.forward;
 
         if (Physics.Linecast(midTrackRayCaster.position, midEndP, out hit)
@@ -438,7 +438,7 @@ public class TankPlayer:TankAvatar {
             && !hit.collider.gameObject.GetComponentInParent<TankPlayer>()) {
             return false;
         }
-        Vector3 rightStartP = rightTrackRayCaster.position + offset;
+        Vector3 rightStartP = rightTrackRayCaster.position + getTransform.rotation * offset;
         Vector3 rightEndP = rightStartP + (isBackMove ? -1 : 1) * bodySize * rightTrackRayCaster.forward;
         if (Physics.Linecast(rightTrackRayCaster.position, rightEndP, out hit)
             && !hit.collider.isTrigger
