@@ -41,6 +41,7 @@ public class TextSP : Text{
 
     public void setStartToGoalValue2(long goalValue, long startValue = 0, float runTime = 1.0f, string curColor = "#ffffffff", string str = "")
     {
+        StopAllCoroutines();
         mlStartVal = startValue;
         mlEndVal = goalValue;
         mRunTime = runTime;
@@ -103,6 +104,7 @@ public class TextSP : Text{
 
     public void setStartToGoalValue(int goalValue, int startValue = 0, int maxDight = 0, string str = null)
     {
+        StopAllCoroutines();
         isOver = false;
         MaxDigit = maxDight;
         startText = startValue;
@@ -120,6 +122,7 @@ public class TextSP : Text{
         else if (startText == goalValue)
         {
             text = goalText.ToString() + str;
+            isOver = true;
         }
     }
 
