@@ -52,7 +52,7 @@ public class TransRotation : MonoBehaviour
             // Once the angle reaches pointend it is set to exactly pointend and the run ends.
             if (diffVal > 0)
             {
-                if (transform.localEulerAngles.z >= pointend)
+                if ((rotationdir == RotationXYZ.X ? transform.localEulerAngles.x : rotationdir == RotationXYZ.Y ? transform.localEulerAngles.y : transform.localEulerAngles.z) >= pointend)
                 {
                     if (rotationdir == RotationXYZ.X)
                     {
@@ -73,7 +73,7 @@ public class TransRotation : MonoBehaviour
             {
                 if (diffVal < 0)
                 {
-                    if (transform.localEulerAngles.z <= pointend)
+                    if ((rotationdir == RotationXYZ.X ? transform.localEulerAngles.x : rotationdir == RotationXYZ.Y ? transform.localEulerAngles.y : transform.localEulerAngles.z) <= pointend)
                     {
                         if (rotationdir == RotationXYZ.X)
                         {
