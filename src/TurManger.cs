@@ -434,8 +434,8 @@ public class TurManger : MonoBehaviour {
             if (textDefaultWidth != 0) {
                 tf.GetComponent<LayoutElement>().preferredWidth = textDefaultWidth;
             }
-            string turName = DataAccessor.instance.tutGetData().getTurName(lastTutorialID - 1);
-            bool trigger = DataAccessor.instance.tutGetData().getTur(lastTutorialID - 1).ontrigger;
+            string turName = DataAccessor.instance.tutGetData().getTurName(lastTutorialID - 1 <= 0 ? 1 : lastTutorialID - 1);
+            bool trigger = DataAccessor.instance.tutGetData().getTur(lastTutorialID - 1 <= 0 ? 1 : lastTutorialID - 1).ontrigger;
 
             if (!turName.Equals("tutorial_battle_test") && trigger && step != 0)
             {
@@ -490,8 +490,8 @@ public class TurManger : MonoBehaviour {
                 tf.GetComponent<LayoutElement>().preferredWidth = textDefaultWidth;
             }
 
-            string turName = DataAccessor.instance.tutGetData().getTurName(lastTutorialID - 1);
-            bool trigger = DataAccessor.instance.tutGetData().getTur(lastTutorialID - 1).ontrigger;
+            string turName = DataAccessor.instance.tutGetData().getTurName(lastTutorialID - 1 <= 0 ? 1 : lastTutorialID - 1);
+            bool trigger = DataAccessor.instance.tutGetData().getTur(lastTutorialID - 1 <= 0 ? 1 : lastTutorialID - 1).ontrigger;
         }
         noticeID++;
         noticeList.Add(tempObj);
