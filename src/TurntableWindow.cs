@@ -322,16 +322,17 @@ public class TurntableWindow : Window
               && i < rewardicons.Count)
             {
                 rewardicons[i].enabled = false;
+                int slot = i;
                 TankUtils.tkuGetObjectHolderRes<Sprite>(iconName, nameString, (arg1) =>
                 {
-                    // i is declared per iteration, so each callback keeps its own slot index. The
+                    // slot is declared per iteration, so each callback keeps its own slot index. The
                     // checks guard against the window being torn down before the load returns.
                     if (rewardicons != null
-                    && i < rewardicons.Count
-                    && rewardicons[i] != null)
+                    && slot < rewardicons.Count
+                    && rewardicons[slot] != null)
                     {
-                        rewardicons[i].sprite = arg1;
-                        rewardicons[i].enabled = true;
+                        rewardicons[slot].sprite = arg1;
+                        rewardicons[slot].enabled = true;
                     }
                 });
                 rewardcount[i].text = datastring;
