@@ -96,6 +96,7 @@ public class TutorialWindow : Window
         communication = (bool)windowParams ["communication"];
         showMask = (bool)windowParams ["showMask"];
         countCom = (int)windowParams ["count"];
+        count = 1;
         locStr = (string)windowParams ["locStr"];
         // isFullString is optional; when it arrives as true the first line appears at once instead
         // of being typed out.
