@@ -1057,9 +1057,7 @@ public class UIManager : MonoBehaviour
         }
         for (int i = windowStack.Count - 1; i >= 0; i--)
         {
-            // Indexes UIMGetOpened directly, so every stack entry must still be in uiOpendObj when
-            // the back key is pressed.
-            int winLevel = UIMGetOpened(windowStack[i]).GetComponent<Window>().WindowLevel;
+            // Stack entries that are no longer in uiOpendObj are skipped.
             string windowStr = windowStack[i];
             GameObject topWin = UIMGetOpened(windowStr);
             if (topWin != null)
@@ -1067,6 +1065,7 @@ public class UIManager : MonoBehaviour
                 Window win = topWin.GetComponent<Window>();
                 if (win != null)
                 {
+                    int winLevel = win.WindowLevel;
                     // Goes from the top down. The first window whose cancel handler returns true
                     // consumes the back key. A window that returns false lets the key fall through
                     // to the one below.
