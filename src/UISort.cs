@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class UISort : MonoBehaviour
 {
@@ -16,6 +17,7 @@ public class UISort : MonoBehaviour
             if (c == null)
             {
                 c = gameObject.AddComponent<Canvas>();
+                gameObject.AddComponent<GraphicRaycaster>();
             }
             // overrideSorting lets this canvas draw at its own order, apart from its parent
             // canvas.
