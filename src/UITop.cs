@@ -428,10 +428,10 @@ public class UITop : MonoBehaviour
                 EconomicNotice(changedVal, "crystal", DD, DDPartTrans, isDelay);
                 break;
             case "medal":
-                // Medal notices write to ChipText, and only when EdalPartTrans is assigned.
+                // Medal notices write to MedalText, and only when EdalPartTrans is assigned.
                 if (EdalPartTrans != null)
                 {
-                    EconomicNotice(changedVal, "medal", ChipText, EdalPartTrans, isDelay);
+                    EconomicNotice(changedVal, "medal", MedalText, EdalPartTrans, isDelay);
                 }
                 break;
             default:
@@ -562,11 +562,12 @@ public class UITop : MonoBehaviour
                 cnd.changeVal = changedVal;
                 cndList.Add(cnd);
                 // While notices are pending, the label shows the current value minus every queued
-                // change, so it climbs step by step as each notice plays. Example: value 500,
+                // change of its type, so it climbs step by step as each notice plays. Example: value 500,
                 // queued +50 and +30 gives 420.
                 for (int i = 0; i < cndList.Count; i++)
                 {
-                    curValue -= cndList[i].changeVal;
+                    if (cndList[i].type == type)
+                        curValue -= cndList[i].changeVal;
                 }
                 // Each Invoke shows one queued notice, oldest first.
                 Invoke("InvokeShow", isDelay);
@@ -577,7 +578,7 @@ public class UITop : MonoBehaviour
     List<CostNoticeData> cndList = new List<CostNoticeData>();
     /// <summary>
     /// Plays the oldest pending notice and sets its label to the current value minus the changes
-    /// still queued after it.
+    /// of the same type still queued after it.
     /// </summary>
     public void InvokeShow()
     {
@@ -586,7 +587,8 @@ public class UITop : MonoBehaviour
             long value = Player.instance.eccHandle.eccGetValue(cndList[0].type);
             for (int i = 1; i < cndList.Count; i++)
             {
-                value -= cndList[i].changeVal;
+                if (cndList[i].type == cndList[0].type)
+                    value -= cndList[i].changeVal;
             }
             cndList[0].txt.text = value.ToString();
             cndList[0].cn.costAni.Play("ScenceTopAnimat");
