@@ -145,7 +145,7 @@ public class UserPortrait : MonoBehaviour {
 				LegionnameObj.text = null;
 			}
 			// Team id 0 counts as no team, so such users always get red even when the player's
-			// team id is also 0. uptInit does not make this exception.
+			// team id is also 0.
 			if (roomUser.teamid == Player.instance.roomHandle.RumGetPlayerTeamId () && roomUser.teamid != 0) {
 				HpFront.color = green_color;
 				nameObj.color = green_color;
@@ -202,7 +202,7 @@ public class UserPortrait : MonoBehaviour {
 				LegionnameObj.text = null;
 			}
 		}
-        if (teamId == Player.instance.roomHandle.RumGetPlayerTeamId()) {
+        if (teamId == Player.instance.roomHandle.RumGetPlayerTeamId() && teamId != 0) {
             HpFront.color = this.green_color;
 			nameObj.color = this.green_color;
 			for(int i=0;i<ArrowIcons.Length; ++i)
