@@ -106,6 +106,7 @@ public class UserinfoWindow : Window
 		Messenger.AddListener(GameEvents.EVT_SKIN_UPDATE.ToString(), new Callback(this.skinUpdate));
 		base.open(windowParams);
 		this.uiwUpdateInfo();
+		base.StartCoroutine("Refrshgoldcup");
 	}
 
 	public override void close(bool playTween)
@@ -117,8 +118,7 @@ public class UserinfoWindow : Window
 		Messenger.RemoveListener(GameEvents.EVT_SOCIAL_FB_LOGOUT.ToString(), new Callback(this.msgSocialLogout));
 		Messenger.RemoveListener(GameEvents.EVT_SKIN_UPDATE.ToString(), new Callback(this.skinUpdate));
 		base.close(playTween);
-		// Refrshgoldcup is never started in the shown code, so this stop has no effect unless it
-		// is started by name elsewhere.
+		// Refrshgoldcup is started by name in open, so it is stopped by name here.
 		base.StopCoroutine("Refrshgoldcup");
 	}
 
@@ -291,7 +291,7 @@ public class UserinfoWindow : Window
 		ScoreInfo scoreInfo = DataAccessor.instance.scoGetData().ScoreGet(key);
 		TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", scoreInfo.scoreIcon, delegate(Sprite arg1)
 		{
-			if (this.rankImg == null)
+			if (this.rankImg == null || Player.instance.user.calllv != 0)
 			{
 				return;
 			}
@@ -313,12 +313,12 @@ public class UserinfoWindow : Window
 			this.rankNameTx.text = Localization.Get("ui_score_name_king", false);
 		}
 		ScoreInfo scoreInfo2 = DataAccessor.instance.scoGetData().ScoreGet(HelperUtils.scoreIdGet(Player.instance.user.maxtermlv));
-		// The icon is hidden until loaded; if maxcalllv is nonzero, two loads race and whichever
-		// arrives last sets the sprite.
+		// The icon is hidden until loaded; if maxcalllv is nonzero, only the gold cup sets the
+		// sprite.
 		this.maxRankInIcon.enabled = false;
 		TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", scoreInfo2.scoreIcon, delegate(Sprite arg1)
 		{
-			if (this.maxRankInIcon == null)
+			if (this.maxRankInIcon == null || Player.instance.user.maxcalllv != 0)
 			{
 				return;
 			}
