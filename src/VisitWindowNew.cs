@@ -189,7 +189,7 @@ public class VisitWindowNew : Window {
         ScoreInfo scoreInfo = DataAccessor.instance.scoGetData().ScoreGet(scoreId);
         selfRankInIcon.enabled = false;
         TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", scoreInfo.scoreIcon, (arg1) => {
-            if (selfRankInIcon == null)
+            if (selfRankInIcon == null || watchUser.calllv != 0)
                 return;
             selfRankInIcon.sprite = arg1;
             selfRankInIcon.enabled = true;
@@ -213,7 +213,7 @@ public class VisitWindowNew : Window {
         ScoreInfo maxscoreInfo = DataAccessor.instance.scoGetData().ScoreGet(maxscoreId);
         maxRankInIcon.enabled = false;
         TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", maxscoreInfo.scoreIcon, (arg1) => {
-            if (maxRankInIcon == null)
+            if (maxRankInIcon == null || watchUser.maxcalllv != 0)
                 return;
             maxRankInIcon.sprite = arg1;
             maxRankInIcon.enabled = true;
