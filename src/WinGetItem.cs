@@ -32,6 +32,10 @@ public class WinGetItem : ObjectCache, IPanelItem
 				// Pooled objects can come back with a changed scale, so it is reset on every
 				// reuse.
 				mTrans.localScale = Vector3.one;
+				isSelected = false;
+				selectObj.SetActive(false);
+				getTx.enabled = false;
+				uieffectObj.SetActive(false);
 		}
 
 		public override void objDisable(Transform poolroot)
