@@ -171,6 +171,8 @@ public class WinRewardWindow : Window
 						}else
 						{
 								wgis[idxList[0]].itemSelect();
+								idxList.Clear();
+								BtnEnable(true);
 						}
 				}else
 				{
