@@ -14,7 +14,7 @@ public class MaxInfo
     {
         SimpleJson.JsonObject jsd = itmJsData as SimpleJson.JsonObject;
         this.Maxid = jsd["id"].ToString();
-        this.Maxvalue = float.Parse(jsd["value"].ToString()); 
+        this.Maxvalue = float.Parse(jsd["value"].ToString(), System.Globalization.CultureInfo.InvariantCulture); 
         this.Unit = jsd["Unit"].ToString().Trim();
     }
 }
