@@ -35,7 +35,7 @@ public class InvitefriendItem2 : ObjectCache, IPanelItem
         HelperUtils.hlpPlyButtonSound();
 
         string UID = null;
-        if(SocialManager.instance.gameIdToSocialUIDMap.Count > 0)
+        if(SocialManager.instance.gameIdToSocialUIDMap.Count > 0 && SocialManager.instance.gameIdToSocialUIDMap.ContainsKey(sudData_.user.id.ToString()))
         {
              UID = SocialManager.instance.gameIdToSocialUIDMap[sudData_.user.id.ToString()];
         }
