@@ -57,7 +57,7 @@ public class ActiveMatch : MonoBehaviour
         for (int i = 0; i < rooms.Count; i = rooms.Count)
         {
             RoomInfo info = DataAccessor.instance.roomGetData().GetRoomInfo(rooms[i].id);
-            if (info.RoomType.Contains("PVE"))
+            if (info != null && info.RoomType.Contains("PVE"))
             {
                 string actval = rooms[i].id;
                 // pk1, pk2 and pk3 share a single ad entry.
