@@ -679,11 +679,11 @@ public class FriendWindow : Window
 
     /// <summary>
     /// Keeps the latest random player list even while another tab is open, so switching to tab 3
-    /// shows it without waiting. A null here would make RefreshAround throw.
+    /// shows it without waiting. A null list is kept as an empty one.
     /// </summary>
     private void playerListRefresh(List<User> plData = null)
     {
-        arounddata = plData;
+        arounddata = plData ?? new List<User>();
         if (CurTip == 3)
         {
             RefreshAround();
