@@ -131,7 +131,7 @@ public class RankPersonWindow : Window
         rankImg.enabled = false;
         TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", scoreinfo.scoreIcon, (arg1) =>
         {
-            if (rankImg == null)
+            if (rankImg == null || watchUser.calllv != 0)
                 return;
 
             rankImg.sprite = arg1;
@@ -139,8 +139,8 @@ public class RankPersonWindow : Window
         });
         rankTx.text = Localization.Get(scoreinfo.scoreName);
 
-        // A nonzero calllv overrides the tier icon and name with the king cup; both loads may be
-        // in flight, and whichever callback runs last sets the image.
+        // A nonzero calllv overrides the tier icon and name with the king cup; the tier icon load
+        // then leaves the image alone.
         if (watchUser.calllv != 0)
         {
             TankUtils.tkuGetObjectHolderRes<Sprite>("icon_item", "ui_goldcup", (arg1) =>
