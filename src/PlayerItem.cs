@@ -138,14 +138,14 @@ public class PlayerItem : ObjectCache, IPanelItem
 		string scoreIcon = scoreInfo.scoreIcon;
 		TankUtils.tkuGetObjectHolderRes("icon_score", scoreIcon, delegate(Sprite arg1)
 		{
-			if (!(militaryImg == null))
+			if (!(militaryImg == null) && datas.user.calllv == 0)
 			{
 				militaryImg.sprite = arg1;
 				militaryImg.enabled = true;
 			}
 		});
-		// A non-zero calllv requests a second icon into the same image, so whichever sprite load
-		// finishes last is the one shown.
+		// A non-zero calllv requests the gold cup into the same image instead; the score icon load
+		// then leaves it alone.
 		if (datas.user.calllv != 0)
 		{
 			TankUtils.tkuGetObjectHolderRes("icon_item", "ui_goldcup", delegate(Sprite arg1)
