@@ -146,14 +146,14 @@ public class formTeamItem1 : ObjectCache, IPanelItem
                 callLevel = data.fbData.user.calllv;
             }
 
-            // The rank icon comes from the score band; a nonzero calllv then requests the gold
-            // cup, and whichever load finishes last sets the sprite.
+            // The rank icon comes from the score band; a nonzero calllv requests the gold cup
+            // instead, and the score icon load then leaves the sprite alone.
             string currrankStr = DataAccessor.instance.scoGetData().ScoreSelect(score);
             ScoreInfo currrankInfo = DataAccessor.instance.scoGetData().ScoreGet(currrankStr);
             string mimg = currrankInfo.scoreIcon;
             TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", mimg, (arg1) =>
             {
-                if (militaryImg == null)
+                if (militaryImg == null || callLevel != 0)
                 {
                     return;
                 }
