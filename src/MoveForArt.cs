@@ -253,7 +253,7 @@ public class MoveForArt : MonoBehaviour
             return false;
         RaycastHit hit;
 
-        Vector3 offsetLengthV3_left = (leftTrackRayCaster.position + offset + (isBackMove ? -1 : 1) * bodySize * leftTrackRayCaster.forward);
+        Vector3 offsetLengthV3_left = (leftTrackRayCaster.position + chassisControl.transform.rotation * offset + (isBackMove ? -1 : 1) * bodySize * leftTrackRayCaster.forward);
         if (Physics.Linecast(leftTrackRayCaster.position, offsetLengthV3_left, out hit))
         {
             // Only hits on other tanks let the move through; any other collider blocks it.
@@ -263,7 +263,7 @@ public class MoveForArt : MonoBehaviour
             }
         }
 
-        Vector3 offsetLengthV3_right = (rightTrackRayCaster.position + offset + (isBackMove ? -1 : 1) * bodySize * rightTrackRayCaster.forward);
+        Vector3 offsetLengthV3_right = (rightTrackRayCaster.position + chassisControl.transform.rotation * offset + (isBackMove ? -1 : 1) * bodySize * rightTrackRayCaster.forward);
         if (Physics.Linecast(rightTrackRayCaster.position, offsetLengthV3_right, out hit))
         {
             if (hit.collider.gameObject.GetComponentInParent<TankPlayer>() == null)
