@@ -1,5 +1,7 @@
 // Drivers and skins from the garage: a driver hired, seated and levelled, with the garage's notice of its seat, and the
-// cards turned both ways; a skin bought from the profile and used, and one the player cannot pay.
+// cards turned both ways; one at its free speed-up level finished early for nothing; a skin bought from the profile and
+// used, and one the player cannot pay.
+using SimpleJson;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +63,30 @@ public class DriverSkinTests
                 game.Run(2f);
                 Assert.Contains(shown, game.Screen());
             }
+        }
+    }
+
+    [Fact]
+    public void ADriverAtItsFreeSpeedUpLevelFinishesEarlyForNothingAfterTheCountdownTicks()
+    {
+        // Jack's first level-up is free to speed up, in the server's tables and the game's own; the player has no diamonds.
+        string tables = BattleTests.Tables(("config/driver.free.speedup/value", "{\"5001\": 1}"));
+        using (GameStart game = GameStart.PastEntry("--crystal", "0", "--tables", tables))
+        {
+            const string Drivers = "UIRoot/Canvas/WT_WINDOW/DriverMaxWindow";
+            JsonObject data = SimpleJson.SimpleJson.DeserializeObject<JsonObject>(System.IO.File.ReadAllText(tables));
+            DataAccessor.instance.configGetData().jsdInit("config", (JsonObject)data["config"]);
+            game.Click(Garage + "/driverBtnTrans", 2f);
+            game.Click(Drivers + "/GetPartBtn/GetBtn", 2f);
+            game.Click(Drivers + "/LvUpPartBtn/DriverLvUpBtn", 2f);
+            // The countdown ticks (every 500 ms of the clock) and still says free; finishing now gives the level.
+            System.Threading.Thread.Sleep(600);
+            game.Run(1f);
+            Assert.Contains("freeText \"Free\"", game.Screen());
+            game.Click(Drivers + "/LvUpPartBtn/DriverLvUpIngBtn", 2f);
+            Assert.DoesNotContain("Not enough diamonds", game.Screen());
+            Assert.Contains("_DriverLv \"LV 2\"", game.Screen());
+            Assert.Contains("DDLabel \"0\"", game.Screen());
         }
     }
 
