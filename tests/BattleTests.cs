@@ -282,6 +282,25 @@ public class BattleTests
         }
     }
 
+    // Three seconds of holding the area win a team capture battle (tables with capture/capture_center/score 3); its
+    // result, continued.
+    static void WinCaptureBattle(GameStart game)
+    {
+        game.PressFight("TeamBtn", 2);
+        BattleEntryTests.ToBattle(game);
+        HoldAI();
+        // From the red side's first spawn point (-10, -30) to the capture point (0, 0), well within its area (6 m).
+        DriveTo(game, 0f, 0f);
+
+        Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
+        game.Shows("blueCapturePercentObj \"1 %\"", 20f);
+        Assert.True(game.RunUntil(() => GameStart.Window("WinLostNotice") != null, 60f), game.Screen());
+        Assert.Contains("winEffectObj \"Victory\"", game.Screen());
+        Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 60f), game.Screen());
+
+        game.Click(Result + "resultObj/continueBtn");
+    }
+
     // A won team battle: its win reward drawn once for free (WinRewardWindow), once more for 10 crystals, then the record
     // and back to the garage.
     [Fact]
@@ -290,19 +309,7 @@ public class BattleTests
         // Three seconds of holding the area win; no reward but the win's.
         using (GameStart game = GameStart.ToGarage("--tables", Tables(("capture/capture_center/score", 3), ("room/team_capture/battlereward", ""))))
         {
-            game.PressFight("TeamBtn", 2);
-            BattleEntryTests.ToBattle(game);
-            HoldAI();
-            // From the red side's first spawn point (-10, -30) to the capture point (0, 0), well within its area (6 m).
-            DriveTo(game, 0f, 0f);
-
-            Assert.True(game.RunUntil(() => Player.instance.roomHandle.roomTeamCaptureBattle.capture[0].teamid == 1, 20f), game.Screen());
-            game.Shows("blueCapturePercentObj \"1 %\"", 20f);
-            Assert.True(game.RunUntil(() => GameStart.Window("WinLostNotice") != null, 60f), game.Screen());
-            Assert.Contains("winEffectObj \"Victory\"", game.Screen());
-            Assert.True(game.RunUntil(() => GameStart.Window("BattleResultWindow") != null, 60f), game.Screen());
-
-            game.Click(Result + "resultObj/continueBtn");
+            WinCaptureBattle(game);
             Assert.True(game.RunUntil(() => GameStart.Window("WinRewardWindow") != null, 60f), game.Screen());
             Assert.Single(Player.instance.roomHandle.curReceRewardList);
             // Once the free draw's spin stops, one more is bought.
@@ -315,6 +322,23 @@ public class BattleTests
             Assert.True(game.RunUntil(() => GameObject.Find(Result + "recordObj/continueObj") != null, 60f), game.Screen());
             game.Click(Result + "recordObj/continueObj");
             Assert.True(game.RunUntil(GameStart.GarageOpen, 60f), game.Screen());
+        }
+    }
+
+    // A win reward of a single row: the free draw takes it at once, with nothing to spin over, and the window's buttons
+    // unlock, so the player can go on.
+    [Fact]
+    public void AWinRewardOfOneRowIsTakenAtOnceAndTheWindowLetsThePlayerGoOn()
+    {
+        using (GameStart game = GameStart.ToGarage("--tables", Tables(("capture/capture_center/score", 3), ("room/team_capture/battlereward", ""),
+                                                                      ("room/team_capture/winreward", "r_victorychest"))))
+        {
+            WinCaptureBattle(game);
+            Assert.True(game.RunUntil(() => GameStart.Window("WinRewardWindow") != null, 60f), game.Screen());
+            game.Shows("continueBtn [button]", 10f);
+            Assert.Matches("countTx \"x500\"\\s+getTx \"Claimed\"", game.Screen());
+            game.Click("UIRoot/Canvas/WT_WINDOW/WinRewardWindow/continueBtn");
+            Assert.True(game.RunUntil(() => GameObject.Find(Result + "recordObj/continueObj") != null, 60f), game.Screen());
         }
     }
 }
