@@ -90,6 +90,23 @@ public class ShopTests
     }
 
     [Fact]
+    public void ADiamondBuyOnTheOfferTabKeepsTheOffersShown()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            game.Dismiss();
+            game.Click(Garage + "/shopBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/TopTipIcon3");
+            // The diamonds spent count in the spending event, whose update comes back with the smoke screen.
+            game.Click("UIRoot/Canvas/WT_WINDOW/ShopMaxWindow/itemPanel/ShopItem&1/buybutton");
+            game.Shows("DDLabel \"80\"");
+            game.Shows("GetItemWindow");
+            Assert.DoesNotContain("itemName \"Supply Crate\"", game.Screen());
+            Assert.Contains("itemName \"Smoke Screen\"", game.Screen());
+        }
+    }
+
+    [Fact]
     public void PowerComesBackWithTimeIsBoughtForDiamondsAndNotWhenFull()
     {
         using (GameStart game = GameStart.ToGarage("--power", "5"))
