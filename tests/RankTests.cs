@@ -31,6 +31,8 @@ public class RankTests
                       "\"weekactive\":40,\"week\":" + week + "}}";
         accounts[1] = accounts[1].TrimEnd('}') + ",\"ulegion\":{\"legionid\":1002,\"job\":100},\"legion\":{\"id\":1002,\"name\":\"Lions\"," +
                       "\"weekactive\":70,\"week\":" + week + "}}";
+        // p03 has the dollars of a new legion (config "legion.create.cost").
+        accounts[2] = accounts[2].TrimEnd('}') + ",\"dollar\":500}";
         string data = Accounts(accounts.ToArray());
         using (GameStart game = GameStart.ToGarage("--data", data))
         {
@@ -51,6 +53,15 @@ public class RankTests
             int lions = screen.IndexOf("name \"Lions\"", StringComparison.Ordinal);
             Assert.True(lions > 0 && lions < screen.IndexOf("name \"Tigers\"", StringComparison.Ordinal), screen);
             Assert.Contains("property1Tx \"70\"", screen);
+
+            // Another player's new legion shows in the legion rank opened again past its refresh time (config
+            // "rank.refresh.time": 60 s).
+            Assert.Equal("done", game.Server.Operator.Run("p03 newlegion Pumas"));
+            game.Click("UIRoot/Canvas/WT_WINDOW/RankMaxWindow/returnBtn");
+            game.Run(60f);
+            game.Click("UIRoot/Canvas/WT_PANEL/GaragePanel/rankBtnTrans");
+            game.Click("UIRoot/Canvas/WT_WINDOW/RankMaxWindow/rankleftItp/rankIleftItem&1/itemTog");
+            game.Shows("name \"Pumas\"");
         }
         Directory.Delete(data, true);
     }
