@@ -323,7 +323,7 @@ public static class HelperUtils
         long cout = Mseconds / (1000 * long.Parse(DataAccessor.instance.configGetData().GetConfigInfo("time.buy.cost").configValue));
         if (Mseconds % (1000 * long.Parse(DataAccessor.instance.configGetData().GetConfigInfo("time.buy.cost").configValue)) > 0)
         {
-            cout = ++cout;
+            ++cout;
         }
         return cout;
     }

@@ -75,7 +75,7 @@ public class MailItem : ObjectCache, IPanelItem
 
         if (hasreward)
         {
-            List<KeyValuePair<string, HelperUtils.AsMailExtrRewardCountInfo>> tmpreward = new List<KeyValuePair<string, HelperUtils.AsMailExtrRewardCountInfo>>();;
+            List<KeyValuePair<string, HelperUtils.AsMailExtrRewardCountInfo>> tmpreward = new List<KeyValuePair<string, HelperUtils.AsMailExtrRewardCountInfo>>();
             Dictionary<string, HelperUtils.AsMailExtrRewardCountInfo> rewardsDic = HelperUtils.GetAsMailExtrRewards(temMail.extr);
             string[] keys = new string[rewardsDic.Count];
             rewardsDic.Keys.CopyTo(keys,0);

@@ -174,7 +174,7 @@ public class ParticleManager : MonoBehaviour
 			return null;
 		}
 
-        indentifyId = ++indentifyId;
+        ++indentifyId;
 
 		if (prefab.GetComponent<CacheParticle>() == null)
 		{
