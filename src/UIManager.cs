@@ -1065,7 +1065,6 @@ public class UIManager : MonoBehaviour
                 Window win = topWin.GetComponent<Window>();
                 if (win != null)
                 {
-                    int winLevel = win.WindowLevel;
                     // Goes from the top down. The first window whose cancel handler returns true
                     // consumes the back key. A window that returns false lets the key fall through
                     // to the one below.
