@@ -1,4 +1,4 @@
-// Chat (job 14) from the start: the garage's chat window, a world message the server sends back to every signed-in
+// Chat from the start: the garage's chat window, a world message the server sends back to every signed-in
 // player with the sender's name (and translated), what is not sent (and why, on the private and legion tabs), and a
 // reported line kept by the server with the rule the player picked.
 using System.IO;

@@ -1,4 +1,4 @@
-// Friends (job 15), from the garage: the other players are those the server holds from its start (--others), acting
+// Friends, from the garage: the other players are those the server holds from its start (--others), acting
 // through the server's operator console, which names the player by his account name.
 using UnityEngine;
 using Xunit;

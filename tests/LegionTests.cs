@@ -1,4 +1,4 @@
-// Legions (job 17) through the game's own code: the legion window of the garage, its create form, donations and the
+// Legions through the game's own code: the legion window of the garage, its create form, donations and the
 // member's leave button, answered by the stand-in server; an application to a legion that needs approval, and its
 // host's answer in the chat's legion tab; and the refusals the player sees.
 using System.Collections.Generic;

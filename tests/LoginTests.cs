@@ -1,4 +1,4 @@
-// The other ways to sign in (job 1) through the game's own code: the login screen's register and account login, which
+// The other ways to sign in through the game's own code: the login screen's register and account login, which
 // go through the SDK stand-in to the stand-in login server, the quick game, and the check endpoint's forced update.
 using UnityEngine;
 using Xunit;

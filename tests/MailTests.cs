@@ -1,4 +1,4 @@
-// Mail and GM notices (jobs 12 and 13) from the start: the welcome mail and notice a new player gets from the server's
+// Mail and GM notices from the start: the welcome mail and notice a new player gets from the server's
 // data, what an operator pushes to a signed-in player (the server's operator console), and the local notifications on quit.
 using System.Collections.Generic;
 using JPush;

@@ -1,4 +1,4 @@
-// The profile (job 16), the account link (job 28), the bug report and the rating prompt (job 29), from the garage.
+// The profile, the account link, the bug report and the rating prompt, from the garage.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Ranks (job 18) through the game's own code: the garage's rank window, its score rank and its legion rank, computed by
+// Ranks through the game's own code: the garage's rank window, its score rank and its legion rank, computed by
 // the stand-in server from the accounts it holds (written to its state file before it starts); a term level-up shown in
 // the garage after a battle.
 using System;

@@ -1,4 +1,4 @@
-// Reconnecting (job 2) through the game's own code: the connections dropped by the stand-in server as a lost network
+// Reconnecting through the game's own code: the connections dropped by the stand-in server as a lost network
 // would, the game's reconnect (RECONNECTUSERDATA; in battle the room's too, which asks for the room's info) and the
 // garage or the battle going on; a drop just after the sign-in, before the garage; a connection the server closes for
 // good shows the game's lost-connection window, whose button starts the game again; a sign-in of the same account

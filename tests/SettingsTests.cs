@@ -1,4 +1,4 @@
-// Settings (job 27) through the game's own code: the garage's settings window and its language list, kept in the
+// Settings through the game's own code: the garage's settings window and its language list, kept in the
 // PlayerPrefs file; write-off and quit.
 using System.IO;
 using System.Text.Json;
