@@ -79,12 +79,7 @@ public class GarageAvatar : Avatar
 			{
 				bUpdatePapderdoll_ = false;
 				lastTryEquipno = null;
-				if(isFirstEnter_)
-				{
-					isFirstEnter_ = false;
-					UIManager.UIMShowPanel("GaragePanel");
-				}
-				Messenger.Broadcast(GameEvents.EVT_PLAYER_PD_UPDATE_FINISH.ToString(), true);
+				gatFinishUpdate();
 				return;
 			}
 			
@@ -130,14 +125,7 @@ public class GarageAvatar : Avatar
             
 			chassisTransform.SetParent(mTrans, false);
 			
-			// The garage panel opens only after the first model is ready, and only once.
-			if(isFirstEnter_)
-			{
-				isFirstEnter_ = false;
-                UIManager.UIMShowPanel("GaragePanel");
-			}
-			
-			Messenger.Broadcast(GameEvents.EVT_PLAYER_PD_UPDATE_FINISH.ToString(), true);
+			gatFinishUpdate();
 			bUpdatePapderdoll_ = false;
 			lastTryEquipno = null;
 			Logger.Log("update paperdoll finished.");
@@ -412,12 +400,21 @@ public class GarageAvatar : Avatar
 		else {
 			// With incomplete equipment the panel still opens and the finish event is still sent,
 			// so waiting UI isn't left hanging.
+			gatFinishUpdate();
+		}
+	}
+
+	/// <summary>
+	/// The garage panel opens only after the first model is ready, and only once; each rebuild then
+	/// sends its finish event.
+	/// </summary>
+	void gatFinishUpdate()
+	{
 			if(isFirstEnter_)
 			{
 				isFirstEnter_ = false;
                 UIManager.UIMShowPanel("GaragePanel");
 			}
-			Messenger.Broadcast(GameEvents.EVT_PLAYER_PD_UPDATE_FINISH.ToString(), true);
-		}
+		Messenger.Broadcast(GameEvents.EVT_PLAYER_PD_UPDATE_FINISH.ToString(), true);
 	}
 }
