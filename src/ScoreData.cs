@@ -107,6 +107,12 @@ public class DataScore : JsonDataObjBase
     /// <summary>
     /// 获取段位部分从小排到大
     /// </summary>
+    // Ids are compared by length first, then as strings, so "2" comes before "10".
+    static int CompareScoreIds(string a, string b)
+    {
+        return a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b);
+    }
+
     public List<ScoreInfo> ScoreStage(string id)
     {
         List<ScoreInfo> tmpList = new List<ScoreInfo>();
@@ -125,8 +131,7 @@ public class DataScore : JsonDataObjBase
         {
             tmpScoreIdList.Add(tmpList[i].scoreId);
         }
-        // Ids are sorted by length first, then as strings, so "2" sorts before "10".
-        tmpScoreIdList.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b));
+        tmpScoreIdList.Sort(CompareScoreIds);
 
         for (int i = 0; i < tmpScoreIdList.Count; i++)
         {
@@ -173,7 +178,7 @@ public class DataScore : JsonDataObjBase
             tmpIdList.Add(tmpScoreInfoList[i].scoreId);
         }
         // Same ordering as ScoreStage, e.g. "9" comes before "10".
-        tmpIdList.Sort((a, b) => a.Length != b.Length ? a.Length.CompareTo(b.Length) : string.CompareOrdinal(a, b));
+        tmpIdList.Sort(CompareScoreIds);
 
         for (int i = 0; i < tmpIdList.Count; i++)
         {
