@@ -49,10 +49,12 @@ public class TransRotation : MonoBehaviour
                 transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, pointstar + diffVal * Mathf.Min(1.0f, (Time.time - starttime) / runtimestep));
             }
 
-            // Once the angle reaches pointend it is set to exactly pointend and the run ends.
+            // Once the angle on the run's axis reaches pointend it is set to exactly pointend and the
+            // run ends.
+            float angle = (rotationdir == RotationXYZ.X ? transform.localEulerAngles.x : rotationdir == RotationXYZ.Y ? transform.localEulerAngles.y : transform.localEulerAngles.z);
             if (diffVal > 0)
             {
-                if ((rotationdir == RotationXYZ.X ? transform.localEulerAngles.x : rotationdir == RotationXYZ.Y ? transform.localEulerAngles.y : transform.localEulerAngles.z) >= pointend)
+                if (angle >= pointend)
                 {
                     if (rotationdir == RotationXYZ.X)
                     {
@@ -73,7 +75,7 @@ public class TransRotation : MonoBehaviour
             {
                 if (diffVal < 0)
                 {
-                    if ((rotationdir == RotationXYZ.X ? transform.localEulerAngles.x : rotationdir == RotationXYZ.Y ? transform.localEulerAngles.y : transform.localEulerAngles.z) <= pointend)
+                    if (angle <= pointend)
                     {
                         if (rotationdir == RotationXYZ.X)
                         {
