@@ -142,8 +142,10 @@ public class ShowADActiveIconItem : CardUI {
 		}, false);
 
 		List<DataActive.textInfo> textinfo = DataAccessor.instance.activeGetData().getActInitTexts(DataAccessor.instance.activeGetData().actGetActiveInfo(info.activeid).component);
-		// Texts are instantiated on every refresh and never removed here, so refreshing the same
-		// card adds further copies.
+		// Texts and buttons built by an earlier refresh of this card are removed before new ones are made.
+		for (int i = InitComponentParent.childCount - 1; i >= 0; i--) {
+			GameObject.Destroy (InitComponentParent.GetChild (i).gameObject);
+		}
 		for (int i = 0; i < textinfo.Count; i++) {
 			GameObject textgo = GameObject.Instantiate (textprefab);
 			textgo.transform.SetParent (InitComponentParent, false);
