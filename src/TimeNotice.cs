@@ -349,10 +349,11 @@ public class TimeNotice : MonoBehaviour
             {
                 if (DataMaps[keys[i]][keys1[j]]>0 && DataMaps[keys[i]][keys1[j]] - Player.instance.plyGetCurSeverTime() <= 0)
                 {
+                    // Zeroing marks an entry as fired so OverTimeMethod will not send it again; it comes
+                    // first, so a next time that the callback sets through SetTimeNotice is kept.
+                    DataMaps[keys[i]][keys1[j]]=0;
                     Messenger.Broadcast<string>(keys[i], keys1[j], false);
                     TimeOverCallBackMaps(keys[i], keys1[j]);
-                    // Zeroing marks an entry as fired so OverTimeMethod will not send it again.
-                    DataMaps[keys[i]][keys1[j]]=0;
                 }
             }
         }

@@ -283,4 +283,32 @@ public class WelfareTests
             Assert.Equal(2000, Player.instance.eccHandle.eccGetValue("dollar"));
         }
     }
+
+    [Fact]
+    public void TheDailyRefreshTimerFiresAgainAfterTheNextDay()
+    {
+        using (GameStart game = GameStart.PastEntry())
+        {
+            int fired = 0;
+            Callback<string> count = (item) => fired++;
+            Messenger.AddListener<string>(GameEvents.EVT_TIME_NOTICE_SYSTEM_TIME_OVER.ToString(), count);
+            try
+            {
+                // A day passes (on the server's clock and the device's): the daily timer fires and sets the next day's
+                // time, which fires once another day has passed.
+                const long Day = 24L * 3600 * 1000;
+                GameServer.Session.Ahead += Day;
+                Player.instance.severTime += Day;
+                Assert.True(game.RunUntil(() => fired >= 1, 10f), game.Screen());
+                GameServer.Session.Ahead += Day;
+                Player.instance.severTime += Day;
+                Assert.True(game.RunUntil(() => fired >= 2, 10f), "the next day's time was lost: fired " + fired);
+            }
+            finally
+            {
+                Messenger.RemoveListener<string>(GameEvents.EVT_TIME_NOTICE_SYSTEM_TIME_OVER.ToString(), count);
+                GameServer.Session.Ahead = 0;
+            }
+        }
+    }
 }
