@@ -9,7 +9,7 @@ public class UINoticePoint
 
     /// <summary>
     /// A key is listed once per group, and EVT_NOTICE_INIT fires when it first joins a group.
-    /// EVT_NOTICE_UPDATE fires only when an already known key changes state. State is shared by key
+    /// EVT_NOTICE_UPDATE fires when a key's state is first stored or changes. State is shared by key
     /// across groups.
     /// </summary>
     public static void NoticeMapUpdate(string key, bool ison, string group = "common")
@@ -42,8 +42,9 @@ public class UINoticePoint
         }
         else
         {
-            // The first state stored for a key sends no update event.
+            // The first state stored for a key sends the update event too, so badges already enabled show it.
             key_boolMap[key] = ison;
+            Messenger.Broadcast<string, bool>(GameEvents.EVT_NOTICE_UPDATE.ToString(), key, ison);
         }
     }
 
