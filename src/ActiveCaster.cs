@@ -828,7 +828,8 @@ public class ActiveCaster
 
     public int getHasCount(string limitId)
     {
-        // Throws KeyNotFoundException when limitId is not present.
+        // The bought counts, as the buylimit active holds them. Throws KeyNotFoundException when limitId is not present.
+        limitItemDic = ActiveLuaWrapper.actGetLimitItemDic();
         return limitItemDic[limitId];
     }
 

@@ -67,6 +67,7 @@ public class ShopTests
                 string diamonds = "DDLabel \"" + (100 - 40 * bought) + "\"";
                 game.Shows(diamonds);
                 game.Shows("limitTx \"" + bought + "/2\"");
+                Assert.Equal(bought, Player.instance.activeHandle.getHasCount("l_4201"));
             }
             Assert.Contains("DollorLabel \"3000\"", game.Screen());
             Assert.Equal(4, Player.instance.itmHandle.itmGetItem("4001").total);
