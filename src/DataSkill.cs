@@ -32,6 +32,8 @@ public class SkillInfo
         var jsd = itmJsData as JsonObject;
         skilId = jsd["id"].ToString();
 
+        lv = HelperUtils.hlpObjectToInt(jsd["lv"]);
+
         name = jsd["name"].ToString().Trim();
 
         desc = jsd["desp"].ToString().Trim();
