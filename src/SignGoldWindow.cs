@@ -185,11 +185,9 @@ public class SignGoldWindow : Window
             {
                 noticementod(false);
             }
-            // The target is now plus one day in UTC, in milliseconds since 1970. For example, if
-            // it is 12:00:00 now, the target is 12:00:00 tomorrow, which is 86,400,000 ms later.
-            System.DateTime dt = System.DateTime.UtcNow.AddDays(1);
-            System.TimeSpan times = dt - new System.DateTime(1970, 1, 1);
-            nextdaytime = (System.Convert.ToInt64(times.TotalSeconds)) * 1000;
+            // The next day's gold opens when the server's day ends, the quests' refresh time in
+            // server milliseconds since 1970.
+            nextdaytime = Player.instance.questHandle.OverQuestTime;
 
             if (nextdaytime - Player.instance.plyGetCurSeverTime() > 0)
             {

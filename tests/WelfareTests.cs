@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Host;
 using Xunit;
 
@@ -309,6 +310,41 @@ public class WelfareTests
                 Messenger.RemoveListener<string>(GameEvents.EVT_TIME_NOTICE_SYSTEM_TIME_OVER.ToString(), count);
                 GameServer.Session.Ahead = 0;
             }
+        }
+    }
+
+    // The gold factory bought and today's gold collected: the next day opens when the server's day ends (UTC midnight,
+    // the quests' refresh time), not a day after the collection.
+    [Fact]
+    public void TheGoldFactorysNextDayOpensWhenTheServersDayEnds()
+    {
+        using (GameStart game = GameStart.PastEntry())
+        {
+            game.Click(Garage + "buyDDBtn");
+            game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
+            try
+            {
+                AndroidSdk.Pay = ShopTests.PayOrder;
+                game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&3/buyBtn");
+                Assert.True(game.RunUntil(() => Player.instance.activeHandle.CurGoldDay > 0), game.Screen());
+                TakeReward(game);
+            }
+            finally
+            {
+                AndroidSdk.Pay = null;
+            }
+            game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/returnBtn");
+            game.Click(Garage + "signInBtn");
+            game.Click(Mix + "tappanel/SignInMixTapItem&3");
+            string gold = Mix + "TapCacheWindowParent/GoldPart(Clone)/";
+            game.Click(gold + "cangetbtnobj");
+            Assert.True(game.RunUntil(() => GameStart.Window("GetItemWindow") != null), game.Screen());
+            string screen = game.Screen();
+            Match left = Regex.Match(screen, "nextopendes \"Day 2 opens in (\\d+):(\\d+):(\\d+)\"");
+            Assert.True(left.Success, screen);
+            int shown = int.Parse(left.Groups[1].Value) * 3600 + int.Parse(left.Groups[2].Value) * 60 + int.Parse(left.Groups[3].Value);
+            long dayEnds = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400 + 1) * 86400 - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Assert.InRange(shown, dayEnds - 120, dayEnds + 120);
         }
     }
 }
