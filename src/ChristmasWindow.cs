@@ -106,9 +106,9 @@ public class ChristmasWindow : Window
 		// Reloaded on each refresh because CheckLettersShow removes ids from these group lists as
 		// it consumes them.
 		totalKey = DataAccessor.instance.activeGetData().getLettersActiveGroup();
+		curCollectKey.Clear();
 		if(Player.instance.activeHandle.GetActiveCollectLetterMaps.ContainsKey(parameter))
 		{
-			curCollectKey.Clear();
 			string[] collectKey = new string[Player.instance.activeHandle.GetActiveCollectLetterMaps[parameter].collectinfo.Keys.Count];
 			Player.instance.activeHandle.GetActiveCollectLetterMaps[parameter].collectinfo.Keys.CopyTo(collectKey,0);
 
