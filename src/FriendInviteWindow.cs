@@ -33,10 +33,8 @@ public class FriendInviteWindow : Window {
 
 	public void UIRefresh() {
 		List<YDSocialFriend.SocialFriendUserData> temps = SocialManager.instance.curActive.sfGetFriendInvitableFriends ();
-		// With an empty list the panel is not refreshed and keeps whatever it last showed.
-		if (temps.Count > 0) {
-			Items.itpRefreshItem(temps, "Prefab/UI/Panel/FriendInviteItem", null);
-		}
+		// An empty list refreshes the panel too, so friends who can no longer be invited are not left shown.
+		Items.itpRefreshItem(temps, "Prefab/UI/Panel/FriendInviteItem", null);
 	}
 	
 	public void CloseWindow() {
