@@ -25,7 +25,7 @@ public class LegionChildWindow : MonoBehaviour
         // player is in a legion.
         Legion curData = Player.instance.legionHandle.GetCurLegin();
         legionNameTx.text = curData.name;
-        TankUtils.tkuGetObjectHolderRes<Sprite>("icon_score", curData.photo, (Sprite arg1) =>
+        TankUtils.tkuGetObjectHolderRes<Sprite>("icon_legion", curData.photo, (Sprite arg1) =>
         {
 
             if (legionIconImg != null)
