@@ -890,7 +890,7 @@ public class TankAvatar : Avatar, IFire
     if (this.roomTank == null || !string.IsNullOrEmpty(roomTank.paintEquipno))
       paintEquipno = roomTank.paintEquipno;
     this.roomTank = roomTank;
-    if (roomTank.movePoint.Count == 0)
+    if (roomTank.movePoint.Count > 0)
       roomTank.movePoint[0].gunAngle = 0.0f;
     this.addMovePoints(roomTank.movePoint, true);
     // Snaps to the newest point before the models load, so the tank does not slide from its old
