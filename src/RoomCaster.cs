@@ -1069,20 +1069,20 @@ public class RoomCaster {
             assPosChanged = true;
         }
 
-        if (rmBoss.xSpecified)
+        if (rmBoss.zSpecified)
         {
             curBoss.z = rmBoss.z;
             assPosChanged = true;
         }
 
         // The position is pushed to the avatar only when some coordinate was sent. The whole
-        // vector is taken from the incoming data.
+        // vector is taken from the stored building, so coordinates not sent keep their values.
         if (assPosChanged)
         {
             Avatar curav = (Avatar)EntityManager.instance.getEntity(curBoss.id);
             if (curav != null)
             {
-                curav.set_position(new Vector3(rmBoss.x, rmBoss.y, rmBoss.z));
+                curav.set_position(new Vector3(curBoss.x, curBoss.y, curBoss.z));
             }
         }
         // Lua receives the stored building object, not the partial update.
