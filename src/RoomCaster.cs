@@ -691,7 +691,8 @@ public class RoomCaster {
         }
         MemberInfo curinfo;
         // A tank is matched to its user by id, since tank id and user id are the same value. A
-        // tank without a matching user is only logged, and that member's tank stays null.
+        // tank without a matching user is only logged. A user without a tank keeps a null tank:
+        // it does not enter, and a known one has only its user data updated.
         for (int i = 0; i < room.tank.Count; i++) {
             if (hisMemberInfo.TryGetValue(room.tank[i].id, out curinfo))
             {
@@ -708,6 +709,8 @@ public class RoomCaster {
         for (int i = 0; i < newMemberIds.Count; i++)
         {
             curinfo = hisMemberInfo[newMemberIds[i]];
+            if (curinfo.tank == null)
+                continue;
             rmMemberEnter(curinfo.user, curinfo.tank);
         }
         for (int i = 0; i < updateMemberIds.Count; i++)
@@ -729,6 +732,8 @@ public class RoomCaster {
                 }
             }
 			updateRoomUser(curinfo.user);
+            if (curinfo.tank == null)
+                continue;
             RoomTank rmtank=null;
             if (tanks.TryGetValue(curinfo.user.id, out rmtank) && rmtank!=null)
             {
