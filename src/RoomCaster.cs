@@ -2290,12 +2290,13 @@ public class RoomCaster {
                 RoomTank curRT = null;
                 for (int i = 0; i < response.room.tank.Count; i++)
                 {
-                    // After the maps are reset, each tank avatar is reset from the new data. The
-                    // entity is cast without a null check.
+                    // After the maps are reset, each tank avatar is reset from the new data. Tanks
+                    // whose avatar is not loaded are skipped.
                     if (Player.instance.roomHandle.tanks.TryGetValue(response.room.tank[i].id, out curRT))
                     {
                         var av = (TankAvatar)EntityManager.instance.getEntity(curRT.id);
-                        av.onInit<RoomTank>(response.room.tank[i]);
+                        if (av != null)
+                            av.onInit<RoomTank>(response.room.tank[i]);
                     }
                 }
             }
