@@ -718,12 +718,13 @@ public class AITankPlayer : TankAvatar, CFSM.ICFSM {
 				mNavAgent.Stop();
 				curNavState = NavState.STOP;
 			}
-			// Stopping clears mAIEnable, and resuming only restores the flags, not mAIEnable
-			// itself.
+			// Stopping clears mAIEnable; resuming gives it back to a tank this client drives (the
+			// nav agent is there from activeAI until disableAI).
 			mAIEnable = false;
 			curTargetAvt = null;
 			targetTrans = null;
 		} else {
+			mAIEnable = mNavAgent != null;
 			bool aiValid = DataAccessor.instance.configGetData().dtcGetAIEnable();
 			aiCanMove = aiValid;
 			aiLockTarget = aiValid;

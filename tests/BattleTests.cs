@@ -227,6 +227,22 @@ public class BattleTests
         }
     }
 
+    // The AI tanks held still and then let go again (EVT_AI_STOP false) act again: before the player in the middle, they
+    // fire at it.
+    [Fact]
+    public void AITanksHeldStillAndLetGoActAgain()
+    {
+        using (GameStart game = GameStart.ToGarage())
+        {
+            ToFreeBattle(game);
+            DriveOnAI2(game);
+            long me = Player.instance.user.id;
+            Assert.Equal(1000, Health(me));
+            Messenger.Broadcast<bool>(GameEvents.EVT_AI_STOP.ToString(), false);
+            Assert.True(game.RunUntil(() => Health(me) < 1000, 60f), game.Screen());
+        }
+    }
+
     [Fact]
     public void LeavingMidBattleGoesBackToTheGarageAndOutOfTheRoom()
     {
