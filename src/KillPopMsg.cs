@@ -111,9 +111,9 @@ public class KillPopMsg : ObjectCache
         posScreen.z = this.mTrans.position.z;
         Vector3 posWorld = UIRoot.instance.UICamera.ScreenToWorldPoint(posScreen);
         this.mTrans.position = new Vector3(posWorld.x, posWorld.y, posWorld.z);
-        // Setting localPosition to zero straight after undoes the position just computed, so the
-        // popup ends at its parent's origin.
-        this.mTrans.localPosition = Vector3.zero;
+        // Only the depth is zeroed in the parent's space, so the popup keeps the computed place and
+        // lies flat on the UI layer.
+        this.mTrans.localPosition = new Vector3(this.mTrans.localPosition.x, this.mTrans.localPosition.y, 0f);
         this.animatObj.SetActive(true);
         this.DestroyObj.enabled = true;
 
