@@ -87,11 +87,16 @@ namespace CFSM
 					{
 						FSMCondition condition = conditions[j];
 						// The cast below must match valueType, because a boxed int cast to float
-						// throws InvalidCastException. Value types other than FLOAT and INT leave
-						// flag unchanged.
+						// throws InvalidCastException. A bool condition, or an equal one of BOOL
+						// value type, compares the bool with the text: "true" in any case is true.
 						object curValue = owner.FSMGetConditionValue(condition.conditionId);
 						switch (condition.type)
 						{
+							case FSMConditionType.BOOL:
+								{
+									flag &= (bool)curValue == bool.TrueString.Equals(condition.value, System.StringComparison.OrdinalIgnoreCase);
+								}
+								break;
 							//相等
 							case FSMConditionType.EQUAL:
 								{
@@ -102,6 +107,10 @@ namespace CFSM
 									else if (condition.valueType == FSMConditionValueType.INT)
 									{
 										flag &= (int)curValue == HelperUtils.hlpObjectToInt(condition.value);
+									}
+									else if (condition.valueType == FSMConditionValueType.BOOL)
+									{
+										flag &= (bool)curValue == bool.TrueString.Equals(condition.value, System.StringComparison.OrdinalIgnoreCase);
 									}
 								}
 								break;
