@@ -173,10 +173,10 @@ public class LookAtPart : MonoBehaviour
                 // snapped to 0 so every focus starts from the same tank angle.
                 if (TankrotationTrans.localRotation.eulerAngles.y >= 0 && TankrotationTrans.localRotation.eulerAngles.y <= 15f)
                 {
+                    TankrotationTrans.localRotation = Quaternion.Euler(Vector3.zero);
                     // Snapshot taken only after the snap, so the target position matches the
                     // zeroed tank.
                     CameraPosition = transform.position;
-                    TankrotationTrans.localRotation = Quaternion.Euler(Vector3.zero);
                     // The camera Animator would override the scripted moves, so it stays off until
                     // the empty-name part finishes.
                     curCamera.GetComponent<Animator>().enabled = false;
