@@ -171,9 +171,9 @@ public class BulletFly : MonoBehaviour {
             Vector3 targetPos = target.position;
             //获得当前目标与自己的距离
             diffDistance = Vector3.Distance(mTrans_.position, targetPos);
-            // The curve is steered only inside 15 units of the target; farther out the bullet
-            // keeps its heading.
-            if (diffDistance < 15)
+            // The curve is steered all the way in (ptShoot sends only targets over 15 units away
+            // here), until the bullet is within the 0.05-unit hit distance.
+            if (diffDistance >= 0.05f)
             {
                 mTrans_.LookAt(targetPos);
                 //根据距离计算差值
