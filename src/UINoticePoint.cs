@@ -32,17 +32,9 @@ public class UINoticePoint
             Messenger.Broadcast<string, bool>(GameEvents.EVT_NOTICE_INIT.ToString(), key, ison);
         }
 
-        if (key_boolMap.ContainsKey(key))
+        // The first state stored for a key sends the update event too, so badges already enabled show it.
+        if (!key_boolMap.ContainsKey(key) || key_boolMap[key] != ison)
         {
-            if (key_boolMap[key] != ison)
-            {
-                key_boolMap[key] = ison;
-                Messenger.Broadcast<string, bool>(GameEvents.EVT_NOTICE_UPDATE.ToString(), key, ison);
-            }
-        }
-        else
-        {
-            // The first state stored for a key sends the update event too, so badges already enabled show it.
             key_boolMap[key] = ison;
             Messenger.Broadcast<string, bool>(GameEvents.EVT_NOTICE_UPDATE.ToString(), key, ison);
         }
