@@ -52,6 +52,22 @@ public class WelfareTests
         game.Click(Reward);
     }
 
+    // A pack of the recharge window bought through the test's own payment, its reward taken once bought() holds.
+    static void BuyPack(GameStart game, string pack, Func<bool> bought)
+    {
+        try
+        {
+            AndroidSdk.Pay = ShopTests.PayOrder;
+            game.Click(pack + "/buyBtn");
+            Assert.True(game.RunUntil(bought), game.Screen());
+            TakeReward(game);
+        }
+        finally
+        {
+            AndroidSdk.Pay = null;
+        }
+    }
+
     [Fact]
     public void TheDaysSignInOnGarageEntryGivesItsRewardOnce()
     {
@@ -208,17 +224,7 @@ public class WelfareTests
             // (2: the table's 2 more keys), seen at the next sign-in.
             string keys = "ChestKeyText \"" + Player.instance.eccHandle.eccGetValue("chestkey") + "/";
             Assert.Contains(keys + "5\"", game.Screen());
-            try
-            {
-                AndroidSdk.Pay = ShopTests.PayOrder;
-                game.Click(pack + "/buyBtn");
-                Assert.True(game.RunUntil(() => active.getCardIson("weekcard")), game.Screen());
-                TakeReward(game);
-            }
-            finally
-            {
-                AndroidSdk.Pay = null;
-            }
+            BuyPack(game, pack, () => active.getCardIson("weekcard"));
             Assert.Equal(CardRewardItemType.canget, active.GetCardCurType("weekcard", 1));
 
             active.actGetWeekCardRewardRequest("weekcard");
@@ -322,17 +328,7 @@ public class WelfareTests
         {
             game.Click(Garage + "buyDDBtn");
             game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/TopTipIcon2");
-            try
-            {
-                AndroidSdk.Pay = ShopTests.PayOrder;
-                game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&3/buyBtn");
-                Assert.True(game.RunUntil(() => Player.instance.activeHandle.CurGoldDay > 0), game.Screen());
-                TakeReward(game);
-            }
-            finally
-            {
-                AndroidSdk.Pay = null;
-            }
+            BuyPack(game, "UIRoot/Canvas/WT_WINDOW/RechargeWindow/ItemPanelObj/RechargeItemShop&3", () => Player.instance.activeHandle.CurGoldDay > 0);
             game.Click("UIRoot/Canvas/WT_WINDOW/RechargeWindow/returnBtn");
             game.Click(Garage + "signInBtn");
             game.Click(Mix + "tappanel/SignInMixTapItem&3");
